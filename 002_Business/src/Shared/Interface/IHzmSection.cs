@@ -1,0 +1,15 @@
+using System;
+using Common.DataBaseSerie.PileType;
+
+namespace Business.Shared.Interface
+{
+    public interface IHzmSection
+    {
+        /// <summary>
+        /// Returns an independent copy of the section.
+        /// </summary>
+        IHzmSection CopyFrom();
+
+        String Name { get; set; }
+    }
+}

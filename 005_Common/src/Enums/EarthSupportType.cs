@@ -1,0 +1,12 @@
+namespace Common.Enums
+{
+    public enum EarthSupportType
+    {
+        /// <summary>
+        /// Free comes first, so it is the default support.
+        /// </summary>
+        Free,
+
+        Fixed
+    }
+}

@@ -1,0 +1,7 @@
+namespace KReaBusinessLibrary.CasDeCharges
+{
+    public interface ICombinable
+    {
+        Famille Familly { get; set; }
+    }
+}

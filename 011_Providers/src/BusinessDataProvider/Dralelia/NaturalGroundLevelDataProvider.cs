@@ -1,0 +1,31 @@
+#region Usings
+
+using Business.Dralelia;
+using Business.Dralelia.Interface;
+using Common.Enums;
+
+#endregion
+
+namespace Providers.BusinessDataProvider.Dralelia
+{
+    /// <summary>
+    /// The ground-type natural ground level starts flat at 0 on both sides, and its A, B, Beta and
+    /// DeltaA come from validation defaults.
+    /// </summary>
+    public class NaturalGroundLevelDataProvider : DataProvider<INaturalGroundLevel>
+    {
+        public override INaturalGroundLevel Get()
+        {
+            return new NaturalGroundLevel
+            {
+                Type = NGLType.Ground,
+                Z0 = 0,
+                Z1 = 0,
+                A = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglA).DefaultValueDouble(UnitSystem.Default),
+                B = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglB).DefaultValueDouble(UnitSystem.Default),
+                Beta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglBeta).DefaultValueDouble(UnitSystem.Default),
+                DeltaA = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglDeltaA).DefaultValueDouble(UnitSystem.Default)
+            };
+        }
+    }
+}

@@ -1,0 +1,28 @@
+#region Usings
+
+using Business.Dralelia;
+using Business.Dralelia.Interface;
+using Common.Enums;
+
+#endregion
+
+namespace Providers.BusinessDataProvider.Dralelia
+{
+    /// <summary>
+    /// Seismic conditions default to the Westergaard method, and Kh and Kv come from validation
+    /// data.
+    /// </summary>
+    public class SeismicConditionsDataProvider : DataProvider<ISeismicConditions>
+    {
+        public override ISeismicConditions Get()
+        {
+            return new SeismicConditions
+            {
+                CalculationMethod = SeismicCalculationMethod.Westergaard,
+                Kh = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Kh).DefaultValueDouble(UnitSystem.Default),
+                Kv = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Kv).DefaultValueDouble(UnitSystem.Default),
+                InertialForceWallEquilibrium = true
+            };
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using Business.Durability;
+using Business.Durability.Anchor;
+using Common;
+using Common.Configuration;
+using Common.Enums;
+
+namespace Providers.BusinessDataProvider.Durability.Anchor
+{
+    /// <summary>
+    /// Default anchorage holding one anchor, with plate verification on and anchor-wall and seismic
+    /// checks off.
+    /// </summary>
+    public class AnchorageDataProvider : DataProvider<IAnchorage>
+    {
+        public override IAnchorage Get()
+        {
+            // Both Z values share the ZAnchor default, and the ULS and SLS reactions use their own
+            // maximum entries.
+            Anchorage instance = new Business.Durability.Anchor.Anchorage
+            {
+                BoltContext = DataHelper.GetInstance<IBoltContext>().Get(),
+                AnchorContext = DataHelper.GetInstance<IAnchorContext>().Get(),
+                AnchorWallVerification = false,
+                PlateVerification = true,
+                SismicalCheck = false,
+                ZHeadWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZAnchor).DefaultValueDouble(UnitSystem.Metric),
+                ZAnchorWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZAnchor).DefaultValueDouble(UnitSystem.Metric),
+                NumberOfAnchor = 1,
+                ReactionUlsAxialPerUnitLength = DataHelper.SheetPileProvider.GetValidationData(DataValueType.MaxUlsReaction).DefaultValueDouble(UnitSystem.Metric),
+                ReactionSlsAxialPerUnitLength = DataHelper.SheetPileProvider.GetValidationData(DataValueType.MaxSlsReaction).DefaultValueDouble(UnitSystem.Metric),
+                Beta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Beta).DefaultValueDouble(UnitSystem.Metric),
+                HeadWallParameters = DataHelper.GetInstance<IWallAnchorParameters>().Get(),
+                AnchorWallParameters = DataHelper.GetInstance<IWallAnchorParameters>().Get()
+            };
+
+            //Eurocode Case "General"
+            instance.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.General;
+
+            // Only the anchor wall is set to the General Eurocode case; the head wall keeps the
+            // Undefined case from its parameter provider.
+            return instance;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Business.Durability.Anchor;
+using Common.Configuration;
+using Common.Enums;
+
+namespace Providers.BusinessDataProvider.Durability.Anchor
+{
+    /// <summary>
+    /// Default bolt, taken as a copy of the first cemented Eurocode bolt.
+    /// </summary>
+    public class BoltDataProvider : DataProvider<IBolt>
+    {
+        public override IBolt Get()
+        {
+            DataBaseAnchorType dbType = DataBaseAnchorType.CementedAnchor;
+            // Indexing [0] throws when the list is empty; the copy keeps edits away from the
+            // listed item.
+            return DataHelper.SheetPileProvider.GetBoltList(dbType, AnchorCalculationMethod.Eurocode)[0].CopyFrom() as IBolt;
+        }
+    }
+}

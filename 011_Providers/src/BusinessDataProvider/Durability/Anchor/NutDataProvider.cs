@@ -1,0 +1,22 @@
+using Business.Durability.Anchor;
+using Common.Configuration;
+using Common.Enums;
+
+namespace Providers.BusinessDataProvider.Durability.Anchor
+{
+    /// <summary>
+    /// Default nut.
+    /// </summary>
+    public class NutDataProvider : DataProvider<INut>
+    {
+        public override INut Get()
+        {
+            // Dsg and E both take the Nut validation default.
+            return new Nut
+            {
+                Dsg = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
+                E = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric)
+            };
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Business.Durability.Anchor;
+using Common.Enums;
+
+namespace Providers.BusinessDataProvider.Durability.Anchor
+{
+    /// <summary>
+    /// Default waling: the first I-section with the first waling grade, checked and not seismic.
+    /// </summary>
+    class WalingContextDataProvider : DataProvider<IWalingContext>
+    {
+        public override IWalingContext Get()
+        {
+            WalingContext instance = new WalingContext
+            {
+                CheckWaling = true,
+                Type = WalingType.ISection,
+                S = 0,
+                SteelGrade = DataHelper.SheetPileProvider.GetWalingSteelGrades()[0],
+                Waling = DataHelper.SheetPileProvider.GetWalings(WalingType.ISection)[0],
+                IsSeismic = false
+            };
+
+            return instance;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Business.Durability.Anchor;
+using Business.Durability.Interface;
+using Common.Configuration;
+using Common.Enums;
+
+namespace Providers.BusinessDataProvider.Durability.Anchor
+{
+    /// <summary>
+    /// Default wall anchor parameters, with the Eurocode and eccentric cases undefined.
+    /// </summary>
+    public class WallAnchorParametersDataProvider : DataProvider<IWallAnchorParameters>
+    {
+        public override IWallAnchorParameters Get()
+        {
+            // Load and waling are new instances for each call, so the head wall and the anchor
+            // wall never share them.
+            IWallAnchorParameters instance = new WallAnchorParameters
+            {
+                Ks = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Ks).DefaultValueDouble(UnitSystem.Metric),
+                SheetPileCorrosion = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Corrosion).DefaultValueDouble(UnitSystem.Metric),
+                Load = DataHelper.GetInstance<ILoads>().Get(),
+                EurocodeCase = new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Undefined),
+                EccentricCase = new EccentricAnchorCase(AnchorEccentricCaseType.Undefined),
+                WalingContext = DataHelper.GetInstance<IWalingContext>().Get()
+            };
+
+            return instance;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Business.Durability.Enums;
+using Business.Durability.EPD;
+using Common.Enums;
+
+namespace Providers.BusinessDataProvider.Durability.EPD
+{
+    /// <summary>
+    /// Default EPD wall parameters for new piles used once.
+    /// </summary>
+    public class EPDWallParametersDataProvider : DataProvider<IEPDWallParameters>
+    {
+        public override IEPDWallParameters Get()
+        {
+            // RecyclingRate 100 with recycling on; every length, the cutting percentage and reuse
+            // start at zero.
+            return new EPDWallParameters
+            {
+                CuttingPilesPerUseType = EPDCuttingPilesPerUseType.Constant,
+                IsRecyclingAndReuse = true,
+                ShowTransport = false,
+                SheetPileType = SheetPileTypeEnum.New,
+                RecyclingRate = 100,
+                MinLength = 0,
+                TimesSSpUsed = 1,
+                InitialLength = 0,
+                CuttingLength = 0,
+                CuttingPercentage = 0,
+                Reuse = 0
+            };
+        }
+    }
+}

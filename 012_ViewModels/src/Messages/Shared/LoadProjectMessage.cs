@@ -1,0 +1,9 @@
+namespace ViewModels.Messages.Shared {
+  /// <summary>
+  /// Carries no data; receivers act on the message type alone.
+  /// </summary>
+  public class LoadProjectMessage : GalaSoft.MvvmLight.Messaging.MessageBase {
+    public LoadProjectMessage() {        
+    }
+  }
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using Business.Interface.Shared;
+using Business.Interface.Sheetpile;
+using Business.Dralelia;
+using Business.Dralelia.Interface.Sheetpile;
+using Business.Shared.Validation;
+using Business.Sheetpile;
+using Business.Sheetpile.Extensions;
+using Business.Sheetpile.Interface;
+using Common.Enums;
+using Common.Extensions;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Messaging;
+using CommonServiceLocator;
+using Providers.BusinessIntegrityRules;
+using Providers.Calculation;
+using Providers.Interface.Shared;
+using Providers.Results;
+using Unity.Attributes;
+using UnitsNet;
+using ViewModels.Shared;
+using ViewModels.ViewModels.Dralelia.Messages;
+using ViewModels.ViewModels.Sheetpile.PointOnModel;
+using ViewModels.ViewModels.Sheetpile.Messages;
+using System.Windows;
+using System.Windows.Threading;
+using Business.Dralelia.Interface;
+using Business.Dralelia.WallResults;
+using Business.Dralelia.Wall.Settings;
+using Business.Dralelia.Wall.Settings.Interface;
+using Business.Sheetpile.Sheetpile;
+using Business.Shared;
+using Business.Shared.Extensions;
+using Providers.DraleliaPortal;
+using UnitsNet.Serialization.JsonNet;
+using ViewModels.ViewModels.Sheetpile;
+using Tools;
+using Providers.Module;
+using ViewModels.ViewModels.Dralelia.Home;
+using ViewModels.ViewModels.Dralelia.Results.ResultsLine;
+using DataAccess;
+using Common.Utils;
+
+namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
+{
+    /// <summary>
+    /// Rebuilds the summary by copying, checking and computing every scenario on a background
+    /// worker, then publishing the lines on the UI thread in one step.
+    /// </summary>
+    public class DraleliaScenarioSynthesisTabViewModel : HandleConversionViewModel<IDraleliaScenario>, IDraleliaScenarioSynthesisTabViewModel
+    {
+        #region Fields
+
+        protected List<BackgroundWorker> _workers = new List<BackgroundWorker>();
+
+        #endregion
+
+        #region Constructors
+
+        public DraleliaScenarioSynthesisTabViewModel() : base(null, RegisterToken.Never) { }
+
+        [InjectionConstructor]
+        public DraleliaScenarioSynthesisTabViewModel(IMessenger messenger) : base(messenger)
+        {
+            // nothing to do
+        }
+
+        #endregion
+
+        #region Properties
+        public ObservableCollection<IDraleliaScenarioSynthesisLineViewModel> Lines { get; set; }
+        private ObservableCollection<IDraleliaScenarioSynthesisLineViewModel> TemporaryLines { get; set; }
+        public bool ShowProgressBar { get; set; }
+
+        #endregion
+
+        #region Methods
+        public override void ResetValues()
+        {
+        }
+        public override void SyncWithModel()
+        {
+            ShowProgressBar = true;
+            RaisePropertyChanged("ShowProgressBar");
+
+            if (Lines != null)
+            {
+                foreach (var line in Lines)
+                {
+                    line.DisconnectFromMessenger();
+                }
+            }
+
+            // Earlier runs are only asked to cancel, not awaited. Their completion handler sees
+            // Cancelled and drops their lines, so only the newest run publishes.
+            _workers.ForEach(x => { if (x.IsBusy) { x.CancelAsync(); } });
+
+            var worker = new BackgroundWorker();
+            _workers.Add(worker);
+            worker.WorkerSupportsCancellation = true;
+
+            worker.DoWork += (x, y) =>
+            {
+                // The collection is created on the UI thread. The later adds are queued through
+                // the same dispatcher at the same priority, so they run after it, in scenario
+                // order.
+                Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Send, new System.Action(() =>
+                {
+                   TemporaryLines = new ObservableCollection<IDraleliaScenarioSynthesisLineViewModel>();
+                }));
+
+                foreach (var w in _scenarioManager.Scenarios)
+                {
+                    if (worker.CancellationPending) { break; }
+
+                    // Checks and calculation work on a copy, so the scenarios being edited are
+                    // never changed by this thread.
+                    IDraleliaScenario copyScenario = w.CopyFrom();
+
+                    ServiceLocator.Current.GetInstance<IDraleliaBusinessIntegrityRulesProvider>().CheckScenario(copyScenario);
+
+                    // An invalid scenario still gets a line, with a null result, so it displays
+                    // "-" and false. The return after queuing it ends DoWork, so later scenarios
+                    // are not processed in this run.
+                    if (!new DraleliaScenarioValidatable(copyScenario, _provider, true).IsValidated())
+                    {
+                        if (worker.CancellationPending) { break; }
+
+                        Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Send, new System.Action(() =>
+                        {
+                            TemporaryLines.Add(new DraleliaScenarioSynthesisLineViewModel(
+                               messenger: this.Messenger,
+                               scenario: copyScenario,
+                               result: null
+                           ));
+                        }));
+
+                        return;
+                    }
+
+                    IDraleliaCalculationProvider calc = ServiceLocator.Current.GetInstance<IDraleliaCalculationProvider>();
+
+                    calc.Compute(copyScenario, new List<string> { });
+
+
+                    DraleliaScenarioSynthesisLineViewModel line = new DraleliaScenarioSynthesisLineViewModel(
+                               messenger: this.Messenger,
+                               scenario: copyScenario,
+                               result: calc.ComputedResult
+                           );
+                    // Syncing happens on the worker thread, before the line is handed to the UI
+                    // thread.
+                    line.SyncWithModel();
+
+                    if (worker.CancellationPending) { break; }
+
+                    Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Send, new System.Action(() =>
+                    {
+                        TemporaryLines.Add(line);
+                    }));
+                }
+                // The completion handler relies on this flag to discard the lines of a cancelled
+                // run.
+                y.Cancel = worker.CancellationPending;
+            };
+
+            worker.RunWorkerCompleted += (x, y) =>
+            {
+                // The worker is removed before the cancel check, so finished workers never pile up
+                // in the list.
+                _workers.Remove(worker);
+                if (y.Cancelled) { return; }
+
+                ShowProgressBar = false;
+                RaisePropertyChanged("ShowProgressBar");
+
+                Lines = TemporaryLines;
+
+                if (Lines == null) { return; }
+
+                // Each line is refreshed only after the new collection is published, so bindings
+                // read the computed values.
+                Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Send, new System.Action(() =>
+                {
+                    RaisePropertyChanged("Lines");
+                    foreach (var item in Lines)
+                    {
+                        item.Update();
+                    }
+                }));
+            };
+
+            worker.RunWorkerAsync();
+        }
+        public override void Update()
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,58 @@
+using GalaSoft.MvvmLight.Messaging;
+using System.Windows;
+using Common.Language;
+using ViewModels.Messages;
+using ViewModels.Shared;
+
+namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
+{
+    /// <summary>
+    /// Detail-image window for the nut, with fixed default and minimum sizes in device-independent
+    /// units.
+    /// </summary>
+    public class NutImageViewModel : UndoRedoViewModel, INutImageViewModel
+    {
+        private Window _window;
+
+        public NutImageViewModel(IMessenger messenger):base(messenger)
+        {
+
+        }
+
+        public string Title => LanguageProvider.Get("Nut");
+
+        public double Width => 1000;
+
+        public double MinWidth => 800;
+
+        public double Height => 750;
+
+        public double MinHeight => 600;
+
+        public bool IsOpened { get; set; }
+
+        public bool CanBeClosed => true;
+
+        public void Close()
+        {
+            // Does nothing if no window has been loaded yet.
+            _window?.Close();
+        }
+
+        public void Load(Window window)
+        {
+            _window = window;
+        }
+
+        public void OnChangeLanguage(OnChangeLanguageMessage message)
+        {
+            // The title is localized, so it is refreshed when the language changes.
+            RaisePropertyChanged("Title");
+        }
+
+        public override void Update()
+        {
+            RaisePropertyChanged("Title");
+        }
+    }
+}

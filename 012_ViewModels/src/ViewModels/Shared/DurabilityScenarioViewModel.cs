@@ -1,0 +1,26 @@
+namespace ViewModels.ViewModels.Shared
+{
+    using Common.Enums;
+    using GalaSoft.MvvmLight.Messaging;
+    using ViewModels.Durability;
+    using Unity.Attributes;
+
+    /// <summary>
+    /// Scenario dialog whose result goes to the durability module on the durability message token.
+    /// </summary>
+    public class DurabilityScenarioViewModel : ScenarioViewModel<IDurabilityViewModel>
+    {
+        public DurabilityScenarioViewModel()
+            : base()
+        {
+        }
+
+        [InjectionConstructor]
+        public DurabilityScenarioViewModel(IMessenger messenger)
+            : base(messenger, RegisterToken.DurabilityMessages)
+        {
+            // Makes this dialog its own undo root, as the base constructor does.
+            UndoRootValue = this;
+        }
+    }
+}
