@@ -803,15 +803,14 @@ namespace SelnozaAbsiWizardLibrary
 
             //Build the correct path
             var result = string.Empty;
-            // CodeBase is a file URI. After GetDirectoryName it starts with "file:\", and
-            // Substring(6) drops those six characters to leave a plain directory path.
-            var codebase = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            // CodeBase is a file URI; its local path gives the assembly's folder on any system.
+            var codebase = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
             // GetDirectoryName returns null for a root path.
             if (codebase == null)
                 throw new NullReferenceException();
 
-            result = System.IO.Path.Combine(codebase, folderPath).Substring(6);
+            result = System.IO.Path.Combine(codebase, folderPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 
             if (!string.IsNullOrEmpty(fileName))
             {

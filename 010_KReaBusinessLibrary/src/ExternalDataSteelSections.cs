@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using KReaBusinessLibrary.DonneesInitiales;
+using KReaBusinessLibrary.Assistants.Paroi;
 using System.Xml.Serialization;
 
 namespace KReaBusinessLibrary

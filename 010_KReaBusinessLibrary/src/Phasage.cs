@@ -167,7 +167,7 @@ namespace KReaBusinessLibrary
 
         // Prend en compte les actions désactivées !
         public List<KReaAction> GetActionsFromInitialPhaseToPhase(KReaAction.EnumActions typeAction, Phase atPhase, Phasage inPhasage,
-                                            bool atPhaseIncluse, bool withHasError, bool onlyActionsActives = true, KReaAction atCurrentAction = null, bool onlyActivation = false)
+                                            bool atPhaseIncluse = true, bool withHasError = true, bool onlyActionsActives = true, KReaAction atCurrentAction = null, bool onlyActivation = false)
         {
             ActionDesactivable ad;
             // renvoie la liste des actions du type indiqué de la phase 0 à la phase souhaitée
@@ -208,7 +208,7 @@ namespace KReaBusinessLibrary
                             ad = (ActionDesactivable)action;
                             // A deactivatable action with no activation change behaves like a
                             // plain action.
-                            if (ad.TypeActivation == KReaAction.EnumActiverDesactiver.Aucun)
+                            if (ad.TypeActivation == KReaAction.EnumActiverDesactiver.Activer)
                                 returnedList.Add(ad);
 
                             else if (!onlyActivation || ad.TypeActivation == KReaAction.EnumActiverDesactiver.Desactiver)

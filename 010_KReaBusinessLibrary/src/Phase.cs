@@ -5,8 +5,6 @@ using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Localization;
 using KReaBusinessLibrary.Resultats;
-using KReaBusinessLibrary.SortieV2;
-using KReaBusinessLibrary.Console;
 using KReaBusinessLibrary.DonneesInitiales;
 
 namespace KReaBusinessLibrary

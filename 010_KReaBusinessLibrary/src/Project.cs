@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
-using Hasp4KRea;
 using Hasp4Krea;
 using Ionic.Zip;
 using KReaBusinessLibrary.Actions;
@@ -563,7 +562,7 @@ namespace KReaBusinessLibrary
 			DonneesProjet1.Phasage.ResultatsEnveloppesELS.Clear();
 			DonneesProjet1.Phasage.ResultatsEnveloppesELU.Clear();
 
-			if (ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.MonoEcran)
+			if (ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SimpleEcran)
 			{
 				DonneesProjet1.Phasage.UpdateResultatsEnveloppes(EnumTypeVerification.ELS);
 				
@@ -1223,7 +1222,7 @@ namespace KReaBusinessLibrary
 				// When deactivating actions target this action, the user is asked to confirm; on
 				// consent those deactivating actions are removed and the call succeeds, otherwise
 				// it fails.
-				if (action is ActionDesactivable && ((ActionDesactivable)action).TypeActivation == ActionDesactivable.EnumTypeActivation.Desactiver &&
+				if (action is ActionDesactivable && ((ActionDesactivable)action).TypeActivation == KReaAction.EnumActiverDesactiver.Desactiver &&
 					action.ParentPhase.ParentPhasage.CheckIfActionIsDesactiveOrModify(action))
 				{
 					var actionDesactivable = action.ParentPhase.ParentPhasage.Phases.SelectMany(itemPhase => itemPhase.Actions).OfType<ActionDesactivable>()

@@ -347,7 +347,7 @@ namespace KReaBusinessLibrary
                 donneesProjet.ProprietesEcran.CoteTeteEcran = new Data("zt", currentCote, EnumDataType.DistanceCote);
                 donneesProjet.ProprietesEcran.CotePiedEcran = null;
                 // A head above the toe means positive depths; otherwise negative depths.
-                donneesProjet.ParentProject.ProjectOptions.TypeProjetCotesProfondeurs = donneesProjet.ProprietesEcran.CoteTeteEcran.Value > donneesProjet.ProprietesEcran.GetNiveauPiedEcran().Value ? ProjectOptions.EnumTypeProjetCotesProfondeurs.ProfondeursPositives : ProjectOptions.EnumTypeProjetCotesProfondeurs.ProfondeurNegatives;
+                donneesProjet.ParentProject.ProjectOptions.TypeProjetCotesProfondeurs = donneesProjet.ProprietesEcran.CoteTeteEcran.Value > donneesProjet.ProprietesEcran.GetNiveauPiedEcran().Value ? ProjectOptions.EnumTypeProjetCotesProfondeurs.Profondeurs : ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;
             }
         }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Business.Dralelia.Element;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 using Common;

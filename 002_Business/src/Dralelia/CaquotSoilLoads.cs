@@ -1,6 +1,5 @@
 using Business.Dralelia.Interface;
 using Common.Enums;
-using Business.Dralelia.Element;
 using Common.Language;
 using Common.Extensions;
 using Business.Shared.Validation;

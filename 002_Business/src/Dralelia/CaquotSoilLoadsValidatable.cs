@@ -1,4 +1,3 @@
-using Business.Dralelia.Element;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 using Common;

@@ -2,7 +2,6 @@ using System;
 using Business.Dralelia.Interface;
 using Common.Extensions;
 using Common.Enums;
-using Business.Dralelia.Element;
 using Common.Language;
 using Business.Shared.Validation;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
-using Business.Dralelia.Element;
 using Common;
 using Common.Enums;
 using Common.Extensions;

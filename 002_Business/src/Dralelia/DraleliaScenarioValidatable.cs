@@ -12,7 +12,7 @@ namespace Business.Dralelia {
     /// <summary>   DraleliaScenario validatable.   </summary>
     public class DraleliaScenarioValidatable : Validatable<IDraleliaScenario, IDraleliaScenario> {
         /// <inheritdoc/>
-        public DraleliaScenarioValidatable(IDraleliaScenario item, ISheetPileProvider provider, bool initAll) : base(item, provider) {
+        public DraleliaScenarioValidatable(IDraleliaScenario item, ISheetPileProvider provider, bool initAll = false) : base(item, provider) {
             // Child validatables are built only when initAll is set, and they stay null otherwise.
             // The head wall exists for every project type except CombinedWall, and the anchor wall
             // only for CombinedWall or HeadWallAndAnchorWall.

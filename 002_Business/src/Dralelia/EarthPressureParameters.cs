@@ -1,6 +1,5 @@
 using Business.Dralelia.Interface;
 using Business.Shared;
-using Business.Dralelia.Element;
 using Business.Shared.Validation;
 using Common.Language;
 using Common.Extensions;

@@ -1,5 +1,4 @@
 using Business.Dralelia;
-using Business.Dralelia.Element;
 using Business.Dralelia.Interface;
 using Business.Shared.Validation;
 using Common;

@@ -29,7 +29,7 @@ namespace Business.Dralelia
 
         public SoilParametersFactorsValidatable Undrained { get; private set; }
 
-        public EurocodeDraleliaFactorsValidatable(IDraleliaFactors item, IDraleliaScenario scenario, ISheetPileProvider provider, bool initAll) : base(item, provider)
+        public EurocodeDraleliaFactorsValidatable(IDraleliaFactors item, IDraleliaScenario scenario, ISheetPileProvider provider, bool initAll = false) : base(item, provider)
         {
             _scenario = scenario;
 

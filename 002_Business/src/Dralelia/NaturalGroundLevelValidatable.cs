@@ -1,6 +1,7 @@
 using Business.Interfaces;
 using Business.Shared.Interface;
 using Business.Dralelia.Interface;
+using Business.Shared.Validation;
 using Common.Enums;
 using System.Collections.Generic;
 using Common.Language;

@@ -5,7 +5,6 @@ using Business.Interfaces;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 using Business.Shared.Validation;
-using Business.Shared.Validation.Structs;
 using Common.Enums;
 using Common.Language;
 

@@ -2,7 +2,6 @@ namespace Business.Durability {
     using Business.Durability.Interface;
     using Business.Shared;
     using Business.Shared.Interface;
-    using Business.Utils;
     using Common.Enums;
 
     /// <summary>   Durability project. </summary>

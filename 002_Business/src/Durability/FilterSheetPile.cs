@@ -1,7 +1,6 @@
 namespace Business.Durability {
     using System.Collections.Generic;
     using Business.Durability.Interface;
-    using Business.Utils;
     using Common.Enums;
     using Common.Utils;
 

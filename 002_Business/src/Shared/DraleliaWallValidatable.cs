@@ -11,7 +11,7 @@ namespace Business.Shared
 {
     public class DraleliaWallValidatable : WallValidatable<IDraleliaScenario>
     {
-        public DraleliaWallValidatable(IWall item, IDraleliaScenario scenario, ISheetPileProvider provider, bool initAll)
+        public DraleliaWallValidatable(IWall item, IDraleliaScenario scenario, ISheetPileProvider provider, bool initAll = false)
             : base(item, provider)
         {
             if (initAll)

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using Common.Enums;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 
 namespace Common.Extensions
 {

@@ -1,5 +1,6 @@
 using Common.Enums;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 
 namespace Common.Extensions
 {

@@ -1,5 +1,3 @@
-using Common.Extensions;
-
 using System.Windows.Media;
 using ChartControl.Graph;
 

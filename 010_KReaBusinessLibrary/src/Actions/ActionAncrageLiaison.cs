@@ -376,29 +376,29 @@ namespace KReaBusinessLibrary.Actions
             switch (TypeActivation)
             {
                 case KReaAction.EnumActiverDesactiver.Activer:
-                    retour.Add(string.Format("{0} n°{1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + "." + TypeActivation, LocalizedGroup.Controls], NumeroAction));
-                    retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".NiveauAncrageEcran1", LocalizedGroup.Controls], NiveauAncrageEcran1.DisplayUnitAndValue));
-                    retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".NiveauAncrageEcran2", LocalizedGroup.Controls], NiveauAncrageEcran2.DisplayUnitAndValue));
-                    retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Raideur", LocalizedGroup.Controls], Raideur.DisplayUnitAndValue));
-                    retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Angle", LocalizedGroup.Controls], Angle.DisplayUnitAndValue));
-                    retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Precontrainte", LocalizedGroup.Controls], Precontrainte.DisplayUnitAndValue));
+                    retour.Add(string.Format("{0} n°{1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + "." + TypeActivation, LocalizedGroup.Controls], NumeroAction));
+                    retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".NiveauAncrageEcran1", LocalizedGroup.Controls], NiveauAncrageEcran1.DisplayUnitAndValue));
+                    retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".NiveauAncrageEcran2", LocalizedGroup.Controls], NiveauAncrageEcran2.DisplayUnitAndValue));
+                    retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Raideur", LocalizedGroup.Controls], Raideur.DisplayUnitAndValue));
+                    retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Angle", LocalizedGroup.Controls], Angle.DisplayUnitAndValue));
+                    retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Precontrainte", LocalizedGroup.Controls], Precontrainte.DisplayUnitAndValue));
                     if (OptionElastoplastique)
                     {
                         if (TypeLiaison == EnumTypeAncrageLiaison.Tirant)
                         {
                             // For a tie rod the printed value is the maximal force, under the
                             // minimal-force label.
-                            retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
+                            retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
                         }
                         else
                         {
                             if (TravailEnCompression)
                             {
-                                retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMaximal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
+                                retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMaximal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
                             }
                             if (TravailEnTraction)
                             {
-                                retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMinimal.DisplayUnitAndValue));
+                                retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMinimal.DisplayUnitAndValue));
                             }
                         }
                     }
@@ -406,27 +406,27 @@ namespace KReaBusinessLibrary.Actions
                 case KReaAction.EnumActiverDesactiver.Desactiver:
                     // Assumes ActionCible is set, as CheckIntegrity requires for a deactivation.
                     int numero = ((ActionAncrageLiaison)this.ActionCible).NumeroAction;
-                    retour.Add(string.Format("{0} n°{1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + "." + TypeActivation, LocalizedGroup.Controls], numero));
+                    retour.Add(string.Format("{0} n°{1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + "." + TypeActivation, LocalizedGroup.Controls], numero));
                     break;
                 case KReaAction.EnumActiverDesactiver.Modifier:
-                    retour.Add(string.Format("{0} n°{1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + "." + TypeActivation, LocalizedGroup.Controls], NumeroAction));
-                    retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Raideur", LocalizedGroup.Controls], Raideur.DisplayUnitAndValue));
-                    retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Precontrainte", LocalizedGroup.Controls], Precontrainte.DisplayUnitAndValue));
+                    retour.Add(string.Format("{0} n°{1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + "." + TypeActivation, LocalizedGroup.Controls], NumeroAction));
+                    retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Raideur", LocalizedGroup.Controls], Raideur.DisplayUnitAndValue));
+                    retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".Precontrainte", LocalizedGroup.Controls], Precontrainte.DisplayUnitAndValue));
                     if (OptionElastoplastique)
                     {
                         if (TypeLiaison == EnumTypeAncrageLiaison.Tirant)
                         {
-                            retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
+                            retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
                         }
                         else
                         {
                             if (TravailEnCompression)
                             {
-                                retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMaximal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
+                                retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMaximal", LocalizedGroup.Controls], EffortMaximal.DisplayUnitAndValue));
                             }
                             if (TravailEnTraction)
                             {
-                                retour.Add(string.Format("\t{0} {1}", this.Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMinimal.DisplayUnitAndValue));
+                                retour.Add(string.Format("\t{0} {1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + ".EffortMinimal", LocalizedGroup.Controls], EffortMinimal.DisplayUnitAndValue));
                             }
                         }
                     }
@@ -441,9 +441,17 @@ namespace KReaBusinessLibrary.Actions
             return retour;
         }
 
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
+        }
+
         public override string GetLocalizedActionName()
         {
-            return this.Project.Localizer["EnumComboActionsAncragesEcran.AncrageLiaison", LocalizedGroup.Enumerations];
+            return Project.Localizer["EnumComboActionsAncragesEcran.AncrageLiaison", LocalizedGroup.Enumerations];
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using KReaAction;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Localization;
 
@@ -391,6 +390,14 @@ namespace KReaBusinessLibrary.Actions
             }
 
             return stringPrinting;
+        }
+
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
         }
 
         /// <summary>

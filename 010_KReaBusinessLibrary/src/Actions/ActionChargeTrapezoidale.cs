@@ -4,9 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using KReaAction;
 using KReaBusinessLibrary.CasDeCharges;
-using KReaBusinessLibrary.Common;
 
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Localization;

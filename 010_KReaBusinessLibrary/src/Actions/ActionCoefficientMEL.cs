@@ -1,6 +1,5 @@
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.DonneesInitiales;
-using KReaBusinessLibrary.Generics;
 using KReaBusinessLibrary.Localization;
 using System;
 using System.Collections.Generic;

@@ -51,7 +51,7 @@ namespace KReaBusinessLibrary.Actions
                 // Surface-type projects count levels upward, so the top is base plus thickness;
                 // other types count depth downward, so the top is base minus thickness. With base
                 // 10 and thickness 0.3, that gives 10.3 or 9.7.
-                retour.Value += Epaisseur.Value * (ParentPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjetCotesProfondeurs == ProjectOptions.EnumTypeProjet.SimpleEcranSurface ? 1 : -1);
+                retour.Value += Epaisseur.Value * (ParentPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjetCotesProfondeurs == ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes ? 1 : -1);
                 return retour;
             }
         }
@@ -110,11 +110,11 @@ namespace KReaBusinessLibrary.Actions
             // Calling this with existing members is also how CheckIntegrity resets the members'
             // state at the start of each check.
             NiveauBaseDalle = DataHelper.GetInitializedData(NiveauBaseDalle, "zaa", EnumDataType.DistanceCote, false);
-            PrecontrainteSurfacique = DataHelper.GetInitializedData(PrecontrainteSurfacique, "ps", EnumDataType.Raideur, signed: true);
-            PressionMaximale = DataHelper.GetInitializedData(PressionMaximale, "Pmax", EnumDataType.Raideur, signed: true);
-            PressionMinimale = DataHelper.GetInitializedData(PressionMinimale, "Pmin", EnumDataType.Raideur, signed: true);
-            Epaisseur = DataHelper.GetInitializedData(Epaisseur, "zab", EnumDataType.DistanceCote, signed: false);
-            RaideurSurfacique = DataHelper.GetInitializedData(RaideurSurfacique, "ks", EnumDataType.Rigidite, signed: true);
+            PrecontrainteSurfacique = DataHelper.GetInitializedData(PrecontrainteSurfacique, "ps", EnumDataType.Raideur, true);
+            PressionMaximale = DataHelper.GetInitializedData(PressionMaximale, "Pmax", EnumDataType.Raideur, true);
+            PressionMinimale = DataHelper.GetInitializedData(PressionMinimale, "Pmin", EnumDataType.Raideur, true);
+            Epaisseur = DataHelper.GetInitializedData(Epaisseur, "zab", EnumDataType.DistanceCote, false);
+            RaideurSurfacique = DataHelper.GetInitializedData(RaideurSurfacique, "ks", EnumDataType.Rigidite, true);
         }
 
         #endregion
@@ -389,6 +389,14 @@ namespace KReaBusinessLibrary.Actions
         }
 
         #endregion
+
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
+        }
 
         public override string GetLocalizedActionName()
         {

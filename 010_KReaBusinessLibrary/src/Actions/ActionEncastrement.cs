@@ -11,6 +11,16 @@ namespace KReaBusinessLibrary.Actions
         #region "Variables globales"
 
         /// <summary>
+        /// Positions of the values on a fixing line of the old phasing format: level, then
+        /// rotational stiffness.
+        /// </summary>
+        private enum TypeDataParam
+        {
+            Z = 2,
+            Rot = 3
+        }
+
+        /// <summary>
         /// Both rotation directions are enabled by default; if both are off, CheckIntegrity turns
         /// both back on.
         /// </summary>
@@ -93,10 +103,10 @@ namespace KReaBusinessLibrary.Actions
             // Calling this with existing members is also how CheckIntegrity resets the members'
             // state at the start of each check.
             NiveauApplication = DataHelper.GetInitializedData(NiveauApplication, "z", EnumDataType.DistanceCote, false);
-            RaideurRotation = DataHelper.GetInitializedData(RaideurRotation, "Rr", EnumDataType.RaideurEnRotation, signed: true);
-            MomentMinimal = DataHelper.GetInitializedData(MomentMinimal, "Mmin", EnumDataType.Moment, signed: true);
-            MomentMaximal = DataHelper.GetInitializedData(MomentMaximal, "Mmax", EnumDataType.Moment, signed: true);
-            MomentInitial = DataHelper.GetInitializedData(MomentInitial, "Minit", EnumDataType.Moment, signed: true);
+            RaideurRotation = DataHelper.GetInitializedData(RaideurRotation, "Rr", EnumDataType.RaideurEnRotation, true);
+            MomentMinimal = DataHelper.GetInitializedData(MomentMinimal, "Mmin", EnumDataType.Moment, true);
+            MomentMaximal = DataHelper.GetInitializedData(MomentMaximal, "Mmax", EnumDataType.Moment, true);
+            MomentInitial = DataHelper.GetInitializedData(MomentInitial, "Minit", EnumDataType.Moment, true);
         }
 
         /// <summary>

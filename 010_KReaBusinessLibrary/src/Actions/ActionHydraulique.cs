@@ -305,7 +305,7 @@ namespace KReaBusinessLibrary.Actions
                 {
                     // Each point prints its potential or its pressure, depending on the project's
                     // gradient mode.
-                    if (ParentPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.ModeDeDefinitionGradient == EnumModeDeDefinitionGradient.PotentielHydraulique)
+                    if (ParentPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.ModeDeDefinitionGradient == ProjectOptions.EnumModeGradient.Potentiels)
                     {
                         s = string.Format("\t{0} {1}\t{2} {3}", Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.GradientZpt", GetType().Name.ToString()), LocalizedGroup.Controls], pt.Niveau.DisplayUnitAndValue, Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.GradientZwpt", GetType().Name.ToString()), LocalizedGroup.Controls], pt.PotentielHydraulique.DisplayUnitAndValue);
                     }
@@ -318,6 +318,14 @@ namespace KReaBusinessLibrary.Actions
                 }
             }
             return stringList;
+        }
+
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
         }
 
         public override string GetLocalizedActionName()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.Localization;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.Actions.LineDescriptors;
 
 namespace KReaBusinessLibrary.Actions
 {
@@ -413,6 +412,14 @@ namespace KReaBusinessLibrary.Actions
             // Only the application level is transposed; radius, stiffness and forces are not
             // levels.
             ExtensionMethods.Transpose(this.NiveauApplication, refValue);
+        }
+
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
         }
 
         /// <summary>

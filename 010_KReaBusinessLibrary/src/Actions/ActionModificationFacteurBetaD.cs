@@ -1,4 +1,3 @@
-using KReaBusinessLibrary.Actions.LineDescriptors;
 using KReaBusinessLibrary.ConvertibleData;
 using System;
 using System.Collections.Generic;
@@ -151,6 +150,14 @@ namespace KReaBusinessLibrary.Actions
             nouvelleRaideur.Value = Math.Round(ParentPhase.ParentPhasage.ParentDonneesProjet.ProprietesEcran.Sections[0].ProduitInertieSection.Value * this.CoefficientBetaD.Value * coeffReductionRaideur);
             return nouvelleRaideur;
 
+        }
+
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
         }
 
         /// <summary>

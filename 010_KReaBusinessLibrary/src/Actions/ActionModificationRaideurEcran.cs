@@ -4,7 +4,6 @@ using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.Assistants.Paroi;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Localization;
-using KReaBusinessLibrary.SectionsEcran;
 
 namespace KReaBusinessLibrary.Actions
 {

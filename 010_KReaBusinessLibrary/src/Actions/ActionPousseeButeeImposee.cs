@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.Assistants;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.Exceptions;
 using KReaBusinessLibrary.Localization;
 
 namespace KReaBusinessLibrary.Actions
@@ -265,6 +264,14 @@ namespace KReaBusinessLibrary.Actions
             }
 
             return stringList;
+        }
+
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
         }
 
         /// <summary>

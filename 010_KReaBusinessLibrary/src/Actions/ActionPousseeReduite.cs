@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.Assistants;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.Exceptions;
 using KReaBusinessLibrary.Localization;
 
 namespace KReaBusinessLibrary.Actions

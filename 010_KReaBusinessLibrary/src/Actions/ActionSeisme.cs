@@ -131,6 +131,14 @@ namespace KReaBusinessLibrary.Actions
             return !HasError;
         }
 
+        /// <summary>
+        /// The old phasing line format has no line for this action, so there is nothing to read.
+        /// </summary>
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
+        {
+            throw new System.NotSupportedException(GetType().Name);
+        }
+
         public override string GetLocalizedActionName()
         {
             return Project.Localizer["EnumComboActionsDivers.Seisme", LocalizedGroup.Enumerations];

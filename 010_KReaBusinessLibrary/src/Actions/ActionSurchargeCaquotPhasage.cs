@@ -286,7 +286,7 @@ namespace KReaBusinessLibrary.Actions
         /// Legacy data lines carry only the pressure, read from parameter 1. The level keeps its
         /// initialized default, and InitInfo also resets the side to left.
         /// </summary>
-        public override void InitFromDataLineDescriptor(KReaFileParsing.StructData.IDataLineDescriptor oLine)
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
         {
             InitInfo();
             ValeurSurcharge.Value = oLine.ParametreValueConverted(1, EnumDataType.Pression);

@@ -273,7 +273,7 @@ namespace KReaBusinessLibrary.Actions
         /// level, 6 and 7 the coefficients, and 9 the nature flag. The data fields must already be
         /// initialized before this runs.
         /// </summary>
-        public override void InitFromDataLineDescriptor(KReaFileParsing.StructData.IDataLineDescriptor oLine)
+        public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
         {
             NiveauApplication.Value = oLine.ParametreValueConverted(5, EnumDataType.DistanceCote);
             DistanceEcran.Value = oLine.ParametreValueConverted(3, EnumDataType.DistanceCote);

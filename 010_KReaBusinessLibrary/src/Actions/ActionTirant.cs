@@ -7,7 +7,6 @@ namespace KReaBusinessLibrary.Actions
     using KReaBusinessLibrary.Assistants;
     using KReaBusinessLibrary.ConvertibleData;
 
-    using KReaAction;
     using KReaBusinessLibrary;
     using KReaBusinessLibrary.DonneesInitiales;
 

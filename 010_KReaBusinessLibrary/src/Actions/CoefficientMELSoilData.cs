@@ -8,7 +8,7 @@ namespace KReaBusinessLibrary.Actions
     using KReaBusinessLibrary.ConvertibleData;
     using KReaBusinessLibrary.DonneesInitiales;
 
-    using KReaAction;
+    using static KReaAction;
     using KReaBusinessLibrary;
     using KReaBusinessLibrary.Localization;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.DonneesInitiales;
-using KReaBusinessLibrary.Cryptage;
 using KReaBusinessLibrary.Localization;
 
 

@@ -3,12 +3,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.DonneesInitiales;
-using KReaBusinessLibrary.DonneesInitiales.ProprietesEn2D;
-using KReaLocalization = KReaBusinessLibrary.Localization;
 
-using KReaPm2D = KReaBusinessLibrary.DonneesInitiales.ProprietesEn2D;
-using KReaUtils = KReaBusinessLibrary.Utils;
-using KReaBusinessLibrary.Cryptage;
 
 
 namespace KReaBusinessLibrary.Actions

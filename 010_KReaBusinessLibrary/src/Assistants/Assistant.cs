@@ -1,7 +1,5 @@
 using System;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.ConvertibleData.ConvertibleDataWizard;
-using KReaBusinessLibrary.Helpers;
 using KReaBusinessLibrary.Printing.LineToPrintWizards;
 
 namespace KReaBusinessLibrary.Assistants

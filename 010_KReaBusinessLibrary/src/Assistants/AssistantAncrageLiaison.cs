@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.ConvertibleData.ConvertibleDataWizard;
-using KReaBusinessLibrary.Helpers;
 using KReaBusinessLibrary.Printing.LineToPrintWizards;
 
 namespace KReaBusinessLibrary.Assistants

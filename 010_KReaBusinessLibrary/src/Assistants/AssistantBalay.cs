@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.ConvertibleData.ConvertibleDataWizard;
-using KReaBusinessLibrary.Helpers;
 using KReaBusinessLibrary.Printing.LineToPrintWizards;
 
 namespace KReaBusinessLibrary.Assistants

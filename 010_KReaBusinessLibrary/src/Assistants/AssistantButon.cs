@@ -1,6 +1,4 @@
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.ConvertibleData.ConvertibleDataWizard;
-using KReaBusinessLibrary.Helpers;
 using KReaBusinessLibrary.Printing.LineToPrintWizards;
 
 namespace KReaBusinessLibrary.Assistants

@@ -180,7 +180,7 @@ namespace KReaBusinessLibrary.Assistants
             // The value stays at 0 unless compression is requested and the spacing is non-zero.
             if ((eh != 0) && EnCompression)
             {
-                if (ModeFadm == AssistantTirantv2.EnumModeFadm.EffortUltime)
+                if (ModeFadm == AssistantTirantv2.EnumModeFadm.Effort)
                 {
                     d.Value = EffortUltimeCompression.Value / eh;
                 }
@@ -207,7 +207,7 @@ namespace KReaBusinessLibrary.Assistants
             // The value stays at 0 unless traction is requested and the spacing is non-zero.
             if ((eh != 0) && EnTraction)
             {
-                if (ModeFadm == AssistantTirantv2.EnumModeFadm.EffortUltime)
+                if (ModeFadm == AssistantTirantv2.EnumModeFadm.Effort)
                 {
                     d.Value = EffortUltimeTraction.Value / eh;
                 }
@@ -301,7 +301,7 @@ namespace KReaBusinessLibrary.Assistants
 
             if (CalculerFadm)
             {
-                if (ModeFadm == AssistantTirantv2.EnumModeFadm.EffortUltime)
+                if (ModeFadm == AssistantTirantv2.EnumModeFadm.Effort)
                 {
                     if (EnCompression) CheckValue(EffortUltimeCompression);
                     if (EnTraction) CheckValue(EffortUltimeTraction);

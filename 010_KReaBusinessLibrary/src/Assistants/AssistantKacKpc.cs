@@ -2,7 +2,6 @@ using System;
 using KReaBusinessLibrary.ConvertibleData;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.Printing;
-using KReaBusinessLibrary.Printing.LinesToPrint;
 using KReaBusinessLibrary.Localization;
 using KReaBusinessLibrary.Printing.LineToPrintWizards;
 

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Printing;
-using KReaBusinessLibrary.Printing.LinesToPrint;
 using KReaBusinessLibrary.Localization;
 
 namespace KReaBusinessLibrary.Assistants

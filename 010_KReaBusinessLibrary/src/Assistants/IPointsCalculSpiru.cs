@@ -1,4 +1,3 @@
-using KReaBusinessLibrary.Collections;
 
 namespace KReaBusinessLibrary.Assistants
 {

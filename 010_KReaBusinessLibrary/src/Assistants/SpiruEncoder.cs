@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using JetBrains.Annotations;
 using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.DonneesInitiales;
@@ -428,7 +429,7 @@ namespace KReaBusinessLibrary.Assistants
             {
                 // Existing points are first sorted by layer roof level: descending when depths are
                 // positive downward, ascending otherwise.
-                PointsCalcul = sens == ProjectOptions.EnumTypeProjetCotesProfondeurs.ZDescendantsPositifs ?
+                PointsCalcul = sens == ProjectOptions.EnumTypeProjetCotesProfondeurs.Profondeurs ?
                     PointsCalcul.OrderByDescending(x => x.Soil.NiveauToitCouche.Value).ToList() :
                     PointsCalcul.OrderBy(x => x.Soil.NiveauToitCouche.Value).ToList();
             }

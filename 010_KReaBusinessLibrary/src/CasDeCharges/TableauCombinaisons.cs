@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Linq;
-using KReaBusinessLibrary.Helpers;
 using System.Collections.Generic;
 using System;
 

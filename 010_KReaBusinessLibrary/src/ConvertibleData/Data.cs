@@ -39,7 +39,7 @@ namespace KReaBusinessLibrary.ConvertibleData
                 if (double.IsNaN(value))
                 {
                     //Affiche un message d'erreur de runtime si nous sommes sur le nouveau programme
-                    if (Configuration.ProgramName == EnumProgramName.NewProgram)
+                    if (Configuration.ProgramName == Configuration.EnumProgram.NewProgram)
                     {
                         throw new NotFiniteNumberException(value);
                     }

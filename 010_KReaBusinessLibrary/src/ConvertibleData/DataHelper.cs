@@ -24,7 +24,7 @@ namespace KReaBusinessLibrary.ConvertibleData
         /// When an instance is passed, it is reused and changed in place. Its value, void state and
         /// errors stay as they were.
         /// </summary>
-        public static Data GetInitializedData(Data data, string symbol, EnumDataType type, bool isPerUnit)
+        public static Data GetInitializedData(this Data data, string symbol, EnumDataType type, bool isPerUnit = false)
         {
             Data tmpData;
             if (data == null)
@@ -44,7 +44,7 @@ namespace KReaBusinessLibrary.ConvertibleData
         /// <summary>
         /// Setting Value also clears the void flag and the raw entry.
         /// </summary>
-        public static Data GetInitializedData(Data data, string symbol, double value, EnumDataType type, bool isPerUnit)
+        public static Data GetInitializedData(this Data data, string symbol, double value, EnumDataType type, bool isPerUnit = false)
         {
             Data tmpData = GetInitializedData(data, symbol, type, isPerUnit);
             tmpData.Value = value;
@@ -131,14 +131,14 @@ namespace KReaBusinessLibrary.ConvertibleData
         }
         #endregion
 
-        public static bool IsNullOrVoid(Data data)
+        public static bool IsNullOrVoid(this Data data)
         {
             return data == null || data.IsVoid;
         }
 
         #region Check Data format
 
-        public static Data CheckDataFormat(Data data, ErrorMessages errorMessages)
+        public static Data CheckDataFormat(this Data data, ErrorMessages errorMessages = null)
         {
             return CheckDataFormatBase(data, errorMessages);
         }

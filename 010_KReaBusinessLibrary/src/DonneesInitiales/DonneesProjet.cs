@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.CasDeCharges;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.Reporting;
 using KReaBusinessLibrary.Resultats;
 using KReaBusinessLibrary.Serialization;
 using KReaBusinessLibrary.Localization;
@@ -1353,7 +1352,7 @@ namespace KReaBusinessLibrary.DonneesInitiales
         /// <param name="includingTopCote">true rend true si la cote est égale à la cote du haut de l'écran</param>
         /// <param name="includingBottomCote">true rend true si la cote est égale à la cote du bas de l'écran</param>
         /// <returns>true si la cote correspond à l'écran</returns>
-        public bool IsCoteOnEcran(Data coteZ, int numeroPhase, bool includingTopCote, bool includingBottomCote, KReaAction excludeCurrentAction = null)
+        public bool IsCoteOnEcran(Data coteZ, int numeroPhase, bool includingTopCote = true, bool includingBottomCote = true, KReaAction excludeCurrentAction = null)
         {
             // Only a wall-raising action can be excluded. Any other action has no effect on the
             // limits.

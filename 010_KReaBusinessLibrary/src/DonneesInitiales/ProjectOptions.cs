@@ -3,7 +3,6 @@ using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Localization;
 using KReaBusinessLibrary.Actions;
 using System.Xml.Serialization;
-using KReaBusinessLibrary.SectionsParametrees;
 using KReaBusinessLibrary.DonneesInitiales.CoefPartiels;
 
 namespace KReaBusinessLibrary.DonneesInitiales

@@ -2,7 +2,6 @@ using System;
 using KReaBusinessLibrary.ConvertibleData;
 using System.Collections.Generic;
 using KReaBusinessLibrary.Actions;
-using KReaBusinessLibrary.Assistants.RideauPalplanche;
 using System.Linq;
 namespace KReaBusinessLibrary.DonneesInitiales
 {

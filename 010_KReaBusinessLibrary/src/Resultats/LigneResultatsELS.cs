@@ -1,7 +1,6 @@
 using System;
 using KReaBusinessLibrary.ConvertibleData;
 using System.Xml.Serialization;
-using KReaBusinessLibrary.ColonneInformationsComplementaires;
 
 namespace KReaBusinessLibrary.Resultats
 {

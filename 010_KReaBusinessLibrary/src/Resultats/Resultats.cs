@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.Outils;
 using KReaBusinessLibrary.Serialization;
 using System.Runtime.CompilerServices;
 

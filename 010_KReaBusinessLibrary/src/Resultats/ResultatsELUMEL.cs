@@ -1,4 +1,3 @@
-using KReaBusinessLibrary.Ouvrages;
 using KReaBusinessLibrary.ConvertibleData;
 
 namespace KReaBusinessLibrary.Resultats

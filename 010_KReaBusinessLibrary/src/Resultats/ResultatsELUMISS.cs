@@ -1,5 +1,4 @@
 using KReaBusinessLibrary.ConvertibleData;
-using KReaBusinessLibrary.Ouvrages;
 
 namespace KReaBusinessLibrary.Resultats
 {

@@ -130,7 +130,7 @@ namespace KReaBusinessLibrary.Validation
 
             if (donneesProjet.ParentProject.HasCalculationResults)
             {
-                Phase[] phases = donneesProjet.Phasage.Phases;
+                List<Phase> phases = donneesProjet.Phasage.Phases;
 
                 foreach (Phase phaseTest in phases)
                 {

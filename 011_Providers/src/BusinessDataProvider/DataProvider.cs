@@ -11,13 +11,12 @@ using Business.Interfaces;
 using Business.Dralelia.Interface;
 using Business.Shared;
 using Business.Shared.Interface;
-using Business.Shared.Wizard;
 using Common.Messages;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.BusinessDataProvider.Durability;
 using Providers.Calculation;
 using Providers.Configuration;
-using Unity.Attributes;
+using Unity;
 
 #endregion
 
@@ -151,5 +150,13 @@ namespace Providers.BusinessDataProvider
                 return null;
             }
         }
+    }
+
+    /// <summary>
+    /// Base type for a provider that builds the default instance of T.
+    /// </summary>
+    public abstract class DataProvider<T> where T : class
+    {
+        public abstract T Get();
     }
 }

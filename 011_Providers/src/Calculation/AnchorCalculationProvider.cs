@@ -1,14 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Analysis.Calculators.ASD.Anchor;
-using Analysis.Calculators.ASD.CrossSection;
 using Application_.Calculators;
 using Business;
-using Business.Calculators.ULS;
-using Business.Compute;
-using Business.Compute.Tools;
-using Business.Compute.Tools.Interfaces;
-using Business.Compute.ULS.Anchor;
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Interfaces;
@@ -17,7 +10,6 @@ using Business.Shared.Interface;
 using Common;
 using Common.Configuration;
 using Common.Enums;
-using Common.Exceptions;
 using Common.Extensions;
 using Common.Language;
 using Common.Utils;
@@ -28,14 +20,12 @@ using Kernel.Durability.Anchoring.Eurocode.AnchorageItems;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.Interfaces;
 using Kernel.Durability.Anchoring.Shared;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
-using Kernel.Profil.CrossSection;
-using Kernel.Profil.CrossSection.Interfaces;
 using UnitsNet;
 using IAnchorCase = Business.Durability.Anchor.IAnchorCase;
 using IAnchorFixationContext = Business.Durability.Anchor.IAnchorFixationContext;
 using ISwivel = Business.Durability.Anchor.ISwivel;
 using IWalingContext = Business.Durability.Anchor.IWalingContext;
-using Unity.Attributes;
+using Unity;
 
 namespace Providers.Calculation
 {

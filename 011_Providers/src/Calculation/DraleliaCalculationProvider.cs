@@ -6,6 +6,7 @@ using System.Linq;
 using Business.Interfaces;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
+using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
 using Common.Logging;
@@ -35,7 +36,7 @@ namespace Providers.Calculation
 
         #region Constructors
 
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public DraleliaCalculationProvider(ISheetPileProvider sheetPileProvider) : base(sheetPileProvider)
         {
         }

@@ -1,4 +1,3 @@
-using Business.Common.Extension;
 using Business.Durability;
 using Business.Durability.Interface;
 using Business.Interfaces;
@@ -13,6 +12,7 @@ using System;
 using System.Linq;
 using Kernel.Durability.SheetPileAsdMethod;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using Common.Extensions;
 
 namespace Providers.Calculation

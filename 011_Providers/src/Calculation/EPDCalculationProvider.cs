@@ -11,6 +11,7 @@ using Common.Enums;
 using Common.Language;
 using Common.Utils;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 
 #endregion
 
@@ -22,7 +23,7 @@ namespace Providers.Calculation
     /// </summary>
     public class EPDCalculationProvider : CalculationProvider, IEPDCalculationProvider
     {
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public EPDCalculationProvider(ISheetPileProvider sheetPileProvider) : base(sheetPileProvider)
         {
         }

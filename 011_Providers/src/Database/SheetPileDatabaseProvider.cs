@@ -13,7 +13,7 @@ using Business.Shared.Validation;
 using Common.Enums;
 using Common.Utils;
 using Providers.Database.Query;
-using Unity.Attributes;
+using Unity;
 
 namespace Providers.Database
 {

@@ -9,7 +9,7 @@ using Business;
 using Business.Interfaces;
 using Providers.Configuration;
 using Providers.Calculation;
-using Unity.Attributes;
+using Unity;
 using Common.Messages;
 
 namespace Providers.File

@@ -11,9 +11,9 @@ namespace ViewModels.Shared
     public abstract class HandleConversionViewModel<TScenario> : HandleDataViewModel<TScenario>
         where TScenario : class, Business.Shared.IScenario
     {
-        public HandleConversionViewModel(IMessenger messenger, RegisterToken token) : base(messenger, token)
+        public HandleConversionViewModel(IMessenger messenger = null, RegisterToken registerToken = RegisterToken.None) : base(messenger, registerToken)
         {
-            SetToken(token);
+            SetToken(registerToken);
         }
 
         public void SetToken(RegisterToken token)

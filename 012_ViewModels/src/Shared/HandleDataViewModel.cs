@@ -37,7 +37,7 @@ namespace ViewModels.Shared
         /// In design mode no services are resolved, so the providers stay null and validation falls
         /// back to default ranges.
         /// </summary>
-        public HandleDataViewModel(IMessenger messenger, RegisterToken token)
+        public HandleDataViewModel(IMessenger messenger = null, RegisterToken token = RegisterToken.None)
             : this(IsInDesignModeStatic ? null : CommonServiceLocator.ServiceLocator.Current.GetInstance<ISheetPileProvider>(),
                    messenger,
                    IsInDesignModeStatic ? null : CommonServiceLocator.ServiceLocator.Current.GetInstance<IDataProvider>(),
@@ -313,6 +313,14 @@ namespace ViewModels.Shared
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Same as the overload taking the previous text, read here from the property getter.
+        /// </summary>
+        protected T SetPropertyNew<T>(string valueFrom, T valueTo, Func<string> previewValue, string valueName, DataValueType valueType, T nullValue, Func<T, bool> isValid, string errorMessage = null) where T : struct, IComparable<T>
+        {
+            return SetPropertyNew(valueFrom, valueTo, previewValue(), valueName, valueType, nullValue, isValid, errorMessage);
         }
 
         protected T SetPropertyNew<T>(string valueFrom, T valueTo, string previewValue, string valueName, DataValueType valueType, T nullValue, Func<T, bool> isValid, string errorMessage = null) where T : struct, IComparable<T>

@@ -3,25 +3,16 @@ using System.Collections.Specialized;
 using Business;
 using Business.Interfaces;
 using Business.Durability.Interface;
-using Business.Durability.Interface.ConstructionStages;
-using Business.ElevationDefinition;
-using Business.Extensions;
 using Business.Shared;
 using Business.Shared.Interface;
-using Business.Soils;
 using Common.Enums;
 using Common.Language;
-using Common.SettingsPool;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using ViewModels.Messages;
 using ViewModels.ViewModels;
-using ViewModels.ViewModels.ConstructionStages.Wall;
-using ViewModels.ViewModels.Durability.SoilLayers;
-using ViewModels.ViewModels.ElevationDefinition;
-using ViewModels.ViewModels.GEO;
 using System.Windows.Input;
 
 namespace ViewModels.Shared
@@ -52,11 +43,11 @@ namespace ViewModels.Shared
         /// <returns></returns>
         protected abstract TViewModel CreateChildViewModel(TModel model);
 
-        public HandleListViewModel(IMessenger messenger, RegisterToken token)
+        public HandleListViewModel(IMessenger messenger = null, RegisterToken token = RegisterToken.None)
             : base(messenger, token)
         { }
 
-        public HandleListViewModel(IMessenger messenger, IDataProvider dataProvider, RegisterToken token)
+        public HandleListViewModel(IMessenger messenger, IDataProvider dataProvider, RegisterToken token = RegisterToken.None)
             : base(messenger, token)
         {
             _dataProvider = dataProvider;

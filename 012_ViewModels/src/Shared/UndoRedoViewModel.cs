@@ -67,7 +67,7 @@ namespace ViewModels.Shared
                 {
                     _sendWarningMessage = new RelayCommand<string>(x =>
                     {
-                        Messenger?.Send(new FootNoteMessage(x));
+                        Messenger?.Send(new FootNoteMessage(x, FootNoteType.Warning));
                     });
                 }
                 return _sendWarningMessage;

@@ -4,7 +4,7 @@ using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
 using System;
-using Unity.Attributes;
+using Unity;
 
 namespace BootStrap.Calculators
 {

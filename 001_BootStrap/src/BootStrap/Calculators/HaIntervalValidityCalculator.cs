@@ -3,7 +3,7 @@ using Application_.Calculators;
 using Business.Durability.Anchor;
 using Common.Enums;
 using JetBrains.Annotations;
-using Unity.Attributes;
+using Unity;
 
 namespace BootStrap.Calculators
 {

@@ -4,7 +4,7 @@ using Application_.Calculators;
 using Business.Durability.Anchor;
 using Business.Shared.Interface;
 using Common.Enums;
-using Unity.Attributes;
+using Unity;
 
 namespace BootStrap.Calculators
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Business.Durability.Interface;
 using Business.Interfaces;
-using Common.Units;
 
 namespace Business.Dralelia.Interface
 {

@@ -1,6 +1,5 @@
 using System;
 using Common.Enums;
-using Common.Services;
 
 namespace Business.Dralelia.Interface {
     /// <summary>

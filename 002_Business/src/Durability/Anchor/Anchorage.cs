@@ -1,6 +1,5 @@
 using Business.Durability.Enums;
 using Business.Shared;
-using Business.Shared.Verification;
 using Common.Enums;
 using Common.Utils;
 

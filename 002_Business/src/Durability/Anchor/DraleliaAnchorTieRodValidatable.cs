@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using Business.Dralelia.Interface;
-using Business.Dralelia.Model.SimpleDataModel;
 using Business.Interfaces;
-using Business.Dralelia.Model.Interface;
 using Common.Enums;
 using Common.Language;
-using Function.Extension;
 
 namespace Business.Durability.Anchor
 {

@@ -1,7 +1,6 @@
 using Business.Interfaces;
 using Business.Shared.Interface;
 using Common.Enums;
-using Common.Localization;
 using Common.Utils;
 
 namespace Business.Durability.Anchor

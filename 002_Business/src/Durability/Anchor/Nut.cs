@@ -1,6 +1,18 @@
 namespace Business.Durability.Anchor
 {
     /// <summary>
+    /// Nut values, kept with the plate and copied along with it.
+    /// </summary>
+    public interface INut
+    {
+        INut CopyFrom();
+        
+        double Dsg { get; set; }
+
+        double E { get; set; }
+    }
+
+    /// <summary>
     /// Nut dimensions. CopyFrom returns an independent object.
     /// </summary>
     public class Nut : INut

@@ -1,8 +1,5 @@
 using Common.Language;
-using Common.Resources;
-using Common.Localization;
 using Common.Utils;
-using Business.Constants;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,3 @@
-using Common.Localization;
 using System.Collections.Generic;
 
 namespace Business.Durability.EPD

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using Common.Enums;
 using Common.Language;
-using Common.Localization;
 
 namespace Business.Durability.EPD
 {

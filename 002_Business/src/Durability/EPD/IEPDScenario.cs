@@ -3,7 +3,6 @@ using Business.Durability.Interface;
 using Business.Interfaces;
 using Common.Enums;
 using Common.Utils;
-using Microsoft.Practices.ServiceLocation;
 using System.Collections.Generic;
 
 namespace Business.Durability.EPD

@@ -1,5 +1,4 @@
 using Common.Language;
-using Common.Localization;
 using Common.Utils;
 using System.Runtime.CompilerServices;
 

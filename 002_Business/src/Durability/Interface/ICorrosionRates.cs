@@ -5,7 +5,6 @@ using Business.Interfaces;
 using System.Runtime.CompilerServices;
 using Business.Shared.Interface;
 using Common.Enums;
-using Common.Localization;
 using Common.Utils;
 
 namespace Business.Durability.Interface

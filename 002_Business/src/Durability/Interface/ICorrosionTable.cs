@@ -2,7 +2,6 @@ using Business.Interfaces;
 using Common.Enums;
 using Common.Language;
 using System.Collections.Generic;
-using Common.Localization;
 using Common.Utils;
 
 namespace Business.Durability.Interface

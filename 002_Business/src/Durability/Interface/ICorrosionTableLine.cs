@@ -1,6 +1,5 @@
 using Common.Utils;
 using System.Collections.Generic;
-using Common.Localization;
 
 namespace Business.Durability.Interface
 {

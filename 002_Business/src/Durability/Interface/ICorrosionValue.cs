@@ -1,10 +1,7 @@
 using Business.Shared.Interface;
 using Business.Interfaces;
-using Common.Math;
 using System.Runtime.CompilerServices;
-using Business.Constants;
 using Common.Enums;
-using Common.Localization;
 using Common.Utils;
 
 namespace Business.Durability.Interface

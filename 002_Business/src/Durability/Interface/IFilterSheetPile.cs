@@ -1,6 +1,5 @@
 using Business.Interfaces;
 using Common.Enums;
-using Common.Localization;
 using Common.Utils;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Common.Language;
-using Common.Math.Chart;
 
 namespace Business.Durability.Interface
 {

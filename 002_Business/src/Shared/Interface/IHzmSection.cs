@@ -1,5 +1,4 @@
 using System;
-using Common.DataBaseSerie.PileType;
 
 namespace Business.Shared.Interface
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using Business.Shared.DTO;
 using Common.Enums;
-using Common.DataBaseSerie;
 using Business.Dralelia;
-using Common.DataBaseSerie.PileType;
 
 namespace Business.Shared.Interface {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Business.Shared.DTO;
 
 namespace Business.Shared.Interface {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Business.Shared.DTO;
 using Common.Enums;
 
 namespace Business.Shared.Interface

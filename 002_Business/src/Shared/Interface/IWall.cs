@@ -4,8 +4,6 @@ using Business.Interfaces;
 using Business.Durability.Interface;
 using Business.Dralelia.Interface;
 using Common.Enums;
-using Common.Exceptions;
-using Common.Services;
 
 namespace Business.Shared.Interface {
 	/// <summary>

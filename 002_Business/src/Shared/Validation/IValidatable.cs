@@ -9,4 +9,12 @@ namespace Business.Shared.Validation {
         Boolean IsValidated();
         List<String> Errors{ get; }
     }
+
+    /// <summary>
+    /// Validation of one item of type T in a scenario of type TScenario.
+    /// </summary>
+    public interface IValidatable<T, TScenario> : IValidatable
+        where T : class
+        where TScenario : IScenario {
+    }
 }

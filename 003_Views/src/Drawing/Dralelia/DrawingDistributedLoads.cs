@@ -13,8 +13,8 @@ using Common.Extensions;
 using ViewModels;
 using Business.Shared.Interface;
 using Providers.Conversion;
-using ViewModels.Common;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using ViewModels.Shared;
 
 namespace Views.Drawing.Dralelia

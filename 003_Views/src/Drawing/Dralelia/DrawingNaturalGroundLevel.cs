@@ -9,7 +9,6 @@ namespace Views.Drawing.Dralelia
     using Common.Enums;
     using Common.Extensions;
     using Common.Language;
-    using Providers.Units;
     using System;
     using System.Collections.Generic;
     using System.Windows;

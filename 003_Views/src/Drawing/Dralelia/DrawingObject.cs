@@ -10,17 +10,13 @@ using Business.Interfaces;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 using CommonServiceLocator;
-using Common.Data.Tables.Bridge.Constituent;
-using Common.Data.Tables.Bridge.WaterLevels;
-using Common.Data.Tables.Bridge.WaterPressure;
 using Common.Enums;
 using Common.Extensions;
 using Common.Utils;
-using Controls.Extensions;
 using Providers.Conversion;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using UnitsNet.Units;
-using ZoomAndPan;
 
 namespace Views.Drawing.Dralelia
 {

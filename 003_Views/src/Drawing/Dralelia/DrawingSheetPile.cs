@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using ViewModels.Shared;
 
 namespace Views.Drawing.Dralelia

@@ -13,6 +13,7 @@ using Common.Language;
 using Common.Utils;
 using Providers.Conversion;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using ViewModels.Shared;
 
 namespace Views.Drawing.Dralelia

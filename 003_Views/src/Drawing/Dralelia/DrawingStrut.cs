@@ -10,7 +10,6 @@ namespace Views.Drawing.Dralelia
     using Common.Extensions;
     using Common.Language;
     using Common.Utils;
-    using Providers.Units;
     using System;
     using System.Collections.Generic;
     using System.Windows;

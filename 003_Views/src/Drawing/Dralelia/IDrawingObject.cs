@@ -1,4 +1,3 @@
-using ZoomAndPan;
 
 namespace Views.Drawing.Dralelia
 {

@@ -147,7 +147,7 @@ namespace Kernel.Dralelia.Shared
 
             switch (side)
             {
-                case SideType.PassiveType:
+                case SideType.FrontSide:
                     // The seismic wall-friction ratio comes from the static one and is applied to
                     // both characteristic and design phi.
                     _soilLayer.SeismicPassive.DeltaPhi = _soilLayer.StaticPassive.DeltaPhi;
@@ -156,7 +156,7 @@ namespace Kernel.Dralelia.Shared
                     _deltaD = _soilLayer.SeismicPassive.DeltaD;
                     break;
 
-                case SideType.ActiveType:
+                case SideType.BackSide:
                     _soilLayer.SeismicActive.DeltaPhi = _soilLayer.StaticActive.DeltaPhi;
                     _soilLayer.SeismicActive.DeltaK = _soilLayer.SeismicActive.DeltaPhi * _soilLayer.PhiK.ToRadians();
                     _soilLayer.SeismicActive.DeltaD = _soilLayer.SeismicActive.DeltaPhi * _soilLayer.PhiD.ToRadians();
@@ -171,7 +171,7 @@ namespace Kernel.Dralelia.Shared
 
             // Only an arbitrary ground line brings in a backfill slope. Any other type is treated
             // as flat.
-            _beta = _naturalGroundLevel.Type == NGLType.Arbitrary
+            _beta = _naturalGroundLevel.Type == NGLType.Inclined
                 ? _naturalGroundLevel.Beta.ToRadians()
                 : 0;
 
@@ -186,13 +186,13 @@ namespace Kernel.Dralelia.Shared
             ISeismicCoefficients coefficientsWithEarthquake, ISeismicCoefficients coefficientsWithoutEarthquake, SideType side)
         {
             ISeismicCoefficients finalCoefficients = new SeismicCoefficients();
-            IEarthPressureParameters staticDesign = side == SideType.PassiveType
+            IEarthPressureParameters staticDesign = side == SideType.FrontSide
                                                   ? _soilLayer.StaticPassiveDesign
                                                   : _soilLayer.StaticActiveDesign;
 
             switch (side)
             {
-                case SideType.PassiveType:
+                case SideType.FrontSide:
 
                     finalCoefficients.Kpgd = Math.Max(0, staticDesign.KGamma + coefficientsWithEarthquake.Kpgd - coefficientsWithoutEarthquake.Kpgd);
 
@@ -200,7 +200,7 @@ namespace Kernel.Dralelia.Shared
 
                     break;
 
-                case SideType.ActiveType:
+                case SideType.BackSide:
 
                     // The active side also returns passive coefficients, built from the static
                     // passive design values and not the active ones.
@@ -253,12 +253,12 @@ namespace Kernel.Dralelia.Shared
                 case SeismicCalculationMethod.Monobe:
                     switch (side)
                     {
-                        case SideType.PassiveType:
+                        case SideType.FrontSide:
                             seismicCoefficients.Kpgd = GetMononobeKpgD();
                             seismicCoefficients.Kpcd = GetMononobeKpcD(seismicCoefficients.Kpgd);
                             break;
 
-                        case SideType.ActiveType:
+                        case SideType.BackSide:
                             seismicCoefficients.Kpgd = GetMononobeKpgD();
                             seismicCoefficients.Kpcd = GetMononobeKpcD(seismicCoefficients.Kpgd);
 
@@ -271,11 +271,11 @@ namespace Kernel.Dralelia.Shared
                 case SeismicCalculationMethod.LancellottaMonobe:
                     switch (side)
                     {
-                        case SideType.PassiveType:
+                        case SideType.FrontSide:
                             seismicCoefficients.Kpgd = GetLancellotabeKpgD();
                             seismicCoefficients.Kpcd = GetMononobeKpcD(seismicCoefficients.Kpgd);
                             break;
-                        case SideType.ActiveType:
+                        case SideType.BackSide:
                             seismicCoefficients.Kpgd = GetLancellotabeKpgD();
                             seismicCoefficients.Kpcd = GetMononobeKpcD(seismicCoefficients.Kpgd);
 

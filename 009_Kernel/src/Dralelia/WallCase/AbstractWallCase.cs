@@ -4,7 +4,6 @@ using System.Linq;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
-using Common.Constants;
 using Common.Enums;
 using Common.Extensions;
 using Kernel.Dralelia.WallCase.ElementCalculation;
@@ -102,7 +101,7 @@ namespace Kernel.Dralelia.WallCase
         protected virtual void GenerateCaseResultsElements()
         {
             WallResult = GetDraleliaUlsCaseResult();
-            WallResult.Combination = CombinationType.Rare;
+            WallResult.Combination = CombinationType.Uls;
             WallElementItems = new List<IWallElement>();
         }
 
@@ -118,12 +117,12 @@ namespace Kernel.Dralelia.WallCase
 
         protected IDraleliaCaseResult GetDraleliaUlsCaseResult()
         {
-            return new DraleliaCaseResult(CombinationType.Rare, _resultCase, _wallType) { Combination = CombinationType.Rare, Error = Error };
+            return new DraleliaCaseResult(CombinationType.Uls, _resultCase, _wallType) { Combination = CombinationType.Uls, Error = Error };
         }
 
         protected IDraleliaCaseResult GetDraleliaSlsCaseResult()
         {
-            return new DraleliaCaseResult(CombinationType.Characteristic, _resultCase, _wallType) { Combination = CombinationType.Characteristic, Error = Error };
+            return new DraleliaCaseResult(CombinationType.Sls, _resultCase, _wallType) { Combination = CombinationType.Sls, Error = Error };
         }
 
         /// <summary>
@@ -300,13 +299,13 @@ namespace Kernel.Dralelia.WallCase
             {
                 if (Math.Round(currentResultThatCouldBeEqualToZeroBeforeInterpolation, 3) > 0)
                 {
-                    throw new DraleliaCalculationStoppedException(_draleliaScenario.CalculationMethod == DraleliaCalculationMethod.Classical
+                    throw new DraleliaCalculationStoppedException(_draleliaScenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod
                         ? DraleliaKernelErrorType.DraleliaNoEquilibriumClassic
                         : DraleliaKernelErrorType.DraleliaNoEquilibriumImproved);
                 }
                 if (Math.Round(currentResultThatCouldBeEqualToZeroBeforeInterpolation, 3) <= 0)
                 {
-                    throw new DraleliaCalculationStoppedException(_draleliaScenario.CalculationMethod == DraleliaCalculationMethod.Classical
+                    throw new DraleliaCalculationStoppedException(_draleliaScenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod
                         ? DraleliaKernelErrorType.DraleliaWrongGout2EquilibriumClassic
                         : DraleliaKernelErrorType.DraleliaWrongGout2EquilibriumImproved);
                 }
@@ -437,11 +436,11 @@ namespace Kernel.Dralelia.WallCase
             // Classical uses DeltaF as the half length of the counter-reaction zone. Melt uses
             // max(PercentageOfF0/100, 0.2)·F0, so a percentage of 10 with F0 = 3 m gives 0.6 m.
             // Any other method leaves ExactHalfLenght unchanged.
-            if (calculationMethod == DraleliaCalculationMethod.Classical)
+            if (calculationMethod == DraleliaCalculationMethod.ClassicalMethod)
             {
                 globalEquilibriumResults.ExactHalfLenght = _draleliaScenario.DeltaF;
             }
-            else if (calculationMethod == DraleliaCalculationMethod.Melt)
+            else if (calculationMethod == DraleliaCalculationMethod.Eurocode7)
             {
                 globalEquilibriumResults.Z0 = this.GetNullDifferentialPressureLevel(wallElementItems);
                 globalEquilibriumResults.F0 = globalEquilibriumResults.Z0 - globalEquilibriumResults.Zc;

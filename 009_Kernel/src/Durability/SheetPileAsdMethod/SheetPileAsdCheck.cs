@@ -1,4 +1,3 @@
-using Kernel.RCC;
 using Business.Durability;
 using Business.Durability.Interface;
 using System;
@@ -6,7 +5,6 @@ using Common.Enums;
 using Business.Shared.Interface;
 using Business.Shared;
 using Common.Extensions;
-using Business.Shared.Concrete_Entities;
 
 namespace Kernel.Durability.SheetPileAsdMethod
 {

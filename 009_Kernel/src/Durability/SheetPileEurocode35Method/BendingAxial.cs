@@ -123,12 +123,12 @@ namespace Kernel.Durability.SheetPileEurocode35Method
         {
             // For Class 1 and 2: Z sections use 0.1 and 1.11, other types use 0.25 and 1.33. Any
             // other class uses 0.1 and 1. Class 4 sections reach this as Class 3 after ReduceFy.
-            get { return ((_steelSectionEC35.Class == 1 || _steelSectionEC35.Class == 2) ? ((_steelSectionEC35.Type == Common.Enums.SheetPileType.Z) ? 0.1 : 0.25) : 0.1); }
+            get { return ((_steelSectionEC35.Class == 1 || _steelSectionEC35.Class == 2) ? ((_steelSectionEC35.Type == Common.Enums.SheetPileType.ZPile) ? 0.1 : 0.25) : 0.1); }
         }
 
         public double K2
         {
-            get { return ((_steelSectionEC35.Class == 1 || _steelSectionEC35.Class == 2) ? ((_steelSectionEC35.Type == Common.Enums.SheetPileType.Z) ? 1.11 : 1.33) : 1); }
+            get { return ((_steelSectionEC35.Class == 1 || _steelSectionEC35.Class == 2) ? ((_steelSectionEC35.Type == Common.Enums.SheetPileType.ZPile) ? 1.11 : 1.33) : 1); }
         }
 
         public double K1NplRd

@@ -93,14 +93,14 @@ namespace Kernel.Durability.SheetPileEurocode35Method
         /// <summary>
         /// RhoP applies only to Z sections; every other type uses 1.
         /// </summary>
-        public double RhoP { get { return (SheetSection.Type == SheetPileType.Z) ? _rhoP : 1; } }
+        public double RhoP { get { return (SheetSection.Type == SheetPileType.ZPile) ? _rhoP : 1; } }
 
         /// <summary>
         /// BetaB and BetaD apply to non-Z sections; Z sections use 1.
         /// </summary>
-        public double BetaB { get { return (SheetSection == null || SheetSection.Type != SheetPileType.Z) ? BetaBInternal : 1; } }
+        public double BetaB { get { return (SheetSection == null || SheetSection.Type != SheetPileType.ZPile) ? BetaBInternal : 1; } }
 
-        public double BetaD { get { return (SheetSection == null || SheetSection.Type != SheetPileType.Z) ? BetaDInternal : 1; } }
+        public double BetaD { get { return (SheetSection == null || SheetSection.Type != SheetPileType.ZPile) ? BetaDInternal : 1; } }
 
         public double Gamma0 { get; set; }
 
@@ -177,7 +177,7 @@ namespace Kernel.Durability.SheetPileEurocode35Method
         {
             if (Class == 4)
             {
-                var constant = (Type == SheetPileType.Z) ? 66.49 : 49.49;
+                var constant = (Type == SheetPileType.ZPile) ? 66.49 : 49.49;
                 // These are the same steps using TfIni in place of Tf.
                 FyIniClass3 = 235 * Math.Pow(constant, 2) * Math.Pow(SheetSection.TfIni, 2) / (Math.Pow(B, 2));
                 EpsilonIniClass3 = Math.Sqrt(235.00 / FyIniClass3);

@@ -1,7 +1,6 @@
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Printing.LineToPrintWizards;
 using KReaBusinessLibrary;
-using KReaBusinessLibrary.Resources;
 
 namespace KReaBusinessLibrary.Assistants.Paroi
 {
@@ -351,7 +350,7 @@ namespace KReaBusinessLibrary.Assistants.Paroi
             // its inertia, so only those fields are checked.
             switch (this.AssistantParoiCompoProfileMetallique.MainTypeProfile)
             {
-                case AssistantParoiCompoProfileMetallique.EnumMainTypeProfil.PieuxTubulaires:
+                case AssistantParoiCompoProfileMetallique.EnumMainTypeProfile.ProfileCirculaireEtCreux:
                     Data diametrePieux = DataHelper.CheckDataFormat(this.AssistantParoiCompoProfileMetallique.DiametrePieux, ErrorMessages);
                     Data epaisseurPieux = DataHelper.CheckDataFormat(this.AssistantParoiCompoProfileMetallique.Epaisseur, ErrorMessages);
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.Printing.LineToPrintWizards;
-using KReaBusinessLibrary.DonneesInitiales.ProjectOptions;
+using static KReaBusinessLibrary.DonneesInitiales.ProjectOptions;
 using System.Xml.Serialization;
 
 namespace KReaBusinessLibrary.Assistants.Paroi

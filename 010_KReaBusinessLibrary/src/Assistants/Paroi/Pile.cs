@@ -128,7 +128,7 @@ namespace KReaBusinessLibrary.Assistants.Paroi
                                 Data displayDiameter = new Data("diameter", diameter, EnumDataType.PetiteDistanceSansDecimale, false);
                                 // Imperial projects show the thickness as a fraction, others with
                                 // the more precise metric format.
-                                Data displayThickness = new Data("thickness", thickness, Project.ActiveProject.ProjectOptions.UnitSystem == EnumUnitSystem.Imperial ? EnumDataType.PetiteDistance1DecimaleFraction : EnumDataType.PetiteDistancePrecise, false);
+                                Data displayThickness = new Data("thickness", thickness, Project.ActiveProject.ProjectOptions.UnitSystem == EnumUnitSystem.Imperial ? EnumDataType.PetiteDistance1Decimale : EnumDataType.PetiteDistance, false);
                                 tableauNomsPiles[index] = "Dia. " + displayDiameter.DisplayValueAndUnit + " x " + displayThickness.DisplayValueAndUnit;
                             }
                             else

@@ -1,5 +1,4 @@
 using System;
-using KReaBusinessLibrary.Configuration;
 using KReaBusinessLibrary.ConvertibleData;
 using static KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels;
 
@@ -96,7 +95,7 @@ namespace KReaBusinessLibrary.DonneesInitiales.CoefPartiels
         {
             foreach (var tempValue in ProgramCoefficientsPartiels.Instance.CoefficientsPartielsDefaultValues.Values)
             {
-                var defaultObject = (programName == EnumProgram.KREA) ? tempValue.KReaCoefficientsPartiels : tempValue.PelviRenCoefficientsPartiels;
+                var defaultObject = (programName == Configuration.EnumProgram.KRea) ? tempValue.KReaCoefficientsPartiels : tempValue.PelviRenCoefficientsPartiels;
                 if (EstEgalA(defaultObject))
                 {
                     CoefficientsPartielsName = defaultObject.CoefficientsPartielsName;

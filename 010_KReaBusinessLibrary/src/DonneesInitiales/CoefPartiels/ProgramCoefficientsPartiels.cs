@@ -115,7 +115,7 @@ namespace KReaBusinessLibrary.DonneesInitiales.CoefPartiels
         public CoefficientsPartiels GetCoefficientsPartielsByNormeForCurrentProgram(EnumCoefficientsPartiels norme)
         {
             // KRea gets its own set; every other product uses the PelviRen set.
-            if (Configuration.ProgramName == Program.EnumProgramName.KRea)
+            if (Configuration.ProgramName == Configuration.EnumProgram.KRea)
             {
                 return ProgramCoefficientsPartiels.Instance.CoefficientsPartielsDefaultValues[norme].KReaCoefficientsPartiels;
             }

@@ -24,7 +24,17 @@ namespace ViewModels.Messages.Shared {
     /// </summary>
     public System.ComponentModel.CancelEventHandler CloseAction { get; }
 
-    public OnOpenDialogMessage(IHandleWindow vm, Window parent, bool isModal = false, bool canResize = true, bool canOpenMultipleTimes = false, bool showLoading = false, System.ComponentModel.CancelEventHandler closeAction = null) {
+    /// <summary>
+    /// False opens the window without activating it, so the caller keeps the focus.
+    /// </summary>
+    public bool ShowActivated { get; }
+
+    /// <summary>
+    /// Whether the window's help popup shows the seconds elapsed.
+    /// </summary>
+    public bool ShowSecondsElapsedInHelpPopup { get; }
+
+    public OnOpenDialogMessage(IHandleWindow vm, Window parent, bool isModal = false, bool canResize = true, bool canOpenMultipleTimes = false, bool showLoading = false, System.ComponentModel.CancelEventHandler closeAction = null, bool showActivated = true, bool showSecondsElapsedInHelpPopup = false) {
       ViewModel = vm;
       Parent = parent;
       IsModal = isModal;
@@ -32,6 +42,8 @@ namespace ViewModels.Messages.Shared {
       ShowLoading = showLoading;
       CanOpenMultipleTimes = canOpenMultipleTimes;
       CloseAction = closeAction;
+      ShowActivated = showActivated;
+      ShowSecondsElapsedInHelpPopup = showSecondsElapsedInHelpPopup;
     }
 
     /// <summary>

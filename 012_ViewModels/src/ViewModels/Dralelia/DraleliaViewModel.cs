@@ -15,11 +15,9 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.BusinessIntegrityRules;
 using Providers.Calculation;
-using Providers.Data.Provider.Dralelia;
 using Providers.File.Excel.Dralelia;
-using Unity.Attributes;
+using Unity;
 using Common.Enums;
-using Common.Enums.Dralelia;
 using Common.Extensions;
 using Common.Language;
 using Common.Logging;
@@ -39,8 +37,6 @@ using ViewModels.ViewModels.Dralelia.Shared;
 using ViewModels.ViewModels.Dralelia.SheetPile;
 using ViewModels.ViewModels.Dralelia.Soil;
 using ViewModels.ViewModels.Shared;
-using ViewModels.ViewModels.Shared.Global;
-using Business.Dralelia.Extensions;
 using Providers.File;
 
 namespace ViewModels.ViewModels.Dralelia

@@ -8,7 +8,6 @@ using Business.Durability.Interface;
 using Business.Interfaces;
 using Business.Shared;
 using Business.Shared.Interface;
-using Business.Shared.Result;
 using Common.Configuration;
 using Common.Enums;
 using Common.Extensions;
@@ -17,14 +16,15 @@ using Common.Logging;
 using Common.Messages;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
+using Kernel.Durability.Anchoring.Eccentric.Interfaces;
+using Kernel.Durability.Anchoring.Eccentric.SheetPileChecks.Interfaces;
+using Kernel.Durability.Anchoring.Shared.Interfaces;
 using Providers.BusinessIntegrityRules;
 using Providers.Calculation;
 using Providers.File;
 using Providers.File.PelviRen;
-using Providers.File.CE;
 using Providers.File.Excel.Durability;
-using Providers.File.PDF;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Extensions;
 using ViewModels.Messages;
 using ViewModels.Messages.Durability;
@@ -655,6 +655,44 @@ namespace ViewModels.ViewModels.Durability
             }
 
             Logging.Trace("Ending Durability calculation");
+        }
+
+        /// <summary>
+        /// Runs the anchor checks of the current scenario the way LaunchCalculation runs the wall
+        /// checks: every anchor level is checked, then, for the eccentric method, the head wall is
+        /// checked at its load points against the eccentric sheet pile checks of those levels. Both
+        /// result lists go to the anchor tab.
+        /// </summary>
+        private void LaunchAnchorCalculation()
+        {
+            Logging.Trace("Starting anchor calculation");
+            if (CurrentScenario == null || AnchorProvider == null)
+            {
+                return;
+            }
+
+            var scenario = _scenarioManager.CurrentScenario;
+            var anchorageResults = new List<IAnchorageCheck>();
+            var levelChecks = new List<IAbstractEccentricSheetPileAnchorageItemsCheck>();
+            foreach (var anchorage in scenario.Anchors)
+            {
+                // A check that is not possible still carries its errors, which the anchor tab shows.
+                var check = AnchorProvider.ComputeAnchorage(scenario, anchorage, out bool isOk);
+                anchorageResults.Add(check);
+                if (check?.HeadWallAnchorItemsCheck is IAbstractEccentricAnchorageItemsCheck eccentricCheck && eccentricCheck.SheetPileCheck != null)
+                {
+                    levelChecks.Add(eccentricCheck.SheetPileCheck);
+                }
+            }
+
+            List<IEccentricSheetPileAtSomePointCheck> loadResults = null;
+            if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric)
+            {
+                loadResults = AnchorProvider.ComputeEccentricAtSomePoints(scenario, scenario.HeadWall, levelChecks);
+            }
+
+            AnchorTabViewModel.SaveResults(new OnAnchorResultsComputed(anchorageResults, loadResults));
+            Logging.Trace("Ending anchor calculation");
         }
 
         public void ComputeCalculation()

@@ -1,7 +1,7 @@
 using Business.Dralelia.Interface;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages.Shared;
 using ViewModels.ViewModels.Dralelia;
 

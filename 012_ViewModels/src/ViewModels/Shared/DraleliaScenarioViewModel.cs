@@ -3,7 +3,7 @@ namespace ViewModels.ViewModels.Shared
     using Common.Enums;
     using GalaSoft.MvvmLight.Messaging;
     using ViewModels.Dralelia;
-    using Unity.Attributes;
+    using Unity;
 
     /// <summary>
     /// Scenario dialog whose result goes to the sheet module on the sheet message token.

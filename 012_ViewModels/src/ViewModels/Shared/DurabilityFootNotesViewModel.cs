@@ -1,7 +1,7 @@
 using Business.Durability.Interface;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Shared
 {

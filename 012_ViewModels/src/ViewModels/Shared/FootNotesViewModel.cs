@@ -10,7 +10,7 @@ namespace ViewModels.ViewModels.Shared
     using Messages;
     using Messages.Shared;
     using System.Windows.Input;
-    using Unity.Attributes;
+    using Unity;
     using global::ViewModels.Shared;
 
     /// <summary>

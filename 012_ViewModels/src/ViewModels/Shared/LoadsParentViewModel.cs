@@ -12,7 +12,7 @@ namespace ViewModels.ViewModels.Shared
     /// </summary>
     public abstract class LoadsParentViewModel : HandleListViewModel<IParentLoadsDataViewModel, IDurabilityViewModel, ILoads, IWall, IDurabilityScenario>, ILoadsParentViewModel
     {
-        public LoadsParentViewModel(IMessenger messenger, RegisterToken token)
+        public LoadsParentViewModel(IMessenger messenger = null, RegisterToken token = RegisterToken.None)
             : base(messenger, token)
         { }
     }

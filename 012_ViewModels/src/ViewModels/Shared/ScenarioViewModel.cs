@@ -10,7 +10,7 @@ namespace ViewModels.ViewModels.Shared
     using GalaSoft.MvvmLight.Messaging;
     using Messages;
     using Messages.Shared;
-    using Unity.Attributes;
+    using Unity;
     using global::ViewModels.Shared;
 
     /// <summary>

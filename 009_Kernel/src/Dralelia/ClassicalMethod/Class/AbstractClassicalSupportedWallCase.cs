@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using Business.Dralelia.Interface;
-using Business.Reinforcement.Interface;
 using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
-using Common.Structures.Dralelia;
 using Kernel.Dralelia.Utils;
 using Kernel.Dralelia.WallCase.ElementCalculation;
 
@@ -41,7 +39,7 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
             // and no results are written.
             switch (Wall.EarthSupport)
             {
-                case EarthSupportType.None:
+                case EarthSupportType.Free:
                     CalculateEquilibriumWithFreeEarthSupport();
                     break;
                 case EarthSupportType.Fixed:
@@ -220,10 +218,10 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                 case DraleliaProjectType.AnchoredWall:
                     supportInclination = _draleliaScenario.Anchor.Beta;
                     break;
-                case DraleliaProjectType.RakingStruts:
+                case DraleliaProjectType.ProppedWall:
                     supportInclination = -_draleliaScenario.Strut.Alpha;
                     break;
-                case DraleliaProjectType.TieRodsSheetPilingWalls:
+                case DraleliaProjectType.HeadWallAndAnchorWall:
                     supportInclination = _draleliaScenario.TieRods.Beta;
                     break;
             }
@@ -241,10 +239,10 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                 case DraleliaProjectType.AnchoredWall:
                     supportLevel = _draleliaScenario.Anchor.ZHeadWall;
                     break;
-                case DraleliaProjectType.RakingStruts:
+                case DraleliaProjectType.ProppedWall:
                     supportLevel = _draleliaScenario.Strut.Z;
                     break;
-                case DraleliaProjectType.TieRodsSheetPilingWalls:
+                case DraleliaProjectType.HeadWallAndAnchorWall:
                     supportLevel = _draleliaScenario.TieRods.ZHeadWall;
                     break;
             }

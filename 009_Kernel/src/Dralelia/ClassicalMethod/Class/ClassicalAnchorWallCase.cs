@@ -45,20 +45,20 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
             {
                 Anchor = _draleliaScenario.AnchorTieRod;
             }
-            else if (_draleliaScenario.ProjectType == DraleliaProjectType.TieRods)
+            else if (_draleliaScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 Anchor = _draleliaScenario.TieRods;
             }
 
             switch (Wall.EarthSupport)
             {
-                case EarthSupportType.PartiallyEmbeddedWall:
+                case EarthSupportType.Free:
                     // The search must go at least 0.2 below the lower of the pile head and the
                     // front ground level.
                     LevelToBeCrossed = Math.Min(Wall.Geometry.ZTopSheetPile, Wall.FrontSideProperties.Soil.GroundLevel.Z0) - 0.2;
                     CalculateEquilibriumWithFreeEarthSupport();
                     break;
-                case EarthSupportType.EmbeddedWall:
+                case EarthSupportType.Fixed:
                     // With fixed support the anchor level on this wall also bounds the level to
                     // cross, 0.2 below the lowest of the three.
                     LevelToBeCrossed = Math.Min(Wall.Geometry.ZTopSheetPile, Math.Min(Wall.FrontSideProperties.Soil.GroundLevel.Z0, Anchor.ZAnchorWall)) - 0.2;
@@ -87,7 +87,7 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                 {
                     WallElementItems = AddOverLengthForTheCounterReaction(ClassicalGlobalEquilibriumResults,
                                                                           StressGenerator, WallElementItems,
-                                                                          DraleliaCalculationMethod.Classical);
+                                                                          DraleliaCalculationMethod.ClassicalMethod);
                 }
 
                 ClassicalGlobalEquilibriumResults.Za1 = AnchorLevelResult;
@@ -251,7 +251,7 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                 {
                     WallElementItems = AddOverLengthForTheCounterReaction(ClassicalGlobalEquilibriumResults,
                                                                           StressGenerator, WallElementItems,
-                                                                          DraleliaCalculationMethod.Classical);
+                                                                          DraleliaCalculationMethod.ClassicalMethod);
                 }
 
                 ClassicalGlobalEquilibriumResults.Sf = _draleliaScenario.Factors.GammaPb;

@@ -51,7 +51,7 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                 if (_draleliaScenario.DeltaF > 0)
                 {
                     WallElementItems = AddOverLengthForTheCounterReaction(ClassicalGlobalEquilibriumResults,
-                        StressGenerator, WallElementItems, DraleliaCalculationMethod.Classical);
+                        StressGenerator, WallElementItems, DraleliaCalculationMethod.ClassicalMethod);
                 }
 
                 ClassicalGlobalEquilibriumResults.Sf = _draleliaScenario.Factors.ClassicalSf;

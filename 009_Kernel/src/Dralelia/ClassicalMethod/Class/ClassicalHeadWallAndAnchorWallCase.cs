@@ -45,8 +45,8 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
             _anchoredWallCase.CalculateEquilibrium();
             WallResult = _anchoredWallCase.WallResult;
 
-            var tieRodsAngleInDegree = _draleliaScenario.ProjectType == DraleliaProjectType.Anchor ?
-                _draleliaScenario.Anchor.Beta : _draleliaScenario.ProjectType == DraleliaProjectType.Strut ? _draleliaScenario.Strut.Alpha : _draleliaScenario.TieRods.Beta;
+            var tieRodsAngleInDegree = _draleliaScenario.ProjectType == DraleliaProjectType.AnchoredWall ?
+                _draleliaScenario.Anchor.Beta : _draleliaScenario.ProjectType == DraleliaProjectType.ProppedWall ? _draleliaScenario.Strut.Alpha : _draleliaScenario.TieRods.Beta;
             // Example: horizontal reaction 100 and angle 60 degrees give 50 per unit length
             // applied to the anchor wall.
             var tieRodsReactionNormaleToWall = WallResult.GlobalEquilibriumResults.AnchorReactionHorizontal * 

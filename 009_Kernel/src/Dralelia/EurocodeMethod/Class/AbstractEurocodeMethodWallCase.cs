@@ -5,7 +5,6 @@ using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
-using Business.Dralelia.Water;
 using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
@@ -15,13 +14,9 @@ using Kernel.Dralelia.Utils;
 using Kernel.Dralelia.WallCase;
 using Kernel.Dralelia.WallCase.ElementCalculation;
 using Kernel.Dralelia.WallCase.ElementCalculation.Soil;
-using Kernel.Dralelia.WallCase.ElementCalculation.SoilElement;
 using Kernel.Dralelia.WallCase.ElementGeneration;
 using Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil;
 using Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class;
-using Kernel.Dralelia.WallCase.ElementGeneration.SpecificSoilLayer;
-using Kernel.Dralelia.WallCase.ElementGeneration.WaterTable;
-using Kernel.Dralelia.WallCase.WaterEffect;
 
 namespace Kernel.Dralelia.EurocodeMethod.Class
 {
@@ -133,10 +128,10 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             // Serviceability results and unit partial factors are prepared only for Design
             // Approach 2.
-            if (this._draleliaScenario.CalculationMethod == DraleliaCalculationMethod.DesignApproach2)
+            if (this._draleliaScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
             {
                 this.SlsWallResult = this.GetDraleliaSlsCaseResult();
-                this.SlsWallResult.Combination = CombinationType.Rare;
+                this.SlsWallResult.Combination = CombinationType.Sls;
                 this.SlsWallElementItems = new List<IWallElement>();
                 this.GenerateSlsPartialFactors();
             }
@@ -146,12 +141,12 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         {
             base.GenerateLevelResults();
 
-            if (this._draleliaScenario.CalculationMethod == DraleliaCalculationMethod.DesignApproach2)
+            if (this._draleliaScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
             {
                 this.SlsWallResult.Error = Error;
                 // Serviceability level results are filled only when no error occurred. The error
                 // is still copied so callers can see why they are missing.
-                if (Error == DraleliaKernelErrorType.None)
+                if (Error == DraleliaKernelErrorType.NoError)
                 {
                     this.SlsWallResult.LevelResults = this.GetLevelResults(this.SlsWallElementItems);
                 }
@@ -252,14 +247,14 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         public IKranzResults GetKranzResults(IGenerator stressGenerator, List<IWallElement> listCurrentWallElements, List<IWallElement> listSecondaryWallElements, WallDisplayType currentWallType, IDraleliaFactors partialFactors, IGlobalEquilibriumResults globalEquilibriumResults, double zAnchorOnOppositeWall)
         {
             IKranzResults result;
-            var currentDraleliaScenarioAnchorage = _draleliaScenario.ProjectType == DraleliaProjectType.Anchorage ? this._draleliaScenario.Anchor : this._draleliaScenario.AnchorTieRod;
+            var currentDraleliaScenarioAnchorage = _draleliaScenario.ProjectType == DraleliaProjectType.AnchoredWall ? this._draleliaScenario.Anchor : this._draleliaScenario.AnchorTieRod;
             double anGamma;
 
             if (IsKranzCalculationToBeDone(currentDraleliaScenarioAnchorage, listCurrentWallElements, zAnchorOnOppositeWall))
             {
                 // The soil used for Kranz is the one behind the head wall, or in front of the
                 // anchor wall.
-                ISideWallProperties currentSideWallProperties = currentWallType == WallDisplayType.Head ? this._draleliaScenario.HeadWall.BackSideProperties : this._draleliaScenario.AnchorWall.FrontSideProperties;
+                ISideWallProperties currentSideWallProperties = currentWallType == WallDisplayType.HeadWall ? this._draleliaScenario.HeadWall.BackSideProperties : this._draleliaScenario.AnchorWall.FrontSideProperties;
                 KranzService kranzService = new KranzService();
                 IKranzInputParameters kranzInputParameters = GetKranzInputParameters(stressGenerator, currentDraleliaScenarioAnchorage, listCurrentWallElements, listSecondaryWallElements, currentWallType, currentSideWallProperties, partialFactors);
                 result = kranzService.GetKranzResults(kranzInputParameters);
@@ -280,7 +275,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             // for DA1 combination 1. Example: Trefd 120 with GammaAnc 1.2 gives Trefk 100. The
             // result is valid when the design force does not exceed the design resistance Tdsbk /
             // GammaKrz.
-            anGamma = partialFactors.FactorsType == DraleliaFactorsApproachType.DesignApproach1Factor1 || partialFactors.FactorsType == DraleliaFactorsApproachType.AnIncludedInAb ? 1 : partialFactors.GammaAnc;
+            anGamma = partialFactors.FactorsType == DraleliaFactorsApproachType.A1M1R1 || partialFactors.FactorsType == DraleliaFactorsApproachType.A2M1R1 ? 1 : partialFactors.GammaAnc;
             result.Trefk = result.Trefd / anGamma;
             result.Valid = result.Trefd <= result.Tdsbd;
             return result;
@@ -292,7 +287,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             switch (_draleliaScenario.ProjectType)
             {
-                case DraleliaProjectType.Anchorage:
+                case DraleliaProjectType.AnchoredWall:
                     // Level of the anchorage point, taken at the middle of the embedded length.
                     // Example: ZHeadWall 10, LFree 8, LEmbedded 4, Beta 30° gives 10 - 10*0.5 = 5.
                     // The check runs only when this point lies below the back ground level, the
@@ -301,16 +296,16 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                     kranzCalculationIsToBeDone = anchorage.LFree + anchorage.LEmbedded / 2 > 0 && calculatedAnchoragePointOnAnchoredWallLevel < Wall.BackSideProperties.Soil.GroundLevel.Z0 && anchorage.ZHeadWall > wallElementItems.Last().BottomResultsLevel.Z;
                     break;
 
-                case DraleliaProjectType.TieRods:
+                case DraleliaProjectType.HeadWallAndAnchorWall:
 
                     switch (_wallType)
                     {
-                        case WallDisplayType.Head:
+                        case WallDisplayType.HeadWall:
                             // For the head wall with tie rods, the check runs only if the anchor
                             // on the opposite wall is below this wall's pile top.
                             kranzCalculationIsToBeDone = zAnchorOnOppositeWall < Wall.Geometry.ZTopSheetPile;
                             break;
-                        case WallDisplayType.Anchor:
+                        case WallDisplayType.AnchorWall:
                             kranzCalculationIsToBeDone = true;
                             break;
                     }
@@ -345,14 +340,14 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             // For ground anchors, the horizontal reach is measured to the middle of the embedded
             // length along the inclined anchor. For tie rods, it is the spacing between the walls.
-            kranzInputParameters.Xb = _draleliaScenario.ProjectType != DraleliaProjectType.TieRods ? (anchorage.LFree + anchorage.LEmbedded / 2) * Math.Cos(anchorage.Beta.ToRadians()) : _draleliaScenario.DistanceBetweenWalls;
+            kranzInputParameters.Xb = _draleliaScenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall ? (anchorage.LFree + anchorage.LEmbedded / 2) * Math.Cos(anchorage.Beta.ToRadians()) : _draleliaScenario.DistanceBetweenWalls;
             kranzInputParameters.Alpha = anchorage.Beta;
-            kranzInputParameters.ITal = sideWallProperties.Soil.GroundLevel.Type == NGLType.EmbankmentOnSoil ? 1 : 0;
+            kranzInputParameters.ITal = sideWallProperties.Soil.GroundLevel.Type == NGLType.Embankment ? 1 : 0;
             // When there is no embankment, placeholder geometry is passed, with ITal set to 0 to
             // mark it as unused.
-            kranzInputParameters.XTal1 = sideWallProperties.Soil.GroundLevel.Type == NGLType.EmbankmentOnSoil ? sideWallProperties.Soil.GroundLevel.A : 1;
-            kranzInputParameters.Xtal2 = sideWallProperties.Soil.GroundLevel.Type == NGLType.EmbankmentOnSoil ? sideWallProperties.Soil.GroundLevel.B : 2;
-            kranzInputParameters.HTal = sideWallProperties.Soil.GroundLevel.Type == NGLType.EmbankmentOnSoil ? sideWallProperties.Soil.GroundLevel.Z1 - sideWallProperties.Soil.GroundLevel.Z0 : 0;
+            kranzInputParameters.XTal1 = sideWallProperties.Soil.GroundLevel.Type == NGLType.Embankment ? sideWallProperties.Soil.GroundLevel.A : 1;
+            kranzInputParameters.Xtal2 = sideWallProperties.Soil.GroundLevel.Type == NGLType.Embankment ? sideWallProperties.Soil.GroundLevel.B : 2;
+            kranzInputParameters.HTal = sideWallProperties.Soil.GroundLevel.Type == NGLType.Embankment ? sideWallProperties.Soil.GroundLevel.Z1 - sideWallProperties.Soil.GroundLevel.Z0 : 0;
 
             IEmbankmentService embService = new EmbankmentService(sideWallProperties.Soil);
             // Equivalent unit weight of the embankment: the total added vertical stress divided by
@@ -394,7 +389,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             kranzInputParameters.Nc = kranzInputParameters.SoilLayersItems.Count;
 
             // There is always at least one level of ground behind the wall (minimum at the wall toe level)
-            kranzInputParameters.SoilLayersItems[0].Z1 = sideWallProperties.Soil.GroundLevel.Type == NGLType.EmbankmentOnSoil ? sideWallProperties.Soil.GroundLevel.Z1 : sideWallProperties.Soil.GroundLevel.Z0;
+            kranzInputParameters.SoilLayersItems[0].Z1 = sideWallProperties.Soil.GroundLevel.Type == NGLType.Embankment ? sideWallProperties.Soil.GroundLevel.Z1 : sideWallProperties.Soil.GroundLevel.Z0;
 
             // ---------- KRANZ GENERAL CAQUOT LOAD
             kranzInputParameters.Nch0 = 1;
@@ -445,29 +440,29 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             switch (projectType)
             {
-                case DraleliaProjectType.Anchorage:
+                case DraleliaProjectType.AnchoredWall:
                     zC = anchorage.ZHeadWall - (anchorage.LFree + anchorage.LEmbedded / 2) * Math.Sin(anchorage.Beta.ToRadians());
                     break;
-                case DraleliaProjectType.TieRods:
+                case DraleliaProjectType.HeadWallAndAnchorWall:
                     switch (currentWallType)
                     {
-                        case WallDisplayType.Head:
+                        case WallDisplayType.HeadWall:
                             switch (this._draleliaScenario.AnchorWall.EarthSupport)
                             {
-                                case EarthSupportType.NotTaken:
+                                case EarthSupportType.Free:
                                     zC = listSecondaryWallElements.Last().BottomResultsLevel.Z;
                                     break;
                                     
-                                case EarthSupportType.Taken:
-                                    double z0NglFront = GetZ0NglFront(WallDisplayType.Anchor);
+                                case EarthSupportType.Fixed:
+                                    double z0NglFront = GetZ0NglFront(WallDisplayType.AnchorWall);
                                     int nullShearWallElementUnderZ0 = GetNullShearWallElementUnderZ0Front(listSecondaryWallElements, z0NglFront);
                                     zC = GetNullShearLevelUnderZ0Front(nullShearWallElementUnderZ0, listSecondaryWallElements);
                                     break;
                             }
 
                             break;
-                        case WallDisplayType.Anchor:
-                            double z0NglFrontAnchor = GetZ0NglFront(WallDisplayType.Head);
+                        case WallDisplayType.AnchorWall:
+                            double z0NglFrontAnchor = GetZ0NglFront(WallDisplayType.HeadWall);
                             int nullShearWallElementUnderZ0Anchor = GetNullShearWallElementUnderZ0Front(listSecondaryWallElements, z0NglFrontAnchor);
                             zC = GetNullShearLevelUnderZ0Front(nullShearWallElementUnderZ0Anchor, listSecondaryWallElements);
                             break;
@@ -485,10 +480,10 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             switch (currentWallType)
             {
-                case WallDisplayType.Head:
+                case WallDisplayType.HeadWall:
                     z0NglFront = this._draleliaScenario.HeadWall.FrontSideProperties.Soil.GroundLevel.Z0;
                     break;
-                case WallDisplayType.Anchor:
+                case WallDisplayType.AnchorWall:
                     z0NglFront = this._draleliaScenario.AnchorWall.FrontSideProperties.Soil.GroundLevel.Z0;
                     break;
             }

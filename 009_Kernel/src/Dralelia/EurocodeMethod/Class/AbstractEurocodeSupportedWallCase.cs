@@ -60,11 +60,11 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             bool isSave = true;
             // Partial factors are applied only for the DA1-C2 ultimate combination. Every other
             // combination uses its factors unamplified.
-            bool isPartialFactorApplied = wallResult.Combination == CombinationType.StraightLineUltimateLimitStateApproach1Combination2;
+            bool isPartialFactorApplied = wallResult.Combination == CombinationType.Uls;
             IGenerator stressGenerator = PrepareCalculation(wallElementItems, partialFactors, isPartialFactorApplied);
             // This tests WallResult, not the wallResult argument, so the ULS generator is kept on
             // both passes.
-            if (WallResult.Combination == CombinationType.StraightLineUltimateLimitStateApproach1Combination2)
+            if (WallResult.Combination == CombinationType.Uls)
             {
                 StressGenerator = stressGenerator;
             }
@@ -77,15 +77,15 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             // Any other project type keeps the SupportLevel and SupportInclination already held.
             switch (_draleliaScenario.ProjectType)
             {
-                case DraleliaProjectType.HeadWall:
+                case DraleliaProjectType.AnchoredWall:
                     SupportLevel = _draleliaScenario.Anchor.ZHeadWall;
                     SupportInclination = _draleliaScenario.Anchor.Beta;
                     break;
-                case DraleliaProjectType.BracedExcavation:
+                case DraleliaProjectType.ProppedWall:
                     SupportLevel = _draleliaScenario.Strut.Z;
                     SupportInclination = _draleliaScenario.Strut.Alpha;
                     break;
-                case DraleliaProjectType.Pier:
+                case DraleliaProjectType.HeadWallAndAnchorWall:
                     SupportLevel = _draleliaScenario.TieRods.ZHeadWall;
                     SupportInclination = _draleliaScenario.TieRods.Beta;
                     break;
@@ -105,7 +105,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             var resultEquilibrium = wallResult.GlobalEquilibriumResults;
 
-            if (wallResult.Combination == CombinationType.StraightLineSlsApproach2Combination1)
+            if (wallResult.Combination == CombinationType.Sls)
             {
                 // A serviceability combination carries no safety factor, so Sf is forced to 1.
                 resultEquilibrium.Sf = 1;
@@ -140,10 +140,10 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             // The anchor-wall check is computed only for ULS on head walls, using that pass's
             // stress generator and equilibrium.
-            if (wallResult.Combination == CombinationType.StraightLineUltimateLimitStateApproach1Combination2 && _draleliaScenario.ProjectType == DraleliaProjectType.HeadWall)
+            if (wallResult.Combination == CombinationType.Uls && _draleliaScenario.ProjectType == DraleliaProjectType.AnchoredWall)
             {
                 KranzResults = GetKranzResults(stressGenerator,
-                    wallElementItems, null, WallDisplayType.SheetPile, partialFactors, resultEquilibrium, _draleliaScenario.Anchor.ZAnchorWall);
+                    wallElementItems, null, WallDisplayType.HeadWall, partialFactors, resultEquilibrium, _draleliaScenario.Anchor.ZAnchorWall);
                 wallResult.KranzResults = KranzResults;
             }
             

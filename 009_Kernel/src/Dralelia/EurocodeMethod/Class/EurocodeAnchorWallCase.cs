@@ -41,11 +41,11 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         public override void CalculateEquilibrium()
         {
             // For any other project type, Anchor keeps its previous value.
-            if (_draleliaScenario.ProjectType == DraleliaProjectType.AnchorTieRods)
+            if (_draleliaScenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
                 Anchor = _draleliaScenario.AnchorTieRod;
             }
-            else if (_draleliaScenario.ProjectType == DraleliaProjectType.Pier)
+            else if (_draleliaScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 Anchor = _draleliaScenario.TieRods;
             }
@@ -133,7 +133,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
                 // On SLS repeats, the load from the previous iteration is removed so only one
                 // anchor load sits on the wall.
-                if (wallResult.Combination == CombinationType.StraightLineSlsApproach2Combination1)
+                if (wallResult.Combination == CombinationType.Sls)
                 {
                     if (j > 0)
                         Wall.LinearLoads.Remove(Wall.LinearLoads.Last());
@@ -156,7 +156,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                 for (int i = 1; i <= 2; i++)
                 {
                     bool isSave = true;
-                    bool isPartialFactorApplied = wallResult.Combination == CombinationType.StraightLineUltimateLimitStateApproach1Combination2;
+                    bool isPartialFactorApplied = wallResult.Combination == CombinationType.Uls;
 
                     StressGenerator = PrepareCalculation(wallElementItems, partialFactors, isPartialFactorApplied);
 
@@ -213,7 +213,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             resultEquilibrium = wallResult.GlobalEquilibriumResults;
 
-            if (wallResult.Combination == CombinationType.StraightLineSlsApproach2Combination1)
+            if (wallResult.Combination == CombinationType.Sls)
             {
                 resultEquilibrium.Sf = 1;
             }
@@ -255,7 +255,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         {
             double topSheetPileZ = Wall.Geometry.ZTopSheetPile;
 
-            double fx = combination == CombinationType.StraightLineSlsApproach2Combination1 ? Anchor.ReactionSlsAxialPerUnitLength : Anchor.ReactionUlsAxialPerUnitLength;
+            double fx = combination == CombinationType.Sls ? Anchor.ReactionSlsAxialPerUnitLength : Anchor.ReactionUlsAxialPerUnitLength;
 
             double beta = Anchor.Beta.ToRadians();
 
@@ -289,7 +289,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         private void GetCalculationResultsFixedEarthSupport(IDraleliaCaseResult wallResult, List<IWallElement> wallElementItems, IDraleliaFactors partialFactors)
         {
             // SLS reuses the list after the ULS pass, so the ULS anchor load is removed first.
-            if (wallResult.Combination == CombinationType.StraightLineSlsApproach2Combination1)
+            if (wallResult.Combination == CombinationType.Sls)
             {
                 Wall.LinearLoads.Remove(Wall.LinearLoads.Last());
                 LevelToBeCrossed = GetInitialLevelToBeCrossedForFixedEarthSupport();
@@ -303,11 +303,11 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
 
             bool isSave = true;
-            bool isPartialFactorApplied = wallResult.Combination == CombinationType.StraightLineUltimateLimitStateApproach1Combination2;
+            bool isPartialFactorApplied = wallResult.Combination == CombinationType.Uls;
 
             IGenerator stressGenerator = PrepareCalculation(wallElementItems, partialFactors, isPartialFactorApplied);
 
-            if (WallResult.Combination == CombinationType.StraightLineUltimateLimitStateApproach1Combination2)
+            if (WallResult.Combination == CombinationType.Uls)
             {
                 StressGenerator = stressGenerator;
             }
@@ -323,11 +323,11 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
 
             // An extra length is added below the toe to carry the counter-reaction.
-            wallElementItems = AddOverLengthForTheCounterReaction(wallResult.GlobalEquilibriumResults, stressGenerator, wallElementItems, DraleliaCalculationMethod.AnchorPressureDiagram);
+            wallElementItems = AddOverLengthForTheCounterReaction(wallResult.GlobalEquilibriumResults, stressGenerator, wallElementItems, DraleliaCalculationMethod.Eurocode7);
 
             IGlobalEquilibriumResults resultEquilibrium = wallResult.GlobalEquilibriumResults;
 
-            if (wallResult.Combination == CombinationType.StraightLineSlsApproach2Combination1)
+            if (wallResult.Combination == CombinationType.Sls)
             {
                 resultEquilibrium.Sf = 1;
             }
@@ -373,7 +373,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             var anchorLoad = new LinearLoads
             {
                 Z = Anchor.ZAnchorWall,
-                F = combination == CombinationType.StraightLineSlsApproach2Combination1 ? Anchor.ReactionSlsAxialPerUnitLength : Anchor.ReactionUlsAxialPerUnitLength,
+                F = combination == CombinationType.Sls ? Anchor.ReactionSlsAxialPerUnitLength : Anchor.ReactionUlsAxialPerUnitLength,
                 Alpha = Anchor.Beta,
                 Type = SoilLoadsType.Theoritical,
                 Nature = LoadsNature.Permanent
@@ -393,7 +393,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             {
                 Z = Wall.Geometry.ZTopSheetPile,
                 Alpha = Anchor.Beta,
-                F = combination == CombinationType.StraightLineUltimateLimitStateApproach1Combination2 ? Anchor.ReactionUlsAxialPerUnitLength : Anchor.ReactionSlsAxialPerUnitLength,
+                F = combination == CombinationType.Uls ? Anchor.ReactionUlsAxialPerUnitLength : Anchor.ReactionSlsAxialPerUnitLength,
                 Type = SoilLoadsType.Theoritical,
                 Nature = LoadsNature.Permanent
             };

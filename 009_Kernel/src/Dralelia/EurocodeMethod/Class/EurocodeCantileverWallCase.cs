@@ -68,7 +68,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             // Additional elements are generated only for the calculation combination, not for the
             // limit case.
-            var generateAdditionalElements = wallResult.Combination == CombinationType.Calculation;
+            var generateAdditionalElements = wallResult.Combination == CombinationType.Uls;
 
             var generator = PrepareCalculation(wallElementItems, partialFactors, generateAdditionalElements);
 
@@ -84,12 +84,12 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             // The counter-reaction over-length is added after the zero-moment bottom is found, so
             // the last element is the actual pile foot.
-            wallElementItems = AddOverLengthForTheCounterReaction(wallResult.GlobalEquilibriumResults, generator, wallElementItems, DraleliaCalculationMethod.Cantilever);
+            wallElementItems = AddOverLengthForTheCounterReaction(wallResult.GlobalEquilibriumResults, generator, wallElementItems, DraleliaCalculationMethod.Eurocode7);
 
             var globalEquilibriumResults = wallResult.GlobalEquilibriumResults;
 
             // In the limit case the safety factor is forced to 1 by definition.
-            if (wallResult.Combination == CombinationType.LimitCase)
+            if (wallResult.Combination == CombinationType.Sls)
                 globalEquilibriumResults.Sf = 1;
 
             globalEquilibriumResults.Zp = wallElementItems.Last().BottomResultsLevel.Z;

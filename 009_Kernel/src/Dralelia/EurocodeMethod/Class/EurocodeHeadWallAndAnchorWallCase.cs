@@ -76,14 +76,14 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                 // wall's tie level.
                 WallResult.KranzResults = GetKranzResults(StressGenerator, WallElementItems, 
                                                            _anchorWallCase.WallElementItems, 
-                                                           WallDisplayType.AnchoredWall, PartialFactors, 
+                                                           WallDisplayType.HeadWall, PartialFactors, 
                                                            ClassicalGlobalEquilibriumResults, 
                                                            _draleliaScenario.TieRods.ZAnchorWall);
 
                 SecondWallResult.KranzResults = GetKranzResults(_anchorWallCase.StressGenerator, 
                                                                 _anchorWallCase.WallElementItems, 
                                                                 WallElementItems, 
-                                                                WallDisplayType.Wall, PartialFactors, 
+                                                                WallDisplayType.AnchorWall, PartialFactors, 
                                                                 SecondWallResult.GlobalEquilibriumResults, 
                                                                 _draleliaScenario.TieRods.ZHeadWall);
 

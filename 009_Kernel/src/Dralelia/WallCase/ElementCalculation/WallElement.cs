@@ -6,7 +6,6 @@ using Common.Calculation;
 using Kernel.Dralelia.WallCase.ElementCalculation.Soil;
 using Kernel.Dralelia.WallCase.ElementCalculation.Soil.Class;
 using Kernel.Dralelia.Shared;
-using Kernel.Dralelia.WallCase.Geometry;
 
 namespace Kernel.Dralelia.WallCase.ElementCalculation
 {

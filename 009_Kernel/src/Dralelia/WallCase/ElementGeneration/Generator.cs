@@ -62,8 +62,8 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
             _partialFactors = partialFactors;
 
             //Side Loading
-            FrontLoadingSide = new LoadingSide(draleliaScenario, resultCase, wall, SideType.Front, _partialFactors, considerDeltaA);
-            BackLoadingSide = new LoadingSide(draleliaScenario, resultCase, wall, SideType.Back, _partialFactors, considerDeltaA);
+            FrontLoadingSide = new LoadingSide(draleliaScenario, resultCase, wall, SideType.FrontSide, _partialFactors, considerDeltaA);
+            BackLoadingSide = new LoadingSide(draleliaScenario, resultCase, wall, SideType.BackSide, _partialFactors, considerDeltaA);
 
             //Element Calculation
             _wallElementItems = wallElementItems;
@@ -78,8 +78,8 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
             _lastMandatoryLevelUsedIndex = -1;
 
             //Plasticization factor
-            if (draleliaScenario.CalculationMethod == DraleliaCalculationMethod.Probabilistic &&
-                _wall.MainPicker.SheetSection.Type == SheetPileType.Plasticized)
+            if (draleliaScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 &&
+                _wall.MainPicker.SheetSection.Type == SheetPileType.UPile)
             {
                 // The beta factor reduces the bending stiffness only for plasticized sections
                 // under the probabilistic method; in every other case it is 1 and leaves EI
@@ -212,14 +212,14 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
             //WAVE LOADS
             switch (_resultCase)
             {
-                case DraleliaResultCase.IncomingWave:
+                case DraleliaResultCase.Favorable:
                     // Indexes 0 and 1 are read directly, so the wave service must hold at least
                     // two wave loads for the active wave case.
                     preList.Add(ExternalLoadsService.WaveService.IncomingWaveLoads[0].Z);
                     preList.Add(ExternalLoadsService.WaveService.IncomingWaveLoads[1].Z);
                     preList.Add(ExternalLoadsService.WaveService.IncomingWaveLoads[1].Z2);
                     break;
-                case DraleliaResultCase.ReflectedWave:
+                case DraleliaResultCase.Unfavorable:
                     preList.Add(ExternalLoadsService.WaveService.OutgoingWaveLoads[0].Z);
                     preList.Add(ExternalLoadsService.WaveService.OutgoingWaveLoads[1].Z);
                     preList.Add(ExternalLoadsService.WaveService.OutgoingWaveLoads[1].Z2);
@@ -227,19 +227,19 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
             }
 
             //ANCHOR AND STRUT AND TIE RODS
-            if (_draleliaScenario.ProjectType == DraleliaProjectType.Anchored)
+            if (_draleliaScenario.ProjectType == DraleliaProjectType.AnchoredWall)
             {
                 preList.Add(_draleliaScenario.Anchor.ZHeadWall);
             }
-            else if (_draleliaScenario.ProjectType == DraleliaProjectType.Strutted)
+            else if (_draleliaScenario.ProjectType == DraleliaProjectType.ProppedWall)
             {
                 preList.Add(_draleliaScenario.Strut.Z);
             }
-            else if (_draleliaScenario.ProjectType == DraleliaProjectType.AnchoredTransversal)
+            else if (_draleliaScenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
                 preList.Add(_draleliaScenario.AnchorTieRod.ZAnchorWall);
             }
-            else if (_draleliaScenario.ProjectType == DraleliaProjectType.TieRodsWithLateralHeadWall)
+            else if (_draleliaScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 preList.Add(_draleliaScenario.TieRods.ZHeadWall);
                 preList.Add(_draleliaScenario.TieRods.ZAnchorWall);
@@ -446,7 +446,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
             // lies above the moment reference level.
             if (_draleliaScenario.Factors.DifferentiateDestStab)
             {
-                if (_draleliaScenario.ProjectType == DraleliaProjectType.Anchored || _draleliaScenario.ProjectType == DraleliaProjectType.Strutted)
+                if (_draleliaScenario.ProjectType == DraleliaProjectType.AnchoredWall || _draleliaScenario.ProjectType == DraleliaProjectType.ProppedWall)
                 {
                     // When the reference level is NaN this comparison is false, so the default
                     // characters are kept.
@@ -531,11 +531,11 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
                 ExternalLoadsService.DistributedLoadsService.AddDistributedLoadsOnThisWallElement(newWallElement);
 
                 //Add WaveLoads, if they must be
-                if (_resultCase == DraleliaResultCase.IncomingWave || _resultCase == DraleliaResultCase.ReflectedWave)
+                if (_resultCase == DraleliaResultCase.Favorable || _resultCase == DraleliaResultCase.Unfavorable)
                 {
                     // An incoming wave acts on the front face and a reflected wave on the back
                     // face.
-                    SideType side = _resultCase == DraleliaResultCase.IncomingWave ? SideType.Front : SideType.Back;
+                    SideType side = _resultCase == DraleliaResultCase.Favorable ? SideType.FrontSide : SideType.BackSide;
                     newWallElement.TopResultsLevel.WaveLoad = ExternalLoadsService.WaveService.GetWaveLoadAtThisLevel(newWallElement.TopResultsLevel.Z, side);
                     newWallElement.BottomResultsLevel.WaveLoad = ExternalLoadsService.WaveService.GetWaveLoadAtThisLevel(newWallElement.BottomResultsLevel.Z, side);
                 }
@@ -573,7 +573,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
         {
             List<IPonderable> newList = new List<IPonderable>();
             int items;
-            items = side == SideType.Front ? FrontLoadingSide.SideWallProperties.BoussinesqLoads.Count : BackLoadingSide.SideWallProperties.BoussinesqLoads.Count;
+            items = side == SideType.FrontSide ? FrontLoadingSide.SideWallProperties.BoussinesqLoads.Count : BackLoadingSide.SideWallProperties.BoussinesqLoads.Count;
             for (int i = 0; i < items; i++)
             {
                 newList.Add(GetNullPonderable());

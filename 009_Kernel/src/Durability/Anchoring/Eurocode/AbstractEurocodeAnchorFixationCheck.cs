@@ -23,7 +23,7 @@ namespace Kernel.Durability.Anchoring.Eurocode
         }
 
 
-        public override CalculationMethod CalculationMethod => CalculationMethod.Eurocode;
+        public override CalculationMethod CalculationMethod => CalculationMethod.EC3;
 
         /// <summary>
         /// Tensile rupture resistance: kt × fua × As,red / γ2.

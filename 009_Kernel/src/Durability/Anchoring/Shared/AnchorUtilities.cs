@@ -2,7 +2,6 @@ using System;
 using Business.Durability;
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
-using Business.Factories;
 using Business.Shared.Interface;
 using Common.Extensions;
 
@@ -103,7 +102,7 @@ namespace Kernel.Durability.Anchoring.Shared
 
             // This branch's result is always overwritten by the assignment below, so the Ba value
             // never reaches the returned reaction.
-            if (sheetSection is { Type: Common.Enums.SheetPileType.U } && anchorage.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.ParallelFlange)
+            if (sheetSection is { Type: Common.Enums.SheetPileType.UPile } && anchorage.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.Bolt)
             {
                 var ba = anchorage?.BoltContext?.BackPlate?.Ba ?? 0;
 

@@ -1,6 +1,5 @@
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
-using Business.Shared.Concrete_Entities;
 using Common.Enums;
 using Common.Configuration;
 using Kernel.Durability.Anchoring.ASD;
@@ -48,9 +47,9 @@ namespace Kernel.Durability.Anchoring.Shared
         /// Plate item checks are needed only under Eurocode, while waling checks are separate and
         /// needed only under ASD.
         /// </summary>
-        public bool HeadWallAnchorItemsCheckNeeded => Anchorage.PlateVerification && Scenario.CalculationMethod == CalculationMethod.Eurocode;
+        public bool HeadWallAnchorItemsCheckNeeded => Anchorage.PlateVerification && Scenario.CalculationMethod == CalculationMethod.EC3;
         public IAbstractAnchorageItemsCheck HeadWallAnchorItemsCheck { get; private set; }
-        public bool HeadWallBoltItemsCheckNeeded => Anchorage.PlateVerification && Scenario.HasBolt(Anchorage.HeadWallParameters) && Scenario.CalculationMethod == CalculationMethod.Eurocode;
+        public bool HeadWallBoltItemsCheckNeeded => Anchorage.PlateVerification && Scenario.HasBolt(Anchorage.HeadWallParameters) && Scenario.CalculationMethod == CalculationMethod.EC3;
         public IAbstractAnchorageItemsCheck HeadWallBoltItemsCheck { get; private set; }
         public bool HeadWallWalingCheckNeeded => Anchorage.PlateVerification && Scenario.CalculationMethod == CalculationMethod.ASD && Scenario.HasWaling(Anchorage.HeadWallParameters) && Anchorage.HeadWallParameters.WalingContext.CheckWaling;
         public IWalingCheck HeadWallWalingCheck { get; private set; }
@@ -62,7 +61,7 @@ namespace Kernel.Durability.Anchoring.Shared
                 // configuration is in anchor mode.
                 if (Anchorage.PlateVerification && (Scenario.IsAnchorWallPresent || ConfigurationHandler.DurabilityIsAnchorMode) && Anchorage.AnchorWallVerification)
                 {
-                    return Scenario.CalculationMethod == CalculationMethod.Eurocode;
+                    return Scenario.CalculationMethod == CalculationMethod.EC3;
                 }
                 return false;
             }
@@ -160,7 +159,7 @@ namespace Kernel.Durability.Anchoring.Shared
         {
             // The Eurocode fixation checks take no safety factors; the ASD ones also take
             // AnchorSfFactors.
-            if (Scenario.CalculationMethod == CalculationMethod.Eurocode)
+            if (Scenario.CalculationMethod == CalculationMethod.EC3)
             {
                 if (AnchorCheckNeeded)
                 {
@@ -176,7 +175,7 @@ namespace Kernel.Durability.Anchoring.Shared
                 if (AnchorCheckNeeded)
                 {
                     // A null fixation, or any type other than Torrevan, goes to the Asdo check.
-                    if (Anchorage.AnchorContext.AnchorFixation != null && Anchorage.AnchorContext.AnchorFixation.AnchorType == AnchorType.Torrevan)
+                    if (Anchorage.AnchorContext.AnchorFixation != null && Anchorage.AnchorContext.AnchorFixation.AnchorType == AnchorType.TORREVAN)
                     {
                         AnchorCheck = new AnchorTorrevanAsdCheck(Scenario, Anchorage, Anchorage.AnchorContext, Scenario.HeadWall.MainPicker.SheetSection, Scenario.GammaStandard.GammaFactor, Scenario.AnchorSfFactors);
                     }
@@ -187,7 +186,7 @@ namespace Kernel.Durability.Anchoring.Shared
                 }
                 if (BoltCheckNeeded)
                 {
-                    if (Anchorage.BoltContext.AnchorFixation != null && Anchorage.BoltContext.AnchorFixation.AnchorType == AnchorType.Torrevan)
+                    if (Anchorage.BoltContext.AnchorFixation != null && Anchorage.BoltContext.AnchorFixation.AnchorType == AnchorType.TORREVAN)
                     {
                         BoltCheck = new BoltTorrevanAsdCheck(Scenario, Anchorage, Anchorage.BoltContext, Scenario.HeadWall.MainPicker.SheetSection, Scenario.GammaStandard.GammaFactor, Scenario.AnchorSfFactors);
                     }

@@ -1,5 +1,6 @@
 using System;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using Business.Durability.Interface;
 using Business.Dralelia.Interface;
 using NPOI.HSSF.UserModel;

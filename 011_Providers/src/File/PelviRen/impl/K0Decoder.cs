@@ -5,15 +5,11 @@ using System.Text;
 using System.IO;
 using System.Threading.Tasks;
 using Ionic.Zip;
-using Business.DonneesGeometriques;
-using Business.DonneesInitiales;
 using KReaBusinessLibrary.Actions;
-using KReaBusinessLibrary.Materiaux;
 using KReaBusinessLibrary.Resultats;
 using KReaBusinessLibrary.Serialization;
 using KReaBusinessLibrary.DonneesInitiales;
 using KReaBusinessLibrary;
-using Providers.File.PelviRen.impl.k0Ancrage;
 
 namespace Providers.File.PelviRen.impl
 {

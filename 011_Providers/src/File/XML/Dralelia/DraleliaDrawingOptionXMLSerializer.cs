@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using Business.File.XML.Interface;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 

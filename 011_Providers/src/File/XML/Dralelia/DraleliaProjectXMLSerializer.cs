@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Business.File.XML.Interface;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 

@@ -9,8 +9,6 @@ using System.Globalization;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Utility.Transitioning.Serializing.Classes;
-using Utility.Transitioning.Serializing.ExportClasses;
 
 namespace Providers.File.XML.Dralelia
 {

@@ -1,9 +1,6 @@
 using System.Xml.Linq;
-using Business.File.XML.Interface;
-using Business.Dralelia.Enums;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
-using Business.Supports.Enums;
 using Common.Enums;
 
 namespace Providers.File.XML.Dralelia

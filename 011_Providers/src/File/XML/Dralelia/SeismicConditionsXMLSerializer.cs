@@ -2,8 +2,6 @@ using Business.Dralelia.Interface;
 using System.Globalization;
 using System.Xml;
 using System.Xml.Linq;
-using Utility.Transitioning.Serializing.Classes;
-using Utility.Transitioning.Serializing.ExportClasses;
 
 namespace Providers.File.XML.Dralelia
 {

@@ -7,8 +7,6 @@ using Business;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Common.Enums;
-using Utility.Transitioning.Serializing.Classes;
-using Utility.Transitioning.Serializing.ExportClasses;
 
 namespace Providers.File.XML.Dralelia
 {

@@ -1,8 +1,6 @@
 using System.Globalization;
 using System.Xml;
 using System.Xml.Linq;
-using Utility.Transitioning.Serializing.Classes;
-using Utility.Transitioning.Serializing.ExportClasses;
 using Business.Dralelia.Interface;
 
 

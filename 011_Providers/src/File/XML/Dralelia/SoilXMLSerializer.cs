@@ -1,8 +1,6 @@
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Linq;
-using Utility.Transitioning.Serializing.Classes;
-using Utility.Transitioning.Serializing.ExportClasses;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Business.Interfaces;

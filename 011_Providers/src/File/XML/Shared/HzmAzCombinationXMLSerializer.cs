@@ -1,5 +1,4 @@
 using Business.Shared.Interface;
-using Common.Constants;
 using Common.Extensions;
 using Common.Enums;
 using System.Xml.Linq;

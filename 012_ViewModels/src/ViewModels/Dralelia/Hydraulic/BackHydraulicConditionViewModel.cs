@@ -3,7 +3,7 @@ using Business.Interfaces;
 using Common.Enums;
 using Business.Dralelia.Interface;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 

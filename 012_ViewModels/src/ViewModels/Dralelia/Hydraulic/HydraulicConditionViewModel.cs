@@ -10,7 +10,7 @@ using MonitoredUndo;
 using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Hydraulic
 {

@@ -8,7 +8,7 @@ using Common.Enums;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Hydraulic
 {

@@ -9,7 +9,7 @@ using GalaSoft.MvvmLight.Messaging;
 using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Hydraulic
 {

@@ -4,14 +4,13 @@ using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Business.Shared;
 using Business.Shared.Interface;
-using Common.Constants;
 using Common.Enums;
 using Common;
 using GalaSoft.MvvmLight.Messaging;
 using Common.Language;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Loads
 {

@@ -1,5 +1,4 @@
 using Common;
-using Common.Constants;
 using Common.Enums;
 using Business.Interfaces;
 using Business.Dralelia.Interface;
@@ -8,7 +7,6 @@ using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
-using ViewModels.Shared.Comparators;
 
 namespace ViewModels.ViewModels.Dralelia.Loads
 {

@@ -4,7 +4,6 @@ using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Business.Shared;
 using Business.Shared.Interface;
-using Common.Constants;
 using Common.Enums;
 using System;
 using Common;
@@ -15,7 +14,6 @@ using ViewModels.Messages.Shared;
 using ViewModels.Shared;
 using CommonServiceLocator;
 using Common.Extensions;
-using ViewModels.Shared.Comparators;
 
 namespace ViewModels.ViewModels.Dralelia.Loads
 {
@@ -27,7 +25,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 	{
 		public List<SideType> SideTypes { get; } = new List<SideType> { SideType.FrontWall, SideType.BackWall };
 
-		[Unity.Attributes.InjectionConstructor]
+		[Unity.InjectionConstructor]
 		public BoussinesqLoadsViewModel(IMessenger messenger, IBoussinesqLoads loads) : base(messenger, loads)
 		{
 

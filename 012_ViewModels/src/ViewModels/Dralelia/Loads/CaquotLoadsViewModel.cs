@@ -3,7 +3,7 @@ using Business.Dralelia.Interface;
 using Common.Enums;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Loads
 {

@@ -5,7 +5,6 @@ using Common.Enums;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;

@@ -8,7 +8,7 @@ using Common.Enums;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Unity.Attributes;
+using Unity;
 using Common.Extensions;
 using UnitsNet;
 using ViewModels.Messages;

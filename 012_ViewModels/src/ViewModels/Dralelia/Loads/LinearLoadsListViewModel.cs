@@ -4,7 +4,7 @@ using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 
 namespace ViewModels.ViewModels.Dralelia.Loads

@@ -4,7 +4,7 @@ using Business.Dralelia.Interface;
 using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 

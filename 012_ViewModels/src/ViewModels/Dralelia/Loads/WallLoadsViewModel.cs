@@ -8,7 +8,7 @@ using Common.Language;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Unity.Attributes;
+using Unity;
 using Common.Extensions;
 using ViewModels.Messages;
 using ViewModels.Shared;

@@ -1,12 +1,13 @@
 using System.Linq;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
+using Business.Shared.Interface;
 using CommonServiceLocator;
 using Common.Enums;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Unity.Attributes;
+using Unity;
 using Common.Extensions;
 using ViewModels.Messages;
 using ViewModels.Shared;

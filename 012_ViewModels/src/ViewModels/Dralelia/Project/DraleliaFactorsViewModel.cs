@@ -11,15 +11,14 @@ namespace ViewModels.ViewModels.Dralelia.Project
     using GalaSoft.MvvmLight.Messaging;
     using Messages;
 
-    using Shared;
+    using global::ViewModels.Shared;
     using UnitsNet;
 
-    using Unity.Attributes;
+    using Unity;
 
     using Business.Dralelia;
     using Business.Dralelia.Interface;
     using Business.Shared.Interface;
-    using Providers.Interface;
 
     /// <summary>
     /// View model behind the factors dialog; every value it edits lives on the current scenario of

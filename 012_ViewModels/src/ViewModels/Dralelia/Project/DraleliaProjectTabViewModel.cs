@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Business.Interfaces;
 using Business.Dralelia.Interface;
-using Common.Constants;
 using Common.Enums;
 using Business.Dralelia;
 using System.Windows.Input;
@@ -50,7 +49,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
 		{
 		}
 
-		[Unity.Attributes.InjectionConstructor]
+		[Unity.InjectionConstructor]
 		public DraleliaProjectTabViewModel(IMessenger messenger, IDraleliaFactorsViewModel factors) : base(messenger, RegisterToken.Dralelia)
 		{
 			UndoRootValue = this;

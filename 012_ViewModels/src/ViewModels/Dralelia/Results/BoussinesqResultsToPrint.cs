@@ -1,23 +1,15 @@
 using System.Collections.Generic;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
-using Business.Sheetpile.Interface;
-using Business.Shared.Extensions;
-using Business.Shared.Geometry;
-using Business.Shared.Results;
-using Business.Shared.ViewModels;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Shared;
-using ViewModels.Shared.Messages;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using GalaSoft.MvvmLight;
 using CommonServiceLocator;
-using Providers.Results;
 using Common.Utils;
 using Common.Extensions;
-using ViewModels.Shared.Messages.Boussinesq;
 
 namespace ViewModels.ViewModels.Dralelia.Results
 {

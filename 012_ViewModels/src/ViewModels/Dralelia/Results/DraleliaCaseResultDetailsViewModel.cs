@@ -2,7 +2,7 @@ using Business.Dralelia.Interface;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 using Common.Language;
 using Common.Extensions;

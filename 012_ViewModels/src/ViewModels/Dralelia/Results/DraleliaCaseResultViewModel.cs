@@ -17,7 +17,7 @@ using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Dralelia.Shared;
-using Unity.Attributes;
+using Unity;
 using CommonServiceLocator;
 using UnitsNet;
 

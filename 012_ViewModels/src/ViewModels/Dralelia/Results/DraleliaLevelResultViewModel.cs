@@ -6,7 +6,7 @@ using Common.Extensions;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Dralelia;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Dralelia.Results

@@ -5,7 +5,7 @@ using Common.Enums;
 using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Messages.Dralelia;

@@ -1,7 +1,7 @@
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
 {

@@ -2,14 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Business.Interface.Shared;
-using Business.Interface.Sheetpile;
 using Business.Dralelia;
-using Business.Dralelia.Interface.Sheetpile;
 using Business.Shared.Validation;
-using Business.Sheetpile;
-using Business.Sheetpile.Extensions;
-using Business.Sheetpile.Interface;
 using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight;
@@ -18,31 +12,13 @@ using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
 using Providers.BusinessIntegrityRules;
 using Providers.Calculation;
-using Providers.Interface.Shared;
-using Providers.Results;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Dralelia.Messages;
-using ViewModels.ViewModels.Sheetpile.PointOnModel;
-using ViewModels.ViewModels.Sheetpile.Messages;
 using System.Windows;
 using System.Windows.Threading;
 using Business.Dralelia.Interface;
-using Business.Dralelia.WallResults;
-using Business.Dralelia.Wall.Settings;
-using Business.Dralelia.Wall.Settings.Interface;
-using Business.Sheetpile.Sheetpile;
 using Business.Shared;
-using Business.Shared.Extensions;
-using Providers.DraleliaPortal;
-using UnitsNet.Serialization.JsonNet;
-using ViewModels.ViewModels.Sheetpile;
-using Tools;
-using Providers.Module;
-using ViewModels.ViewModels.Dralelia.Home;
-using ViewModels.ViewModels.Dralelia.Results.ResultsLine;
-using DataAccess;
 using Common.Utils;
 
 namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
@@ -135,7 +111,7 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
                             TemporaryLines.Add(new DraleliaScenarioSynthesisLineViewModel(
                                messenger: this.Messenger,
                                scenario: copyScenario,
-                               result: null
+                               model: null
                            ));
                         }));
 
@@ -150,7 +126,7 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
                     DraleliaScenarioSynthesisLineViewModel line = new DraleliaScenarioSynthesisLineViewModel(
                                messenger: this.Messenger,
                                scenario: copyScenario,
-                               result: calc.ComputedResult
+                               model: calc.ComputedResult
                            );
                     // Syncing happens on the worker thread, before the line is handed to the UI
                     // thread.

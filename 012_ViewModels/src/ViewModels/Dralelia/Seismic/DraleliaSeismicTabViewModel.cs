@@ -1,5 +1,6 @@
 using Business.Dralelia;
 using Business.Dralelia.Interface;
+using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
@@ -8,7 +9,7 @@ using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using System.Windows;
 using System.Windows.Input;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;

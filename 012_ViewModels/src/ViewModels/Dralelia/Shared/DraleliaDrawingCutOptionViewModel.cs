@@ -42,7 +42,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
         /// Unity calls this constructor, which supplies the messenger and registers under this
         /// dialog's own token.
         /// </summary>
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public DraleliaDrawingCutOptionViewModel(IMessenger messenger) : base(messenger, Common.Enums.RegisterToken.DraleliaDrawingCutOptionViewModel)
         {
         }

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Messages;
 using ViewModels.Messages.Dralelia;
 using ViewModels.Messages.Shared;

@@ -5,7 +5,6 @@ using CommonServiceLocator;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Messages;
 using ViewModels.Shared;
 

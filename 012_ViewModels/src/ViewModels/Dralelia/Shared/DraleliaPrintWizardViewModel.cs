@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Messages;
 using ViewModels.Shared;
 

@@ -12,7 +12,7 @@ using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Messages;
 using ViewModels.Messages.Dralelia;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Shared
 {

@@ -4,7 +4,7 @@ using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using Business.Shared.Interface;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using Common.Language;

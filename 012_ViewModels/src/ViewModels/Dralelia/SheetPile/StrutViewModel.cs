@@ -1,11 +1,12 @@
 using Business.Dralelia;
 using Business.Dralelia.Interface;
+using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 

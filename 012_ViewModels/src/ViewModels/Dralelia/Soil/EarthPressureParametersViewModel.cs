@@ -11,7 +11,7 @@ using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using Providers;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 

@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Shared;
 using Business.Interfaces;
 using Business.Dralelia.Interface;
-using Unity.Attributes;
+using Unity;
 using Business.Shared.Interface;
 
 namespace ViewModels.ViewModels.Dralelia.Soil

@@ -1,9 +1,8 @@
 using Business.Dralelia.Interface;
-using Business.Dralelia.Services;
 using Business.Shared.Interface;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Soil
 {

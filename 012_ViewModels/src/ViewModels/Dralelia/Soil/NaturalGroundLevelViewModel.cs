@@ -10,7 +10,7 @@ using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using Providers;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using Common.Language;

@@ -3,7 +3,7 @@ using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Dralelia.Soil
 {

@@ -8,7 +8,7 @@ using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using System.Windows;
 using System.Windows.Input;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;

@@ -1,14 +1,11 @@
 using Business.Interfaces;
 using Business.Dralelia.Interface;
-using Business.Dralelia.Results;
 using Business.Shared;
 using Business.Shared.Interface;
 using Common.Enums;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
-using LiveCharts.Defaults;
-using LiveCharts.Wpf;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Dralelia.Soil

@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Business.Shared.Interface;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
@@ -17,7 +17,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
     /// <summary>
     /// Class SoilTabViewModel.
     /// </summary>
-    public class SoilTabViewModel : HandleConversionViewModel<IDraleliaScenario>, ISoilTabViewModel
+    public class SoilTabViewModel : HandleConversionViewModel<IDraleliaScenario>, ISoilTabViewModel, IHandleValidationDialog
     {
 
         /// <summary>

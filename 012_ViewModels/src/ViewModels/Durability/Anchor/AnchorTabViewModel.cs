@@ -1,16 +1,12 @@
 using System.Windows.Input;
 using Business.Durability.Anchor;
-using Business.Durability.Anchor.Container.Eurocode;
-using Business.Durability.BracedAnchor;
 using Business.Durability.Interface;
 using Business.Shared;
 using Business.Shared.Interface;
 using Common.Configuration;
-using Common.Constants;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
-using Common.Language.Interface;
 using Common.Logging;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
@@ -20,14 +16,12 @@ using ViewModels.Messages;
 using ViewModels.Messages.Durability;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
-using ViewModels.Shared.Helpers;
 using ViewModels.ViewModels.Durability.Anchor.Data;
 using ViewModels.ViewModels.Durability.Anchor.Results;
 using ViewModels.ViewModels.Durability.Shared;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
 using Kernel.Durability.Anchoring.Eccentric.SheetPileChecks.Interfaces;
-using ViewModels.ViewModels.Common;
-using Unity.Attributes;
+using Unity;
 using Application_.Calculators;
 using System.Windows;
 using System;
@@ -48,14 +42,11 @@ namespace ViewModels.ViewModels.Durability.Anchor
     using System.Windows.Media.Imaging;
     using UnitsNet;
     using Application_.Helpers;
-    using Business.Durability.AnchorageWaling;
-    using Business.Durability.StructureSupport;
-    using Common.Helpers;
 
     /// <summary>
     /// ViewModel to define anchor tab
     /// </summary>
-    public class AnchorTabViewModel : HandleConversionViewModel<IDurabilityScenario>, IAnchorTabViewModel
+    public class AnchorTabViewModel : HandleConversionViewModel<IDurabilityScenario>, IAnchorTabViewModel, IHandleValidationDialog
     {
         #region readonly
 
@@ -1341,7 +1332,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
         {
             AnchorCreationWizard.CreationMode = true;
 
-            Messenger.Send(new OnOpenDialogMessage(AnchorCreationWizard, parent, isModalViewModel: true));
+            Messenger.Send(new OnOpenDialogMessage(AnchorCreationWizard, parent, isModal: true));
 
             if (!AnchorCreationWizard.IsValidated)
             {
@@ -1387,7 +1378,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
             AnchorCreationWizard.Anchorage = SelectedAnchor.AnchorLevel;
             AnchorCreationWizard.CreationMode = false;
 
-            Messenger.Send(new OnOpenDialogMessage(AnchorCreationWizard, parent, showSecondsElapsedInHelpPopup: true, isModalViewModel: true));
+            Messenger.Send(new OnOpenDialogMessage(AnchorCreationWizard, parent, showSecondsElapsedInHelpPopup: true, isModal: true));
 
             if (!AnchorCreationWizard.IsValidated)
             {

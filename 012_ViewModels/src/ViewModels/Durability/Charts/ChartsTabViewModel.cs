@@ -15,7 +15,7 @@ using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Charts
 {

@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight.Messaging;
 using System.Linq;
 using UnitsNet;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Durability.Charts

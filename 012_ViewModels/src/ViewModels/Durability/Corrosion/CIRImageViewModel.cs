@@ -3,18 +3,14 @@ using System.IO;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using Business.Durability.Interface;
-using Business.Durability.Walls;
-using Business.Shared.Library;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
 using Common.Utils;
 using GalaSoft.MvvmLight.Messaging;
 using UnitsNet;
-using ViewModels.Interface;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Durability.Walls;
 
 namespace ViewModels.ViewModels.Durability.Corrosion
 {

@@ -16,17 +16,13 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Messages;
-using ViewModels.Messages.Main;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Main.DistributionPattern;
 using ViewModels.ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Shared;
 using ViewModels.ViewModels.Durability.Corrosion.Data;
 using Providers.Configuration;
-using Providers.Localize;
 using Common;
 
 namespace ViewModels.ViewModels.Durability.Corrosion

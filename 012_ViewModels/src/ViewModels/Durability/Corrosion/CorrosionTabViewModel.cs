@@ -4,13 +4,9 @@ using MonitoredUndo;
 using Common.Utils;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using ViewModels.Interface;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using Business.Durability.Walls;
-using ViewModels.ViewModels.Durability.Walls;
-using Unity.Attributes;
-using ViewModels.ViewModels.Steel;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Corrosion
 {

@@ -3,19 +3,15 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using Business.Durability.Interface;
-using Business.Durability.Walls;
-using Business.Shared.Library;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
 using Common.Utils;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
-using ViewModels.Interface;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Durability.Walls;
 
 namespace ViewModels.ViewModels.Durability.Corrosion
 {

@@ -1,15 +1,12 @@
-using Business.Business;
 using Business.Durability.EPD;
 using Business.Durability.Interface;
-using Business.Durability.VerificationTabs.Solicitation;
-using Business.Durability.VerificationTabs.Verification;
 using Business.Shared.Interface;
 using Common.Enums;
 using Common.Language;
 using Common.Logging;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Shared;

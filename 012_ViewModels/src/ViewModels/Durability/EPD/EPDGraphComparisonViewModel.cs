@@ -5,14 +5,12 @@ using Common.Enums;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using LiveCharts;
-using LiveCharts.Definitions.Series;
 using LiveCharts.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Durability.EPD

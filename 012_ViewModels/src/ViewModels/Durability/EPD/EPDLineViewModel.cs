@@ -6,15 +6,12 @@ using ViewModels.Shared;
 using Common.Utils;
 using GalaSoft.MvvmLight.Messaging;
 using Common.Enums;
-using Unity.Attributes;
-using Business.Durability.Walls;
+using Unity;
 using UnitsNet.Units;
 using UnitsNet;
 using ViewModels.Messages;
 using Common.Language;
-using ViewModels.ViewModels.Durability.Walls;
 using Common.Configuration;
-using ViewModels.Mappers;
 using Business.Shared;
 
 namespace ViewModels.ViewModels.Durability.EPD

@@ -14,7 +14,7 @@ using ViewModels.Shared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.EPD
 {

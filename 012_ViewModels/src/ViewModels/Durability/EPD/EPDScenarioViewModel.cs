@@ -10,7 +10,7 @@ using ViewModels.Messages;
 using ViewModels.Shared;
 using System.Linq;
 using System.Windows.Media;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.EPD
 {

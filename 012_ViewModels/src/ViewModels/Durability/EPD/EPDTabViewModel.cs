@@ -7,11 +7,9 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Input;
-using Business.Business;
 using Business.Durability.EPD;
 using Business.Durability.Enums;
 using Business.Durability.Interface;
-using Business.Shared.Factory;
 using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
@@ -20,10 +18,8 @@ using Common.Logging;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.Calculation;
-using Providers.Data;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
-using ViewModels.Converter;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
@@ -473,7 +469,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             // The dialog must set DialogResult synchronously, before Send returns. Otherwise the
             // value read below is stale from an earlier prompt.
-            Messenger.Send<OnConfirmationDialogMessage>(new OnConfirmationDialogMessage(this, string.Format(LanguageProvider.Get("AreYouSureToDeleteLCAScenario"), _scenarioManager.CurrentScenario.Description)));
+            Messenger.Send<OnConfirmationDialogMessage>(new OnConfirmationDialogMessage(this, string.Format(LanguageProvider.Get("AreYouSureToDeleteLCAScenario"), _scenarioManager.CurrentScenario.Description), false));
             if (DialogResult == DialogResult.Yes)
             {
                 // Looks up by 1-based number. RemoveAt below uses i - 1, which assumes numbers

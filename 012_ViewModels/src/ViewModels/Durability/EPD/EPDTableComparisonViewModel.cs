@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using Unity.Attributes;
+using Unity;
 using Business.Durability.EPD;
 using Business.Durability.Enums;
 using Business.Durability.Interface;

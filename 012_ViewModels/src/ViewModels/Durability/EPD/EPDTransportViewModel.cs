@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Business.Durability.EPD;
 using Business.Durability.Interface;
-using Business.Shared.Library;
 using Common.Configuration;
 using Common.Extensions;
 using Common.Language;

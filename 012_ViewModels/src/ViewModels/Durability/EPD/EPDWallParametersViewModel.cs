@@ -15,7 +15,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Input;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Shared;

@@ -5,7 +5,7 @@ using Business.Shared;
 using Business.Shared.Interface;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Durability.EPD

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Business.Durability.EPD;
 using Business.Durability.Interface;
-using Business.Shared.Library;
 using Business.Shared.Interface;
 using Common.Enums;
 using Common.Language;

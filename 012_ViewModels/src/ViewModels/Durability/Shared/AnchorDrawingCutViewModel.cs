@@ -5,7 +5,6 @@ using Business.Shared.Interface;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Shared;
 using Common.Configuration;
 using ViewModels.Messages;

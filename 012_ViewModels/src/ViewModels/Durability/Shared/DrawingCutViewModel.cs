@@ -1,27 +1,22 @@
-using Business.Attributes.InterpolationProcessor;
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Interfaces;
-using Business.Settings.InputDisplayedValue.Concrete;
 using Business.Shared;
 using Business.Shared.Interface;
 using Common.Configuration;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
-using Common.Resources;
-using Common.Structs.InterpolationProcessor;
 using Common.Utils;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Shared;
 using DataValueEval = Common.Enums.DataValueType;
-using SaveButton = ViewModels.Shared.SaveButton;
 
 namespace ViewModels.ViewModels.Durability.Shared
 {

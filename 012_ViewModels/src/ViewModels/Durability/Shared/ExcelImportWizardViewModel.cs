@@ -1,22 +1,17 @@
-using Business.Durability.Io.Excel;
-using Business.Settings.InputDisplayedValue.Concrete;
-using Common.Entities.Export;
+using Business.Durability.Interface;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
-using Common.Resources;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
-using ViewModels.Resources;
 using ViewModels.Shared;
 using DataValueEval = Common.Enums.DataValueType;
-using SaveButton = ViewModels.Shared.SaveButton;
 
 namespace ViewModels.ViewModels.Durability.Shared
 {
@@ -26,7 +21,7 @@ namespace ViewModels.ViewModels.Durability.Shared
     /// </summary>
     /// <seealso cref="ViewModels.Shared.HandleDataViewModel{T}" />
     /// <seealso cref="ViewModels.ViewModels.Durability.Shared.IExcelImportWizardViewModel" />
-    public class ExcelImportWizardViewModel : HandleDataViewModel<IDurabilityScenario>, IExcelImportWizardViewModel
+    public class ExcelImportWizardViewModel : HandleDataViewModel<IDurabilityScenario>, IExcelImportWizardViewModel, IHandleOpenFileDialog
     {
         #region Fields
 

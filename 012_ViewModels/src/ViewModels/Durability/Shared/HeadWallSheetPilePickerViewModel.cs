@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight.Messaging;
 using Business.Interfaces;
 using Business.Shared.Interface;
-using Unity.Attributes;
+using Unity;
 using ViewModels.ViewModels.Durability.SheetPile;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 

@@ -11,7 +11,7 @@ namespace ViewModels.ViewModels.Durability.Shared
     /// <summary>
     /// Picks the sheet pile type, section and steel grade for a durability scenario.
     /// </summary>
-    public interface ISheetPilePickerViewModel : IHandleDataViewModel<IDurabilityScenario>, ISharedViewModel, ICommonScenarioViewModel, IHandleValidationDialog
+    public interface ISheetPilePickerViewModel<T> : IHandleDataViewModel<IDurabilityScenario>, ISharedViewModel, ICommonScenarioViewModel, IHandleValidationDialog where T : IHandleDataViewModel<IDurabilityScenario>
     {
         #region Properties
 

@@ -1,15 +1,8 @@
 using Business.Interfaces;
 using Business.Durability.Interface;
-using Business.Durability.Entities;
-using Business.Entities;
-using Business.Shared.Entities;
-using ViewModels.Business;
 using ViewModels.Messages;
 using ViewModels.Messages.Durability;
-using ViewModels.Messages.Shareds;
 using ViewModels.Shared;
-using ViewModels.SharedServices;
-using Business.Durability.Geometry;
 using ViewModels.ViewModels.Durability.Charts;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 using ViewModels.ViewModels.Durability.Shared;
@@ -20,7 +13,6 @@ using Common.Enums;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Thickness = Common.Structures.Geometry.Thickness;
 
 namespace ViewModels.ViewModels.Durability.Shared
 {
@@ -34,7 +26,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         #region Constructor
         public MainSheetPilePickerViewModel() { }
 
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public MainSheetPilePickerViewModel(IFilterSheetPileViewModel filterViewModel, IMessenger messenger,
             IDurabilityCalculationProvider calculationprovider)
             : base(filterViewModel, messenger, calculationprovider)

@@ -5,7 +5,6 @@ using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using System;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Messages.Durability;
 using ViewModels.Shared;
 

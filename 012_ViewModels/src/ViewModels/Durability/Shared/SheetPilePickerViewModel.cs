@@ -16,7 +16,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using UnitsNet.Units;
 using ViewModels.Messages;

@@ -5,7 +5,7 @@ using Common.Language;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;

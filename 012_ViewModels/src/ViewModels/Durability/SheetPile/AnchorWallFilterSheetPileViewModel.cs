@@ -2,7 +2,7 @@ using Business.Durability.Interface;
 using Business.Shared.Interface;
 using GalaSoft.MvvmLight.Messaging;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.SheetPile
 {

@@ -1,11 +1,11 @@
 using Business.Durability.Interface;
 using Business.Interfaces;
-using Common.Constants;
 using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
 using ViewModels.ViewModels.Durability.Shared;
+using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 using ViewModels.ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 using Business.Shared.Interface;
 using Common.Language;
 

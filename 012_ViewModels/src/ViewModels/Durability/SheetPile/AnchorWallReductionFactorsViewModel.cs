@@ -1,6 +1,6 @@
 using Business.Durability.Interface;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 using Business.Shared.Interface;
 

@@ -1,8 +1,8 @@
 using Business.Durability;
+using Business.Durability.Interface;
 using Common.Configuration;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using ModelsInterfaces.Services.Durability;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 

@@ -4,12 +4,11 @@ using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using ModelsInterfaces.Services.Durability;
 using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 using Business.Interfaces;
 using Common.Enums;
 

@@ -5,11 +5,10 @@ using Business.Shared.Interface;
 using Common.Language;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using ModelsInterfaces.Services.Durability;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 using Common.Enums;
 
 namespace ViewModels.ViewModels.Durability.SheetPile

@@ -3,13 +3,12 @@ using Common.Enums;
 using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
-using ModelsInterfaces.Services.Durability;
 using MonitoredUndo;
 using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.SheetPile
 {

@@ -2,7 +2,6 @@ using Business.Durability.Interface;
 using Common.Configuration;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using ModelsInterfaces.Services.Durability;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 

@@ -4,7 +4,7 @@ using Common.Enums;
 using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Messages;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.SheetPile
 {

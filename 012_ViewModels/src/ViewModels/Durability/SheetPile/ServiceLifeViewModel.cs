@@ -12,7 +12,7 @@ using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 using System.Collections.ObjectModel;
 
 namespace ViewModels.ViewModels.Durability.SheetPile

@@ -9,7 +9,7 @@ using MonitoredUndo;
 using System;
 using System.Windows;
 using System.Windows.Input;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;

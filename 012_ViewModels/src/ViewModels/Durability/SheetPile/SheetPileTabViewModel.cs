@@ -11,7 +11,7 @@ using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 using ViewModels.ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.SheetPile
 {

@@ -10,7 +10,7 @@ using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.SheetPile
 {

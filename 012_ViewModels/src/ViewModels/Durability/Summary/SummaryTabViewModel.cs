@@ -4,7 +4,6 @@ using Business.Interfaces;
 using Business.Shared;
 using Business.Shared.Interface;
 using Common.Configuration;
-using Common.DataBase;
 using Common.Enums;
 using Common.Language;
 using Common.Logging;
@@ -17,9 +16,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Media.Animation;
 using Unity;
-using Unity.Attributes;
 using ViewModels.Shared;
-using Common.Calculations;
 
 namespace ViewModels.ViewModels.Durability.Summary
 {
@@ -231,15 +228,15 @@ namespace ViewModels.ViewModels.Durability.Summary
             // The scenario and wall are passed as copies, and each reduction factor is looked up
             // by its selected index, so every index must stay within its list (0 to 2).
             List<SheetPileTotalResult> results = _durabilityCalculationProvider.ComputeAllSheetPilesForAllSteelGrades(
-                Scenario: _scenarioManager.CurrentScenario.CopyFrom(),
+                scenario: _scenarioManager.CurrentScenario.CopyFrom(),
                 wall: _wall.CopyFrom(),
-                systemUnit: UndoRedoViewModel.CurrentSystemUnit,
-                dataBaseType: _wall.MainPicker.DataBaseType,
+                unitSystem: UndoRedoViewModel.CurrentSystemUnit,
+                serie: _wall.MainPicker.DataBaseType,
                 optimizationFactor: _optimizationFactor,
-                reductionFactorAMLocorFront: ReductionFactorsAmLocor[SelectedReductionFactorAmLocorFrontIndex],
-                reductionFactorAMLocorBack: ReductionFactorsAmLocor[SelectedReductionFactorAmLocorBackIndex],
-                reductionFactorA690Front: ReductionFactorsA690[SelectedReductionFactorA690FrontIndex],
-                reductionFactorA690Back: ReductionFactorsA690[SelectedReductionFactorA690BackIndex]);
+                amLocorFrontFactor: ReductionFactorsAmLocor[SelectedReductionFactorAmLocorFrontIndex],
+                amLocorBackFactor: ReductionFactorsAmLocor[SelectedReductionFactorAmLocorBackIndex],
+                a690FrontFactor: ReductionFactorsA690[SelectedReductionFactorA690FrontIndex],
+                a690BackFactor: ReductionFactorsA690[SelectedReductionFactorA690BackIndex]);
 
             if (results == null)
             {

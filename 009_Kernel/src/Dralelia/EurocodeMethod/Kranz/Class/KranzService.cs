@@ -33,21 +33,20 @@ namespace Kernel.Dralelia.EurocodeMethod.Kranz.Class
         
         private string KranzFolderName
         {
-            get { return "External\\" + FolderNumber; }
+            get { return Path.Combine("External", FolderNumber.ToString()); }
         }
         
         private string KranzFolder
         {
             get
             {
-                return AppDomain.CurrentDomain.BaseDirectory + "External\\" + FolderNumber + "\\";
+                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, KranzFolderName) + Path.DirectorySeparatorChar;
             }
         }
         
         private string NamesFile
         {
-            // KranzFolder already ends in a backslash, so this path holds a doubled separator.
-            get { return KranzFolder + "\\input.kz"; }
+            get { return KranzFolder + "input.kz"; }
         }
         
         private static int Num
@@ -89,9 +88,9 @@ namespace Kernel.Dralelia.EurocodeMethod.Kranz.Class
             WriteNamesFile();
             WriteInputFile(kranzInputParameters);
 
-            // Relies on Kranz.exe being found from the working folder. The exit code is not
-            // checked, and ReadFile throws if no output file was written.
-            StartProgram(KranzFile, InputFileName);
+            // Kranz.exe is started by its full path. The exit code is not checked, and ReadFile
+            // throws if no output file was written.
+            StartProgram(KranzFolder + KranzFile, InputFileName);
             
             var kranzResults = ReadFile(KranzFolder + OutputFileName);
             
@@ -103,7 +102,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Kranz.Class
         #region Private Methods
         private void WriteInputFile(IKranzInputParameters input)
         {
-            using (var writer = new StreamWriter(KranzFolder + "\\" + InputFileNameWithExtension))
+            using (var writer = new StreamWriter(KranzFolder + InputFileNameWithExtension))
             {
                 writer.WriteLine(Format(input.Icadre) + " " + Format(input.Kh) + " " + Format(input.Kv) + " " +
                                  Format(input.Pas));

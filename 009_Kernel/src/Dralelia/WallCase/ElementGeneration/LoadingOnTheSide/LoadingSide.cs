@@ -37,7 +37,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide
 
             // Selects the properties of this side once, so every later lookup reads the soil and
             // loads of this face.
-            this.SideWallProperties = side == SideType.Back ? wall.BackSideProperties : wall.FrontSideProperties;
+            this.SideWallProperties = side == SideType.BackSide ? wall.BackSideProperties : wall.FrontSideProperties;
             
             this._draleliaFactors = partialFactors;
             this._classicalSf = draleliaScenario.Factors.ClassicalSf;

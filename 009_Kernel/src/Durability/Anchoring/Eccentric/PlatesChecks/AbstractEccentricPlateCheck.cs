@@ -155,18 +155,18 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
                 // For this section type, case and sandwich fixing, the fixed 0.04 floor is dropped
                 // and the larger of Da/3 and 2Tf applies; for example Da = 0.09 and Tf = 0.02 give
                 // 0.04.
-                if (SheetSection?.Type == Common.Enums.SheetPileType.ACERMI && 
+                if (SheetSection?.Type == Common.Enums.SheetPileType.ZPile && 
                     WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case8 &&
-                    Anchorage?.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.SystemeSandwich && 
+                    Anchorage?.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.Anchor && 
                     Anchorage.AnchorContext.FrontPlate != null)
                 {
                     var result = Plate.Da / 3;
                     var resultTwo = SheetSection.Tf * 2;
                     return System.Math.Max(result, resultTwo);
                 }
-                if (SheetSection?.Type == Common.Enums.SheetPileType.ACERMI &&
+                if (SheetSection?.Type == Common.Enums.SheetPileType.ZPile &&
                     WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case8 &&
-                    Anchorage?.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.SystemeSandwich && 
+                    Anchorage?.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.Anchor && 
                     Anchorage.AnchorContext.BackPlate != null)
                 {
                     var result = Plate.Da / 3;

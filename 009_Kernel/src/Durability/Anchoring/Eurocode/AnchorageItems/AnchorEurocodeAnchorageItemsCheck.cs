@@ -59,13 +59,13 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
                     case EnumEurocodeAnchoringCase.AnchorStandard:
                         // A null section or any type other than Z takes the U-pile branch, so an
                         // unknown shape is checked as a U pile.
-                        if (sheetSection?.Type == SheetPileType.Z)
+                        if (sheetSection?.Type == SheetPileType.ZPile)
                             PlateCheck = new Case74AnchorStandardZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         else
                             PlateCheck = new Case74AnchorStandardUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
                     case EnumEurocodeAnchoringCase.AnchorSwivel:
-                        if (sheetSection?.Type == SheetPileType.Z)
+                        if (sheetSection?.Type == SheetPileType.ZPile)
                             PlateCheck = new Case74AnchorSwivelZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         else
                             PlateCheck = new Case74AnchorSwivelUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
@@ -74,7 +74,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
                     // pile shape picks the class.
                     case EnumEurocodeAnchoringCase.AnchorDoubleStandard:
                     case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorStandard:
-                        if (sheetSection?.Type == SheetPileType.Z)
+                        if (sheetSection?.Type == SheetPileType.ZPile)
                             PlateCheck = new Case75StandardZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         else
                             PlateCheck = new Case75StandardUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
@@ -82,7 +82,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
                         break;
                     case EnumEurocodeAnchoringCase.AnchorDoubleSwivel:
                     case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorSwivel:
-                        if (sheetSection?.Type == SheetPileType.Z)
+                        if (sheetSection?.Type == SheetPileType.ZPile)
                             PlateCheck = new Case75SwivelZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         else
                             PlateCheck = new Case75SwivelUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);

@@ -31,7 +31,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
                 case EnumEurocodeAnchoringCase.AnchorStandard:
                 case EnumEurocodeAnchoringCase.AnchorSwivel:
                 
-                    if (SheetSection.Type == SheetPileType.Z)
+                    if (SheetSection.Type == SheetPileType.ZPile)
                     {
                         PlateCheck = new Case74BoltZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         BackPlateCheck = new Case74BoltZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.BackPlate, GammaFactors);

@@ -5,7 +5,7 @@ using GalaSoft.MvvmLight.Messaging;
 using System;
 using System.IO;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 {

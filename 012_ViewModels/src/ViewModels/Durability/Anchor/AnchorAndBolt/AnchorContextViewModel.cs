@@ -10,7 +10,7 @@ using Providers.Calculation;
 using ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates;
 using ViewModels.Messages;
 using ViewModels.Messages.Durability;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 {

@@ -7,7 +7,6 @@ using Providers.Calculation;
 using ViewModels.Shared;
 using Business.Durability;
 using Business.Durability.Anchor;
-using Business.Durability.Enum;
 using Business.Durability.Interface;
 using Business.Interfaces;
 using Common;
@@ -18,10 +17,9 @@ using Common.Language;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Messages;
-using ViewModels.Support;
 
 namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 {

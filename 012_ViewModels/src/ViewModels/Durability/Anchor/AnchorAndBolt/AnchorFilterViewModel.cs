@@ -6,7 +6,7 @@ using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Unity.Attributes;
+using Unity;
 
 using UnitsNet;
 using ViewModels.Messages.Durability;

@@ -4,7 +4,7 @@ using Business.Durability.Interface;
 
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Shared;
 

@@ -7,7 +7,7 @@ using ViewModels.Messages;
 using ViewModels.Messages.Durability;
 using System;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 {

@@ -6,7 +6,7 @@ using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using Providers.Calculation;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Messages.Durability;
 using ViewModels.Messages.Shared;

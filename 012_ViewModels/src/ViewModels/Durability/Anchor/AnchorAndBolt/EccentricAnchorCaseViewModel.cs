@@ -2,7 +2,7 @@ using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 {

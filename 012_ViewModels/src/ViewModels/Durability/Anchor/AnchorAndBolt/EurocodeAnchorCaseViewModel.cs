@@ -6,7 +6,7 @@ using Common.Enums;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using System;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 {

@@ -1,6 +1,5 @@
 using System;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
-using Business.Exceptions;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt {

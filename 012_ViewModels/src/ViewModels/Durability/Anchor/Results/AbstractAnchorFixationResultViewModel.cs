@@ -8,7 +8,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Durability.Anchor.Results.AnchorVerification.SheetPile;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results
 {

@@ -6,13 +6,13 @@ using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.ASD.Interfaces;
-using Kernel.Durability.Anchoring.AsdStrength;
-using Kernel.Durability.Anchoring.Rebar;
+using Kernel.Durability.Anchoring.Eccentric.Interfaces;
+using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.Interfaces;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
-using Kernel.Durability.Anchoring.Strength;
 using UnitsNet;
 using UnitsNet.Units;
 using ViewModels.Shared;
+using ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results
 {
@@ -32,10 +32,44 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         public AbstractAnchorResultViewModel() : base(null, RegisterToken.None)
             {}
 
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public AbstractAnchorResultViewModel(IMessenger messenger,IAnchorageCheck anchorageCheck) : base(messenger, RegisterToken.Register)
         {
             _anchorageCheck = anchorageCheck;
+        }
+
+        /// <summary>
+        /// Builds the child results of the anchor, or with isBolt of the bolt, from the kernel's
+        /// anchorage check: the fixation result for each calculation method, then the head wall
+        /// anchorage items result (Eurocode or eccentric, as the kernel computed it) and, for the
+        /// anchor only, the anchor wall one.
+        /// </summary>
+        protected AbstractAnchorResultViewModel(IMessenger messenger, IAnchorageCheck anchorageCheck, ILoadsImageViewModel loadsImageViewModel, bool isBolt)
+            : this(messenger, anchorageCheck)
+        {
+            var fixationCheck = isBolt ? anchorageCheck.BoltCheck : anchorageCheck.AnchorCheck;
+            EurocodeAnchorFixationResult = new EurocodeAnchorFixationResultViewModel(messenger, fixationCheck);
+            AsdAnchorFixationResult = GetASdAnchorFixationViewModel(anchorageCheck.Scenario,
+                isBolt ? _anchorage.BoltContext : _anchorage.AnchorContext, fixationCheck, isBolt);
+
+            var headWallItemsNeeded = isBolt ? anchorageCheck.HeadWallBoltItemsCheckNeeded : anchorageCheck.HeadWallAnchorItemsCheckNeeded;
+            var headWallItemsCheck = isBolt ? anchorageCheck.HeadWallBoltItemsCheck : anchorageCheck.HeadWallAnchorItemsCheck;
+            if (headWallItemsNeeded && headWallItemsCheck is IAbstractEurocodeAnchorageItemsCheck eurocodeItemsCheck)
+            {
+                HeadWallAnchorEurocodeResult = new EurocodeAnchorageItemsResultViewModel(messenger, _anchorage.HeadWallParameters, isBolt,
+                    eurocodeItemsCheck, loadsImageViewModel);
+            }
+            else if (headWallItemsNeeded && headWallItemsCheck is IAbstractEccentricAnchorageItemsCheck eccentricItemsCheck)
+            {
+                HeadWallAnchorEccentricResult = new EccentricAnchorResultViewModel(messenger, _anchorage.HeadWallParameters, eccentricItemsCheck);
+            }
+
+            // The anchor wall has no bolt items check.
+            if (!isBolt && anchorageCheck.AnchorWallAnchorItemsCheckNeeded)
+            {
+                AnchorWallEurocodeResult = new EurocodeAnchorageItemsResultViewModel(messenger, _anchorage.AnchorWallParameters, false,
+                    anchorageCheck.AnchorWallAnchorItemsCheck as IAbstractEurocodeAnchorageItemsCheck, loadsImageViewModel);
+            }
         }
 
         /// <summary>

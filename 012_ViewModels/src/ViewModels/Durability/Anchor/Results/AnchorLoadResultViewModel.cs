@@ -1,11 +1,11 @@
 using Business.Durability.Interface;
+using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eccentric.SheetPileChecks.Interfaces;
-using Kernel.Durability.Anchoring.Interfaces;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results

@@ -2,7 +2,9 @@ using Business.Durability.Interface;
 using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Kernel.Durability.Anchoring.Shared.Interfaces;
+using Unity;
+using ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates;
 namespace ViewModels.ViewModels.Durability.Anchor.Results
 {
     public class AnchorResultViewModel : AbstractAnchorResultViewModel, IAnchorResultViewModel
@@ -11,6 +13,11 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         public AnchorResultViewModel()
             {}
+
+        public AnchorResultViewModel(IMessenger messenger, IAnchorageCheck anchorageCheck, ILoadsImageViewModel loadsImageViewModel)
+            : base(messenger, anchorageCheck, loadsImageViewModel, false)
+        {
+        }
         
 
         /// <summary>

@@ -7,11 +7,9 @@ using Common.Extensions;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates;
-using ViewModels.ViewModels.Durability.Anchor.Results.AnchorVerification.SheetPile;
-using ViewModels.ViewModels.Durability.Anchor.Results.AnchorVerificationASD;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results
 {

@@ -6,7 +6,6 @@ using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.ASD.Interfaces;
-using Kernel.Durability.Anchoring.Rebar;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
 using System.Windows;
 using UnitsNet;

@@ -18,7 +18,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         public AsdAsdoAnchorFixationViewModel()
             {}
 
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public AsdAsdoAnchorFixationViewModel(IMessenger messenger, IAbstractAnchorFixationCheck result)
             : base(messenger, result)
         { }

@@ -18,7 +18,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         public AsdAsdoAnchorViewModel()
             {}
 
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public AsdAsdoAnchorViewModel(IMessenger messenger, IAbstractAnchorFixationCheck result)
             : base(messenger, result)
         { }

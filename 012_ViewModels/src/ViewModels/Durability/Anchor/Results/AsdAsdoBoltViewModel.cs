@@ -13,7 +13,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         public AsdAsdoBoltViewModel()
             {}
 
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public AsdAsdoBoltViewModel(IMessenger messenger, IAbstractAnchorFixationCheck result)
             : base(messenger, result)
         { }

@@ -19,7 +19,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             {}
 
 
-        [Unity.Attributes.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public AsdTorrevanAnchorFixationResultViewModel(IMessenger messenger, IAbstractAnchorFixationCheck result)
             : base(messenger, result)
         { }

@@ -1,8 +1,11 @@
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
+using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eurocode.AnchorFixation.Interfaces;
+using Kernel.Durability.Anchoring.Shared.Interfaces;
 using UnitsNet;
 using ViewModels.Shared;
+using ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results
 {
@@ -14,6 +17,11 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         public BoltResultViewModel()
         {
 
+        }
+
+        public BoltResultViewModel(IMessenger messenger, IAnchorageCheck anchorageCheck, ILoadsImageViewModel loadsImageViewModel)
+            : base(messenger, anchorageCheck, loadsImageViewModel, true)
+        {
         }
 
         public override void ResetValues()

@@ -3,7 +3,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eccentric.PlatesChecks;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks;
 using ViewModels.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results
 {

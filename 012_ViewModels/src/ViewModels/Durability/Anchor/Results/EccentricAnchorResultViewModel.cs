@@ -4,9 +4,7 @@ using Business.Shared.Interface;
 using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
-using Kernel.Durability.Anchoring.Eccentric.Plate.Interfaces;
-using Kernel.Durability.Anchoring.Eccentric.SheetPile.Interfaces;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results

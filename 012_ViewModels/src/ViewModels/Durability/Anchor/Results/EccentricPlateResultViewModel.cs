@@ -1,13 +1,12 @@
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
-using Business.Durability.Project;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eccentric.PlatesChecks.Interfaces;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
 using UnitsNet;
 using UnitsNet.Units;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 
 namespace ViewModels.ViewModels.Durability.Anchor.Results

@@ -1,6 +1,5 @@
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
-using Business.Durability.Interface.Global;
 using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight;
@@ -8,7 +7,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eccentric.SheetPileChecks.Interfaces;
 using UnitsNet;
 using UnitsNet.Units;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Anchor.Results;
 

@@ -1,10 +1,9 @@
 using Business.Durability.Interface;
-using Common.CustomMessages;
 using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eccentric.SwivelPlateChecks;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Shared;
 

@@ -10,7 +10,7 @@ using Kernel.Durability.Anchoring.Eurocode;
 using Kernel.Durability.Anchoring.Eurocode.AnchorFixation.Interfaces;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
 using System;
-using Unity.Attributes;
+using Unity;
 using UnitsNet;
 using ViewModels.Shared;
 

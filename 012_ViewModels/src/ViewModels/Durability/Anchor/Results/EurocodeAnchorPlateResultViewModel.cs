@@ -10,7 +10,7 @@ using GalaSoft.MvvmLight.Command;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithSwivelPlates.Zpiles;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates;
 

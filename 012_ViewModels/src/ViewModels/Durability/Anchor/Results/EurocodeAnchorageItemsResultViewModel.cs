@@ -1,14 +1,13 @@
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Shared;
-using Common.CustomMessages;
 using Common.Enums;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eccentric.PlatesChecks;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.Interfaces;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates;
 
@@ -51,7 +50,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             }
             else
             {
-                PlateCheck = new EurocodeAnchorPlateResultViewModel(loadsImageViewModel, wallParameters, result?.PlateCheck, Messenger, isAnchor: true);
+                PlateCheck = new EurocodeAnchorPlateResultViewModel(loadsImageViewModel, wallParameters, result?.PlateCheck, Messenger, isFrontPlate: true);
             }
 
             // The bolt-specific cast gives null for anchor results, so the back plate view then

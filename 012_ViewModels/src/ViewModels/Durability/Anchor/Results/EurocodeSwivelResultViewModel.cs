@@ -6,7 +6,7 @@ using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.SwivelPlateChecks.Inte
 using Business.Durability.Anchor;
 using Business.Durability;
 using Business.Shared;
-using Unity.Attributes;
+using Unity;
 using Business.Durability.Interface;
 using ViewModels.Shared;
 using UnitsNet;

@@ -3,7 +3,7 @@ using Common.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.SheetPileChecks;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.SheetPileChecks.Interfaces;
-using Unity.Attributes;
+using Unity;
 using Business.Durability.Interface;
 using ViewModels.Shared;
 using UnitsNet;

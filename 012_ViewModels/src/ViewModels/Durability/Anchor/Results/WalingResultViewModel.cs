@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability.Anchoring.ASD;
 using Kernel.Durability.Anchoring.ASD.Interfaces;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using Unity.Resolution;
 using ViewModels.Shared;
 

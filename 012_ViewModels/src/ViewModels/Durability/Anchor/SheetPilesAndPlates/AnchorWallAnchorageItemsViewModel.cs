@@ -12,7 +12,7 @@ using ViewModels.Messages.Durability;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 using ViewModels.ViewModels.Durability.Shared;
 using ViewModels.ViewModels.Durability.Results.Data;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 {

@@ -14,7 +14,7 @@ using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 using ViewModels.ViewModels.Durability.Shared;
 using ViewModels.ViewModels.Durability.Results.Data;
 
-using Unity.Attributes;
+using Unity;
 using Common.Extensions;
 using ViewModels.Extensions;
 using Kernel.Durability.SheetPileEurocode35Method;

@@ -17,10 +17,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
     using System.Diagnostics.CodeAnalysis;
     using UnitsNet;
     using Unity;
-    using Unity.Attributes;
-    using ViewModels.Messages;
-    using ViewModels.Messages.Durability;
-    using ViewModels.Shared;
+    using global::ViewModels.Messages;
+    using global::ViewModels.Messages.Durability;
+    using global::ViewModels.Shared;
 
     public class BendingPlateViewModel : HandleConversionViewModel<IDurabilityScenario>, IBendingPlateViewModel
     {

@@ -4,7 +4,7 @@ using Business.Durability.Interface;
 using Business.Shared.Interface;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.Calculation;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 {

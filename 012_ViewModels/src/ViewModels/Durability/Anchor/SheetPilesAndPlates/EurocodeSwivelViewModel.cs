@@ -4,8 +4,7 @@ using Common.Language;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.Calculation;
-using ViewModels.Durability.Anchor;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 {

@@ -13,7 +13,7 @@ using ViewModels.ViewModels.Durability.Shared;
 using ViewModels.ViewModels.Durability.SheetPile.Interfaces;
 using ViewModels.ViewModels.Durability.Results.Data;
 using ViewModels.Messages;
-using Unity.Attributes;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 {

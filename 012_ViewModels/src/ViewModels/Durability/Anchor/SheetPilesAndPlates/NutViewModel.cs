@@ -15,7 +15,7 @@ using ViewModels.ViewModels.Durability.Shared;
 using ViewModels.ViewModels.Durability.Results.Data;
 using ViewModels.ViewModels.Durability;
 
-using Unity.Attributes;
+using Unity;
 using Common.Extensions;
 using ViewModels.Messages;
 using UnitsNet;

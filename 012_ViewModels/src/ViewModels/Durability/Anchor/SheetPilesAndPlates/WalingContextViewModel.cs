@@ -13,8 +13,7 @@ using Business.Durability.Interface;
 using ViewModels.Messages.Durability;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
-using Unity.Attributes;
-using ViewModels.Durability;
+using Unity;
 
 namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 {
@@ -66,7 +65,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         /// <param name="anchorParameters"></param>
         /// <param name="anchorProvider">The anchor provider.</param>
         [InjectionConstructor]
-        public WalingContextViewModel(IMessenger messenger, IAnchorCalculationProvider anchorProvider, IWallAnchorParameters anchorParameters, IAnchorage anchorage, IWall wall, bool isAnchorWall) : base(messenger, RegisterToken.Durability)
+        public WalingContextViewModel(IMessenger messenger, IAnchorCalculationProvider anchorProvider, IWallAnchorParameters anchorParameters, IAnchorage anchorage, IWall wall, bool isAnchorWall = false) : base(messenger, RegisterToken.Durability)
         {
             AnchorParameters = anchorParameters;
             _anchorProvider = anchorProvider;

@@ -1,7 +1,4 @@
 using Business.Durability.Interface;
-using Business.Durability.Job;
-using Business.Durability.Model;
-using Business.Durability.Scenario;
 using Business.Interfaces;
 using Common;
 using Common.Enums;

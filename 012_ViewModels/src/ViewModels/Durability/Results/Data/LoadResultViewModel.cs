@@ -1,16 +1,13 @@
 using System;
 using Business.Durability.Interface;
-using Business.Durability.Results;
 using Business.Shared;
 using Business.Shared.Interface;
-using Business.Shared.Services;
 using Common.Enums;
-using Common.Exceptions;
 using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
 

@@ -6,7 +6,7 @@ using Common.Enums;
 using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.Shared;
 

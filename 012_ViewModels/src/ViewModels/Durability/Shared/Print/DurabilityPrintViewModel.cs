@@ -4,7 +4,7 @@ using System.Linq;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability.EPD;
-using Unity.Attributes;
+using Unity;
 using System.Windows;
 using Common.Language;
 using Common.Enums;

@@ -1,7 +1,7 @@
 using System.Linq;
 using ViewModels.Shared;
 using Business.Durability.Interface;
-using Unity.Attributes;
+using Unity;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
 using Common.Enums;

@@ -8,11 +8,9 @@ using GalaSoft.MvvmLight.Messaging;
 using Providers.Calculation;
 using System.Collections.Generic;
 using System.Linq;
-using UndoRedo.Classes;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Durability.Helpers;
 
 namespace ViewModels.ViewModels.Durability.Synthesis.Data
 {
@@ -100,6 +98,36 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                             _calculationProvider, _ePDCalculationProvider, this);
                         LcaLines.Add(newLcaLines);
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Checks every anchor level of the scenario: not possible as soon as one check cannot be
+        /// made, failed when one is not valid, correct otherwise; Nan without anchor levels.
+        /// </summary>
+        private void ComputeAnchorages(IDurabilityScenario scenario)
+        {
+            IsAnyAnchor = scenario.Anchors != null && scenario.Anchors.Count > 0;
+            if (!IsAnyAnchor)
+            {
+                IsAnchorValid = ResultsComputationType.Nan;
+                return;
+            }
+
+            IsAnchorValid = ResultsComputationType.Correct;
+            foreach (var anchorage in scenario.Anchors)
+            {
+                var check = _anchorCalculationProvider.ComputeAnchorage(scenario, anchorage, out bool isOk);
+                if (!isOk || check == null)
+                {
+                    IsAnchorValid = ResultsComputationType.NotPossible;
+                    return;
+                }
+
+                if (!check.Valid)
+                {
+                    IsAnchorValid = ResultsComputationType.Failed;
                 }
             }
         }

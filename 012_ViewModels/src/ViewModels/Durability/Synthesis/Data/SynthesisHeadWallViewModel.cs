@@ -9,10 +9,9 @@ using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability;
 using Providers.Calculation;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Durability.Helpers;
 
 namespace ViewModels.ViewModels.Durability.Synthesis.Data
 {

@@ -7,10 +7,9 @@ using GalaSoft.MvvmLight.Messaging;
 using Kernel.Durability;
 using Providers.Calculation;
 using UnitsNet;
-using Unity.Attributes;
+using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
-using ViewModels.ViewModels.Durability.Helpers;
 using Common.Language;
 
 namespace ViewModels.ViewModels.Durability.Synthesis.Data

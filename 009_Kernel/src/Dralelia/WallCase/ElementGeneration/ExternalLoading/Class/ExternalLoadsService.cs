@@ -67,7 +67,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
             // Result cases other than the two wave stability cases add no wave loads.
             switch (resultCase)
             {
-                     case DraleliaResultCase.IncomingWaveStability:
+                     case DraleliaResultCase.Favorable:
                         // The wave diagram is expected to hold at least two items; only the last
                         // two appended, which are its final two entries, are rounded to two
                         // decimals.
@@ -84,7 +84,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
                         distributedAndWaveLoadsItems[distributedAndWaveLoadsItems.Count - 1].Q2 = Math.Round(distributedAndWaveLoadsItems[distributedAndWaveLoadsItems.Count - 1].Q2, 2);
                         break;
 
-                     case DraleliaResultCase.OutgoingWaveStability:
+                     case DraleliaResultCase.Unfavorable:
                         distributedAndWaveLoadsItems.AddRange(WaveService.OutgoingWaveLoads);
                         distributedAndWaveLoadsItems[distributedAndWaveLoadsItems.Count - 2].Z = Math.Round(distributedAndWaveLoadsItems[distributedAndWaveLoadsItems.Count - 2].Z, 2);
                         distributedAndWaveLoadsItems[distributedAndWaveLoadsItems.Count - 2].Z2 = Math.Round(distributedAndWaveLoadsItems[distributedAndWaveLoadsItems.Count - 2].Z2, 2);
@@ -117,7 +117,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
 
             // The wave and dead-weight cases, and any case where inertial forces are not
             // considered, use the plain weight acting at 90 degrees.
-            if (resultCase == DraleliaResultCase.DeadWeight || resultCase == DraleliaResultCase.IncomingWaveStability || resultCase == DraleliaResultCase.OutgoingWaveStability || !_seismicConditions.InertialForceWallEquilibrium)
+            if (resultCase == DraleliaResultCase.NoWave || resultCase == DraleliaResultCase.Favorable || resultCase == DraleliaResultCase.Unfavorable || !_seismicConditions.InertialForceWallEquilibrium)
             {
                 double weight = localizedWeight;
 
@@ -158,19 +158,19 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
 
             // Each seismic case flips the signs of Kh and/or Kv to set the acceleration direction;
             // the descending-incoming case and any unlisted case keep the original signs.
-            if (resultCase == DraleliaResultCase.VerticalDescendingSoilMassOutgoingWaveSeismicStability)
+            if (resultCase == DraleliaResultCase.Seismic)
             {
                 currentSeismicConditions.Kv = -seismicConditions.Kv;
             }
-            else if (resultCase == DraleliaResultCase.VerticalDescendingSoilMassIncomingWaveSeismicStability)
+            else if (resultCase == DraleliaResultCase.SeismicAndBackWater)
             {
             }
-            else if (resultCase == DraleliaResultCase.HorizontalSoilMassOutgoingWaveSeismicStability)
+            else if (resultCase == DraleliaResultCase.SeismicAndFrontWater)
             {
                 currentSeismicConditions.Kh = -seismicConditions.Kh;
                 currentSeismicConditions.Kv = -seismicConditions.Kv;
             }
-            else if (resultCase == DraleliaResultCase.HorizontalSoilMassIncomingWaveSeismicStability)
+            else if (resultCase == DraleliaResultCase.SeismicAndMaxWater)
             {
                 currentSeismicConditions.Kh = -seismicConditions.Kh;
             }

@@ -43,9 +43,9 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
             // outgoing ones, and any other side gets 0.
             switch (side)
             {
-                case SideType.ExternalFaceOrRight: return GetWaveLoadPressure(level, IncomingWaveLoads);
+                case SideType.FrontSide: return GetWaveLoadPressure(level, IncomingWaveLoads);
 
-                case SideType.InternalFaceOrLeft: return GetWaveLoadPressure(level, OutgoingWaveLoads);
+                case SideType.BackSide: return GetWaveLoadPressure(level, OutgoingWaveLoads);
             }
 
             return 0;

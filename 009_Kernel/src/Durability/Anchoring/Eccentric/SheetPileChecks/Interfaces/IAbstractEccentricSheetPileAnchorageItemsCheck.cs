@@ -1,4 +1,5 @@
 using Business.Durability.Anchor;
+using Business.Durability.Interface;
 using Business.Shared;
 using Business.Shared.Interface;
 

@@ -83,7 +83,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
             {
                 if (SheetSection == null)
                     return 0;
-                if (SheetSection.Type == SheetPileType.Z)
+                if (SheetSection.Type == SheetPileType.ZPile)
                 {
 
                     // For Z piles in cases 2a and 2b the factor is a literal 0.8, so an override
@@ -119,7 +119,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
                 // fixation diameter.
                 if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.RapidBracingDoubleCentric) 
                 {
-                    if (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.square && Anchorage.AnchorContext.FrontPlate != null)
+                    if (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.FrontPlate != null)
                     {
                         var a = Plate.Da / 3;
                         var b = SheetSection.Tf * 2;
@@ -128,7 +128,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
                 }
                 if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.RapidBracingDoubleCentric)
                 {
-                    if (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.square && Anchorage.AnchorContext.BackPlate != null)
+                    if (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.BackPlate != null)
                     {
                         var a = Plate.Da / 3;
                         var b = SheetSection.Tf * 2;
@@ -155,7 +155,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
         {
             get
             {
-                if (SheetSection.Type == SheetPileType.Z)
+                if (SheetSection.Type == SheetPileType.ZPile)
                 {
                     if ((new[] { EnumEurocodeAnchoringCase.AnchoringCase2a, EnumEurocodeAnchoringCase.AnchoringCase2b }).Contains(EurocodeAnchoringCase))
                     {
@@ -178,7 +178,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
             {
                 // This reads FrontPlate.Equals when the square type is selected, so FrontPlate
                 // must be set whenever that branch is reached.
-                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.BasicCentric && (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.crossed||(Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.square && Anchorage.AnchorContext.FrontPlate.Equals(Plate))))
+                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.BasicCentric && (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Bolt||(Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.FrontPlate.Equals(Plate))))
                     
                     return SheetSection.C_Plate;
                 if (AnchorFixationContext.AnchorFixation == null)

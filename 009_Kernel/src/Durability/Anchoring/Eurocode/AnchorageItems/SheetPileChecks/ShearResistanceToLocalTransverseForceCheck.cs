@@ -118,9 +118,9 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.SheetPileChecks
 
                 // The web height is measured along the slope; a U section splits it over two webs.
                 // Other types use C_Plate directly.
-                if (SheetSection.Type == SheetPileType.Z)
+                if (SheetSection.Type == SheetPileType.ZPile)
                     hprime = (SheetSection.H - hmiddle) / singa;
-                else if (SheetSection.Type == SheetPileType.U)
+                else if (SheetSection.Type == SheetPileType.UPile)
                     hprime = (SheetSection.H - hmiddle) / (2 * singa);
                 else
                     hprime = SheetSection.C_Plate;

@@ -51,7 +51,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                              UnfavorableSoilLoads = new LoadsFactors { GammaLoadsSoilG = 1, GammaLoadsSoilQ = 0 },
                          };
 
-            BoussinesqService = new BoussinesqService(SideType.Right, NegativesBoussinesqLoads, pf);
+            BoussinesqService = new BoussinesqService(SideType.FrontSide, NegativesBoussinesqLoads, pf);
         }
         #endregion
 
@@ -121,7 +121,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             var gammaSoil = SoilLayersItems[GetNumberLayer(currentLevel)].GetGamma(currentLevel, SideWallProperties.HydraulicCondition.Zw);
             var load = new BoussinesqLoads
                            {
-                               Side = SideType.Right,
+                               Side = SideType.FrontSide,
                                Z = currentLevel,
                                A = a,
                                L = 10000,

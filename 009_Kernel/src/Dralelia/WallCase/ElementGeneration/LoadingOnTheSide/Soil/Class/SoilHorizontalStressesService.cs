@@ -60,7 +60,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             IPonderable soilMinStressPonderation;
             switch (_side)
             {
-                case SideType.Right:
+                case SideType.FrontSide:
                     kgd = layer.StaticPassiveDesign.KGamma;
                     kcd = layer.StaticPassiveDesign.KC;
 
@@ -68,7 +68,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                     // coefficients. Directional seismic cases recompute them from a copy of Kh and
                     // Kv, with signs flipped for each case, so the shared seismic conditions are
                     // never changed.
-                    if (_resultCase == DraleliaResultCase.Static || _resultCase == DraleliaResultCase.Seismic || _resultCase == DraleliaResultCase.Confinement)
+                    if (_resultCase == DraleliaResultCase.NoWave || _resultCase == DraleliaResultCase.Favorable || _resultCase == DraleliaResultCase.Unfavorable)
                     {
                         kgd = layer.StaticPassiveDesign.KGamma;
                         kcd = layer.StaticPassiveDesign.KC;
@@ -78,25 +78,25 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                         var seismicService = new SeismicCoefficientsService(_geometry, _naturalGroundLevel, _partialFactors);
                         ISeismicCoefficients calculatedSeismicCoefficientsValues = new SeismicCoefficients();
 
-                        if (_resultCase == DraleliaResultCase.SeismicKvDown)
+                        if (_resultCase == DraleliaResultCase.Seismic)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             seismicConditionsRightSide.Kv = -_seismicConditions.Kv;
                             calculatedSeismicCoefficientsValues = seismicService.GetSeismicCoefficients(seismicConditionsRightSide, layer, _side);
                         }
-                        else if (_resultCase == DraleliaResultCase.SeismicKvUp)
+                        else if (_resultCase == DraleliaResultCase.SeismicAndBackWater)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             calculatedSeismicCoefficientsValues = seismicService.GetSeismicCoefficients(seismicConditionsRightSide, layer, _side);
                         }
-                        else if (_resultCase == DraleliaResultCase.SeismicRight)
+                        else if (_resultCase == DraleliaResultCase.SeismicAndFrontWater)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             seismicConditionsRightSide.Kh = -_seismicConditions.Kh;
                             seismicConditionsRightSide.Kv = -_seismicConditions.Kv;
                             calculatedSeismicCoefficientsValues = seismicService.GetSeismicCoefficients(seismicConditionsRightSide, layer, _side);
                         }
-                        else if (_resultCase == DraleliaResultCase.SeismicLeft)
+                        else if (_resultCase == DraleliaResultCase.SeismicAndMaxWater)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             seismicConditionsRightSide.Kh = -_seismicConditions.Kh;
@@ -118,16 +118,16 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
                     // Inside a berm, between Z0 and Z1 but not at its top, passive stress is
                     // capped by what the berm can resist.
-                    if (_side == SideType.Right && _sideWallProperties.Soil.GroundLevel.Type == NGLType.TerrainBerm && CalculationTools.IsInsideIntervalButNotAtTop(bottomLevel, _sideWallProperties.Soil.GroundLevel.Z0, _sideWallProperties.Soil.GroundLevel.Z1))
+                    if (_side == SideType.FrontSide && _sideWallProperties.Soil.GroundLevel.Type == NGLType.Berm && CalculationTools.IsInsideIntervalButNotAtTop(bottomLevel, _sideWallProperties.Soil.GroundLevel.Z0, _sideWallProperties.Soil.GroundLevel.Z1))
                     {
                         kmin = Math.Min(kmin, _bermService.GetMaximumPassiveEarthPressureBetweenTwoLevels(bottomLevel, topLevel));
                     }
                     break;
-                case SideType.Left:
+                case SideType.BackSide:
                     kgd = layer.StaticActiveDesign.KGamma;
                     kcd = layer.StaticActiveDesign.KC;
 
-                    if (_resultCase == DraleliaResultCase.Static || _resultCase == DraleliaResultCase.Seismic || _resultCase == DraleliaResultCase.Confinement)
+                    if (_resultCase == DraleliaResultCase.NoWave || _resultCase == DraleliaResultCase.Favorable || _resultCase == DraleliaResultCase.Unfavorable)
                     {
                         kgd = layer.StaticActiveDesign.KGamma;
                         kcd = layer.StaticActiveDesign.KC;
@@ -137,25 +137,25 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                         var seismicService = new SeismicCoefficientsService(_geometry, _naturalGroundLevel, _partialFactors);
                         ISeismicCoefficients calculatedSeismicCoefficientsValues = new SeismicCoefficients();
 
-                        if (_resultCase == DraleliaResultCase.SeismicKvDown)
+                        if (_resultCase == DraleliaResultCase.Seismic)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             seismicConditionsRightSide.Kv = -_seismicConditions.Kv;
                             calculatedSeismicCoefficientsValues = seismicService.GetSeismicCoefficients(seismicConditionsRightSide, layer, _side);
                         }
-                        else if (_resultCase == DraleliaResultCase.SeismicKvUp)
+                        else if (_resultCase == DraleliaResultCase.SeismicAndBackWater)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             calculatedSeismicCoefficientsValues = seismicService.GetSeismicCoefficients(seismicConditionsRightSide, layer, _side);
                         }
-                        else if (_resultCase == DraleliaResultCase.SeismicRight)
+                        else if (_resultCase == DraleliaResultCase.SeismicAndFrontWater)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             seismicConditionsRightSide.Kh = -_seismicConditions.Kh;
                             seismicConditionsRightSide.Kv = -_seismicConditions.Kv;
                             calculatedSeismicCoefficientsValues = seismicService.GetSeismicCoefficients(seismicConditionsRightSide, layer, _side);
                         }
-                        else if (_resultCase == DraleliaResultCase.SeismicLeft)
+                        else if (_resultCase == DraleliaResultCase.SeismicAndMaxWater)
                         {
                             var seismicConditionsRightSide = _seismicConditions.CopyFrom();
                             seismicConditionsRightSide.Kh = -_seismicConditions.Kh;
@@ -177,14 +177,14 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             }
 
             double gammaDst = 1;
-            if (_side == SideType.Left)
+            if (_side == SideType.BackSide)
             {
                 switch (_calculationMethod)
                 {
-                    case DraleliaCalculationMethod.Classical:
+                    case DraleliaCalculationMethod.ClassicalMethod:
                         gammaDst = 1;
                         break;
-                    case DraleliaCalculationMethod.Partial:
+                    case DraleliaCalculationMethod.Eurocode7:
                         gammaDst = permanentLoadingCaracter == EnumLoadingCaracter.Destabilizing ? _partialFactors.GammaPaDst : _partialFactors.GammaPaStb;
                         break;
                 }
@@ -198,10 +198,10 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 double gammapb = 1;
                 switch (_calculationMethod)
                 {
-                    case DraleliaCalculationMethod.Classical:
+                    case DraleliaCalculationMethod.ClassicalMethod:
                         gammapb = _classicalSf;
                         break;
-                    case DraleliaCalculationMethod.Partial:
+                    case DraleliaCalculationMethod.Eurocode7:
                         gammapb = _partialFactors.GammaPb;
                         break;
                 }

@@ -111,7 +111,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             // The properties are copied so that the ground level shift and the Westergaard switch
             // below change only this service's view, not the caller's object.
             _sideWallProperties = sideWallProperties.CopyFrom();
-            if (considerDeltaA && side == SideType.Active)
+            if (considerDeltaA && side == SideType.FrontSide)
             {
                 // Only the active side is lowered by DeltaA; with Z0 = -5.0 and DeltaA = 0.5 the
                 // excavation level used from here on is -5.5.
@@ -120,7 +120,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
             // These result cases never add the Westergaard seismic water pressure, whatever the
             // input says.
-            if (resultCase == DraleliaResultCase.Extremum || resultCase == DraleliaResultCase.LimitEquilibrium || resultCase == DraleliaResultCase.ThrustBlocksVerification)
+            if (resultCase == DraleliaResultCase.NoWave || resultCase == DraleliaResultCase.Favorable || resultCase == DraleliaResultCase.Unfavorable)
             {
                 _sideWallProperties.IsWestergaardActive = false;
             }
@@ -152,7 +152,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             WaterPressureService = new WaterPressureService(_draleliaScenario, _side, _sideWallProperties, _partialFactors);
             // A berm service exists only for a berm on the active side; everywhere else it stays
             // null, and the stress services check the same condition before they use it.
-            BermService = _side == SideType.Active && _soil.GroundLevel.Type == NGLType.Berm
+            BermService = _side == SideType.FrontSide && _soil.GroundLevel.Type == NGLType.Berm
                               ? new BermService(_sideWallProperties, GetNumberLayer(_soil.GroundLevel.Z0), GetNumberLayer(_soil.GroundLevel.Z1), _partialFactors.GammaPb)
                               : null;
             // The water pressure at the excavation level is read at the bottom of the element and

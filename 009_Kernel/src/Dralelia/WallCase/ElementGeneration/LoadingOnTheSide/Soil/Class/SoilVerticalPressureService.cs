@@ -76,7 +76,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             var ponderationType = EnumVariation.Increase;
             switch (_side)
             {
-                case SideType.Active:
+                case SideType.FrontSide:
                     // The active side uses the StaticPassive delta ratio and the retained side
                     // uses StaticActive, each times PhiD; the angle is in degrees and is turned
                     // into radians for Tan.
@@ -87,7 +87,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                     // horizontal stress.
                     ponderationType = EnumVariation.Reduce;
                     break;
-                case SideType.Retained:
+                case SideType.BackSide:
                     var deltaPhiDst = soilLayer.StaticActive.DeltaPhi * soilLayer.PhiD;
                     wallFriction = horizontalStresses.EffectiveGeostaticStress.CharacteristicValue * Math.Tan(deltaPhiDst.ToRadians());
                     ponderationType = EnumVariation.Increase;

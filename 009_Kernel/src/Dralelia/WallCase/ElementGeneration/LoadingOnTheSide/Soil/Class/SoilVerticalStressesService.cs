@@ -94,11 +94,11 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
             // The embankment service is made only for an embankment on the retained side, and
             // GetTotalVerticalStress checks the same condition before using it.
-            if (_side == SideType.Retained && _soil.GroundLevel.Type == NGLType.Embankment)
+            if (_side == SideType.BackSide && _soil.GroundLevel.Type == NGLType.Embankment)
             {
                 EmbankmentService = new EmbankmentService(_soil);
             }
-            else if (_side == SideType.Active && _soil.GroundLevel.Type == NGLType.Berm)
+            else if (_side == SideType.FrontSide && _soil.GroundLevel.Type == NGLType.Berm)
             {
                 BermService = bermService;
             }
@@ -157,7 +157,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
             var incrementFromBerm = 0.0;
 
-            if (_side == SideType.Active && _soil.GroundLevel.Type == NGLType.Berm && level < _soil.GroundLevel.Z0)
+            if (_side == SideType.FrontSide && _soil.GroundLevel.Type == NGLType.Berm && level < _soil.GroundLevel.Z0)
             {
                 // The berm adds a Boussinesq load only at bottom element levels between Z0 and Z1,
                 // excluding the top. This is called before the cumulated stress is read so that
@@ -210,7 +210,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 totalVerticalStresses = tempTotalVerticalStresses;
             }
 
-            if (_side == SideType.Retained && _soil.GroundLevel.Type == NGLType.Embankment)
+            if (_side == SideType.BackSide && _soil.GroundLevel.Type == NGLType.Embankment)
             {
                 totalVerticalStresses += EmbankmentService.GetAdditionalVerticalStressAtThisLevel(level);
             }

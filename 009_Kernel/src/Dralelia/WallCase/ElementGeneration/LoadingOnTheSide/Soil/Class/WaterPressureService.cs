@@ -276,7 +276,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             {
                 switch (_side)
                 {
-                    case SideType.Active:
+                    case SideType.FrontSide:
                         // The increment applies where the layer uses Coef or where the element is
                         // above the ground level.
                         if (_sideWallProperties.IsWestergaardActive && (soilLayer.SeismicBehaviour == SeismicBehaviorType.Coef || IsThisElementUpwardsNGL(level)))
@@ -285,7 +285,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                         }
 
                         break;
-                    case SideType.Retained:
+                    case SideType.BackSide:
                         if (_sideWallProperties.IsWestergaardActive && (soilLayer.SeismicBehaviour == SeismicBehaviorType.Coef || IsThisElementUpwardsNGL(level)))
                         {
                             deltaWaterPressureWestergaard = GetWastergaardDeltaWaperPressure(level, soilLayer);
@@ -318,7 +318,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 return 0;
             }
 
-            var signFactor = _side == SideType.Active ? -1.0 : 1.0;
+            var signFactor = _side == SideType.FrontSide ? -1.0 : 1.0;
             var diffLevel = soilLayer.HRefTop - soilLayer.HRefBottom;
             var upperSoilLayerElevation = soilLayer.HRefTop - level;
             var unitWeightOfWater = 10.0;

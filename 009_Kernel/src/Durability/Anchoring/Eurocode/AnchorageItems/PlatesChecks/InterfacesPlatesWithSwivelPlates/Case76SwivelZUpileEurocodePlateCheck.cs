@@ -73,7 +73,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Inter
 
             // U-piles take 0.8 of the flange width, rounded up. Example: Bf 0.25 gives 0.2.
             // Z-piles use the first Z-pile step for the case.
-            BaSuggested = SheetSection.Type == SheetPileType.Upile ? BaSuggested = AnchorUtilities.RoundUpNumberOfDecimals(0.8 * SheetSection.Bf, 3) : (BaSuggested = BaZpileStep1(EurocodeAnchoringCase));
+            BaSuggested = SheetSection.Type == SheetPileType.UPile ? BaSuggested = AnchorUtilities.RoundUpNumberOfDecimals(0.8 * SheetSection.Bf, 3) : (BaSuggested = BaZpileStep1(EurocodeAnchoringCase));
             
             WalingCheck walingCheck = new WalingCheck(_durabilityScenario, WallAnchorParameters.WalingContext, Anchorage, SheetSection);
 
@@ -100,7 +100,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Inter
 
             // Thin Z-pile plates under 0.01225 get their width recomputed from the thickness.
             // Height and thickness are not recomputed afterwards.
-            if (SheetSection.Type == SheetPileType.Zpile && TaSuggested < 0.01225)
+            if (SheetSection.Type == SheetPileType.ZPile && TaSuggested < 0.01225)
             {
                 BaSuggested = BaZpileStep2(TaSuggested, SheetSection, EurocodeAnchoringCase);
             }

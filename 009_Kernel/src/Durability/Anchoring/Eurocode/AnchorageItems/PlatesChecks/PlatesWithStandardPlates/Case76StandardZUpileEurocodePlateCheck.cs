@@ -68,7 +68,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // U piles take 0.8 of the flange width Bf, so Bf = 0.300 gives 0.240. Z piles take the
             // first Z width step for this anchoring case. Both are rounded up to 3 decimals.
             this.BaSuggested = DurabilityAnchorUtilities.RoundUpNumberOfDecimals(
-                SheetSection.Type == Common.Enums.SheetPileType.U ?
+                SheetSection.Type == Common.Enums.SheetPileType.UPile ?
                     DurabilityAnchorUtilities.RoundUpNumberOfDecimals(0.8 * SheetSection.Bf, 3) :
                     BaZpileStep1(this.EurocodeAnchoringCase), 3);
 
@@ -99,7 +99,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
 
             // The 0.01225 threshold applies only to Z piles. It runs after the thickness is set,
             // so the thickness is not recomputed for the new width.
-            if (SheetSection.Type == Common.Enums.SheetPileType.Z && TaSuggested < 0.01225)
+            if (SheetSection.Type == Common.Enums.SheetPileType.ZPile && TaSuggested < 0.01225)
             {
                 BaSuggested = BaZpileStep2(
                     TaSuggested,

@@ -1,0 +1,17 @@
+namespace Views.Printing.Dralelia
+{
+    using System.Windows.Documents;
+
+    /// <summary>
+    /// Printed section of the Dralelia report: Westergaard.
+    /// </summary>
+    public class BackWestergaardSection : PrintSection
+    {
+        public BackWestergaardSection()
+            : base("Westergaard", "BackSoil")
+        {
+        }
+
+        public Section WestergaardSection => this.DocSection;
+    }
+}

@@ -1,0 +1,17 @@
+namespace Views.Printing.Dralelia
+{
+    using System.Windows.Documents;
+
+    /// <summary>
+    /// Printed section of the Dralelia report: LinearLoads.
+    /// </summary>
+    public class DraleliaLinearLoadsSection : PrintSection
+    {
+        public DraleliaLinearLoadsSection()
+            : base("LinearLoads", "LinearLoadsList")
+        {
+        }
+
+        public Section LinearLoadsSection => this.DocSection;
+    }
+}

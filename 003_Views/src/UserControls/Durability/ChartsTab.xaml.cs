@@ -1,0 +1,15 @@
+namespace Views.UserControls.Durability
+{
+    using System.Windows.Controls;
+
+    /// <summary>
+    /// Interaction logic for ChartsTab.xaml
+    /// </summary>
+    public partial class ChartsTab : UserControl
+    {
+        public ChartsTab()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

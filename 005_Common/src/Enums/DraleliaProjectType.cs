@@ -1,0 +1,14 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// Kind of wall a Dralelia scenario computes.
+    /// </summary>
+    public enum DraleliaProjectType
+    {
+        CantileverWall,
+        AnchoredWall,
+        ProppedWall,
+        AnchorWall,
+        HeadWallAndAnchorWall
+    }
+}

@@ -1,0 +1,17 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// Kind of foot note.
+    /// </summary>
+    public enum FootNoteType
+    {
+        Behavior,
+        Description,
+        Error,
+        Info,
+        Ponderation,
+        RuntimeUpdate,
+        SafetyFactorMinorProfiles,
+        Warning
+    }
+}

@@ -1,0 +1,16 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// Criterion of a sheet pile filter.
+    /// </summary>
+    public enum SheetPileFilterType
+    {
+        GoodSheetPiles,
+        IthresholdValue,
+        Ly,
+        Tf,
+        ThresholdFlangeThickness,
+        ThresholdWebThickness,
+        Tw
+    }
+}

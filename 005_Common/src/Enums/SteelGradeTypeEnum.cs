@@ -1,0 +1,12 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// Kind of steel grade.
+    /// </summary>
+    public enum SteelGradeTypeEnum
+    {
+        Undefined,
+        Galvanization,
+        AMLocor
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.Dralelia.ClassicalMethod
+{
+    /// <summary>
+    /// Classical-method wall held by a strut.
+    /// </summary>
+    public interface IClassicalProppedWallCase : IAbstractClassicalSupportedWallCase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.Dralelia.EurocodeMethod
+{
+    /// <summary>
+    /// Eurocode free-standing wall held only by embedment.
+    /// </summary>
+    public interface IEurocodeCantileverWallCase : IEurocodeMethodWallCase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.Durability.Anchoring.ASD.Interfaces
+{
+    /// <summary>
+    /// ASDO check of a bolt.
+    /// </summary>
+    public interface IBoltAsdoAsdCheck : IAbstractAsdoAsdCheck
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.Durability.Anchoring.Eccentric.Interfaces
+{
+    /// <summary>
+    /// Eccentric anchorage items check of a bolt.
+    /// </summary>
+    public interface IBoltEccentricAnchorageItemsCheck : IAbstractEccentricAnchorageItemsCheck
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesUpiles
+{
+    /// <summary>
+    /// Case 7.4: anchor with a standard plate on a U pile.
+    /// </summary>
+    public interface ICase74AnchorStandardUpileEurocodePlateCheck : IUpileStandardEurocodePlateCheck
+    {
+    }
+}

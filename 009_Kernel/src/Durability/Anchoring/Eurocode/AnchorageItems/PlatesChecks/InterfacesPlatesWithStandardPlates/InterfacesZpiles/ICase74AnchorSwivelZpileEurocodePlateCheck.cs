@@ -1,0 +1,11 @@
+using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithSwivelPlates;
+
+namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesZpiles
+{
+    /// <summary>
+    /// Case 7.4: anchor with a swivel plate on a Z pile.
+    /// </summary>
+    public interface ICase74AnchorSwivelZpileEurocodePlateCheck : IZpileSwivelEurocodePlateCheck
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesZpiles
+{
+    /// <summary>
+    /// Case 7.4: bolt with a standard plate on a Z pile.
+    /// </summary>
+    public interface ICase74BoltZpileEurocodePlateCheck : IZpileStandardEurocodePlateCheck
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithSwivelPlates
+{
+    /// <summary>
+    /// Case 7.5: plate with a swivel plate on a Z pile.
+    /// </summary>
+    public interface ICase75SwivelZpileEurocodePlateCheck : IZpileSwivelEurocodePlateCheck
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ViewModels.ViewModels.Dralelia.Hydraulic
+{
+    /// <summary>
+    /// View model contract implemented by <see cref="BackHydraulicConditionViewModel"/>.
+    /// </summary>
+    public interface IBackHydraulicConditionViewModel : IHydraulicConditionViewModel
+    {
+    }
+}

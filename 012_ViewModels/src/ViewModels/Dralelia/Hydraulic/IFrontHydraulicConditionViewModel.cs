@@ -1,0 +1,9 @@
+namespace ViewModels.ViewModels.Dralelia.Hydraulic
+{
+    /// <summary>
+    /// View model contract implemented by <see cref="FrontHydraulicConditionViewModel"/>.
+    /// </summary>
+    public interface IFrontHydraulicConditionViewModel : IHydraulicConditionViewModel
+    {
+    }
+}

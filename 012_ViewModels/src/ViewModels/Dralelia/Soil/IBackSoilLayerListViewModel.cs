@@ -1,0 +1,9 @@
+namespace ViewModels.ViewModels.Dralelia.Soil
+{
+    /// <summary>
+    /// View model contract implemented by <see cref="BackSoilLayerListViewModel"/>.
+    /// </summary>
+    public interface IBackSoilLayerListViewModel : ISideSoilLayerListViewModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ViewModels.ViewModels.Durability.Anchor.Results
+{
+    /// <summary>
+    /// View model contract implemented by <see cref="AsdAnchorFixationResultViewModel"/>.
+    /// </summary>
+    public interface IASDAnchorFixationResultViewModel : IAbstractAnchorFixationResultViewModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using ViewModels.ViewModels.Durability;
+
+namespace ViewModels.ViewModels.Durability.Shared
+{
+    /// <summary>
+    /// View model contract implemented by <see cref="MainSheetPilePickerViewModel"/>.
+    /// </summary>
+    public interface IMainSheetPilePickerViewModel : ISheetPilePickerViewModel<IDurabilityViewModel>
+    {
+    }
+}
