@@ -42,14 +42,15 @@ namespace KReaBusinessLibrary
         public static EnumProgram ProgramName { get; set; } = EnumProgram.PelviRen;
 
         /// <summary>
-        /// The release given to customers.
+        /// Every kind of step is offered, so a project's steps are kept as stored.
         /// </summary>
-        public static EnumInterne ModeInterneExterne { get; set; } = EnumInterne.Externe;
+        public static EnumInterne ModeInterneExterne { get; set; } = EnumInterne.Interne;
 
         /// <summary>
-        /// The elastoplastic parameters of the supports are not offered.
+        /// The elastoplastic parameters of the supports are offered, so those stored in a project
+        /// are kept.
         /// </summary>
-        public static bool ActivateElastoplasticParameters { get; set; } = false;
+        public static bool ActivateElastoplasticParameters { get; set; } = true;
 
         /// <summary>
         /// Values offered for the βd factor; the first one is the default.

@@ -1,0 +1,63 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using KReaBusinessLibrary;
+using KReaBusinessLibrary.Actions;
+using KReaBusinessLibrary.ConvertibleData;
+using KReaBusinessLibrary.DonneesInitiales;
+using KReaBusinessLibrary.Localization;
+using Xunit;
+
+namespace FENLEREN.Tests.KRea
+{
+    public class ProjectXmlTests
+    {
+        /// <summary>
+        /// A PelviRen project is stored as the XML of KReaBusinessLibrary.Project (the codec that
+        /// U12 reads it with): written and read back, it keeps its phases, their actions and its soils.
+        /// </summary>
+        [Fact]
+        public void U12_Project_written_and_read_back_keeps_phases_and_soils()
+        {
+            var project = new Project(new ProjectOptionsSimpleEcran(EnumUnitSystem.MetricSystem1_KN, EnumProgramLanguage.English), null);
+            project.ProjectOptions.TypeProjetCotesProfondeurs = ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;
+            project.InitSource();
+            Project.ActiveProject = project;
+            var donnees = project.DonneesProjet1;
+            var clay = new Soil(1) { Nom = "Clay" };
+            clay.NiveauToitCouche.Value = 0;
+            clay.AngleFrottement.Value = 25;
+            var sand = new Soil(2) { Nom = "Sand" };
+            sand.NiveauToitCouche.Value = -6;
+            sand.AngleFrottement.Value = 32;
+            donnees.CouchesSol.Add(sand);
+            donnees.CouchesSol.Add(clay);
+
+            var excavation = new Phase(donnees.Phasage) { NomPhaseSaisi = "Excavation" };
+            var strut = new ActionButon(excavation);
+            strut.NiveauApplication.Value = -1.5;
+            excavation.Actions.Add(strut);
+            donnees.Phasage.Phases.Add(excavation);
+
+            var serializer = new XmlSerializer(typeof(Project));
+            var stream = new MemoryStream();
+            serializer.Serialize(stream, project);
+            stream.Position = 0;
+            var read = (Project)serializer.Deserialize(stream);
+            Project.ActiveProject = read;
+            read.UpdateReferencesAfterProjectLoad();
+
+            var soils = read.DonneesProjet1.CouchesSol;
+            Assert.Equal(new[] { "Clay", "Sand" }, soils.Select(s => s.Nom).ToArray());
+            Assert.Equal(32, soils[1].AngleFrottement.Value);
+            Assert.Equal(-6, soils[1].NiveauToitCouche.Value);
+
+            var phases = read.DonneesProjet1.Phasage.Phases;
+            Assert.Equal(2, phases.Count);
+            Assert.Equal("Excavation", phases[1].NomPhaseSaisi);
+            var readStrut = Assert.IsType<ActionButon>(Assert.Single(phases[1].Actions));
+            Assert.Equal(-1.5, readStrut.NiveauApplication.Value);
+            Assert.Same(phases[1], readStrut.ParentPhase);
+        }
+    }
+}
