@@ -1,17 +1,11 @@
 namespace Common.Enums
 {
     /// <summary>
-    /// Kind of HZM combined wall solution.
+    /// Kind of HZM combined wall solution; the name is the HzmSolution value of the sheet pile database.
     /// </summary>
     public enum HzmSolutionType
     {
-        All,
-        EnclosurePI,
-        EnclosurePII,
         KingPile,
-        OnlyAz,
-        OnlyHz,
-        Prefered,
         Shaft,
         ShiftSheet2,
         ShiftSheet3,

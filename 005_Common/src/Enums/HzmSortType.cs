@@ -1,19 +1,13 @@
 namespace Common.Enums
 {
     /// <summary>
-    /// Order HZM solutions are sorted in.
+    /// Order HZM solutions are listed in: by size (as stored), width (section modulus), weight or stiffness.
     /// </summary>
     public enum HzmSortType
     {
-        HZM,
-        HzmMaxProducts,
-        Iy,
-        Mass,
-        None,
         Size,
-        Stiffness,
-        Weight,
         Width,
-        Wx
+        Weight,
+        Stiffness
     }
 }

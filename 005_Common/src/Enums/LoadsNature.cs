@@ -1,15 +1,11 @@
 namespace Common.Enums
 {
     /// <summary>
-    /// Nature of a load: permanent or variable, favourable or not.
+    /// Whether a load acts favourably or unfavourably; it picks the set of partial factors.
     /// </summary>
     public enum LoadsNature
     {
-        Alternate,
         Favorable,
-        Permanent,
-        Quasi,
-        Static,
-        Variable
+        Unfavorable
     }
 }

@@ -1,19 +1,11 @@
 namespace Common.Enums
 {
     /// <summary>
-    /// Kind of load on the soil.
+    /// Whether a load on the soil is permanent or variable; it picks the G or the Q partial factor.
     /// </summary>
     public enum SoilLoadsType
     {
-        BackSoilLoad,
-        Boussinesq,
-        Frame,
-        PerLengthLoad,
         Permanent,
-        Soil,
-        Standard,
-        Theoritical,
-        Trapezoidal,
-        Unfavorable
+        Variable
     }
 }

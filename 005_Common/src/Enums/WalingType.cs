@@ -1,14 +1,13 @@
 namespace Common.Enums
 {
     /// <summary>
-    /// Kind of waling.
+    /// Kind of waling offered by the waling filter; All shows every kind.
     /// </summary>
     public enum WalingType
     {
         All,
         CofraSheetPile,
-        EuronormSteelWaling,
-        ISection,
-        SheetPile
+        SheetPile,
+        EuronormSteelWaling
     }
 }
