@@ -52,15 +52,15 @@ namespace Business.Dralelia
 
          public bool CheckA(double toCheck, List<string> errors = null)
          {
-             bool valid = CheckField(Common.Enums.DataValueType.BOUSSINESQ_A, toCheck);
+             bool valid = CheckField(Common.Enums.DataValueType.LoadsA, toCheck);
 
              // This applies only to a hydraulic structure, and only when the load sits on the side
              // facing the other wall: a left wall's back or a right wall's front. A + L must then
              // fit within DistanceBetweenWalls. For example, A = 3 and L = 4 fail when the
              // distance is 6.
-             if (_scenario.ProjectType == DraleliaProjectType.HYDRAULIC_STRUCTURE &&
-                 ((_wallType == WallDisplayType.LEFT && _boussinesqLoads.Side == SideType.BACK) ||
-                 (_wallType == WallDisplayType.RIGHT && _boussinesqLoads.Side == SideType.FRONT)))
+             if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall &&
+                 ((_wallType == WallDisplayType.HeadWall && _boussinesqLoads.Side == SideType.BackSide) ||
+                 (_wallType == WallDisplayType.AnchorWall && _boussinesqLoads.Side == SideType.FrontSide)))
              {
                  if (toCheck + _boussinesqLoads.L > _scenario.DistanceBetweenWalls)
                      valid = false;
@@ -77,11 +77,11 @@ namespace Business.Dralelia
 
          public bool CheckL(double toCheck, List<string> errors = null)
          {
-             bool valid = CheckField(Common.Enums.DataValueType.BOUSSINESQ_L, toCheck);
+             bool valid = CheckField(Common.Enums.DataValueType.LoadsL, toCheck);
 
-             if (_scenario.ProjectType == DraleliaProjectType.HYDRAULIC_STRUCTURE &&
-                 ((_wallType == WallDisplayType.LEFT && _boussinesqLoads.Side == SideType.BACK) ||
-                 (_wallType == WallDisplayType.RIGHT && _boussinesqLoads.Side == SideType.FRONT)))
+             if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall &&
+                 ((_wallType == WallDisplayType.HeadWall && _boussinesqLoads.Side == SideType.BackSide) ||
+                 (_wallType == WallDisplayType.AnchorWall && _boussinesqLoads.Side == SideType.FrontSide)))
              {
                  // This mirrors CheckA. The same A + L sum is tested, so a failing pair reports
                  // both "a" and "l".

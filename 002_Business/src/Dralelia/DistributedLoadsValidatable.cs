@@ -48,7 +48,7 @@ namespace Business.Dralelia
 
         public bool CheckQ(double toCheck, List<string> errors = null)
         {
-            bool valid = CheckField(Common.Enums.DataValueType.DISTRIBUTED_LOADS_Q, toCheck);
+            bool valid = CheckField(Common.Enums.DataValueType.DistributedLoadsQ, toCheck);
             if (!valid && errors!=null)
                 errors.Add(string.Format(LanguageProvider.GetError("DistributedLoadsGlobalError"), ("q"), Item.Z.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));
             return valid;
@@ -57,7 +57,7 @@ namespace Business.Dralelia
         public bool CheckQ2(double toCheck, List<string> errors = null)
         {
             // Q2 uses the same range type as Q1.
-            bool valid = CheckField(Common.Enums.DataValueType.DISTRIBUTED_LOADS_Q, toCheck);
+            bool valid = CheckField(Common.Enums.DataValueType.DistributedLoadsQ, toCheck);
             if (!valid && errors!=null)
                 errors.Add(string.Format(LanguageProvider.GetError("DistributedLoadsGlobalError"), ("q2"), Item.Z.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));
             return valid;
@@ -67,7 +67,7 @@ namespace Business.Dralelia
         {
             // Z2 must lie in range, no higher than the top of the sheet pile, and no higher than
             // Z. For example, Z = 5 with Z2 = 6 fails.
-            bool valid = CheckField(Common.Enums.DataValueType.DISTRIBUTED_LOADS_Z, toCheck)
+            bool valid = CheckField(Common.Enums.DataValueType.Z, toCheck)
                          && toCheck <= _wall.Geometry.ZTopSheetPile
                          && toCheck <= Item.Z;
             if (!valid && errors!=null)
@@ -78,7 +78,7 @@ namespace Business.Dralelia
         public override bool CheckZ(double toCheck, List<string> errors = null)
         {
             // Overrides the base check so Z must also not exceed the top of the sheet pile.
-            bool valid = CheckField(Common.Enums.DataValueType.DISTRIBUTED_LOADS_Z, toCheck) && toCheck <= _wall.Geometry.ZTopSheetPile;
+            bool valid = CheckField(Common.Enums.DataValueType.Z, toCheck) && toCheck <= _wall.Geometry.ZTopSheetPile;
             if (!valid && errors != null)
                 errors.Add(_zError);
             return valid;

@@ -79,7 +79,7 @@ namespace Business.Dralelia
         /// </summary>
         public bool CanChangeFactors
         {
-            get { return FactorsType == DraleliaFactorsApproachType.CUSTOM_FACTORS; }
+            get { return FactorsType == DraleliaFactorsApproachType.Custom; }
         }
 
         public bool IsSlsPartialFactors { get; set; }

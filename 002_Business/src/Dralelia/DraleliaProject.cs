@@ -45,10 +45,10 @@ namespace Business.Dralelia
         {
             get
             {
-                return CurrentScenario.ProjectType == DraleliaProjectType.TwoWall ? _wallDisplayType : (CurrentScenario.ProjectType == DraleliaProjectType.SideWall ? WallDisplayType.SideWall : WallDisplayType.StanDard);
+                return CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall ? _wallDisplayType : (CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall ? WallDisplayType.AnchorWall : WallDisplayType.HeadWall);
             }
             set {
-                if (CurrentScenario.ProjectType == DraleliaProjectType.TwoWall)
+                if (CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
                 {
                     _wallDisplayType = value;
                 }

@@ -49,7 +49,7 @@ namespace Business.Dralelia
             double calcValue = double.MinValue;
             IDraleliaCaseResult firstRes = null;
             List<IDraleliaCaseResult> results = new List<IDraleliaCaseResult>();
-            foreach (var resultCase in Results.Where(x=>(x.Combination == combination || combination == CombinationType.AmuAcc) && x.WallType == wallType))
+            foreach (var resultCase in Results.Where(x=>(x.Combination == combination || combination == CombinationType.UlsAndSls) && x.WallType == wallType))
             {
                 if(resultCase.LevelResults == null || resultCase.LevelResults.Count == 0)continue;
 
@@ -63,7 +63,7 @@ namespace Business.Dralelia
             }
             results.Add(firstRes);
 
-            if (combination != CombinationType.AmuAcc)
+            if (combination != CombinationType.UlsAndSls)
                 return results;
 
             // Find returns null when no partner case exists under another combination.
@@ -83,7 +83,7 @@ namespace Business.Dralelia
         {
             return Results.FindAll(x => 
                 x.ResultCase == resultCase && 
-                (x.Combination == combination || combination == CombinationType.AmuAcc) && 
+                (x.Combination == combination || combination == CombinationType.UlsAndSls) && 
                 x.WallType == wallType
             );
         }
@@ -137,7 +137,7 @@ namespace Business.Dralelia
             if (cases != null && cases.Any())
             {
                 double res = cases.NoNaNMin(resultCase =>
-                        resultCase.Error == DraleliaKernelErrorType.NoError && resultCase.WallType == WallDisplayType.Anchor
+                        resultCase.Error == DraleliaKernelErrorType.NoError && resultCase.WallType == WallDisplayType.AnchorWall
                             ? resultCase.GlobalEquilibriumResults.Za1
                             : double.NaN
 
@@ -150,13 +150,13 @@ namespace Business.Dralelia
 
         public bool IsAnyCaseInError(WallDisplayType wallType, CombinationType combination)
         {
-            return Results.Where(x=>x.WallType == wallType && (x.Combination == combination || combination == CombinationType.AmuAcc))
+            return Results.Where(x=>x.WallType == wallType && (x.Combination == combination || combination == CombinationType.UlsAndSls))
                 .Any(x=>x.Error != DraleliaKernelErrorType.NoError);
         }
 
         public int NumberOfCases(WallDisplayType wallType, CombinationType combination)
         {
-            return Results.Where(x => x.WallType == wallType && (x.Combination == combination || combination == CombinationType.AmuAcc)).Count();
+            return Results.Where(x => x.WallType == wallType && (x.Combination == combination || combination == CombinationType.UlsAndSls)).Count();
         }
         public bool IsAnyCaseInError()
         {
@@ -169,7 +169,7 @@ namespace Business.Dralelia
         /// </summary>
         public string GetShortCaseName(IDraleliaCaseResult draleliaCase)
         {
-            if (_scenario.CalculationMethod ==Common.Enums.DraleliaCalculationMethod.Prefabricated)
+            if (_scenario.CalculationMethod ==Common.Enums.DraleliaCalculationMethod.Eurocode7)
                 return draleliaCase.Combination + " " + draleliaCase.WallType + " " + draleliaCase.ResultCase.GetDescription();   
 
             return draleliaCase.WallType + " " + draleliaCase.ResultCase;   
@@ -177,7 +177,7 @@ namespace Business.Dralelia
 
         public string GetCaseName(IDraleliaCaseResult draleliaCase)
         {
-           if (_scenario.CalculationMethod ==Common.Enums.DraleliaCalculationMethod.Prefabricated)
+           if (_scenario.CalculationMethod ==Common.Enums.DraleliaCalculationMethod.Eurocode7)
                 return _scenario.Description + " "+Common.Language.LanguageProvider.Get(draleliaCase.Combination.GetDescription()) + " " + Common.Language.LanguageProvider.Get("DraleliaResultCase_" + draleliaCase.ResultCase);   
             
             return _scenario.Description + " " + Common.Language.LanguageProvider.Get("DraleliaResultCase_" + draleliaCase.ResultCase);   
@@ -191,7 +191,7 @@ namespace Business.Dralelia
         /// </summary>
         public void ExportToDurability(Interfaces.IDataProvider dataProvider,Durability.Interface.IDurabilityProject durabilityProject)
         {
-            if (_scenario.ProjectType != Common.Enums.DraleliaProjectType.Fenceful)
+            if (_scenario.ProjectType != Common.Enums.DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 foreach (var result in Results)
                 {
@@ -200,13 +200,13 @@ namespace Business.Dralelia
                         result.ExportToDurability)
                     {
                         var durabilityScenario = dataProvider.GetScenario(durabilityProject);
-                        // Raking maps to the durability Fenceful method; every other method maps
-                        // to Prefabricated.
-                        durabilityScenario.CalculationMethod = _scenario.CalculationMethod == Common.Enums.DraleliaCalculationMethod.Raking ? Common.Enums.CalculationMethod.Fenceful : Common.Enums.CalculationMethod.Prefabricated;
+                        // The classical method maps to the durability ASD method; Eurocode 7 maps
+                        // to EC3.
+                        durabilityScenario.CalculationMethod = _scenario.CalculationMethod == Common.Enums.DraleliaCalculationMethod.ClassicalMethod ? Common.Enums.CalculationMethod.ASD : Common.Enums.CalculationMethod.EC3;
                         durabilityScenario.Description = GetCaseName(result);
 
                         Shared.Interface.IWall wallToCompute = null , draleliaWall = null;
-                        if (result.WallType == WallDisplayType.Retained)
+                        if (result.WallType == WallDisplayType.HeadWall)
                         {
                             wallToCompute = durabilityScenario.HeadWall;
                             draleliaWall = _scenario.HeadWall;
@@ -222,7 +222,7 @@ namespace Business.Dralelia
                         // The sheet-pile length is the top level minus the bottom level. For
                         // example, 3.0 - (-12.5) = 15.5.
                         wallToCompute.SteelQuantities.LSsp = draleliaWall.Geometry.ZTopSheetPile - result.GetZBottom();
-                        if (_scenario.ProjectType == DraleliaProjectType.TieRod)
+                        if (_scenario.ProjectType == DraleliaProjectType.AnchorWall)
                         {
                             var anchorage = dataProvider.Get<Durability.Anchor.IAnchorage>();
                             anchorage.ZAnchorWall = _scenario.AnchorTieRod.ZAnchorWall;
@@ -242,14 +242,14 @@ namespace Business.Dralelia
                 // head case with no matching anchor case is dropped.
                 foreach (var headResult in Results)
                 {
-                    if (headResult.WallType != WallDisplayType.Retained ||
+                    if (headResult.WallType != WallDisplayType.HeadWall ||
                         headResult.Error != DraleliaKernelErrorType.NoError ||
                         headResult.Combination == CombinationType.Sls ||
                         !headResult.ExportToDurability) continue;
 
                     foreach (var anchorResult in Results)
                     {
-                        if (anchorResult.WallType != WallDisplayType.Anchor ||
+                        if (anchorResult.WallType != WallDisplayType.AnchorWall ||
                             anchorResult.Error != DraleliaKernelErrorType.NoError ||
                             headResult.ResultCase != anchorResult.ResultCase ||
                             headResult.Combination != anchorResult.Combination) continue;

@@ -112,19 +112,19 @@ namespace Business.Dralelia {
         public bool IsToPrint { get; set; }
 
         /// <inheritdoc/>
-        public bool UseOverLength => (CalculationMethod == DraleliaCalculationMethod.F0 && (HeadWall.EarthSupport != EarthSupportType.FixLowerLevel || (ProjectType != DraleliaProjectType.AnchorWall && ProjectType != DraleliaProjectType.ClosedAnchor))) || (CalculationMethod == DraleliaCalculationMethod.DeltaF && (ProjectType == DraleliaProjectType.SinglePlate || (ProjectType == DraleliaProjectType.CombinedWall && AnchorWall.EarthSupport == EarthSupportType.FixLowerLevel)));
+        public bool UseOverLength => (CalculationMethod == DraleliaCalculationMethod.ClassicalMethod && (HeadWall.EarthSupport != EarthSupportType.Fixed || (ProjectType != DraleliaProjectType.AnchorWall && ProjectType != DraleliaProjectType.AnchoredWall))) || (CalculationMethod == DraleliaCalculationMethod.Eurocode7 && (ProjectType == DraleliaProjectType.CantileverWall || (ProjectType == DraleliaProjectType.AnchorWall && AnchorWall.EarthSupport == EarthSupportType.Fixed)));
 
         /// <inheritdoc/>
         public bool IsProjectTypeHeadWallAndAnchorWall => ProjectType == DraleliaProjectType.HeadWallAndAnchorWall;
 
         /// <inheritdoc/>
-        public bool HasProjectAnchor => ProjectType == DraleliaProjectType.CombinedWall || ProjectType == DraleliaProjectType.ClosedAnchor || ProjectType == DraleliaProjectType.HeadWallAndAnchorWall;
+        public bool HasProjectAnchor => ProjectType == DraleliaProjectType.AnchorWall || ProjectType == DraleliaProjectType.AnchoredWall || ProjectType == DraleliaProjectType.HeadWallAndAnchorWall;
 
         /// <inheritdoc/>
-        public bool HasProjectAnchorWall => ProjectType == DraleliaProjectType.CombinedWall || ProjectType == DraleliaProjectType.HeadWallAndAnchorWall;
+        public bool HasProjectAnchorWall => ProjectType == DraleliaProjectType.AnchorWall || ProjectType == DraleliaProjectType.HeadWallAndAnchorWall;
 
         /// <inheritdoc/>
-        public bool HasProjectHeadWall => ProjectType != DraleliaProjectType.CombinedWall;
+        public bool HasProjectHeadWall => ProjectType != DraleliaProjectType.AnchorWall;
 
         #region Private Properties
 

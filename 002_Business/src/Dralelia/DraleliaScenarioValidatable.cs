@@ -17,10 +17,10 @@ namespace Business.Dralelia {
             // The head wall exists for every project type except CombinedWall, and the anchor wall
             // only for CombinedWall or HeadWallAndAnchorWall.
             if (initAll) {
-                if (item.ProjectType != DraleliaProjectType.CombinedWall) {
+                if (item.ProjectType != DraleliaProjectType.AnchorWall) {
                     HeadWall = new DraleliaWallValidatable(item.HeadWall, Item, provider, initAll);
                 }
-                if (item.ProjectType == DraleliaProjectType.CombinedWall || item.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall) {
+                if (item.ProjectType == DraleliaProjectType.AnchorWall || item.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall) {
                     AnchorWall = new DraleliaWallValidatable(item.AnchorWall, Item, provider, initAll);
                 }
                 Factors = new EurocodeDraleliaFactorsValidatable(item.Factors, Item, provider, initAll);
@@ -143,10 +143,10 @@ namespace Business.Dralelia {
         public bool CheckDeltaE(double toCheck, List<string> errors = null) {
             // DeltaF applies only when the method is F0 and the overlength is in use. The DeltaF
             // method itself checks a percentage of F0 instead, in CheckPercentageOfF0.
-            if (Item.CalculationMethod == DraleliaCalculationMethod.DeltaF || !Item.UseOverLength) {
+            if (Item.CalculationMethod == DraleliaCalculationMethod.Eurocode7 || !Item.UseOverLength) {
                 return true;
             }
-            var check = CheckField(DataValueType.DeltaF, toCheck);
+            var check = CheckField(DataValueType.DeltaE, toCheck);
             if (!check && errors != null) {
                 errors.Add(LanguageProvider.GetError("DeltaFError"));
             }
@@ -160,10 +160,10 @@ namespace Business.Dralelia {
         public bool CheckPercentageOfF0(double toCheck, List<string> errors = null) {
             // The percentage of F0 applies only under the DeltaF method when the overlength is in
             // use. A failure adds the same DeltaFError message as CheckDeltaE.
-            if (Item.CalculationMethod == DraleliaCalculationMethod.F0 || !Item.UseOverLength) {
+            if (Item.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod || !Item.UseOverLength) {
                 return true;
             }
-            var check = CheckField(DataValueType.F0Percent, toCheck);
+            var check = CheckField(DataValueType.PercentageOfF0, toCheck);
             if (!check && errors != null) {
                 errors.Add(LanguageProvider.GetError("DeltaFError"));
             }

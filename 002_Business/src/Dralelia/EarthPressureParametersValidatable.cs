@@ -54,8 +54,8 @@ namespace Business.Dralelia
 
             // δ/φ has separate ranges for passive and active pressure.
             bool valid = _isPassive ?
-                CheckField(Common.Enums.DataValueType.EARTH_PRESSURE_PARAMETERS_DELTAPHI_PASSIVE, toCheck) :
-                CheckField(Common.Enums.DataValueType.EARTH_PRESSURE_PARAMETERS_DELTAPHI_ACTIVE, toCheck);
+                CheckField(Common.Enums.DataValueType.DeltaPPhi, toCheck) :
+                CheckField(Common.Enums.DataValueType.DeltaPhi, toCheck);
 
             if (!valid && errors != null)
             {
@@ -71,7 +71,7 @@ namespace Business.Dralelia
             if (!_toBeChecked)
                 return true;
 
-            bool valid = CheckField(Common.Enums.DataValueType.EARTH_PRESSURE_PARAMETERS_K, toCheck);
+            bool valid = CheckField(Common.Enums.DataValueType.KGamma, toCheck);
             if (!valid && errors != null)
             {
                 // A single-layer, non-seismic wall gets one dedicated kγ message without depth.
@@ -91,7 +91,7 @@ namespace Business.Dralelia
             if (!_toBeChecked)
                 return true;
 
-            bool valid = CheckField(Common.Enums.DataValueType.EARTH_PRESSURE_PARAMETERS_KC, toCheck);
+            bool valid = CheckField(Common.Enums.DataValueType.KC, toCheck);
             if (!valid && errors != null)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("SoilLayerGlobalError"), ("kc"),
@@ -107,7 +107,7 @@ namespace Business.Dralelia
             if (!_toBeCheckedGammaMin)
                 return true;
 
-            bool valid = CheckField(Common.Enums.DataValueType.EARTH_PRESSURE_PARAMETERS_KMIN, toCheck);
+            bool valid = CheckField(Common.Enums.DataValueType.KMin, toCheck);
             if (!valid && errors != null)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("SoilLayerGlobalError"), ("kmin"),

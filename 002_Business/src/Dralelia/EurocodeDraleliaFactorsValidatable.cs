@@ -69,11 +69,11 @@ namespace Business.Dralelia
         /// </summary>
         public bool CheckClassicalSf(double toCheck, List<string> errors = null)
         {
-            if (_scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode)
+            if (_scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
                 return true;
 
             // Zero is rejected even if the field range allows it.
-            var res = CheckField(DataValueType.FactorGeneral, toCheck) && toCheck > 0;
+            var res = CheckField(DataValueType.ClassicalSf, toCheck) && toCheck > 0;
             if (!res && errors != null)
                 errors.Add(LanguageProvider.GetError("SfGlobalError"));
 
@@ -85,10 +85,10 @@ namespace Business.Dralelia
         /// </summary>
         public bool CheckGamma(double toCheck, List<string> errors = null)
         {
-            if (_scenario.CalculationMethod == DraleliaCalculationMethod.Classical)
+            if (_scenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
                 return true;
 
-            var res = CheckField(DataValueType.FactorGamma, toCheck);
+            var res = CheckField(DataValueType.GammaFactors, toCheck);
             if (!res && errors != null)
                 errors.Add(LanguageProvider.GetError("GammaLoadsError"));
 
@@ -99,10 +99,10 @@ namespace Business.Dralelia
         {
             // Anchor factors are checked only for non-classical scenarios that have a project
             // anchor.
-            if (_scenario.CalculationMethod == DraleliaCalculationMethod.Classical || !_scenario.HasProjectAnchor)
+            if (_scenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod || !_scenario.HasProjectAnchor)
                 return true;
 
-            var res = CheckField(DataValueType.FactorGamma, toCheck);
+            var res = CheckField(DataValueType.GammaFactors, toCheck);
             if (!res && errors != null)
                 errors.Add(LanguageProvider.GetError("GammaLoadsError"));
 

@@ -48,7 +48,7 @@ namespace Business.Dralelia
             if (Item.Condition != HydraulicConditionType.Full)
                 return true;
 
-            var res = CheckField(DataValueType.ElevationNoLimit, toCheck);
+            var res = CheckField(DataValueType.Z, toCheck);
             if (!res && errors != null)
                 errors.Add(string.Format(LanguageProvider.GetError("HydraulicConditionGlobalError"), LanguageProvider.Get(_side.ToString())));
 

@@ -40,7 +40,7 @@ namespace Business.Dralelia
 
         public bool CheckF(double toCheck, List<string> errors = null)
         {
-            var res = CheckField(DataValueType.LoadLinear, toCheck);
+            var res = CheckField(DataValueType.LoadsF, toCheck);
             if (!res && errors != null)
                 errors.Add(string.Format(LanguageProvider.GetError("LinearLoadsGlobalError"), "F", Item.Z.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));
 
@@ -50,7 +50,7 @@ namespace Business.Dralelia
         public override bool CheckZ(double toCheck, List<string> errors = null)
         {
             // The load must not lie above the top of the sheet pile.
-            var res = CheckField(DataValueType.ElevationNoLimit, toCheck)
+            var res = CheckField(DataValueType.Z, toCheck)
                 && toCheck <= _wall.Geometry.ZTopSheetPile;
 
             if (!res && errors != null)

@@ -30,10 +30,10 @@ namespace Business.Dralelia
 
         public bool CheckGamma(double toCheck, List<string> errors = null)
         {
-            if (_scenario.CalculationMethod == DraleliaCalculationMethod.Classical)
+            if (_scenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
                 return true;
 
-            var res = CheckField(DataValueType.FactorGamma, toCheck);
+            var res = CheckField(DataValueType.GammaFactors, toCheck);
             if (!res && errors != null)
                 errors.Add(LanguageProvider.GetError("GammaLoadsError"));
 

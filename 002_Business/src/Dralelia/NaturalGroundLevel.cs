@@ -25,23 +25,23 @@ namespace Business.Dralelia
         public bool UseZ1
         {
             // Z1, A and B all apply only to the RAB and Variable types.
-            get { return Type == NGLType.RAB || Type == NGLType.Variable; }
+            get { return Type == NGLType.Berm || Type == NGLType.Embankment; }
         }
 
         public bool UseA
         {
-            get { return Type == NGLType.RAB || Type == NGLType.Variable; }
+            get { return Type == NGLType.Berm || Type == NGLType.Embankment; }
         }
 
         public bool UseB
         {
-            get { return Type == NGLType.RAB || Type == NGLType.Variable; }
+            get { return Type == NGLType.Berm || Type == NGLType.Embankment; }
         }
 
         public bool UseBeta
         {
             // Beta applies only to the ZVB type.
-            get { return Type == NGLType.ZVB; }
+            get { return Type == NGLType.Inclined; }
         }
 
         public INaturalGroundLevel CopyFrom()

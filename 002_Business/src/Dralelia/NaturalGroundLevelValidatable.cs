@@ -28,7 +28,7 @@ namespace Business.Dralelia
             _wall = wall;
             _soil = soil;
             // Compared by reference, so only the scenario's own head wall instance counts as Head.
-            _wallType = scenario.HeadWall == wall ? WallDisplayType.Head : WallDisplayType.New;
+            _wallType = scenario.HeadWall == wall ? WallDisplayType.HeadWall : WallDisplayType.AnchorWall;
             _side = side;
         }
 
@@ -44,22 +44,22 @@ namespace Business.Dralelia
 
         public bool CheckZ0(double toCheck, List<string> errors = null)
         {
-            var res = CheckField(DataValueType.ElevationNoLimit, toCheck);
+            var res = CheckField(DataValueType.Z, toCheck);
 
             // The front-side ground cannot sit above the back-side ground level Z0.
             if (_side == SideType.FrontSide && toCheck > _wall.BackSideProperties.Soil.GroundLevel.Z0)
                 res = false;
 
-            if (toCheck > _wall.Geometry.ZTopSheetPile && _wallType == WallDisplayType.Head)
+            if (toCheck > _wall.Geometry.ZTopSheetPile && _wallType == WallDisplayType.HeadWall)
                 res = false;
 
             // RAB ground cannot start above the pile top, whichever wall this is.
-            if (Item.Type == NGLType.RAB && toCheck > _wall.Geometry.ZTopSheetPile)
+            if (Item.Type == NGLType.Berm && toCheck > _wall.Geometry.ZTopSheetPile)
                 res = false;
             
             // For Variable the ground rises from Z0 to Z1, so Z0 must be strictly lower; for RAB
             // the order is reversed.
-            if (Item.Type == NGLType.Variable)
+            if (Item.Type == NGLType.Embankment)
                 res &= toCheck < Item.Z1;
 
             if (!res && errors != null)
@@ -73,9 +73,9 @@ namespace Business.Dralelia
             if (!Item.UseZ1)
                 return true;
 
-            var res = CheckField(DataValueType.ElevationNoLimit, toCheck);
+            var res = CheckField(DataValueType.Z, toCheck);
 
-            if (Item.Type == NGLType.RAB)
+            if (Item.Type == NGLType.Berm)
                 res &= toCheck < Item.Z0;
 
             if (!res && errors != null)
@@ -90,13 +90,13 @@ namespace Business.Dralelia
             if (!Item.UseA)
                 return true;
 
-            var res = CheckField(DataValueType.Length, toCheck)
+            var res = CheckField(DataValueType.NglA, toCheck)
                 && toCheck > 0;
 
             // In a wall-in-wall project a Variable slope must fit within the distance between the
             // walls.
-            if (_scenario.ProjectType == DraleliaProjectType.SheetPileWallInTheWall
-                && Item.Type == NGLType.Variable && toCheck > _scenario.DistanceBetweenWalls)
+            if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall
+                && Item.Type == NGLType.Embankment && toCheck > _scenario.DistanceBetweenWalls)
                 res = false;
 
             if (!res && errors != null)
@@ -112,11 +112,11 @@ namespace Business.Dralelia
 
             // B must be strictly greater than A, so the segment running from A to B has positive
             // length.
-            var res = CheckField(DataValueType.LengthB, toCheck)
+            var res = CheckField(DataValueType.NglB, toCheck)
                 && toCheck > Item.A;
 
-            if (_scenario.ProjectType == DraleliaProjectType.SheetPileWallInTheWall
-                && Item.Type == NGLType.Variable && toCheck > _scenario.DistanceBetweenWalls)
+            if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall
+                && Item.Type == NGLType.Embankment && toCheck > _scenario.DistanceBetweenWalls)
                 res = false;
 
             if (!res && errors != null)
@@ -133,7 +133,7 @@ namespace Business.Dralelia
         {
             ValidationData valid = null;
             if(_provider != null)
-                valid = _provider.GetValidationData(DataValueType.CalcAngle);
+                valid = _provider.GetValidationData(DataValueType.NglBeta);
             else
                 valid = ValidationData.DefaultValidationData;
 
@@ -151,7 +151,7 @@ namespace Business.Dralelia
             if (!Item.UseBeta)
                 return true;
 
-            var res = CheckField(DataValueType.CalcAngle, toCheck);
+            var res = CheckField(DataValueType.NglBeta, toCheck);
             var limit = GetBetaMax();
 
             // The ±limit bound applies only when the wall's soil layer is the front layer;
@@ -169,10 +169,10 @@ namespace Business.Dralelia
         public bool CheckDeltaA(double toCheck, List<string> errors = null)
         {
             // Δa is checked only for Eurocode on the front side.
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.Eurocode || _side == SideType.BackSide)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.Eurocode7 || _side == SideType.BackSide)
                 return true;
 
-            var res = CheckField(DataValueType.DeltaA, toCheck);
+            var res = CheckField(DataValueType.NglDeltaA, toCheck);
             if (!res && errors != null)
                 errors.Add(string.Format(LanguageProvider.GetError("NaturalGroundLevelGlobalError"), "Δa", LanguageProvider.Get(_side.ToString())));
 

@@ -38,7 +38,7 @@ namespace Business.Dralelia
             if (_condition.Condition != HydraulicConditionType.Semi)
                 return true;
 
-            var res = CheckField(DataValueType.ElevationNoLimit, toCheck);
+            var res = CheckField(DataValueType.Z, toCheck);
 
             if (!res && errors != null)
                 errors.Add(string.Format(LanguageProvider.GetError("PressureZGlobalError"), LanguageProvider.Get(_side.ToString())));
@@ -51,7 +51,7 @@ namespace Business.Dralelia
             if (_condition.Condition != HydraulicConditionType.Semi)
                 return true;
 
-            var res = CheckField(DataValueType.StressLineic, toCheck);
+            var res = CheckField(DataValueType.PressureU, toCheck);
 
             // The error names the side and the elevation of the failing point.
             if (!res && errors != null)

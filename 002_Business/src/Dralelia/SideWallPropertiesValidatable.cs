@@ -24,7 +24,7 @@ namespace Business.Dralelia
             if (initAll)
             {
                 // Any wall that is not the scenario's head wall is shown as an anchor wall.
-                var displayType = wall == scenario.HeadWall ? WallDisplayType.Head : WallDisplayType.Anchor;
+                var displayType = wall == scenario.HeadWall ? WallDisplayType.HeadWall : WallDisplayType.AnchorWall;
 
                 Soil = new SoilValidatable(Item.Soil, scenario, wall, _side, provider, initAll);
                 HydraulicCondition = new HydraulicConditionValidatable(Item.HydraulicCondition, scenario, wall, side, provider, initAll);

@@ -52,7 +52,7 @@ namespace Business.Dralelia
         {
             foreach (var layer in SoilLayers)
             {
-                if (scenario.CalculationMethod == DraleliaCalculationMethod.LimitState)
+                if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
                 {
                     // The limit-state method divides characteristic cohesion by the partial factor
                     // for the layer's drainage case; for example, CK 10 with GammaC 1.25 gives CD

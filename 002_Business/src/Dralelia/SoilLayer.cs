@@ -120,23 +120,23 @@ namespace Business.Dralelia
         {
             // The back side always takes static active pressure; the front side takes it only in a
             // BrandMeer scenario calculated by limit state.
-            return (side == SideType.BackSide) || (scenario.ProjectType == DraleliaProjectType.BrandMeerScenario && scenario.CalculationMethod == DraleliaCalculationMethod.LimitState);
+            return (side == SideType.BackSide) || (scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7);
         }
 
         public static bool CheckStaticActiveFront(IDraleliaScenario scenario, SideType side)
         {
-            return (side == SideType.FrontSide) && (scenario.ProjectType == DraleliaProjectType.BrandMeerScenario && scenario.CalculationMethod == DraleliaCalculationMethod.LimitState);
+            return (side == SideType.FrontSide) && (scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7);
         }
 
         public static bool CheckSeismicActive(IDraleliaScenario scenario, SideType side, bool seismicCalculation)
         {
             // Same rule as the static case, and only when seismic calculation is on.
-            return seismicCalculation && ((side == SideType.BackSide) || (scenario.ProjectType == DraleliaProjectType.BrandMeerScenario && scenario.CalculationMethod == DraleliaCalculationMethod.LimitState));
+            return seismicCalculation && ((side == SideType.BackSide) || (scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7));
         }
 
         public static bool CheckSeismicActiveFront(IDraleliaScenario scenario, SideType side, bool seismicCalculation)
         {
-            return seismicCalculation && ((side == SideType.FrontSide) && (scenario.ProjectType == DraleliaProjectType.BrandMeerScenario && scenario.CalculationMethod == DraleliaCalculationMethod.LimitState));
+            return seismicCalculation && ((side == SideType.FrontSide) && (scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7));
         }
 
         public static bool CheckStaticPassive()

@@ -31,7 +31,7 @@ namespace Business.Dralelia
 			// The wall counts as the head wall only when it is the same reference as
 			// scenario.HeadWall. Any other wall is treated as a side wall, which skips the h ref
 			// checks.
-			_wallType = (wall == scenario.HeadWall ? WallDisplayType.StanDard : WallDisplayType.SideWall);
+			_wallType = (wall == scenario.HeadWall ? WallDisplayType.HeadWall : WallDisplayType.AnchorWall);
 
 			// NaN means no layer lies below this one, and CheckHRefTop then skips its lower-bound
 			// test.
@@ -83,7 +83,7 @@ namespace Business.Dralelia
 
 		public bool CheckZTop(double toCheck, List<string> errors = null)
 		{
-			bool valid = CheckField(DataValueType.GlobalZ, toCheck);
+			bool valid = CheckField(DataValueType.Z, toCheck);
 			if (!valid && errors != null)
 			{
 				// This message carries only the side, because the layer's own level is the value
@@ -95,7 +95,7 @@ namespace Business.Dralelia
 
 		public bool CheckGamma(double toCheck, List<string> errors = null)
 		{
-			bool valid = CheckField(DataValueType.Gamma, toCheck);
+			bool valid = CheckField(DataValueType.SoilGamma, toCheck);
 			if (!valid && errors != null)
 			{
 				// The depth in the message is ZTop with two decimals, rendered according to the
@@ -113,7 +113,7 @@ namespace Business.Dralelia
 				return true;
 			}
 
-			bool valid = CheckField(DataValueType.GammaD, toCheck);
+			bool valid = CheckField(DataValueType.SoilGammaD, toCheck);
 			if (!valid && errors != null)
 			{
 				errors.Add(String.Format(LanguageProvider.GetError("SoilLayerGlobalError"), "γd", LanguageProvider.Get(_side.ToString()), Item.ZTop.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));
@@ -123,7 +123,7 @@ namespace Business.Dralelia
 
 		public bool CheckGammaPrime(double toCheck, List<string> errors = null)
 		{
-			bool valid = CheckField(DataValueType.GammaPrime, toCheck);
+			bool valid = CheckField(DataValueType.SoilGammaPrime, toCheck);
 			if (!valid && errors != null)
 			{
 				errors.Add(String.Format(LanguageProvider.GetError("SoilLayerGlobalError"), "γ'", LanguageProvider.Get(_side.ToString()), Item.ZTop.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));
@@ -133,7 +133,7 @@ namespace Business.Dralelia
 
 		public bool CheckPhiK(double toCheck, List<string> errors = null)
 		{
-			bool valid = CheckField(DataValueType.Phi, toCheck);
+			bool valid = CheckField(DataValueType.SoilPhi, toCheck);
 			if (!valid && errors != null)
 			{
 				errors.Add(String.Format(LanguageProvider.GetError("SoilLayerGlobalError"), "φ", LanguageProvider.Get(_side.ToString()), Item.ZTop.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));
@@ -143,7 +143,7 @@ namespace Business.Dralelia
 
 		public bool CheckC(double toCheck, List<string> errors = null)
 		{
-			bool valid = CheckField(DataValueType.C, toCheck);
+			bool valid = CheckField(DataValueType.SoilC, toCheck);
 			if (!valid && errors != null)
 			{
 				errors.Add(String.Format(LanguageProvider.GetError("SoilLayerGlobalError"), "c", LanguageProvider.Get(_side.ToString()), Item.ZTop.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));
@@ -154,19 +154,19 @@ namespace Business.Dralelia
 		public bool CheckHRefTop(double toCheck, List<string> errors = null)
 		{
 			// h ref is only checked on the head wall, for layers with standard seismic behaviour.
-			if (_wallType == WallDisplayType.SideWall || Item.SeismicBehaviour != SeismicBehaviorType.standard)
+			if (_wallType == WallDisplayType.AnchorWall || Item.SeismicBehaviour != SeismicBehaviorType.NonOperational)
 			{
 				return true;
 			}
 
 			// h ref is also only checked for seismic calculations with Westergaard active on this
 			// layer's side.
-			if (!_scenario.SeismicCalculation || (_side == SideType.Front && !_wall.FrontSideProperties.IsWestergaardActive) || (_side == SideType.Back && !_wall.BackSideProperties.IsWestergaardActive))
+			if (!_scenario.SeismicCalculation || (_side == SideType.FrontSide && !_wall.FrontSideProperties.IsWestergaardActive) || (_side == SideType.BackSide && !_wall.BackSideProperties.IsWestergaardActive))
 			{
 				return true;
 			}
 
-			bool valid = CheckField(DataValueType.HRefTop, toCheck);
+			bool valid = CheckField(DataValueType.SoilHRefTop, toCheck);
 
 			// Besides the allowed range, h ref top may not lie below the top of the next layer
 			// down.
@@ -184,19 +184,19 @@ namespace Business.Dralelia
 
 		public bool CheckHBottom(double toCheck, List<string> errors = null)
 		{
-			if (_wallType == WallDisplayType.SideWall || Item.SeismicBehaviour != SeismicBehaviorType.standard)
+			if (_wallType == WallDisplayType.AnchorWall || Item.SeismicBehaviour != SeismicBehaviorType.NonOperational)
 			{
 				return true;
 			}
 
-			if (!_scenario.SeismicCalculation || (_side == SideType.Front && !_wall.FrontSideProperties.IsWestergaardActive) || (_side == SideType.Back && !_wall.BackSideProperties.IsWestergaardActive))
+			if (!_scenario.SeismicCalculation || (_side == SideType.FrontSide && !_wall.FrontSideProperties.IsWestergaardActive) || (_side == SideType.BackSide && !_wall.BackSideProperties.IsWestergaardActive))
 			{
 				return true;
 			}
 
 			// Compares against the stored Item.HRefTop, not a value being edited alongside it.
 			// Bottom may equal top but not exceed it.
-			bool valid = CheckField(DataValueType.HRefBottom, toCheck) && toCheck <= Item.HRefTop;
+			bool valid = CheckField(DataValueType.SoilHRefBottom, toCheck) && toCheck <= Item.HRefTop;
 			if (!valid && errors != null)
 			{
 				errors.Add(String.Format(LanguageProvider.GetError("SoilLayerGlobalError"), "h ref " + LanguageProvider.Get("Bottom"), LanguageProvider.Get(_side.ToString()), Item.ZTop.ToString("F2").ToStrDepth(_scenario.ElevationDefinition)));

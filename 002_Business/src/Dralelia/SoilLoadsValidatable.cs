@@ -35,7 +35,7 @@ namespace Business.Dralelia
 		/// </summary>
 		public override bool CheckZ(double toCheck, List<string> errors = null)
 		{
-			bool valid = CheckField(DataValueType.GlobalZ, toCheck) && toCheck <= _groundLevel.Z0;
+			bool valid = CheckField(DataValueType.Z, toCheck) && toCheck <= _groundLevel.Z0;
 			if (!valid && errors != null)
 			{
 				errors.Add(_zError);
@@ -46,7 +46,7 @@ namespace Business.Dralelia
 		public bool CheckQ(double toCheck, List<string> errors = null)
 		{
 			// Q must also be non-negative, whatever the configured range allows.
-			bool valid = CheckField(DataValueType.Q, toCheck) && toCheck >= 0;
+			bool valid = CheckField(DataValueType.LoadsQ, toCheck) && toCheck >= 0;
 			if (!valid && errors != null)
 			{
 				errors.Add(_qError);

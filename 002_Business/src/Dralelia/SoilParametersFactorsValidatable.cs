@@ -26,11 +26,11 @@ namespace Business.Dralelia
 		public bool CheckGamma(double toCheck, List<string> errors = null)
 		{
 			// Partial factors are not used with the effective stress method, so any value passes.
-			if (_scenario.CalculationMethod == DraleliaCalculationMethod.EffectiveStress)
+			if (_scenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
 			{
 				return true;
 			}
-			bool valid = CheckField(DataValueType.GammaLoads, toCheck);
+			bool valid = CheckField(DataValueType.GammaFactors, toCheck);
 			if (!valid && errors != null)
 			{
 				errors.Add(LanguageProvider.GetError("GammaLoadsError"));

@@ -70,12 +70,12 @@ namespace Business.Dralelia
 
                 // The highest layer top must reach the ground level: Z0 normally, Z1 when the
                 // ground level type is water level. For example, a top of 2 with Z0 3 fails.
-                if (Item.GroundLevel.Type != NGLType.Waterlevel && maxZTop < Item.GroundLevel.Z0)
+                if (Item.GroundLevel.Type != NGLType.Embankment && maxZTop < Item.GroundLevel.Z0)
                 {
                     errors?.Add(LanguageProvider.GetError("NoSoilAtNGLLevelError"));
                     valid = false;
                 }
-                else if (Item.GroundLevel.Type == NGLType.Waterlevel && maxZTop < Item.GroundLevel.Z1)
+                else if (Item.GroundLevel.Type == NGLType.Embankment && maxZTop < Item.GroundLevel.Z1)
                 {
                     errors?.Add(LanguageProvider.GetError("NoSoilAtNGLLevelError"));
                     valid = false;

@@ -36,12 +36,12 @@ namespace Business.Dralelia
 		{			
 			// Struts are only validated for supported wall projects. Both checks pass for any
 			// other project type.
-			if (_scenario.ProjectType != DraleliaProjectType.SupportedWall)
+			if (_scenario.ProjectType != DraleliaProjectType.ProppedWall)
 			{
 				return true;
 			}
 
-			bool valid = CheckField(DataValueType.GlobalZ, toCheck) && toCheck <= _wall.Geometry.ZTopSheetPile;
+			bool valid = CheckField(DataValueType.Z, toCheck) && toCheck <= _wall.Geometry.ZTopSheetPile;
 			if (!valid && errors != null)
 			{
 				errors.Add(String.Format(LanguageProvider.GetError("StrutGlobalError"), "z"));
@@ -51,12 +51,12 @@ namespace Business.Dralelia
 
 		public bool CheckAlpha(double toCheck, List<string> errors = null)
 		{
-			if (_scenario.ProjectType != DraleliaProjectType.SupportedWall)
+			if (_scenario.ProjectType != DraleliaProjectType.ProppedWall)
 			{
 				return true;
 			}
 
-			bool valid = CheckField(DataValueType.Alpha, toCheck);
+			bool valid = CheckField(DataValueType.StrutAlpha, toCheck);
 			if (!valid && errors != null)
 			{
 				errors.Add(String.Format(LanguageProvider.GetError("StrutGlobalError"), "α"));

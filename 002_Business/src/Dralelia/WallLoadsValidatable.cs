@@ -28,7 +28,7 @@ namespace Business.Dralelia
         /// </summary>
         public bool CheckAlpha(double toCheck, List<string> errors = null)
         {
-            bool valid = CheckField(DataValueType.HmmHorizontalDistance, toCheck, null);
+            bool valid = CheckField(DataValueType.LoadsAlpha, toCheck, null);
             if (!valid && errors != null)
             {
                 errors.Add(_alphaError);

@@ -204,7 +204,7 @@ namespace Business.Dralelia
 				Alpha = 0.0,
 				Z = FrontNullPresureLevel,
 				Z2 = P1Level,
-				Type = SoilLoadsType.Standard
+				Type = SoilLoadsType.Variable
 			};
 
 			// Second part runs linearly from P1 at the water level to P2 at the sea bed.
@@ -216,7 +216,7 @@ namespace Business.Dralelia
 				Alpha = 0.0,
 				Z = P1Level,
 				Z2 = P2Level,
-				Type = SoilLoadsType.Standard
+				Type = SoilLoadsType.Variable
 			};
 			return new List<IDistributedLoads>
 			{
@@ -236,7 +236,7 @@ namespace Business.Dralelia
 				Alpha = 0.0,
 				Z = BackNullPresureLevel,
 				Z2 = P3Level,
-				Type = SoilLoadsType.Standard
+				Type = SoilLoadsType.Variable
 			};
 			// It then runs from P3 to P2 at the sea bed.
 			IDistributedLoads part2 = new DistributedLoads
@@ -247,7 +247,7 @@ namespace Business.Dralelia
 				Alpha = 0.0,
 				Z = P3Level,
 				Z2 = P2Level,
-				Type = SoilLoadsType.Standard
+				Type = SoilLoadsType.Variable
 			};
 			return new List<IDistributedLoads>
 			{

@@ -35,7 +35,7 @@ namespace Business.Dralelia
 			{
 				return true;
 			}
-			bool valid = CheckField(DataValueType.GlobalZ, toCheck);
+			bool valid = CheckField(DataValueType.Z, toCheck);
 			// With standard water levels, the sea bed may not lie above the front water level Zw.
 			if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.StandardWaterLevels && toCheck > _wall.FrontSideProperties.HydraulicCondition.Zw)
 			{
@@ -63,7 +63,7 @@ namespace Business.Dralelia
 			{
 				return true;
 			}
-			bool valid = CheckField(DataValueType.T, toCheck);
+			bool valid = CheckField(DataValueType.WaveLoadsT, toCheck);
 
 			if (!valid && errors != null)
 			{
@@ -78,7 +78,7 @@ namespace Business.Dralelia
 			{
 				return true;
 			}
-			bool valid = CheckField(DataValueType.H, toCheck);
+			bool valid = CheckField(DataValueType.WaveLoadsH, toCheck);
 
 			if (!valid && errors != null)
 			{
@@ -93,7 +93,7 @@ namespace Business.Dralelia
 			{
 				return true;
 			}
-			bool valid = CheckField(DataValueType.Theta, toCheck);
+			bool valid = CheckField(DataValueType.WaveLoadsTheta, toCheck);
 
 			if (!valid && errors != null)
 			{

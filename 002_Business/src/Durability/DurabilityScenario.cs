@@ -79,7 +79,7 @@ namespace Business.Durability
 				return Anchors[SelectedAnchor];
 			}
 		}
-		public ElevationDefinitionType ElevationDefinition => ElevationDefinitionType.HD;
+		public ElevationDefinitionType ElevationDefinition => ElevationDefinitionType.Elevation;
 		public bool? AreAnchorResultsOk { get; set; }
 		public bool IsRetained { get; set; }
 
@@ -129,7 +129,7 @@ namespace Business.Durability
 		{
 			switch (AnchorCalculationMethod)
 			{
-				case AnchorCalculationMethod.Eurocode:
+				case AnchorCalculationMethod.EC35:
 					return wall.EurocodeCase.IsBoltPresent;
 				default:
 					return wall.EccentricCase.IsBoltPresent;
@@ -139,7 +139,7 @@ namespace Business.Durability
 		{
 			switch (AnchorCalculationMethod)
 			{
-				case AnchorCalculationMethod.Eurocode:
+				case AnchorCalculationMethod.EC35:
 					return wall.EurocodeCase.IsSwivelPresent;
 				default:
 					return wall.EccentricCase.IsSwivelPresent;
@@ -149,7 +149,7 @@ namespace Business.Durability
 		{
 			switch (AnchorCalculationMethod)
 			{
-				case AnchorCalculationMethod.Eurocode:
+				case AnchorCalculationMethod.EC35:
 					return wall.EurocodeCase.IsWalingPresent;
 				default:
 					return wall.EccentricCase.IsWalingPresent;
@@ -162,7 +162,7 @@ namespace Business.Durability
 		/// </summary>
 		public bool BucklingNeeded(IWall wall)
 		{
-			if (CalculationMethod == CalculationMethod.Oneday) return false;
+			if (CalculationMethod == CalculationMethod.ASD) return false;
 			return wall.Loads.Any((x) => x.NEd != 0);
 		}
 
@@ -185,7 +185,7 @@ namespace Business.Durability
 			int protectionYear = Math.Min(wallProtection, ServiceLife);
 			// A CIR that is NaN, zero or less, or an unlisted Eurocode surroundings type, becomes
 			// 1, so the corrosion is used undivided.
-			if (double.IsNaN(calculatedCIR) || calculatedCIR <= 0 || (wall.CorrosionRates.CorrosionType == CorrosionEntryType.Eurocode && !Constants.CIRTypes.Contains(corrosionType.Surroundings)))
+			if (double.IsNaN(calculatedCIR) || calculatedCIR <= 0 || (wall.CorrosionRates.CorrosionType == CorrosionEntryType.EC3 && !Constants.CIRTypes.Contains(corrosionType.Surroundings)))
 			{
 				calculatedCIR = 1;
 			}
@@ -193,11 +193,11 @@ namespace Business.Durability
 			// ServiceLife 100 with protection 20 gives 80 years.
 			int yearRemaining = int.MaxValue == wallProtection ? ServiceLife : ServiceLife - protectionYear;
 
-			if (wall.CorrosionRates.CorrosionType == CorrosionEntryType.Eurocode)
+			if (wall.CorrosionRates.CorrosionType == CorrosionEntryType.EC3)
 			{
 				return GetCorrosionEC3(corrosionType, calculatedCIR, yearRemaining);
 			}
-			if (wall.CorrosionRates.ManualCorrosionEntryType == ManualCorrosionEntryType.RateMms_Year)
+			if (wall.CorrosionRates.ManualCorrosionEntryType == ManualCorrosionEntryType.CorrosionRate)
 			{
 				// Rate mode multiplies by the years. Example: 0.01 mm/year over 80 years with CIR
 				// 2 gives 0.4 mm.

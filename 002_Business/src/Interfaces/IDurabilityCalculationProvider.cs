@@ -38,12 +38,12 @@ namespace Business.Interfaces
         /// <summary>
         /// Calcul les resultats pour une section
         /// </summary>
-        void GetCorrodedSection(IDurabilityScenario scenario, IWall wall, ISheetSection sheetSection, double corrosion, Func<ISheetSection, double, Pair<ISheetSection, ISheetSection>> getSurroundingsFunc, List<string> errors);
+        void GetCorrodedSection(IDurabilityScenario scenario, IWall wall, ISheetSection sheetSection, double corrosion, Func<ISheetSection, double, Pair<ISheetSection, ISheetSection>> getSurroundingsFunc = null, List<string> errors = null);
 
         /// <summary>
         /// Calcul les resultats pour une section a partir d'une coordonnees Z
         /// </summary>
-        void GetCorrodedSectionFromZ(IDurabilityScenario scenario, IWall wall, ISheetSection sheetSection, double z, Func<ISheetSection, double, Pair<ISheetSection, ISheetSection>> getSurroundingsFunc, List<string> errors);
+        void GetCorrodedSectionFromZ(IDurabilityScenario scenario, IWall wall, ISheetSection sheetSection, double z, Func<ISheetSection, double, Pair<ISheetSection, ISheetSection>> getSurroundingsFunc = null, List<string> errors = null);
 
         /// <summary>
         /// Calcul le moment de ruine Mc,Rd ELU

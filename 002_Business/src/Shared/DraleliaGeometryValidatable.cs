@@ -32,7 +32,7 @@ namespace Business.Shared
 
         public bool CheckZtop(double toCheck, List<string> errors = null)
         {
-            bool valid = CheckField(DataValueType.ZTopSheetPile, toCheck);
+            bool valid = CheckField(DataValueType.ZTop, toCheck);
             if (!valid && errors != null)
             {
                 errors.Add(LanguageProvider.GetError("IncorrectZTop"));

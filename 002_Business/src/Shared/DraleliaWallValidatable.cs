@@ -25,9 +25,9 @@ namespace Business.Shared
                 // Front and back use the same validator type. SideType decides which side each
                 // instance reports in its messages.
                 FrontWallProperties = new SideWallPropertiesValidatable(Item.FrontSideProperties, scenario, Item,
-                    SideType.FRONT, provider, initAll);
+                    SideType.FrontSide, provider, initAll);
                 BackWallProperties = new SideWallPropertiesValidatable(Item.BackSideProperties, scenario, Item,
-                    SideType.BACK, provider, initAll);
+                    SideType.BackSide, provider, initAll);
                 WaveLoads = new WaveLoadsValidatable(Item.WaveLoads, scenario, Item, provider);
 
                 // One validator is made per load, in the same order as Item.LinearLoads and

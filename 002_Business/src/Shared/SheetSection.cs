@@ -155,9 +155,9 @@ namespace Business.Shared
             return TfIni - Bf / (LimitClass3 * Epsilon);
         }
 
-        private double LimitClass2 { get { return Type == SheetPileType.Z ? ZLimitClass2 : ULimitClass2; } }
+        private double LimitClass2 { get { return Type == SheetPileType.ZPile ? ZLimitClass2 : ULimitClass2; } }
 
-        private double LimitClass3 { get { return Type == SheetPileType.Z ? ZLimitClass3 : ULimitClass3; } }
+        private double LimitClass3 { get { return Type == SheetPileType.ZPile ? ZLimitClass3 : ULimitClass3; } }
 
         private int GetClass(double bTEpsilon)
         {

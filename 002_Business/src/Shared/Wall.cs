@@ -83,7 +83,7 @@ namespace Business.Shared
         /// </summary>
         public Boolean BetaFactorsNeeded
         {
-            get { return MainPicker?.SheetSection?.Type == SheetPileType.U; }
+            get { return MainPicker?.SheetSection?.Type == SheetPileType.UPile; }
         }
 
         /// <summary>
@@ -112,11 +112,16 @@ namespace Business.Shared
         }
 
         /// <summary>
-        /// A galvanized grade asks for the protection duration of each corrosion line.
+        /// The protection years of the corrosion lines count where the loss grows with the years:
+        /// Eurocode tables, or manual rates per year.
         /// </summary>
         public Boolean IsProtectionNeeded
         {
-            get { return MainPicker?.SheetSection?.Grade?.Type?.Type == SteelGradeTypeEnum.Galvanization; }
+            get
+            {
+                return CorrosionRates != null && (CorrosionRates.CorrosionType == CorrosionEntryType.EC3
+                    || CorrosionRates.ManualCorrosionEntryType == ManualCorrosionEntryType.CorrosionRate);
+            }
         }
 
         /// <summary>
@@ -252,7 +257,7 @@ namespace Business.Shared
 
         private List<IBoussinesqLoads> SideOf(IBoussinesqLoads item)
         {
-            return item.Side == SideType.BackWall ? BackSideProperties.BoussinesqLoads : FrontSideProperties.BoussinesqLoads;
+            return item.Side == SideType.BackSide ? BackSideProperties.BoussinesqLoads : FrontSideProperties.BoussinesqLoads;
         }
 
         #endregion

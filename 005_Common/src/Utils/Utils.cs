@@ -40,7 +40,7 @@ namespace Common.Utils
         /// <summary>
         /// A NaN argument is ignored; if both are NaN, NaN is returned.
         /// </summary>
-        public static double NoNaNMax(double a, double b)
+        public static double NoNaNMax(this double a, double b)
         {
             if (double.IsNaN(a))
             {
@@ -56,7 +56,7 @@ namespace Common.Utils
         /// <summary>
         /// null is treated like NaN; if both are null or NaN, NaN is returned.
         /// </summary>
-        public static double NoNaNMax(double? a, double? b)
+        public static double NoNaNMax(this double? a, double? b)
         {
             if (a == null || double.IsNaN(a.Value))
             {
@@ -78,7 +78,7 @@ namespace Common.Utils
             return Math.Max(a.Value, b.Value);
         }
 
-        public static double NoNaNMin(double a, double b)
+        public static double NoNaNMin(this double a, double b)
         {
             if (double.IsNaN(a))
             {
@@ -93,7 +93,7 @@ namespace Common.Utils
         /// <summary>
         /// Same rules as the nullable NoNaNMax, but returns the smaller value.
         /// </summary>
-        public static double NoNaNMin(double? a, double? b)
+        public static double NoNaNMin(this double? a, double? b)
         {
             if (a == null || double.IsNaN(a.Value))
             {

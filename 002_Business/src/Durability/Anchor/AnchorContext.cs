@@ -49,10 +49,10 @@ namespace Business.Durability.Anchor
             }
             // Without TORREVAN anchors the list comes from the default database type.
             if(!this.ShowTORREVANAnchors(scenario, anchorage)){
-                this.DbType = Common.Enums.DataBaseAnchorType.Default;
+                this.DbType = Common.Enums.DataBaseAnchorType.ASDO;
             }
             // Kt is passed only for LRFD. Other methods pass NaN.
-            this.Anchors = provider.GetAnchorList(this.DbType,(scenario.CalculationMethod == Common.Enums.CalculationMethod.LRFD?
+            this.Anchors = provider.GetAnchorList(this.DbType,(scenario.CalculationMethod == Common.Enums.CalculationMethod.EC3?
                 Kt : double.NaN),!showSwivel, 
                 scenario.AnchorCalculationMethod, GetFilter());
             if (this.Anchors != null && this.Anchors.Count > 0)

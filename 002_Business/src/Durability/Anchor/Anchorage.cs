@@ -107,7 +107,7 @@ namespace Business.Durability.Anchor
 		public bool IsNEqualTo1(AnchorCalculationMethod anchorCalculationMethod)
 		{
 			return (anchorCalculationMethod == AnchorCalculationMethod.Eccentric && !HeadWallParameters.EccentricCase.IsWalingPresent)
-				|| (anchorCalculationMethod == AnchorCalculationMethod.Eurocode && !HeadWallParameters.EurocodeCase.IsWalingPresent);
+				|| (anchorCalculationMethod == AnchorCalculationMethod.EC35 && !HeadWallParameters.EurocodeCase.IsWalingPresent);
 		}
 
 		/// <summary>

@@ -31,7 +31,7 @@ namespace Business.Durability.Anchor {
             anchorage.BoltContext.AnchorTypes = provider.GetAnchorTypes();
             var oldBolt = AnchorFixation;
             if(!this.ShowTORREVANAnchors(scenario, anchorage)){
-                this.DbType = Common.Enums.DataBaseAnchorType.Default;
+                this.DbType = Common.Enums.DataBaseAnchorType.ASDO;
             }
             this.Anchors = provider.GetBoltList(this.DbType, scenario.AnchorCalculationMethod, GetFilter());
             if (this.Anchors != null && this.Anchors.Count > 0) {

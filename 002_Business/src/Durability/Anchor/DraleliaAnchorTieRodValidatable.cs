@@ -27,7 +27,7 @@ namespace Business.Durability.Anchor
         public bool CheckZ(double toCheck, List<string> errors = null)
         {
             // Other project types always pass.
-            if (_scenario.ProjectType != DraleliaProjectType.DesignSheetPile)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchorWall)
                 return true;
             // Equal to the sheet-pile top still passes; only a higher anchor fails.
             bool result = CheckField(DataValueType.Z, toCheck) &&
@@ -40,9 +40,9 @@ namespace Business.Durability.Anchor
 
         public bool CheckAlpha(double toCheck, List<string> errors = null)
         {
-            if (_scenario.ProjectType != DraleliaProjectType.DesignSheetPile)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchorWall)
                 return true;
-            bool result = CheckField(DataValueType.Alpha, toCheck);
+            bool result = CheckField(DataValueType.BetaAnchor, toCheck);
             if (!result && errors != null)
                 errors.Add(string.Format(LanguageProvider.GetError("AnchorGlobalError"),
                     "α"));
@@ -51,9 +51,9 @@ namespace Business.Durability.Anchor
 
         public bool CheckFed(double toCheck, List<string> errors = null)
         {
-            if (_scenario.ProjectType != DraleliaProjectType.DesignSheetPile)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchorWall)
                 return true;
-            bool result = CheckField(DataValueType.ReactionUlsAxialPerUnitLength, toCheck);
+            bool result = CheckField(DataValueType.AnchorFed, toCheck);
             if (!result && errors != null)
                 errors.Add(string.Format(LanguageProvider.GetError("AnchorGlobalError"),
                     "Fed"));
@@ -63,12 +63,12 @@ namespace Business.Durability.Anchor
         public bool CheckFtSer(double toCheck, List<string> errors = null)
         {
             // At-rest calculations skip the service-force check entirely.
-            if (_scenario.ProjectType != DraleliaProjectType.DesignSheetPile ||
-                _scenario.CalculationMethod == DraleliaCalculationMethod.AtRest)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchorWall ||
+                _scenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
                 return true;
             // Ftser must be positive, pass the field check and stay strictly below Fed (Fed 100:
             // 99.9 passes, 100 fails); a NaN Fed drops only the comparison.
-            bool result = CheckField(DataValueType.ReactionUlsAxialPerUnitLength, toCheck) &&
+            bool result = CheckField(DataValueType.AnchorFed, toCheck) &&
                           toCheck > 0 && (double.IsNaN(Item.ReactionUlsAxialPerUnitLength) ||
                                           toCheck < Item.ReactionUlsAxialPerUnitLength);
             if (!result && errors != null)

@@ -27,12 +27,12 @@ namespace Business.Durability.Anchor
         {
             // Only anchor projects are checked here; any other project type passes, so this never
             // blocks a tie rod scenario.
-            if (_scenario.ProjectType != DraleliaProjectType.Anchor)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchoredWall)
                 return true;
 
             // z1 must lie in the field's allowed range and must not be above the top of the head
             // wall sheet pile.
-            var check = CheckField(DataValueType.AnchorZ1, toCheck) && toCheck <= _scenario.HeadWall.Geometry.ZTopSheetPile;
+            var check = CheckField(DataValueType.Z, toCheck) && toCheck <= _scenario.HeadWall.Geometry.ZTopSheetPile;
             if (!check && errors != null)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("AnchorGlobalError"), "z1"));
@@ -42,10 +42,10 @@ namespace Business.Durability.Anchor
 
         public bool CheckAlpha(double toCheck, List<string> errors = null)
         {
-            if (_scenario.ProjectType != DraleliaProjectType.Anchor)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchoredWall)
                 return true;
 
-            var check = CheckField(DataValueType.AnchorAlpha, toCheck);
+            var check = CheckField(DataValueType.BetaAnchor, toCheck);
             if (!check && errors != null)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("AnchorGlobalError"), "α"));
@@ -55,7 +55,7 @@ namespace Business.Durability.Anchor
 
         public bool CheckLFree(double toCheck, List<string> errors = null)
         {
-            if (_scenario.ProjectType != DraleliaProjectType.Anchor)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchoredWall)
                 return true;
 
             var check = CheckField(DataValueType.AnchorLFree, toCheck);
@@ -70,7 +70,7 @@ namespace Business.Durability.Anchor
 
         public bool CheckLEmbedded(double toCheck, List<string> errors = null)
         {
-            if (_scenario.ProjectType != DraleliaProjectType.Anchor)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchoredWall)
                 return true;
 
             var check = CheckField(DataValueType.AnchorLEmbedded, toCheck);

@@ -25,10 +25,10 @@ namespace Business.Durability.Anchor
         public bool CheckZ1(double toCheck, List<string> errors = null)
         {
             // Only tie rod projects are checked; any other project type passes.
-            if (_scenario.ProjectType != DraleliaProjectType.TieRod)
+            if (_scenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall)
                 return true;
 
-            var check = CheckField(DataValueType.AnchorZ1, toCheck) && toCheck <= _scenario.HeadWall.Geometry.ZTopSheetPile;
+            var check = CheckField(DataValueType.Z, toCheck) && toCheck <= _scenario.HeadWall.Geometry.ZTopSheetPile;
             if (!check && errors != null)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("AnchorGlobalError"), "z1"));
@@ -38,11 +38,11 @@ namespace Business.Durability.Anchor
 
         public bool CheckZ2(double toCheck, List<string> errors = null)
         {
-            if (_scenario.ProjectType != DraleliaProjectType.TieRod)
+            if (_scenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall)
                 return true;
 
             // z2 is limited by the anchor wall's pile top, while z1 is limited by the head wall's.
-            var check = CheckField(DataValueType.AnchorZ1, toCheck) && toCheck <= _scenario.AnchorWall.Geometry.ZTopSheetPile;
+            var check = CheckField(DataValueType.Z, toCheck) && toCheck <= _scenario.AnchorWall.Geometry.ZTopSheetPile;
             if (!check && errors != null)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("AnchorGlobalError"), "z2"));

@@ -35,7 +35,7 @@ namespace Business.Durability.Anchor
             get
             {
                 // Only cases A and B have no waling.
-                return Case != AnchorEccentricCaseType.CaseA && Case != AnchorEccentricCaseType.CaseB;
+                return Case != AnchorEccentricCaseType.CASE_A && Case != AnchorEccentricCaseType.CASE_B;
             }
         }
 
@@ -43,10 +43,10 @@ namespace Business.Durability.Anchor
         {
             get {
                 // Bolts appear only in cases C, D, G and I.
-                return Case == AnchorEccentricCaseType.CaseC ||
-                    Case == AnchorEccentricCaseType.CaseD ||
-                    Case == AnchorEccentricCaseType.CaseG ||
-                    Case == AnchorEccentricCaseType.CaseI;
+                return Case == AnchorEccentricCaseType.CASE_C ||
+                    Case == AnchorEccentricCaseType.CASE_D ||
+                    Case == AnchorEccentricCaseType.CASE_E_A_E ||
+                    Case == AnchorEccentricCaseType.CASE_F_A_E;
             }
         }
 
@@ -66,15 +66,15 @@ namespace Business.Durability.Anchor
         {
             get {
                 // C1 and D1 map to C and D, and F and G map to E. Every case not listed maps to F.
-                if (Case == AnchorEccentricCaseType.CaseA)
+                if (Case == AnchorEccentricCaseType.CASE_A)
                     return EnumCasePlate.A;
-                else if (Case == AnchorEccentricCaseType.CaseB)
+                else if (Case == AnchorEccentricCaseType.CASE_B)
                     return EnumCasePlate.B;
-                else if (Case == AnchorEccentricCaseType.CaseC || Case == AnchorEccentricCaseType.CaseC1)
+                else if (Case == AnchorEccentricCaseType.CASE_C || Case == AnchorEccentricCaseType.CASE_C_A_E)
                     return EnumCasePlate.C;
-                else if (Case == AnchorEccentricCaseType.CaseD || Case == AnchorEccentricCaseType.CaseD1)
+                else if (Case == AnchorEccentricCaseType.CASE_D || Case == AnchorEccentricCaseType.CASE_D_A_E)
                     return EnumCasePlate.D;
-                else if (Case == AnchorEccentricCaseType.CaseF || Case == AnchorEccentricCaseType.CaseG)
+                else if (Case == AnchorEccentricCaseType.CASE_E || Case == AnchorEccentricCaseType.CASE_E_A_E)
                     return EnumCasePlate.E;
                 else
                     return EnumCasePlate.F;
@@ -86,11 +86,11 @@ namespace Business.Durability.Anchor
             get
             {
                 // A swivel is present only in cases B, D, D1, H and I.
-                return Case == AnchorEccentricCaseType.CaseB || 
-                    Case == AnchorEccentricCaseType.CaseD1 ||
-                    Case == AnchorEccentricCaseType.CaseD ||
-                    Case == AnchorEccentricCaseType.CaseH ||
-                    Case == AnchorEccentricCaseType.CaseI;
+                return Case == AnchorEccentricCaseType.CASE_B || 
+                    Case == AnchorEccentricCaseType.CASE_D_A_E ||
+                    Case == AnchorEccentricCaseType.CASE_D ||
+                    Case == AnchorEccentricCaseType.CASE_F ||
+                    Case == AnchorEccentricCaseType.CASE_F_A_E;
             }
         }
 
@@ -98,10 +98,10 @@ namespace Business.Durability.Anchor
         {
             get
             {
-                if (Case == AnchorEccentricCaseType.CaseF ||
-                  Case == AnchorEccentricCaseType.CaseG ||
-                  Case == AnchorEccentricCaseType.CaseH ||
-                  Case == AnchorEccentricCaseType.CaseI)
+                if (Case == AnchorEccentricCaseType.CASE_E ||
+                  Case == AnchorEccentricCaseType.CASE_E_A_E ||
+                  Case == AnchorEccentricCaseType.CASE_F ||
+                  Case == AnchorEccentricCaseType.CASE_F_A_E)
                     return 1;
                 return _numberOfAnchor;
             }
@@ -118,12 +118,12 @@ namespace Business.Durability.Anchor
             get
             {
                 // These cases always report zero bolts, whatever value was set.
-                if (Case == AnchorEccentricCaseType.CaseA ||
-                    Case == AnchorEccentricCaseType.CaseB ||
-                    Case == AnchorEccentricCaseType.CaseC1 ||
-                    Case == AnchorEccentricCaseType.CaseD1||
-                    Case == AnchorEccentricCaseType.CaseF ||
-                    Case == AnchorEccentricCaseType.CaseH)
+                if (Case == AnchorEccentricCaseType.CASE_A ||
+                    Case == AnchorEccentricCaseType.CASE_B ||
+                    Case == AnchorEccentricCaseType.CASE_C_A_E ||
+                    Case == AnchorEccentricCaseType.CASE_D_A_E||
+                    Case == AnchorEccentricCaseType.CASE_E ||
+                    Case == AnchorEccentricCaseType.CASE_F)
                     return 0;
                 return _numberOfBolt;
             }

@@ -132,7 +132,7 @@ namespace Business.Durability.Anchor
         {
             // The catalogue differs for anchors and for other fixation types; a missing context or
             // fixation counts as not an anchor.
-            this.SteelGrades = provider.GetPlateSteelGradeList(anchorContext?.AnchorFixation?.AnchorType == AnchorType.Anchor);
+            this.SteelGrades = provider.GetPlateSteelGradeList(anchorContext?.AnchorFixation?.AnchorType == AnchorType.TORREVAN);
             if (this.SteelGrades != null)
             {
                 if (this.SteelGrades.Count > 0)

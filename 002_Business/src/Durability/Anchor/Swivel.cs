@@ -89,18 +89,18 @@ namespace Business.Durability.Anchor
             // EC35, or for Z sections in cases 75a/75b with or without swivel; otherwise swivel
             // grades, filtered by the plate's MaxFy, apply.
             if ((!isAnchorWall && scenario.AnchorCalculationMethod != AnchorCalculationMethod.EC35)
-                || (wall.MainPicker.SheetSection != null && wall.MainPicker.SheetSection.Type == SheetPileType.Z
+                || (wall.MainPicker.SheetSection != null && wall.MainPicker.SheetSection.Type == SheetPileType.ZPile
                     && (wallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75a
                         || wallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75a_Swivel
                         || wallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b
                         || wallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b_Swivel)))
             {
-                this.SteelGrades = provider.GetPlateSteelGradeList(anchorContext?.AnchorFixation?.AnchorType == AnchorType.Anchor);
+                this.SteelGrades = provider.GetPlateSteelGradeList(anchorContext?.AnchorFixation?.AnchorType == AnchorType.TORREVAN);
             }
             else
             {
                 // A plate without a grade passes -1 as the MaxFy bound.
-                this.SteelGrades = provider.GetSwivelSteelGradeList(anchorContext?.AnchorFixation?.AnchorType == AnchorType.Anchor, plate?.SteelGrade == null ? -1d : plate.SteelGrade.MaxFy);
+                this.SteelGrades = provider.GetSwivelSteelGradeList(anchorContext?.AnchorFixation?.AnchorType == AnchorType.TORREVAN, plate?.SteelGrade == null ? -1d : plate.SteelGrade.MaxFy);
             }
             // A null or empty catalogue leaves the current grade unchanged.
             if (this.SteelGrades != null)

@@ -17,7 +17,7 @@ namespace Business.Durability.Anchor
 
         public IEurocodeAnchorCase EurocodeCase { get; set; } = new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case74);
 
-        public IEccentricAnchorCase EccentricCase { get; set; } = new EccentricAnchorCase(Common.Enums.AnchorEccentricCaseType.CaseA);
+        public IEccentricAnchorCase EccentricCase { get; set; } = new EccentricAnchorCase(Common.Enums.AnchorEccentricCaseType.CASE_A);
 
         public IWalingContext WalingContext { get; set; } = new WalingContext();
 

@@ -95,8 +95,8 @@ namespace Business.Shared.Validation
             var dataValidation = _provider != null ?_provider.GetValidationData(type) : ValidationData.DefaultValidationData;
 
             if (double.IsNaN(value) ||
-                (!double.IsNaN(dataValidation.MinValueDouble(UnitSystem.METRIC)) && value < (convert != null ? convert(dataValidation.MinValueDouble(UnitSystem.METRIC)) : dataValidation.MinValueDouble(UnitSystem.METRIC)))
-                || (!double.IsNaN(dataValidation.MaxValueDouble(UnitSystem.METRIC)) && value > (convert != null ? convert(dataValidation.MaxValueDouble(UnitSystem.METRIC)) : dataValidation.MaxValueDouble(UnitSystem.METRIC))))
+                (!double.IsNaN(dataValidation.MinValueDouble(UnitSystem.Metric)) && value < (convert != null ? convert(dataValidation.MinValueDouble(UnitSystem.Metric)) : dataValidation.MinValueDouble(UnitSystem.Metric)))
+                || (!double.IsNaN(dataValidation.MaxValueDouble(UnitSystem.Metric)) && value > (convert != null ? convert(dataValidation.MaxValueDouble(UnitSystem.Metric)) : dataValidation.MaxValueDouble(UnitSystem.Metric))))
                 return false;
             return true;
         }
@@ -175,12 +175,12 @@ namespace Business.Shared.Validation
 
         public double DefaultValueDouble(UnitSystem system)
         {
-            return system == UnitSystem.METRIC ? _defaultValueDoubleMetric : _defaultValueDoubleImperial;
+            return system == UnitSystem.Metric ? _defaultValueDoubleMetric : _defaultValueDoubleImperial;
         }
 
         public string DefaultValue(UnitSystem system)
         {
-            return system == UnitSystem.METRIC ? DefaultValueMetric : DefaultValueImperial;
+            return system == UnitSystem.Metric ? DefaultValueMetric : DefaultValueImperial;
         }
 
         private double _minValueImperialDouble;
@@ -220,12 +220,12 @@ namespace Business.Shared.Validation
 
         public string MinValue(UnitSystem system)
         {
-            return system == UnitSystem.METRIC ? MinValueMetric : MinValueImperial;
+            return system == UnitSystem.Metric ? MinValueMetric : MinValueImperial;
         }
 
         public double MinValueDouble(UnitSystem system)
         {
-            return system == UnitSystem.METRIC ? _minValueMetricDouble : _minValueImperialDouble;
+            return system == UnitSystem.Metric ? _minValueMetricDouble : _minValueImperialDouble;
         }
 
         private double _maxValueImperialDouble;
@@ -265,12 +265,12 @@ namespace Business.Shared.Validation
 
         public string MaxValue(UnitSystem system)
         {
-            return system == UnitSystem.METRIC ? MaxValueMetric : MaxValueImperial;
+            return system == UnitSystem.Metric ? MaxValueMetric : MaxValueImperial;
         }
 
         public double MaxValueDouble(UnitSystem system)
         {
-            return system == UnitSystem.METRIC ? _maxValueMetricDouble : _maxValueImperialDouble;
+            return system == UnitSystem.Metric ? _maxValueMetricDouble : _maxValueImperialDouble;
         }
     }
 }

@@ -1,0 +1,34 @@
+using Business.Shared;
+using Common.Enums;
+using Common.Language;
+using Xunit;
+
+namespace FENLEREN.Tests.Business
+{
+    public class ValidationTests
+    {
+        [Fact]
+        public void ValueOutOfBounds_GivesTheNamedError_ValueInBounds_None()
+        {
+            var geometry = new Geometry { ZTopSheetPile = 2, Lambda = 1, HzmAzRatio = 50 };
+            var hzmPicker = new SheetPilePicker { DataBaseType = DataBaseSerieType.HZM_AZ };
+            var geometryValidatable = new DraleliaGeometryValidatable(geometry, null, hzmPicker);
+            Assert.True(geometryValidatable.IsValidated());
+            Assert.Empty(geometryValidatable.Errors);
+
+            geometry.ZTopSheetPile = 3e8;
+            geometry.HzmAzRatio = double.NaN;
+            Assert.False(geometryValidatable.IsValidated());
+            Assert.Equal(new[] { LanguageProvider.GetError("IncorrectZTop"), LanguageProvider.GetError("HzmAzRatioError") },
+                geometryValidatable.Errors);
+
+            // Without an HZM combination the HZM share is not checked.
+            var plainPicker = new SheetPilePicker { DataBaseType = DataBaseSerieType.AZ };
+            Assert.True(new DraleliaGeometryValidatable(new Geometry { HzmAzRatio = double.NaN }, null, plainPicker).IsValidated());
+
+            var betaFactors = new DurabilityBetaFactorsValidatable(new BetaFactors(1, double.NaN), null, null);
+            Assert.False(betaFactors.IsValidated());
+            Assert.Equal(new[] { LanguageProvider.GetError("BetaDError") }, betaFactors.Errors);
+        }
+    }
+}
