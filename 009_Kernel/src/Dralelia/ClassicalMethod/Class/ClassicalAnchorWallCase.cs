@@ -312,8 +312,8 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
             anchorAsLinearLoad.Z = Anchor.ZAnchorWall;
             anchorAsLinearLoad.F = Anchor.ReactionUlsAxialPerUnitLength;
             anchorAsLinearLoad.Alpha = Anchor.Beta;
-            anchorAsLinearLoad.Type = SoilLoadsType.PerLengthLoad;
-            anchorAsLinearLoad.Nature = LoadsNature.Permanent;
+            anchorAsLinearLoad.Type = SoilLoadsType.Permanent;
+            anchorAsLinearLoad.Nature = LoadsNature.Unfavorable;
             return anchorAsLinearLoad;
         }
 
@@ -324,8 +324,8 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
             anchorAsLinearLoad.Z = Wall.Geometry.ZTopSheetPile;
             anchorAsLinearLoad.Alpha = Anchor.Beta;
             anchorAsLinearLoad.F = Anchor.ReactionUlsAxialPerUnitLength;
-            anchorAsLinearLoad.Type = SoilLoadsType.PerLengthLoad;
-            anchorAsLinearLoad.Nature = LoadsNature.Permanent;
+            anchorAsLinearLoad.Type = SoilLoadsType.Permanent;
+            anchorAsLinearLoad.Nature = LoadsNature.Unfavorable;
             return anchorAsLinearLoad;
         }
         #endregion

@@ -159,7 +159,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             // A new list is created rather than cleared, so the generator is tied to this list.
             // Code holding the old list does not see the new elements.
             this.SlsWallElementItems = new List<IWallElement>();
-            this.SlsStressGenerator = new Generator(this._draleliaScenario, this._resultCase, this.Wall, this.SlsPartialFactors, this.SlsWallElementItems, isStaticCalculation: false);
+            this.SlsStressGenerator = new Generator(this._draleliaScenario, this._resultCase, this.Wall, this.SlsPartialFactors, this.SlsWallElementItems, considerDeltaA: false);
         }
 
         protected void GenerateSlsCalculation(double referenceLevelMomentEquilibrium, bool isThereCounterPassiveEarthPressure, EnumSlsEquilibriumMethod slsEquilibriumMethod)
@@ -177,7 +177,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             // The passive earth pressure factor is recalculated so the serviceability wall
             // satisfies the chosen equilibrium. The element list is then rebuilt with the new
             // factor, because the stresses generated first used unit factors.
-            this.SlsPartialFactors.GammaPb = slsEquilibriumMethod == EnumSlsEquilibriumMethod.MomentEquilibrium ?
+            this.SlsPartialFactors.GammaPb = slsEquilibriumMethod == EnumSlsEquilibriumMethod.ByMomentEquilibrium ?
                                                 GetNewSfOnPassiveEarthPressureToEnsureMomentEquilibrium(this.SlsWallElementItems, referenceLevelMomentEquilibrium) :
                                                 GetNewSfOnPassiveEarthPressureToEnsureHorizontalForceEquilibrium(this.SlsWallElementItems);
 
@@ -504,14 +504,14 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
         private IKranzBoussinesqLoad GetKranzBoussinesqLoad(IBoussinesqLoads boussinesqLoads)
         {
-            if (boussinesqLoads.Type == SoilLoadsType.Boussinesq && boussinesqLoads.Nature == LoadsNature.Permanent)
+            if (boussinesqLoads.Type == SoilLoadsType.Permanent && boussinesqLoads.Nature == LoadsNature.Unfavorable)
             {
                 KranzBoussinesqLoad kranzBoussinesqLoad = new KranzBoussinesqLoad();
                 kranzBoussinesqLoad.Zp = boussinesqLoads.Z;
                 kranzBoussinesqLoad.Xp = boussinesqLoads.A;
                 kranzBoussinesqLoad.Lp = boussinesqLoads.L;
                 kranzBoussinesqLoad.Q = boussinesqLoads.Q;
-                kranzBoussinesqLoad.IVal = boussinesqLoads.Type == SoilLoadsType.Boussinesq ? 1 : 0;
+                kranzBoussinesqLoad.IVal = boussinesqLoads.Type == SoilLoadsType.Permanent ? 1 : 0;
                 return kranzBoussinesqLoad;
             }
 
@@ -522,7 +522,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         {
             IKranzCaquotLoads result = new KranzCaquotLoads();
 
-            if (caquotLoads.Type == SoilLoadsType.Boussinesq && caquotLoads.Nature == LoadsNature.Permanent)
+            if (caquotLoads.Type == SoilLoadsType.Permanent && caquotLoads.Nature == LoadsNature.Unfavorable)
             {
                 result.Q0 = caquotLoads.Q;
                 result.IVal = 1;

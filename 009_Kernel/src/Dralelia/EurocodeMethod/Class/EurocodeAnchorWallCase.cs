@@ -375,8 +375,8 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                 Z = Anchor.ZAnchorWall,
                 F = combination == CombinationType.Sls ? Anchor.ReactionSlsAxialPerUnitLength : Anchor.ReactionUlsAxialPerUnitLength,
                 Alpha = Anchor.Beta,
-                Type = SoilLoadsType.Theoritical,
-                Nature = LoadsNature.Permanent
+                Type = SoilLoadsType.Permanent,
+                Nature = LoadsNature.Unfavorable
             };
 
 
@@ -394,8 +394,8 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                 Z = Wall.Geometry.ZTopSheetPile,
                 Alpha = Anchor.Beta,
                 F = combination == CombinationType.Uls ? Anchor.ReactionUlsAxialPerUnitLength : Anchor.ReactionSlsAxialPerUnitLength,
-                Type = SoilLoadsType.Theoritical,
-                Nature = LoadsNature.Permanent
+                Type = SoilLoadsType.Permanent,
+                Nature = LoadsNature.Unfavorable
             };
              
 

@@ -47,7 +47,7 @@ namespace Kernel.Durability.Anchoring.ASD
                 IAnchorCase anchorCase = null;
                 // The spacing follows the anchor calculation method, not the overall
                 // CalculationMethod.
-                if (_scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                if (_scenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                     anchorCase = Anchorage.HeadWallParameters.EurocodeCase;
                 else
                 {

@@ -75,7 +75,7 @@ namespace Kernel.Durability.Anchoring.Eccentric
         /// </summary>
         public override AnchorCalculationMethod AnchorCalculationMethod
         {
-            get { return AnchorCalculationMethod.Eurocode; }
+            get { return AnchorCalculationMethod.EC35; }
         }
 
         /// <summary>

@@ -31,9 +31,9 @@ namespace Kernel.Durability.Anchoring.Eccentric
                    walingSfFactor)
         {
             // The plate case enum tells the shared bolt check which side it is verifying.
-            FrontPlateCheck = new EccentricPlateBoltCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, AnchorFixationContext.FrontPlate, EnumCasePlate.FrontPlate, GammaFactors);
+            FrontPlateCheck = new EccentricPlateBoltCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, AnchorFixationContext.FrontPlate, EnumCasePlate.A, GammaFactors);
             // Setting the back plate check makes Valid include it and its swivel check.
-            BackPlateCheck = new EccentricPlateBoltCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, AnchorFixationContext.BackPlate, EnumCasePlate.BackPlate, GammaFactors);
+            BackPlateCheck = new EccentricPlateBoltCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, AnchorFixationContext.BackPlate, EnumCasePlate.B, GammaFactors);
             // Sheet pile check for the bolt variant at the anchor point.
             SheetPileCheck = new EccentricSheetPileBoltAtAnchorPointCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, zTop, GammaFactors);
         }

@@ -53,7 +53,7 @@ namespace Kernel.Durability.Anchoring.Shared
         {
             get
             {
-                if (_durabilityScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                if (_durabilityScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                     return Anchorage.HeadWallParameters.EurocodeCase;
                 return Anchorage.HeadWallParameters.EccentricCase;
             }

@@ -136,7 +136,7 @@ namespace Kernel.Durability.Anchoring.Shared
         /// Rounds up at the given decimals but ignores remainders up to 10^-decimals. Example:
         /// 1.2301 at 2 decimals gives 1.23, while 1.235 gives 1.24.
         /// </summary>
-        public static double RoundUpNumberOfDecimals(double value, int numberOfDecimals)
+        public static double RoundUpNumberOfDecimals(this double value, int numberOfDecimals)
         {
             var mult = Math.Pow(10, numberOfDecimals);
             var periodicity = Math.Pow(10, -numberOfDecimals);
@@ -156,7 +156,7 @@ namespace Kernel.Durability.Anchoring.Shared
         /// <summary>
         /// Both branches truncate, so this always rounds toward zero.
         /// </summary>
-        public static double RoundDownNumberOfDecimals(double value, int numberOfDecimals)
+        public static double RoundDownNumberOfDecimals(this double value, int numberOfDecimals)
         {
             var mult = Math.Pow(10, numberOfDecimals);
             var periodicity = Math.Pow(10, -numberOfDecimals);

@@ -115,7 +115,7 @@ namespace Kernel.Durability.Anchoring.Shared
         {
             // The kind of item check is chosen by AnchorCalculationMethod, while the Needed flags
             // test CalculationMethod.
-            if (Scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+            if (Scenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
             {
                 if (HeadWallAnchorItemsCheckNeeded)
                 {

@@ -156,7 +156,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
                 // and the larger of Da/3 and 2Tf applies; for example Da = 0.09 and Tf = 0.02 give
                 // 0.04.
                 if (SheetSection?.Type == Common.Enums.SheetPileType.ZPile && 
-                    WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case8 &&
+                    WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E &&
                     Anchorage?.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.Anchor && 
                     Anchorage.AnchorContext.FrontPlate != null)
                 {
@@ -165,7 +165,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
                     return System.Math.Max(result, resultTwo);
                 }
                 if (SheetSection?.Type == Common.Enums.SheetPileType.ZPile &&
-                    WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case8 &&
+                    WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E &&
                     Anchorage?.AnchorFixationType == Common.Enums.EccentricDetailsDisplayType.Anchor && 
                     Anchorage.AnchorContext.BackPlate != null)
                 {
@@ -216,18 +216,18 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
         {
             get
             {
-                if (Case == EnumCasePlate.DroiteApuiDroit)
+                if (Case == EnumCasePlate.A)
                     return System.Math.Max(0, Plate.Ha - Plate.DPrime);
-                if (Case == EnumCasePlate.RectangulaireApuiDroit)
+                if (Case == EnumCasePlate.B)
                     return System.Math.Max(0, Plate.Ha);
                 // The plate span is spread over N waling supports; for example Ha = 0.3, D' =
                 // 0.05, N = 2 and S = 0.5 give (0.25 + 2*0.45)/3 ≈ 0.383.
-                if (Case == EnumCasePlate.DroiteApuiOblique)
+                if (Case == EnumCasePlate.C)
                     return System.Math.Max(0, (Plate.Ha - Plate.DPrime + 2 * (Anchorage.HeadWallParameters.EccentricCase.N - 1) * (WallAnchorParameters.WalingContext.S - Plate.DPrime)) / (2 * Anchorage.HeadWallParameters.EccentricCase.N - 1));
-                if (Case == EnumCasePlate.AppuiDroitAucunCoursLie)
+                if (Case == EnumCasePlate.D)
                     return System.Math.Max(0, (Plate.Ha + 2 * (Anchorage.HeadWallParameters.EccentricCase.N - 1) * 
                         WallAnchorParameters.WalingContext.S) / (2 * Anchorage.HeadWallParameters.EccentricCase.N - 1));
-                if (Case == EnumCasePlate.CougierAvecPossibiliteDeDeboitementDeLaPlaque)
+                if (Case == EnumCasePlate.E)
                 {
                     var s = WallAnchorParameters.WalingContext.S;
                     var dsgOrD = 0.5 * (Plate.Nut.Dsg + Plate.D);
@@ -244,7 +244,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
         {
             get
             {
-                if (Case == EnumCasePlate.DroiteApuiDroit || Case == EnumCasePlate.RectangulaireApuiDroit)
+                if (Case == EnumCasePlate.A || Case == EnumCasePlate.B)
                 {
                     if (X <= 0 || GammaFactors.Gamma0 <= 0)
                         return 0;
@@ -252,7 +252,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
                     // cases scale it by N/(2N-1), and the fallback uses 2/3.
                     return ((4 / 3.0) * (Plate.Ba - Plate.D) * X * (System.Math.Sqrt(1 + 3 * System.Math.Pow(Plate.Ta / X, 2)) - 1) * Plate.Fy) / GammaFactors.Gamma0;
                 }
-                if (Case == EnumCasePlate.DroiteApuiOblique || Case == EnumCasePlate.AppuiDroitAucunCoursLie)
+                if (Case == EnumCasePlate.C || Case == EnumCasePlate.D)
                 {
                     if (X <= 0 || GammaFactors.Gamma0 <= 0)
                         return 0;

@@ -36,7 +36,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
 
         public override EnumCasePlate Case
         {
-            get { return EnumCasePlate.StandardCase; }
+            get { return EnumCasePlate.F; }
         }
 
         public override double Fed
@@ -65,7 +65,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
 
         public virtual EnumEurocodeAnchoringCase EurocodeAnchoringCase
         {
-            get { return EnumEurocodeAnchoringCase.B_EccentricAnchorageWithEurocode; }
+            get { return EnumEurocodeAnchoringCase.Double_Case_E_A_E; }
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
 
         public override EnumCasePlate Case
         {
-            get { return EnumCasePlate.Corbel; }
+            get { return EnumCasePlate.E; }
         }
 
         public override double DPrime
@@ -38,7 +38,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
 
         public override EnumEurocodeAnchoringCase EurocodeAnchoringCase
         {
-            get { return EnumEurocodeAnchoringCase.B_EccentricAnchorageWithEurocodeAndSwivel; }
+            get { return EnumEurocodeAnchoringCase.Double_Case_F_A_E; }
         }
     }
 }

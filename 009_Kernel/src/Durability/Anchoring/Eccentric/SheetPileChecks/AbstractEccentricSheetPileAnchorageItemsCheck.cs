@@ -297,7 +297,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.SheetPileChecks
             {
                 // Only class 2 sections take the reduction that allows for supports; every other
                 // class and a missing section use the plain sheet pile factor.
-                return SheetSection != null && SheetSection.Class == 2 ? EnumRw.PalplancheAvecAppuis : EnumRw.Palplanche;
+                return SheetSection != null && SheetSection.Class == 2 ? EnumRw.RwPl : EnumRw.RwEl;
             }
         }
 
@@ -307,7 +307,7 @@ namespace Kernel.Durability.Anchoring.Eccentric.SheetPileChecks
             {
                 // Net section factor depends on the plate hole diameter D; for example D = 0.1
                 // gives 0.92 with supports and 0.87 without.
-                return RwUsed == EnumRw.PalplancheAvecAppuis ? 1 - 0.8 * Plate.D : 1 - 1.3 * Plate.D;
+                return RwUsed == EnumRw.RwPl ? 1 - 0.8 * Plate.D : 1 - 1.3 * Plate.D;
             }
         }
 

@@ -27,7 +27,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
         public virtual EnumEurocodeAnchoringCase EurocodeAnchoringCase => WallAnchorParameters.EurocodeCase.Case;
 
 
-        public override AnchorCalculationMethod AnchorCalculationMethod => AnchorCalculationMethod.Eurocode;
+        public override AnchorCalculationMethod AnchorCalculationMethod => AnchorCalculationMethod.EC35;
 
 
         public IBetaFactors BetaFactors { get; }
@@ -42,7 +42,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
         {
             get
             {
-                if (EurocodeAnchoringCase == EnumEurocodeAnchoringCase.R1Bolt || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.RBolt || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.VBolt || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.VmcBolt)
+                if (EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_C_A_E || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_D_A_E || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_E_A_E || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_F_A_E)
                     return AnchorUtilities.ReactionUlsHorizontalPerAnchor(_durabilityScenario, Anchorage, _durabilityScenario.HeadWall.MainPicker.SheetSection, Anchorage.HeadWallParameters.EurocodeCase) / WallAnchorParameters.EurocodeCase.N;
 
                 return AnchorUtilities.ReactionUlsHorizontalPerAnchor(_durabilityScenario, Anchorage, _durabilityScenario.HeadWall.MainPicker.SheetSection, Anchorage.HeadWallParameters.EurocodeCase);

@@ -50,13 +50,13 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
                 // anchoring case needs its own branch.
                 switch (EurocodeAnchoringCase)
                 {
-                    case  EnumEurocodeAnchoringCase.AnchorStandardUpile:
+                    case  EnumEurocodeAnchoringCase.Case76:
                         PlateCheck = new Case76StandardZUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
-                    case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorSwivelUpile:
+                    case EnumEurocodeAnchoringCase.Case76_Swivel:
                         PlateCheck = new Case76SwivelZUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
-                    case EnumEurocodeAnchoringCase.AnchorStandard:
+                    case EnumEurocodeAnchoringCase.Case74:
                         // A null section or any type other than Z takes the U-pile branch, so an
                         // unknown shape is checked as a U pile.
                         if (sheetSection?.Type == SheetPileType.ZPile)
@@ -64,7 +64,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
                         else
                             PlateCheck = new Case74AnchorStandardUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
-                    case EnumEurocodeAnchoringCase.AnchorSwivel:
+                    case EnumEurocodeAnchoringCase.Case74_Swivel:
                         if (sheetSection?.Type == SheetPileType.ZPile)
                             PlateCheck = new Case74AnchorSwivelZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         else
@@ -72,31 +72,31 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
                         break;
                     // Double standard and double centric standard share one plate check; only the
                     // pile shape picks the class.
-                    case EnumEurocodeAnchoringCase.AnchorDoubleStandard:
-                    case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorStandard:
+                    case EnumEurocodeAnchoringCase.Case75a:
+                    case EnumEurocodeAnchoringCase.Case75b:
                         if (sheetSection?.Type == SheetPileType.ZPile)
                             PlateCheck = new Case75StandardZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         else
                             PlateCheck = new Case75StandardUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
 
                         break;
-                    case EnumEurocodeAnchoringCase.AnchorDoubleSwivel:
-                    case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorSwivel:
+                    case EnumEurocodeAnchoringCase.Case75a_Swivel:
+                    case EnumEurocodeAnchoringCase.Case75b_Swivel:
                         if (sheetSection?.Type == SheetPileType.ZPile)
                             PlateCheck = new Case75SwivelZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         else
                             PlateCheck = new Case75SwivelUpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
-                    case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorStandardZpile:
+                    case EnumEurocodeAnchoringCase.Double_Case_C_A_E:
                         PlateCheck = new Table613AnchorDoubleCentricAnchorStandardZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
-                    case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorSwivelZpile:
+                    case EnumEurocodeAnchoringCase.Double_Case_D_A_E:
                         PlateCheck = new Table614AnchorDoubleCentricAnchorSwivelZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
-                    case EnumEurocodeAnchoringCase.AnchoringWithAnchorPlate:
+                    case EnumEurocodeAnchoringCase.Double_Case_E_A_E:
                         PlateCheck = new EccentricPlateAnchorCheckWithEurocodeData(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
-                    case EnumEurocodeAnchoringCase.AnchoringWithAnchorPlateSwivel:
+                    case EnumEurocodeAnchoringCase.Double_Case_F_A_E:
                         PlateCheck = new EccentricPlateAnchorCheckWithEurocodeDataWithSwivel(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                         break;
 

@@ -28,8 +28,8 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
 
             switch (EurocodeAnchoringCase)
             {
-                case EnumEurocodeAnchoringCase.AnchorStandard:
-                case EnumEurocodeAnchoringCase.AnchorSwivel:
+                case EnumEurocodeAnchoringCase.Case74:
+                case EnumEurocodeAnchoringCase.Case74_Swivel:
                 
                     if (SheetSection.Type == SheetPileType.ZPile)
                     {
@@ -44,12 +44,12 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems
 
                     }
                     break;
-                case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorStandardZpile:
-                case EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorSwivelZpile:
+                case EnumEurocodeAnchoringCase.Double_Case_C_A_E:
+                case EnumEurocodeAnchoringCase.Double_Case_D_A_E:
                 // Both anchor plate cases, with or without swivel, reuse the double centric
                 // standard Z-pile table check, whatever the pile shape.
-                case EnumEurocodeAnchoringCase.AnchoringWithAnchorPlate:
-                case EnumEurocodeAnchoringCase.AnchoringWithAnchorPlateSwivel:
+                case EnumEurocodeAnchoringCase.Double_Case_E_A_E:
+                case EnumEurocodeAnchoringCase.Double_Case_F_A_E:
 
                     PlateCheck = new Table63AnchorDoubleCentricAnchorStandardZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.FrontPlate, GammaFactors);
                     BackPlateCheck = new Table63AnchorDoubleCentricAnchorStandardZpileEurocodePlateCheck(scenario, SheetSection, Anchorage, WallAnchorParameters, AnchorFixationContext, anchorFixationContext.BackPlate, GammaFactors);

@@ -85,7 +85,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
             // or unfavorable nature picks the set.
             double partialFactor;
 
-            if (item.Type == SoilLoadsType.Soil)
+            if (item.Type == SoilLoadsType.Permanent)
             {
                 if (item.Nature == LoadsNature.Favorable)
                 {

@@ -113,7 +113,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
         {
             // The 10000 offset makes the self-weight interval reach well below any realistic pile
             // toe, so every element falls inside it.
-            var deadWeight = new DistributedLoads { Z = wall.Geometry.ZTopSheetPile, Z2 = wall.Geometry.ZTopSheetPile - 10000, Type = SoilLoadsType.Soil };
+            var deadWeight = new DistributedLoads { Z = wall.Geometry.ZTopSheetPile, Z2 = wall.Geometry.ZTopSheetPile - 10000, Type = SoilLoadsType.Permanent };
 
             // The wave and dead-weight cases, and any case where inertial forces are not
             // considered, use the plain weight acting at 90 degrees.
@@ -201,10 +201,10 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
 
             // Both HZM branches read the same mass, so the enclosure type currently makes no
             // difference.
-            if (wall.MainPicker.DataBaseType == DataBaseSerieType.HZMStraighteningTrapezoidal)
+            if (wall.MainPicker.DataBaseType == DataBaseSerieType.HZM_AZ)
             {
-                if (wall.MainPicker.HzmSolution == HzmSolutionType.EnclosurePII ||
-                    wall.MainPicker.HzmSolution == HzmSolutionType.EnclosurePI)
+                if (wall.MainPicker.HzmSolution == HzmSolutionType.KingPile ||
+                    wall.MainPicker.HzmSolution == HzmSolutionType.Shaft)
                 {
                     weight = wall.MainPicker.HzmAzCombination.Mass;
                 }

@@ -30,7 +30,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
                 {
                     var partialFactor = 0.0;
 
-                    if (item.Type == SoilLoadsType.Soil)
+                    if (item.Type == SoilLoadsType.Permanent)
                     {
                         if (item.Nature == LoadsNature.Favorable)
                         {

@@ -88,13 +88,13 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
 
                     // For Z piles in cases 2a and 2b the factor is a literal 0.8, so an override
                     // of kBaMin does not apply here.
-                    if ((new[] { EnumEurocodeAnchoringCase.AnchoringCase2a, EnumEurocodeAnchoringCase.AnchoringCase2b }).Contains(EurocodeAnchoringCase)) { return 0.8 * SheetSection.Bf; }
-                    if ((new[] { EnumEurocodeAnchoringCase.AnchoringCase3a, EnumEurocodeAnchoringCase.AnchoringCase3b }).Contains(EurocodeAnchoringCase)) { return SheetSection.Bf + 2 * SheetSection.R0; }
+                    if ((new[] { EnumEurocodeAnchoringCase.Case74, EnumEurocodeAnchoringCase.Case74_Swivel }).Contains(EurocodeAnchoringCase)) { return 0.8 * SheetSection.Bf; }
+                    if ((new[] { EnumEurocodeAnchoringCase.Case75a, EnumEurocodeAnchoringCase.Case75b }).Contains(EurocodeAnchoringCase)) { return SheetSection.Bf + 2 * SheetSection.R0; }
                 }
 
                 // For other pile types in cases 3a and 3b the larger of the two rules applies.
                 // With Bf 0.3 and R0 0.01 this gives max(0.24, 0.32) = 0.32.
-                if (EurocodeAnchoringCase == EnumEurocodeAnchoringCase.AnchoringCase3a || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.AnchoringCase3b)
+                if (EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b)
                 {
                     return Math.Max(kBaMin * SheetSection.Bf, SheetSection.Bf + 2 * SheetSection.R0);
                 }
@@ -117,7 +117,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
                 // The front plate and back plate branches return the same value. The first plate
                 // that exists decides the result, and both branches use Plate.Da in place of the
                 // fixation diameter.
-                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.RapidBracingDoubleCentric) 
+                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E) 
                 {
                     if (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.FrontPlate != null)
                     {
@@ -126,7 +126,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
                         return Math.Max(a, b);
                     }
                 }
-                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.RapidBracingDoubleCentric)
+                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E)
                 {
                     if (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.BackPlate != null)
                     {
@@ -157,7 +157,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
             {
                 if (SheetSection.Type == SheetPileType.ZPile)
                 {
-                    if ((new[] { EnumEurocodeAnchoringCase.AnchoringCase2a, EnumEurocodeAnchoringCase.AnchoringCase2b }).Contains(EurocodeAnchoringCase))
+                    if ((new[] { EnumEurocodeAnchoringCase.Case74, EnumEurocodeAnchoringCase.Case74_Swivel }).Contains(EurocodeAnchoringCase))
                     {
                         return 1.5 * Plate.Ba;
                     }
@@ -178,7 +178,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
             {
                 // This reads FrontPlate.Equals when the square type is selected, so FrontPlate
                 // must be set whenever that branch is reached.
-                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.BasicCentric && (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Bolt||(Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.FrontPlate.Equals(Plate))))
+                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case74 && (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Bolt||(Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.FrontPlate.Equals(Plate))))
                     
                     return SheetSection.C_Plate;
                 if (AnchorFixationContext.AnchorFixation == null)
@@ -271,7 +271,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
             var kBafBf10a = 10 * baP1;
             var kBafBf3 = ZpileF + 2 * baP1;
             var kBafBf3_2 = SheetSection.Bf + 2 * SheetSection.R0;
-            if (eurocodeAnchoringCase == EnumEurocodeAnchoringCase.AnchoringCase3a || eurocodeAnchoringCase == EnumEurocodeAnchoringCase.AnchoringCase3b)
+            if (eurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a || eurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b)
             {
                 // Takes the largest candidate and rounds up to whole millimetres, so the
                 // suggestion never falls below any of the candidate limits.
@@ -294,7 +294,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
             var kBafBf10a = 10 * baP2;
             var kBafBf3 = ZpileF + 2 * baP2;
             var kBafBf3_2 = SheetSection.Bf + 2 * SheetSection.R0;
-            if (eurocodeAnchoringCase == EnumEurocodeAnchoringCase.AnchoringCase3a || eurocodeAnchoringCase == EnumEurocodeAnchoringCase.AnchoringCase3b)
+            if (eurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a || eurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b)
             {
                 return (Math.Max(kBafBf10a, Math.Max(kBafBf3, kBafBf3_2))).RoundUpNumberOfDecimals(3);
             }

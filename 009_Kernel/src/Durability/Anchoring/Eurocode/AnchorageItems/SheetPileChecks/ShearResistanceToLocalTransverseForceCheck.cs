@@ -36,7 +36,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.SheetPileChecks
 
 
             var n = 0.0;
-            if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+            if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 n = anchorage.HeadWallParameters.EurocodeCase.N;
             else
                 n = anchorage.HeadWallParameters.EccentricCase.N;
@@ -324,16 +324,16 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.SheetPileChecks
             {
                 var covering = 0.0;
 
-                if (WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorStandard  || 
-                    WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorSwivel)
+                if (WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b  || 
+                    WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b_Swivel)
                 {
                     covering = Plate?.Nut?.Dsg ?? 0;
                     var ta = Plate?.Ta ?? 0;
 
                     return 2 * ta + covering;
                 }
-                else if (WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.AnchorStandardUpile ||
-                   WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.AnchorDoubleCentricAnchorSwivelUpile)
+                else if (WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76 ||
+                   WallAnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76_Swivel)
                 {
                     var s = WalingContext?.Waling?.SPrime?? 0;
                     var sect = SheetSection?.Sec ?? 0;

@@ -170,7 +170,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
         /// </returns>
         private ISoilLayer GetEmptySoilLayerOnlyForExcavationUpFirstSoilLayer()
         {
-            var soilLayer = new SoilLayer { SeismicBehaviour = SeismicBehaviorType.Coef };
+            var soilLayer = new SoilLayer { SeismicBehaviour = SeismicBehaviorType.Drained };
 
             // if there's a -referential altimetry between the excavation level and the water level the HRefTop value will be the one of the water level
             soilLayer.HRefTop = _hydraulicCondition.Zw > _sideWallProperties.Soil.GroundLevel.Z0 ? _hydraulicCondition.Zw : _sideWallProperties.Soil.GroundLevel.Z0;
@@ -179,7 +179,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
             // The bottom reference is the first real layer's HRefBottom only when the water is
             // above the excavation and that layer uses Coef; otherwise it is the excavation level.
-            soilLayer.HRefBottom = _hydraulicCondition.Zw > _sideWallProperties.Soil.GroundLevel.Z0 && _sideWallProperties.Soil.SoilLayers[realFirstSoilLayerIndex].SeismicBehaviour == SeismicBehaviorType.Coef
+            soilLayer.HRefBottom = _hydraulicCondition.Zw > _sideWallProperties.Soil.GroundLevel.Z0 && _sideWallProperties.Soil.SoilLayers[realFirstSoilLayerIndex].SeismicBehaviour == SeismicBehaviorType.Drained
                                         ? _sideWallProperties.Soil.SoilLayers[realFirstSoilLayerIndex].HRefBottom
                                         : _sideWallProperties.Soil.GroundLevel.Z0;
 
@@ -279,14 +279,14 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                     case SideType.FrontSide:
                         // The increment applies where the layer uses Coef or where the element is
                         // above the ground level.
-                        if (_sideWallProperties.IsWestergaardActive && (soilLayer.SeismicBehaviour == SeismicBehaviorType.Coef || IsThisElementUpwardsNGL(level)))
+                        if (_sideWallProperties.IsWestergaardActive && (soilLayer.SeismicBehaviour == SeismicBehaviorType.Drained || IsThisElementUpwardsNGL(level)))
                         {
                             deltaWaterPressureWestergaard = GetWastergaardDeltaWaperPressure(level, soilLayer);
                         }
 
                         break;
                     case SideType.BackSide:
-                        if (_sideWallProperties.IsWestergaardActive && (soilLayer.SeismicBehaviour == SeismicBehaviorType.Coef || IsThisElementUpwardsNGL(level)))
+                        if (_sideWallProperties.IsWestergaardActive && (soilLayer.SeismicBehaviour == SeismicBehaviorType.Drained || IsThisElementUpwardsNGL(level)))
                         {
                             deltaWaterPressureWestergaard = GetWastergaardDeltaWaperPressure(level, soilLayer);
                         }

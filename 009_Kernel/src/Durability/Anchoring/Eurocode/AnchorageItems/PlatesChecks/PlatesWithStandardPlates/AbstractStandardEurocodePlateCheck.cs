@@ -55,11 +55,11 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
                 // For a steel pile in case 61, the back plate of a bolt uses its own width Ba
                 // instead of FlexuralWidth. The comparison Plate ==
                 // Anchorage.BoltContext.BackPlate dereferences BoltContext without a null check.
-                if (SheetSection?.Type == SheetPileType.ZPile && EurocodeAnchoringCase == EnumEurocodeAnchoringCase.EnumCase61 && IsBolt && Plate == Anchorage.BoltContext.BackPlate)
+                if (SheetSection?.Type == SheetPileType.ZPile && EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74 && IsBolt && Plate == Anchorage.BoltContext.BackPlate)
                 {
                     x = Anchorage?.BoltContext?.BackPlate?.Ba ?? 0.0;
                 }
-                else if (SheetSection?.Type == SheetPileType.ZPile && EurocodeAnchoringCase == EnumEurocodeAnchoringCase.EnumCase75 && !IsBolt)
+                else if (SheetSection?.Type == SheetPileType.ZPile && EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b && !IsBolt)
                 {
                     // In case 75, a plate that is neither the bolt's front plate nor its back
                     // plate uses its own width Ba.

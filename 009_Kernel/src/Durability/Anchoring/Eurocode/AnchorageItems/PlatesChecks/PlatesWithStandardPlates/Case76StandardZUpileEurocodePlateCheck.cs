@@ -90,11 +90,11 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Como el límite elástico de la chapa depende del espesor que le calculemos, tenemos que buscar el Fy que sea consistente
             // con el espesor del plate, para ello uso iteraciones.
             //
-            TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy());
+            TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(0.0));
 
             // Only one correction pass is made. If Fy at the new thickness differs from the
             // default Fy, the thickness is recomputed once with it and is not checked again.
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy()) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
                 TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(TaSuggested));
 
             // The 0.01225 threshold applies only to Z piles. It runs after the thickness is set,

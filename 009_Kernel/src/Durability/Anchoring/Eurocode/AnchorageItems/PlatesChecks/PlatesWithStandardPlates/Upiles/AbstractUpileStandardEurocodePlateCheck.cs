@@ -51,7 +51,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Only C4 and C5 raise the suggested width to the threshold; other cases keep BaMin.
             // Rounding up to three decimals keeps the suggestion at or above the governing
             // minimum.
-            BaSuggested = EurocodeAnchoringCase == EnumEurocodeAnchoringCase.C4 || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.C5 ? AnchorUtilities.RoundUpNumberOfDecimals(Math.Max(BaMin, threshold), 3) : AnchorUtilities.RoundUpNumberOfDecimals(BaMin, 3);
+            BaSuggested = EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? AnchorUtilities.RoundUpNumberOfDecimals(Math.Max(BaMin, threshold), 3) : AnchorUtilities.RoundUpNumberOfDecimals(BaMin, 3);
 
             // The waling check supplies SMin, which sets the second lower bound on plate height.
             WalingCheck walingCheck = new WalingCheck(_durabilityScenario, WallAnchorParameters.WalingContext, Anchorage, SheetSection);
@@ -70,7 +70,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             {
                 // Same C4/C5 threshold rule as for the first width, now applied to two thirds of
                 // the height.
-                BaSuggested = EurocodeAnchoringCase == EnumEurocodeAnchoringCase.C4 || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.C5 ? AnchorUtilities.RoundUpNumberOfDecimals(Math.Max(2.0 / 3.0 * HaSuggested, threshold), 3) : AnchorUtilities.RoundUpNumberOfDecimals(2.0 / 3.0 * HaSuggested, 3);
+                BaSuggested = EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? AnchorUtilities.RoundUpNumberOfDecimals(Math.Max(2.0 / 3.0 * HaSuggested, threshold), 3) : AnchorUtilities.RoundUpNumberOfDecimals(2.0 / 3.0 * HaSuggested, 3);
             }
 
             // First pass uses the yield strength for zero thickness, because the thickness is not

@@ -27,7 +27,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
         /// </summary>
         public override double kBaMin
         {                            
-            get { return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.C4 || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.C5 ? 1 : 0.8; }
+            get { return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? 1 : 0.8; }
         }       
 
         public override double FlexuralWidth

@@ -45,10 +45,10 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Como el límite elástico de la chapa depende del espesor que le calculemos, tenemos que buscar el Fy que sea consistente
             // con el espesor del plate, para ello uso iteraciones.
             //
-            TaSuggested = CalculateSuggestedValues_Zpiles_Method01_TaSuggestedCalculation(width, Plate.SteelGrade.GetFy());
+            TaSuggested = CalculateSuggestedValues_Zpiles_Method01_TaSuggestedCalculation(width, Plate.SteelGrade.GetFy(0.0));
 
             // Only one Fy correction pass is made; the second result is not checked again.
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy()) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
                 TaSuggested = CalculateSuggestedValues_Zpiles_Method01_TaSuggestedCalculation(width, Plate.SteelGrade.GetFy(TaSuggested));
 
             //
@@ -114,9 +114,9 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Como el límite elástico de la chapa depende del espesor que le calculemos, tenemos que buscar el Fy que sea consistente
             // con el espesor del plate, para ello uso iteraciones.
             //
-            TaSuggested = CalculateSuggestedValues_Zpiles_Method02TaSuggestedCalculation(WidthG, WidthS, Plate.SteelGrade.GetFy());
+            TaSuggested = CalculateSuggestedValues_Zpiles_Method02TaSuggestedCalculation(WidthG, WidthS, Plate.SteelGrade.GetFy(0.0));
 
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy()) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
                 TaSuggested = CalculateSuggestedValues_Zpiles_Method02TaSuggestedCalculation(WidthG, WidthS, Plate.SteelGrade.GetFy(TaSuggested));
 
             //

@@ -26,7 +26,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             get
             {
                 // Only T114_d2 and T117_d2 use the full factor 1.0; every other case uses 0.8.
-                return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.T114_d2 || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.T117_d2 ? 1.0 :
+                return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? 1.0 :
                         0.8;
             }
         }

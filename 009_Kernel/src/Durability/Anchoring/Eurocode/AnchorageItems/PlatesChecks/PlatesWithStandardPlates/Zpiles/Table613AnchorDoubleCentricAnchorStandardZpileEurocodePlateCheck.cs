@@ -2,7 +2,6 @@ using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Shared;
 using Business.Shared.Interface;
-using DurabilityAnchorUtilities = Kernel.Durability.Anchoring.Shared.AnchorUtilities;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesZpiles;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates;
 

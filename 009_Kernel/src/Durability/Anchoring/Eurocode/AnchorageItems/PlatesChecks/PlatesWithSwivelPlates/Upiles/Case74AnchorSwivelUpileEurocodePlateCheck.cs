@@ -138,8 +138,8 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             {
                 switch (EurocodeAnchoringCase)
                 {
-                    case EnumEurocodeAnchoringCase.EnumCase75:
-                    case EnumEurocodeAnchoringCase.EnumCase76:
+                    case EnumEurocodeAnchoringCase.Case75b_Swivel:
+                    case EnumEurocodeAnchoringCase.Case76_Swivel:
                         return 1.0;
                     default:
                         return 0.8;
@@ -166,7 +166,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // width floor only in cases 75 and 76.
             double BspMax = SheetSection.Bf + 2 * SheetSection.R0;
 
-            BaSuggested = EurocodeAnchoringCase == EnumEurocodeAnchoringCase.EnumCase75 || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.EnumCase76 ? AnchorUtilities.RoundUpNumberOfDecimals(Math.Max(BaMin, BspMax), 3) : AnchorUtilities.RoundUpNumberOfDecimals(BaMin, 3);
+            BaSuggested = EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b_Swivel || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76_Swivel ? AnchorUtilities.RoundUpNumberOfDecimals(Math.Max(BaMin, BspMax), 3) : AnchorUtilities.RoundUpNumberOfDecimals(BaMin, 3);
             HaSuggested = AnchorUtilities.RoundDownNumberOfDecimals(1.5 * BaSuggested, 3);
 
             TaSuggested = CalculateSuggestedValuesTaSuggestedValues(Plate.SteelGrade.GetFy(0.0));

@@ -39,8 +39,8 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
                 // Cases 75 and 76 need the full minimum width; all other cases accept 0.8 of it.
                 switch (EurocodeAnchoringCase)
                 {
-                    case EnumEurocodeAnchoringCase.EnumCase75:
-                    case EnumEurocodeAnchoringCase.EnumCase76:
+                    case EnumEurocodeAnchoringCase.Case75b_Swivel:
+                    case EnumEurocodeAnchoringCase.Case76_Swivel:
                         return 1.0;
                     default:
                         return 0.8;
