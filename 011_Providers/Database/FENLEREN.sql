@@ -2,7 +2,7 @@
 -- Section values from published steel sheet pile section tables (per metre of wall: A in cm2/m,
 -- Ix in cm4/m, Wx,el and Wx,pl in cm3/m; Weight in kg/m2; dimensions in mm). Columns A1..A7, Ix1..Ix7,
 -- Wx,el1..7 and Wx,pl1..7 hold the section after 1 to 7 mm of thickness loss, reduced in proportion
--- to the remaining mean thickness (Wx,el = Ix / (h/2) throughout).
+-- to the remaining mean thickness (Wx,el = Ix / (h/2)).
 
 CREATE TABLE [Texts] (
   [id_text] INTEGER,
@@ -272,10 +272,10 @@ CREATE TABLE [HzmAzCombinations] (
   [Wx,el0] REAL,
   [Weight] REAL
 );
-INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('KingPile', 'HZ 880M A', 'AZ 18-700', 'HZ 880M A - 12 / AZ 18-700', 1, 1.79, 236510, 5050, 414);
-INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('KingPile', 'HZ 880M B', 'AZ 18-700', 'HZ 880M B - 12 / AZ 18-700', 2, 1.79, 259840, 5540, 440);
-INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('KingPile', 'HZ 1080M A', 'AZ 26-700', 'HZ 1080M A - 12 / AZ 26-700', 3, 1.79, 410530, 7320, 492);
-INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('Shaft', 'HZ 880M A', '', 'HZ 880M A - 24', 4, 1.46, 385620, 8320, 495);
+INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('KingPile', 'HZ 880M A', 'AZ 18-700', 'HZ 880M A - 12 / AZ 18-700', 1, 1.79, 236510, 5692, 236);
+INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('KingPile', 'HZ 880M B', 'AZ 18-700', 'HZ 880M B - 12 / AZ 18-700', 2, 1.79, 259840, 6224, 254);
+INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('KingPile', 'HZ 1080M A', 'AZ 26-700', 'HZ 1080M A - 12 / AZ 26-700', 3, 1.79, 410530, 7638, 301);
+INSERT INTO [HzmAzCombinations] ([HzmSolution], [KingPile], [InfillSheet], [Wall], [Order], [Bsyst], [Ix0], [Wx,el0], [Weight]) VALUES ('Shaft', 'HZ 880M A', '', 'HZ 880M A - 24', 4, 1.46, 385620, 9281, 372);
 
 CREATE TABLE [Anchors] (
   [nID] INTEGER,
@@ -292,12 +292,16 @@ CREATE TABLE [Anchors] (
   [C] REAL,
   [E] REAL
 );
-INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (1, 'ASDO 500 M42', 42, 42, 35, 1121, 962, 500, 660, 0.55, 2, 25, 34);
-INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (2, 'ASDO 500 M48', 48, 48, 40, 1473, 1257, 500, 660, 0.55, 2, 29, 38);
-INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (3, 'ASDO 500 M56', 56, 56, 48, 2030, 1810, 500, 660, 0.55, 2, 34, 45);
-INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (4, 'ASDO 500 M64', 64, 64, 55, 2676, 2376, 500, 660, 0.55, 2, 38, 51);
-INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (5, 'GEWI 500 M50', 50, 50, 50, 1963, 1963, 500, 550, 0.55, 2, 30, 40);
-INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (6, 'TORREVAN 355 M45', 45, 45, 45, 1306, 1590, 355, 510, 0.6, 2, 27, 36);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (1, 'ASDO 500 M42', 42, 42, 35, 1121, 962, 500, 660, 0.6, 2, 25, 34);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (2, 'ASDO 500 M48', 48, 48, 40, 1473, 1257, 500, 660, 0.6, 2, 29, 38);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (3, 'ASDO 500 M56', 56, 56, 48, 2030, 1810, 500, 660, 0.9, 2, 34, 45);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (4, 'ASDO 500 M64', 64, 64, 55, 2676, 2376, 500, 660, 0.9, 2, 38, 51);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (5, 'GEWI 500 D28', 28, 28, 28, 616, 616, 500, 550, 0.6, 2, 17, 22);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (6, 'GEWI 500 D32', 32, 32, 32, 804, 804, 500, 550, 0.6, 2, 19, 26);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (7, 'GEWI 500 D40', 40, 40, 40, 1257, 1257, 500, 550, 0.6, 2, 24, 32);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (8, 'GEWI 500 D50', 50, 50, 50, 1963, 1963, 500, 550, 0.9, 2, 30, 40);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (9, 'GEWI 500 D63.5', 63.5, 63.5, 63.5, 3167, 3167, 500, 550, 0.9, 2, 38, 51);
+INSERT INTO [Anchors] ([nID], [Anchor Code], [dA], [Nominal Upset thread diameter], [Optimum Shaft diameter], [Thread tensile stress area], [Shaft gross area], [fy], [fua], [kt], [x'], [C], [E]) VALUES (10, 'TORREVAN 355 M45', 45, 45, 45, 1306, 1590, 355, 510, NULL, 2, 27, 36);
 
 CREATE TABLE [Nuts] (
   [Anchor Code] TEXT,
@@ -305,15 +309,20 @@ CREATE TABLE [Nuts] (
   [dsg] REAL,
   [e] REAL
 );
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M42', 42, 65, 71.3);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M48', 48, 75, 82.6);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M56', 56, 85, 93.6);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M64', 64, 95, 104.9);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('GEWI 500 M50', 50, 80, 88.2);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('TORREVAN 355 M45', 45, 70, 76.95);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('M24', 24, 36, 39.55);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('M30', 30, 46, 50.85);
-INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('M36', 36, 55, 60.79);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M42', 42, 65, 75.06);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M48', 48, 75, 86.6);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M56', 56, 85, 98.15);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('ASDO 500 M64', 64, 95, 109.7);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('GEWI 500 D28', 28, 50, 57.74);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('GEWI 500 D32', 32, 55, 63.51);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('GEWI 500 D40', 40, 65, 75.06);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('GEWI 500 D50', 50, 80, 92.38);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('GEWI 500 D63.5', 63.5, 100, 115.47);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('TORREVAN 355 M45', 45, 70, 80.83);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('M24', 24, 36, 41.57);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('M30', 30, 46, 53.12);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('M36', 36, 55, 63.51);
+INSERT INTO [Nuts] ([Anchor Code], [dA], [dsg], [e]) VALUES ('M42', 42, 65, 75.06);
 
 CREATE TABLE [Bolt] (
   [ID] INTEGER,
@@ -344,7 +353,11 @@ INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (42,
 INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (48, 54, 160, 160, 35, 70);
 INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (56, 62, 180, 180, 40, 80);
 INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (64, 70, 200, 200, 45, 90);
+INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (28, 34, 100, 100, 20, 45);
+INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (32, 38, 110, 110, 25, 50);
+INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (40, 46, 130, 130, 30, 60);
 INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (50, 56, 170, 170, 35, 75);
+INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (63.5, 70, 200, 200, 45, 90);
 INSERT INTO [Swivel Plate] ([dA], [dsp], [bsp], [hsp], [tsp], [wsp]) VALUES (45, 51, 150, 150, 30, 65);
 
 CREATE TABLE [Table 6 Ancrage Excentrique] (
@@ -360,16 +373,19 @@ CREATE TABLE [Table 6 Ancrage Excentrique] (
   [tsp] REAL,
   [wsp] REAL
 );
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (42, 65, 71.3, 48, 52, 48, 56, 140, 140, 30, 60);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (48, 75, 82.6, 54, 58, 54, 62, 160, 160, 35, 70);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (56, 85, 93.6, 62, 66, 62, 70, 180, 180, 40, 80);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (64, 95, 104.9, 70, 74, 70, 78, 200, 200, 45, 90);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (50, 80, 88.2, 56, 60, 56, 64, 170, 170, 35, 75);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (45, 70, 76.95, 51, 55, 51, 59, 150, 150, 30, 65);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (24, 36, 39.55, 27, 31, 30, 38, 90, 90, 20, 40);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (30, 46, 50.85, 33, 37, 36, 44, 110, 110, 25, 50);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (36, 55, 60.79, 39, 43, 42, 50, 120, 120, 25, 55);
-INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (42, 65, 71.3, 45, 49, 48, 56, 140, 140, 30, 60);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (42, 65, 75.06, 48, 52, 48, 56, 140, 140, 30, 60);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (48, 75, 86.6, 54, 58, 54, 62, 160, 160, 35, 70);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (56, 85, 98.15, 62, 66, 62, 70, 180, 180, 40, 80);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (64, 95, 109.7, 70, 74, 70, 78, 200, 200, 45, 90);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (28, 50, 57.74, 34, 38, 34, 42, 100, 100, 20, 45);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (32, 55, 63.51, 38, 42, 38, 46, 110, 110, 25, 50);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (40, 65, 75.06, 46, 50, 46, 54, 130, 130, 30, 60);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (50, 80, 92.38, 56, 60, 56, 64, 170, 170, 35, 75);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (63.5, 100, 115.47, 69.5, 73.5, 70, 78, 200, 200, 45, 90);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (45, 70, 80.83, 51, 55, 51, 59, 150, 150, 30, 65);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (24, 36, 41.57, 30, 34, 30, 38, 90, 90, 20, 40);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (30, 46, 53.12, 36, 40, 36, 44, 110, 110, 25, 50);
+INSERT INTO [Table 6 Ancrage Excentrique] ([dA], [dSG], [e], [d (Plate sans Swivel plate)], [d' (sans SP)], [dSP], [d (Plate avec SP)], [bsp], [hsp], [tsp], [wsp]) VALUES (36, 55, 63.51, 42, 46, 42, 50, 120, 120, 25, 55);
 
 CREATE TABLE [Waling] (
   [Designation] TEXT,
@@ -460,9 +476,11 @@ CREATE TABLE [Eurocode_7_1_Factors] (
   [GammaAnc] REAL,
   [GammaKrz] REAL
 );
-INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('A1M1R1', 1.35, 1, 1, 1.35, 1, 1.35, 1, 1.35, 0, 1.5, 1, 1.35, 0, 1.5, 1, 1, 1, 1, 1.1, 1.1);
-INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('A1M2R1', 1.35, 1, 1, 1.35, 1, 1.35, 1, 1.35, 0, 1.5, 1, 1.35, 0, 1.5, 1.25, 1.25, 1, 1.4, 1.1, 1.1);
-INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('A2M1R1', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1.3, 1, 1, 0, 1.3, 1, 1, 1, 1, 1.1, 1.1);
+INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('DraleliaPiles', 1.35, 1, 1, 1.35, 1, 1.35, 1, 1.35, 0, 1.5, 1, 1.35, 0, 1.5, 1, 1, 1, 1, 1.1, 1.1);
+INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('Generiques', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1.3, 1, 1, 0, 1.3, 1.25, 1.25, 1, 1.4, 1.1, 1.1);
+INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('FacteurImportantEnCoupure', 1.35, 1, 1.4, 1.35, 1, 1.35, 1, 1.35, 0, 1.5, 1, 1.35, 0, 1.5, 1, 1, 1, 1, 1.1, 1.1);
+INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('NationalAnnex', 1.35, 1, 1.4, 1.35, 1, 1.35, 1, 1.35, 0, 1.5, 1, 1.35, 0, 1.5, 1, 1, 1, 1, 1.1, 1.1);
+INSERT INTO [Eurocode_7_1_Factors] ([ApproachName], [GammaPa], [GammaPaStb], [GammaPb], [GammaPwDst], [GammaPwStb], [GammaW], [GammaLoadsSoilGFavorable], [GammaLoadsSoilGUnFavorable], [GammaLoadsSoilQFavorable], [GammaLoadsSoilQUnFavorable], [GammaLoadsWallGFavorable], [GammaLoadsWallGUnFavorable], [GammaLoadsWallQFavorable], [GammaLoadsWallQUnFavorable], [DrainedGammaPhi], [DrainedGammaC], [UndrainedGammaPhi], [UndrainedGammaC], [GammaAnc], [GammaKrz]) VALUES ('CPT', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1.3, 1, 1.35, 0, 1.5, 1.25, 1.25, 1, 1.4, 1.1, 1.1);
 
 CREATE TABLE [Soil] (
   [SoilName] TEXT,
@@ -479,11 +497,10 @@ CREATE TABLE [Soil] (
   [KpGamma] REAL,
   [Kpc] REAL
 );
-INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Loose sand', 17, 16, 9, 0, 30, 0.6667, 0.3, 1.1, 0.3, -0.6667, 4.98, 4.47);
-INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Medium dense sand', 18, 17, 10, 0, 32.5, 0.6667, 0.27, 1.04, 0.27, -0.6667, 6.18, 4.97);
-INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Dense sand and gravel', 19, 18, 11, 0, 35, 0.6667, 0.24, 0.98, 0.24, -0.6667, 7.85, 5.6);
-INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Stiff clay', 20, 18, 10, 10, 25, 0.6667, 0.37, 1.22, 0.2, -0.6667, 3.48, 3.73);
-INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Soft clay', 17, 15, 7, 5, 20, 0.5, 0.44, 1.33, 0.2, -0.5, 2.51, 3.16);
+INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Loose sand', 17, 16, 9, 0, 30, 0.667, 0.279, 1.238, 0.2, -0.667, 5.739, 6.293);
+INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Dense sand and gravel', 19, 18, 11, 0, 35, 0.667, 0.224, 1.101, 0.2, -0.667, 9.152, 7.871);
+INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Silty sand', 18, 17, 10, 2, 25, 0.667, 0.346, 1.388, 0.2, -0.667, 3.909, 5.175);
+INSERT INTO [Soil] ([SoilName], [Gamma], [GammaD], [GammaPrime], [C], [Phi], [DeltaA/PhiPrime], [KaGamma], [Kac], [KaGammaMin], [DeltaP/PhiPrime], [KpGamma], [Kpc]) VALUES ('Stiff clay', 20, 18, 10, 10, 20, 0.667, 0.426, 1.554, 0.2, -0.667, 2.811, 4.348);
 
 CREATE TABLE [EPD] (
   [Id] INTEGER,
@@ -560,7 +577,7 @@ CREATE TABLE [Boundaries] (
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('BetaB', 0.5, 1, 1, 0.5, 1, 1);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('BetaD', 0.5, 1, 1, 0.5, 1, 1);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Gamma0', 1, 1.5, 1, 1, 1.5, 1);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Gamma1', 1, 1.5, 1.1, 1, 1.5, 1.1);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Gamma1', 1, 1.5, 1, 1, 1.5, 1);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Gamma2', 1, 1.5, 1.25, 1, 1.5, 1.25);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaMtSer', 1, 1.5, 1.1, 1, 1.5, 1.1);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaMtser', 1, 1.5, 1.1, 1, 1.5, 1.1);
@@ -574,47 +591,86 @@ INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetr
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('IMin', 0, 500000, 0, 0, 12012.55, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DiameterFilter', 0, 100, 0, 0, 3.937008, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('FyFilter', 0, 700, 0, 0, 101.5266, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Ly', 0, 30, 0, 0, 1.181102, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Tf', 0, 30, 0, 0, 1.181102, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Tw', 0, 30, 0, 0, 1.181102, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('FilterDiameter', 0, 100, 0, 0, 3.937008, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('BucklingLength', 0, 100, 10, 0, 328.084, 32.8084);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('MEd', -10000, 10000, 0, -2248.09, 2248.09, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('NEd', -10000, 10000, 0, -685.218, 685.218, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('VEd', -10000, 10000, 0, -685.218, 685.218, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('ElasticModulus', 100000, 250000, 210000, 14503.8, 36259.5, 30457.98);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Fy', 200, 700, 355, 29.0076, 101.5266, 51.48849);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('FySwivel', 200, 700, 355, 29.0076, 101.5266, 51.48849);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Ks', 0.1, 1, 0.6, 0.1, 1, 0.6);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Kt', 0.5, 1, 0.55, 0.5, 1, 0.55);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('CalculationStep', 0.01, 1, 0.1, 0.032808, 3.28084, 0.328084);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DistanceBetweenWalls', 1, 100, 15, 3.28084, 328.084, 49.2126);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('HzmAzRatio', 0, 10, 1, 0, 10, 1);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('WallLambda', 0, 1, 0.1, 0, 1, 0.1);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('SeismicKh', 0, 1, 0, 0, 1, 0);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('SeismicKv', -1, 1, 0, -1, 1, 0);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Phi', 0, 50, 30, 0, 50, 30);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('C', 0, 500, 0, 0, 10442.7, 0);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Gamma', 10, 25, 18, 63.6588, 159.147, 114.58584);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaD', 10, 25, 17, 63.6588, 159.147, 108.21996);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaPrime', 0, 15, 10, 0, 95.4882, 63.6588);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('PileZDefinition', -1000, 1000, 0, -3280.84, 3280.84, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Z', -1000, 1000, 0, -3280.84, 3280.84, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('ZTopSheetPile', -1000, 1000, 0, -3280.84, 3280.84, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('ZAnchor', -1000, 1000, -1.5, -3280.84, 3280.84, -4.92126);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('ZWater', -1000, 1000, 0, -3280.84, 3280.84, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('MaxZW', 0, 20, 5, 0, 65.6168, 16.4042);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('LSsp', 1, 50, 15, 3.28084, 164.042, 49.2126);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('LWall', 1, 10000, 100, 3.28084, 32808.4, 328.084);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('EPDTimeOfUse', 1, 200, 50, 1, 200, 50);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('TimesSSPUsed', 1, 10, 1, 1, 10, 1);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('MaxZW', 0, 20, 5, 0, 65.6168, 16.4042);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('WalingSf', 1, 3, 1.5, 1, 3, 1.5);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('AnchorMaximumAccidentalBendingMomentPct', 0, 100, 25, 0, 100, 25);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Swivel_Lmin', 0, 500, 100, 0, 19.685039, 3.937008);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Swivel_Twall', 0, 100, 20, 0, 3.937008, 0.787402);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('LContour', 0, 50, 0, 0, 164.042, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('HzmAzRatio', 0, 10, 1, 0, 10, 1);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Nut', 0, 2000, NULL, 0, 78.740157, NULL);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Plate', 0, 2000, NULL, 0, 78.740157, NULL);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Ks', 0.1, 1, 0.6, 0.1, 1, 0.6);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Kt', 0.5, 1, 0.55, 0.5, 1, 0.55);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Rsls', 1, 3, 1.5, 1, 3, 1.5);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Ruls', 1, 3, 1.5, 1, 3, 1.5);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('SfAsdoThread', 1, 3, 1.5, 1, 3, 1.5);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('SfAsdoShaft', 1, 3, 1.5, 1, 3, 1.5);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('SfTorrevanNetArea', 1, 3, 1.5, 1, 3, 1.5);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('WalingSf', 1, 3, 1.5, 1, 3, 1.5);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('MaxSlsReaction', 0, 10000, 0, 0, 685.218, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('MaxUlsReaction', 0, 10000, 0, 0, 685.218, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Swivel_Lmin', 0, 500, 100, 0, 19.685039, 3.937008);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Swivel_Twall', 0, 100, 20, 0, 3.937008, 0.787402);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('EPDTimeOfUse', 1, 200, 50, 1, 200, 50);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('TimesSSPUsed', 1, 10, 1, 1, 10, 1);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('CalculationStep', 0.01, 1, 0.1, 0.032808, 3.28084, 0.328084);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('ClassicalSf', 1, 3, 1.5, 1, 3, 1.5);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Fs', 1, 3, 1.5, 1, 3, 1.5);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('FsMax', 1, 5, 2, 1, 5, 2);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('CustomDeltaF', 0, 1, 0.01, 0, 3.28084, 0.032808);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('CustomPercentageF0', 0, 100, 10, 0, 100, 10);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('AnchorMaximumAccidentalBendingMomentPct', 0, 100, 25, 0, 100, 25);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DistanceBetweenWalls', 1, 100, 15, 3.28084, 328.084, 49.2126);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('WallLambda', -30, 30, 0, -30, 30, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DeltaPhi', -1, 1, 0.667, -1, 1, 0.667);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('KGamma', 0, 20, 0.279, 0, 20, 0.279);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('KC', 0, 10, 1.1, 0, 10, 1.1);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('KMin', 0, 1, 0.2, 0, 1, 0.2);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Phi', 0, 50, 30, 0, 50, 30);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('C', 0, 500, 0, 0, 10442.7, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Gamma', 10, 25, 18, 63.6588, 159.147, 114.58584);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaD', 10, 25, 17, 63.6588, 159.147, 108.21996);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaPrime', 0, 15, 10, 0, 95.4882, 63.6588);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('LayerHRefTop', -1000, 1000, 0, -3280.84, 3280.84, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('LayerHRefBottom', -1000, 1000, -5, -3280.84, 3280.84, -16.4042);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('NglA', 0, 100, 0, 0, 328.084, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('NglB', 0, 100, 0, 0, 328.084, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('NglBeta', -45, 45, 0, -45, 45, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('NglDeltaA', -100, 100, 0, -328.084, 328.084, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Q', -1000, 1000, 10, -20885.4, 20885.4, 208.854);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DistributedQ', -1000, 1000, 10, -20885.4, 20885.4, 208.854);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('LinearQ', -1000, 1000, 10, -68.5218, 68.5218, 0.685218);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('BoussinesqA', 0, 100, 1, 0, 328.084, 3.28084);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('BoussinesqL', 0, 100, 1, 0, 328.084, 3.28084);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('AlphaLoadsOrWave', -90, 90, 0, -90, 90, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Beta', -45, 45, 0, -45, 45, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('BackHydraulicPressure', 0, 1000, 0, 0, 20885.4, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('StrutAlpha', -90, 90, 0, -90, 90, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('AnchorAlpha', -90, 90, 0, -90, 90, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('AnchorLFree', 0, 100, 10, 0, 328.084, 32.8084);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('AnchorLEmbedded', 0, 100, 5, 0, 328.084, 16.4042);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('WaveH', 0, 20, 1, 0, 65.6168, 3.28084);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('WaveT', 0, 30, 5, 0, 30, 5);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('WaveTheta', -90, 90, 0, -90, 90, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('SeismicKh', 0, 1, 0, 0, 1, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('SeismicKv', -1, 1, 0, -1, 1, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Kh', 0, 1, 0, 0, 1, 0);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Kv', -1, 1, 0, -1, 1, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DeltaF', 0, 1, 0.01, 0, 3.28084, 0.032808);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('F0Percent', 0, 100, 10, 0, 100, 10);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('FactorGamma', 0, 10, 1, 0, 10, 1);

@@ -27,15 +27,9 @@ namespace MonitoredUndo
                 return;
             }
 
-            var property = instance.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (property == null || !property.CanWrite)
-            {
-                throw new ArgumentException($"{instance.GetType().Name} has no writable property {propertyName}", nameof(propertyName));
-            }
-
             undoRoot.AddChange(new Change(instance, propertyName,
-                                          () => property.SetValue(instance, oldValue),
-                                          () => property.SetValue(instance, newValue)),
+                                          () => SetProperty(instance, propertyName, oldValue),
+                                          () => SetProperty(instance, propertyName, newValue)),
                                descriptionOfChange);
         }
 
@@ -77,6 +71,20 @@ namespace MonitoredUndo
             }
 
             undoRoot.AddChange(new Change(instance, propertyName, undo, redo), descriptionOfChange);
+        }
+
+        /// <summary>
+        /// Writes the value back through the property, so its setter runs as for a user edit.
+        /// </summary>
+        private static void SetProperty(object instance, string propertyName, object value)
+        {
+            var property = instance.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (property == null || !property.CanWrite)
+            {
+                throw new InvalidOperationException($"{instance.GetType().Name} has no writable property {propertyName} to undo");
+            }
+
+            property.SetValue(instance, value);
         }
 
         private static UndoRoot GetRoot(ISupportsUndo instance)

@@ -43,6 +43,7 @@ using ViewModels.ViewModels.Dralelia.Project;
 using ViewModels.ViewModels.Dralelia.Results;
 using ViewModels.ViewModels.Dralelia.ScenarioSynthesis;
 using ViewModels.ViewModels.Dralelia.Seismic;
+using ViewModels.ViewModels.Dralelia.Shared;
 using ViewModels.ViewModels.Dralelia.SheetPile;
 using ViewModels.ViewModels.Dralelia.Soil;
 using ViewModels.ViewModels.Shared;

@@ -75,13 +75,13 @@ namespace Providers.Calculation
             // wall.
             if (ConfigurationHandler.DurabilityIsAnchorMode)
             {
-                DurabilityProvider.GetCorrodedSection(scenario, scenario.HeadWall, scenario.HeadWall.MainPicker.SheetSection, anchorage.HeadWallParameters.SheetPileCorrosion);
-                DurabilityProvider.GetCorrodedSection(scenario, scenario.AnchorWall, scenario.AnchorWall.MainPicker.SheetSection, anchorage.AnchorWallParameters.SheetPileCorrosion);
+                DurabilityProvider.GetCorrodedSection(scenario, scenario.HeadWall, scenario.HeadWall.MainPicker.SheetSection, anchorage.HeadWallParameters.SheetPileCorrosion, null, null);
+                DurabilityProvider.GetCorrodedSection(scenario, scenario.AnchorWall, scenario.AnchorWall.MainPicker.SheetSection, anchorage.AnchorWallParameters.SheetPileCorrosion, null, null);
             }
             else
             {
-                DurabilityProvider.GetCorrodedSectionFromZ(scenario, scenario.HeadWall, scenario.HeadWall.MainPicker.SheetSection, anchorage.ZHeadWall);
-                DurabilityProvider.GetCorrodedSectionFromZ(scenario, scenario.AnchorWall, scenario.AnchorWall.MainPicker.SheetSection, anchorage.ZAnchorWall);
+                DurabilityProvider.GetCorrodedSectionFromZ(scenario, scenario.HeadWall, scenario.HeadWall.MainPicker.SheetSection, anchorage.ZHeadWall, null, null);
+                DurabilityProvider.GetCorrodedSectionFromZ(scenario, scenario.AnchorWall, scenario.AnchorWall.MainPicker.SheetSection, anchorage.ZAnchorWall, null, null);
             }
             AnchorageCheck check = new AnchorageCheck(scenario, anchorage);
             if (check.AnchorCheckNeeded)
@@ -237,13 +237,13 @@ namespace Providers.Calculation
                 }
                 if (ConfigurationHandler.DurabilityIsAnchorMode)
                 {
-                    DurabilityProvider.GetCorrodedSection(scenario, wall, wall.MainPicker.SheetSection, wallParameters.SheetPileCorrosion);
+                    DurabilityProvider.GetCorrodedSection(scenario, wall, wall.MainPicker.SheetSection, wallParameters.SheetPileCorrosion, null, null);
                 }
                 else
                 {
                     // The bolt back plate sits on the head wall, so only the anchor back plate
                     // corrodes at ZAnchorWall.
-                    DurabilityProvider.GetCorrodedSectionFromZ(scenario, wall, wall.MainPicker.SheetSection, isBackPlate && !isBolt ? anchorage.ZAnchorWall : anchorage.ZHeadWall);
+                    DurabilityProvider.GetCorrodedSectionFromZ(scenario, wall, wall.MainPicker.SheetSection, isBackPlate && !isBolt ? anchorage.ZAnchorWall : anchorage.ZHeadWall, null, null);
                 }
                 IAbstractEurocodeAnchorageItemsCheck check = null;
 
@@ -328,11 +328,11 @@ namespace Providers.Calculation
                 IWall wallLoad = wall.CopyFrom();
                 if (ConfigurationHandler.DurabilityIsAnchorMode)
                 {
-                    DurabilityProvider.GetCorrodedSection(scenario, wallLoad, wallLoad.MainPicker.SheetSection, load.Corrosion);
+                    DurabilityProvider.GetCorrodedSection(scenario, wallLoad, wallLoad.MainPicker.SheetSection, load.Corrosion, null, null);
                 }
                 else
                 {
-                    DurabilityProvider.GetCorrodedSectionFromZ(scenario, wallLoad, wallLoad.MainPicker.SheetSection, load.Z);
+                    DurabilityProvider.GetCorrodedSectionFromZ(scenario, wallLoad, wallLoad.MainPicker.SheetSection, load.Z, null, null);
                 }
 
                 res.Add(new EccentricSheetPileCheckAtSomePointCheck(load, levelChecks, wallLoad.MainPicker.SheetSection,

@@ -23,9 +23,9 @@ namespace Providers.Calculation
 		{
 			ValidationData vd = SheetPileProvider?.GetValidationData(type) ?? ValidationData.DefaultValidationData;
 			if (double.IsNaN(value)) return false;
-			double min = vd.MinValueDouble();
+			double min = vd.MinValueDouble(UnitSystem.Metric);
 			min = convert != null ? convert(min) : min;
-			double max = vd.MaxValueDouble();
+			double max = vd.MaxValueDouble(UnitSystem.Metric);
 			max = convert != null ? convert(max) : max;
 			// For cable force a NaN limit becomes zero, so with both limits missing only zero
 			// passes. For other types a NaN limit rejects every value.

@@ -114,7 +114,7 @@ namespace Providers.Calculation
                 // For Eurocode, each water level must be set, must be at or below the top of the
                 // sheet pile, and the back-to-front difference must not exceed MaxZW.
                 if (wall.Geometry.ZWBack > wall.Geometry.ZTopSheetPile || wall.Geometry.ZWBack.IsNan() ||
-                 Math.Abs(wall.Geometry.ZWBack - wall.Geometry.ZWFront) > SheetPileProvider.GetValidationData(DataValueType.MaxZW).MaxValueDouble())
+                 Math.Abs(wall.Geometry.ZWBack - wall.Geometry.ZWFront) > SheetPileProvider.GetValidationData(DataValueType.MaxZW).MaxValueDouble(UnitSystem.Metric))
                 {
                     errors.Add(LanguageProvider.GetError("IncorrectZWBack"));
                     isPossible = false;
@@ -124,7 +124,7 @@ namespace Providers.Calculation
             if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5)
             {
                 if (wall.Geometry.ZWFront > wall.Geometry.ZTopSheetPile || wall.Geometry.ZWFront.IsNan() ||
-                    Math.Abs(wall.Geometry.ZWBack - wall.Geometry.ZWFront) > SheetPileProvider.GetValidationData(DataValueType.MaxZW).MaxValueDouble())
+                    Math.Abs(wall.Geometry.ZWBack - wall.Geometry.ZWFront) > SheetPileProvider.GetValidationData(DataValueType.MaxZW).MaxValueDouble(UnitSystem.Metric))
                 {
                     errors.Add(LanguageProvider.GetError("IncorrectZWFront"));
                     isPossible = false;

@@ -103,6 +103,15 @@ namespace Providers.Conversion
                 // double is set as meters and read back as millimeters; see
                 // GetConversionMilliMeterOrInch.
                 this._conversionValues.Add(Common.Enums.DataValueType.Diameter, ConversionItemFactory.GetConversionMilliMeterOrInch("F0"));
+                // Units of the Dralelia Excel export; the name of each type gives its units and
+                // accuracy. A moment per metre converts as a force (kNm/m and kip*ft/ft share the
+                // length ratio).
+                this._conversionValues.Add(Common.Enums.DataValueType.UnitLengthMetersOrFeetAcc0Dot01m, ConversionItemFactory.GetConversionMeterOrFeet("F2"));
+                this._conversionValues.Add(Common.Enums.DataValueType.UnitLengthMillimetersOrInchesAcc1mm, ConversionItemFactory.GetConversionMilliMeterOrInch("F0"));
+                this._conversionValues.Add(Common.Enums.DataValueType.UnitMomentKNewtonMeterPerMeterOrKipFeetPerFootAcc01, ConversionItemFactory.GetConversionKNewtonOrKips("F1"));
+                this._conversionValues.Add(Common.Enums.DataValueType.UnitForceKNewtonPerMeterOrKipPerFootAcc01, ConversionItemFactory.GetConversionKNewtonMOrKipsFtPerMeter("F1"));
+                this._conversionValues.Add(Common.Enums.DataValueType.UnitForceKNewtonPerSquareMeterOrKipPerSquareFootAcc001, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2("F2"));
+                this._conversionValues.Add(Common.Enums.DataValueType.UnitForceKNewtonOrKipAcc01, ConversionItemFactory.GetConversionKNewtonOrKips("F1"));
             }
             // A value type missing from the map above throws KeyNotFoundException here.
             return this._conversionValues[value];

@@ -33,7 +33,7 @@ namespace ViewModels.Extensions
                 // values are treated as a thousand times smaller than kilonewtons; for example
                 // 0.25 becomes 250 kN.
                 var viewModel = new LoadResultViewModel(ServiceLocator.Current.GetInstance<IMessenger>()) {
-                    CalculationMethod = Common.Enums.CalculationMethod.Eurocode310350,
+                    CalculationMethod = Common.Enums.CalculationMethod.EC3,
                     Number = computation._loadCase.Number,
                     IsComputationValid = computation.Valid,
                     IsBendingOk = computation.Bending.Valid,
@@ -129,7 +129,7 @@ namespace ViewModels.Extensions
                 var computation = computation2;
                 var viewModel = new LoadResultViewModel(ServiceLocator.Current.GetInstance<IMessenger>())
                 {
-                    CalculationMethod = Common.Enums.CalculationMethod.Asd,
+                    CalculationMethod = Common.Enums.CalculationMethod.ASD,
                     Number = computation._loads.Number,
                     IsAsdValid = computation.Valid,
                     IsComputationValid = computation.Valid,

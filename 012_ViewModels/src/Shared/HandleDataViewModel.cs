@@ -105,7 +105,7 @@ namespace ViewModels.Shared
         {
             get
             {
-                if (_scenarioManager?.WallDisplayType == WallDisplayType.Head)
+                if (_scenarioManager?.WallDisplayType == WallDisplayType.HeadWall)
                     return _scenarioManager?.CurrentScenario?.HeadWall;
 
                 return _scenarioManager?.CurrentScenario?.AnchorWall;

@@ -313,7 +313,7 @@ namespace ViewModels.Shared
         {
             get
             {
-                if (_scenarioManager.WallDisplayType != WallDisplayType.Head)
+                if (_scenarioManager.WallDisplayType != WallDisplayType.HeadWall)
                     return LanguageProvider.Get("AnchorWall");
                 else
                     return LanguageProvider.Get("HeadWall");
@@ -326,7 +326,7 @@ namespace ViewModels.Shared
 
         public string ProjectTitle => Path.GetFileName(ProjectPath);
 
-        public bool IsMetric => UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Si;
+        public bool IsMetric => UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric;
 
         public abstract bool IsScenarioMenuVisible { get; }
 
@@ -405,7 +405,7 @@ namespace ViewModels.Shared
             Messenger.Send(new OnConfirmationDialogMessage(this, string.Format(LanguageProvider.Get("AskDeleteScenario"), (object)_scenarioManager.CurrentScenario.Description),false, parent));
             // DialogResult is read right after sending, so this relies on the dialog handler
             // running synchronously and writing the answer back to this object.
-            if (DialogResult == DialogResult.OK)
+            if (DialogResult == DialogResult.Yes)
             {
                 Logging.Trace("Deleting Scenario " + CurrentScenario);
                 _scenarioManager.Delete(CurrentScenario);
@@ -641,9 +641,9 @@ namespace ViewModels.Shared
 
         protected void OpenManual(string manual)
         {
-            // Relative path such as "Manuals\<language>\<manual>", resolved from the working
+            // Relative path such as Manuals/<language>/<manual>, resolved from the working
             // directory.
-            var filename = "Manuals\\" + ConfigurationHandler.GetFullLanguage() + "\\" + manual;
+            var filename = Path.Combine("Manuals", ConfigurationHandler.GetFullLanguage(), manual);
 
             try
             {

@@ -23,7 +23,7 @@ namespace ViewModels.Shared
 
         #region "Constructors"
         private UnitHandler(IMessenger messenger) :
-         base(messenger, RegisterToken.ProjectWindow)
+         base(messenger, RegisterToken.All)
         {
             // Language changes alter the per-anchor and per-bolt labels, so every label is
             // re-raised.
@@ -57,72 +57,72 @@ namespace ViewModels.Shared
         /// Each label is read from CurrentSystemUnit on demand, so after a unit switch Update must
         /// run before bindings refresh.
         /// </summary>
-        public string UnitKNOrLbfPerLength3 => CurrentSystemUnit == UnitSystem.SI ? "kN/m³" : "lbf/ft³";
+        public string UnitKNOrLbfPerLength3 => CurrentSystemUnit == UnitSystem.Metric ? "kN/m³" : "lbf/ft³";
 
-        public string UnitKNOrLbfPerLength2 => CurrentSystemUnit == UnitSystem.SI ? "kN/m²" : "lbf/ft²";
+        public string UnitKNOrLbfPerLength2 => CurrentSystemUnit == UnitSystem.Metric ? "kN/m²" : "lbf/ft²";
 
-        public string MegaNewtonPerM3 => CurrentSystemUnit == UnitSystem.SI ? "MN/m³" : "kips/ft³";
+        public string MegaNewtonPerM3 => CurrentSystemUnit == UnitSystem.Metric ? "MN/m³" : "kips/ft³";
 
-        public string MegaNewtonOrKips => CurrentSystemUnit == UnitSystem.SI ? "MN" : "kips";
+        public string MegaNewtonOrKips => CurrentSystemUnit == UnitSystem.Metric ? "MN" : "kips";
 
-        public string KNOrKipsPerAnchor => CurrentSystemUnit == UnitSystem.SI ?
+        public string KNOrKipsPerAnchor => CurrentSystemUnit == UnitSystem.Metric ?
             "kN/" + LanguageProvider.Get("Anchor_") :
             "kips/" + LanguageProvider.Get("Anchor_");
 
-        public string KNOrKipsPerBolt => CurrentSystemUnit == UnitSystem.SI ?
+        public string KNOrKipsPerBolt => CurrentSystemUnit == UnitSystem.Metric ?
             "kN/" + LanguageProvider.Get("Bolt_") :
             "kips/" + LanguageProvider.Get("Bolt_");
 
-        public string KNOrKips => CurrentSystemUnit == UnitSystem.SI ? "kN" : "kips";
+        public string KNOrKips => CurrentSystemUnit == UnitSystem.Metric ? "kN" : "kips";
 
-        public string KiloNewtonM2PerMeterOrKipsFt2PerFeet => CurrentSystemUnit == UnitSystem.SI ? "kNm²/m" : "kips*ft²/m";
+        public string KiloNewtonM2PerMeterOrKipsFt2PerFeet => CurrentSystemUnit == UnitSystem.Metric ? "kNm²/m" : "kips*ft²/m";
 
-        public string MegaPascalOrKsi => CurrentSystemUnit == UnitSystem.SI ? "MPa" : "ksi";
+        public string MegaPascalOrKsi => CurrentSystemUnit == UnitSystem.Metric ? "MPa" : "ksi";
 
-        public string UnitKNOrKips => CurrentSystemUnit == UnitSystem.SI ? "kN/m" : "kips/ft";
+        public string UnitKNOrKips => CurrentSystemUnit == UnitSystem.Metric ? "kN/m" : "kips/ft";
 
-        public string UnitKNmOrKipsFt => CurrentSystemUnit == UnitSystem.SI ? "kNm/m" : "kips*ft/ft";
+        public string UnitKNmOrKipsFt => CurrentSystemUnit == UnitSystem.Metric ? "kNm/m" : "kips*ft/ft";
 
-        public string KNmOrKipsFt => CurrentSystemUnit == UnitSystem.SI ? "kNm" : "kips*ft";
+        public string KNmOrKipsFt => CurrentSystemUnit == UnitSystem.Metric ? "kNm" : "kips*ft";
 
-        public string UnitMOrFt => CurrentSystemUnit == UnitSystem.SI ? "m" : "ft";
+        public string UnitMOrFt => CurrentSystemUnit == UnitSystem.Metric ? "m" : "ft";
 
-        public string UnitMmOrInch => CurrentSystemUnit == UnitSystem.SI ? "mm" : "in";
+        public string UnitMmOrInch => CurrentSystemUnit == UnitSystem.Metric ? "mm" : "in";
 
-        public string UnitMmOrMils => CurrentSystemUnit == UnitSystem.SI ? "mm" : "mils";
+        public string UnitMmOrMils => CurrentSystemUnit == UnitSystem.Metric ? "mm" : "mils";
 
-        public string UnitKmOrMiles => CurrentSystemUnit == UnitSystem.SI ? "km" : "mi";
+        public string UnitKmOrMiles => CurrentSystemUnit == UnitSystem.Metric ? "km" : "mi";
 
-        public string UnitCmOrInch2 => CurrentSystemUnit == UnitSystem.SI ? "cm²" : "in²";
+        public string UnitCmOrInch2 => CurrentSystemUnit == UnitSystem.Metric ? "cm²" : "in²";
 
-        public string UnitCmOrInch2PerMeterOrFeet => CurrentSystemUnit == UnitSystem.SI ? "cm²/m" : "in²/ft";
+        public string UnitCmOrInch2PerMeterOrFeet => CurrentSystemUnit == UnitSystem.Metric ? "cm²/m" : "in²/ft";
 
-        public string UnitCmOrInch3 => CurrentSystemUnit == UnitSystem.SI ? "cm³/m" : "in³/ft";
+        public string UnitCmOrInch3 => CurrentSystemUnit == UnitSystem.Metric ? "cm³/m" : "in³/ft";
 
-        public string UnitCmOrInch4 => CurrentSystemUnit == UnitSystem.SI ? "cm⁴/m" : "in⁴/ft";
+        public string UnitCmOrInch4 => CurrentSystemUnit == UnitSystem.Metric ? "cm⁴/m" : "in⁴/ft";
 
-        public string UnitKgOrLbPerMOrFt => CurrentSystemUnit == UnitSystem.SI ? "kg/m²" : "lb/ft²";
+        public string UnitKgOrLbPerMOrFt => CurrentSystemUnit == UnitSystem.Metric ? "kg/m²" : "lb/ft²";
 
-        public string UnitTonOrShortTon => CurrentSystemUnit == UnitSystem.SI ? "t" : "net t";
+        public string UnitTonOrShortTon => CurrentSystemUnit == UnitSystem.Metric ? "t" : "net t";
 
-        public string UnitTonPerMeter => CurrentSystemUnit == UnitSystem.SI ? "t/m" : "net t/ft";
+        public string UnitTonPerMeter => CurrentSystemUnit == UnitSystem.Metric ? "t/m" : "net t/ft";
         #endregion
 
         #region Latex
 
-        public string LatexUnitMegaNewtonOrKipsPerMeter2 => CurrentSystemUnit == UnitSystem.SI ? @"MN/m^2" : @"kips/ft^2";
+        public string LatexUnitMegaNewtonOrKipsPerMeter2 => CurrentSystemUnit == UnitSystem.Metric ? @"MN/m^2" : @"kips/ft^2";
 
-        public string LatexUnitCmOrInch3 => CurrentSystemUnit == UnitSystem.SI ? @"cm^3/m" : @"in^3/ft";
+        public string LatexUnitCmOrInch3 => CurrentSystemUnit == UnitSystem.Metric ? @"cm^3/m" : @"in^3/ft";
 
-        public string LatexUnitM2 => CurrentSystemUnit == UnitSystem.SI ? @"m^2" : @"ft^2";
+        public string LatexUnitM2 => CurrentSystemUnit == UnitSystem.Metric ? @"m^2" : @"ft^2";
 
-        public string LatexUnitCM4 => CurrentSystemUnit == UnitSystem.SI ? @"cm^4" : @"in^4";
+        public string LatexUnitCM4 => CurrentSystemUnit == UnitSystem.Metric ? @"cm^4" : @"in^4";
 
-        public string LatexUnitM3PerM => CurrentSystemUnit == UnitSystem.SI ? @"m^3/m" : @"ft^3/ft";
+        public string LatexUnitM3PerM => CurrentSystemUnit == UnitSystem.Metric ? @"m^3/m" : @"ft^3/ft";
 
-        public string LatexMegaNewTonSquareMeterOrKsi => CurrentSystemUnit == UnitSystem.SI ? @"MN*m^2/m" : @"kips*ft^2/ft";
+        public string LatexMegaNewTonSquareMeterOrKsi => CurrentSystemUnit == UnitSystem.Metric ? @"MN*m^2/m" : @"kips*ft^2/ft";
 
-        public string LatexMegaNewTonMeter3OrKiloPoundPerInch3 => CurrentSystemUnit == UnitSystem.SI ? @"MN/m^3" : @"kips/in^3";
+        public string LatexMegaNewTonMeter3OrKiloPoundPerInch3 => CurrentSystemUnit == UnitSystem.Metric ? @"MN/m^3" : @"kips/in^3";
         
         #endregion
 

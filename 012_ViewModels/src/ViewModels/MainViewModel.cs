@@ -385,7 +385,7 @@ namespace ViewModels.ViewModels
             while (!openSuccess)
             {
                 // Open file
-                Messenger.Send(new OnOpenFileDialogMessage(this, FileDialogType.Open,
+                Messenger.Send(new OnOpenFileDialogMessage(this, FileDialogType.OpenFile,
                     "Durability Project file (*.FENLEREN)|*.FENLEREN", ""));
 
                 // Check result
@@ -523,9 +523,9 @@ namespace ViewModels.ViewModels
             Messenger.Send(new OnConfirmationDialogMessage(this, LanguageProvider.Get("AskSave"), true, _window));
 
             // Check result
-            if (DialogResult == DialogResult.Ok)
+            if (DialogResult == DialogResult.Yes)
                 SaveOrSaveAs();
-            else if (DialogResult == DialogResult.Abort)
+            else if (DialogResult == DialogResult.Cancel)
                 CanBeClosed = false;
         }
 

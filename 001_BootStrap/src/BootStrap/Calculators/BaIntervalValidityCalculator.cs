@@ -127,7 +127,7 @@ namespace BootStrap.Calculators
         double? nullable3 = new double?();
         double? nullable4 = new double?();
         double? nullable5 = new double?();
-        double? nullable6 = new double?();
+        bool? nullable6 = new bool?();
         bool? nullable7 = flag;
         return GetMin(enumEurocodeAnchoringCase, sheetPileType1, isheetsection, nullable1, nullable7, nullable2, nullable3, nullable4, nullable5, nullable6) * 1.5;
       }

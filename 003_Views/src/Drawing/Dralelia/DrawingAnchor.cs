@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Geometry = System.Windows.Media.Geometry;
 using Business.Durability.Anchor;
 using Business.Shared;
 using Business.Shared.Validation;
@@ -13,6 +14,8 @@ using Common.Language;
 using Common.Utils;
 using Providers.Conversion;
 using ViewModels.Shared;
+using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 
 namespace Views.Drawing.Dralelia
 {

@@ -178,7 +178,7 @@ namespace Views.Drawing.Dralelia
             var qIConvertItem = this._conversionProvider
                 .Get(DataValueType.SoilConstruction) as ConversionItem<double>;
             var toolTipq = qIConvertItem.FromString(
-                qIConvertItem.ToSystem(((IDraleliaLoads)this.Item).Q),
+                qIConvertItem.ToSystem(this.Item.Q),
                 this._unitSystem);
 
             this._toolTip.AddValue(

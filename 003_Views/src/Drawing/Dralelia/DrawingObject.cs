@@ -269,7 +269,7 @@ namespace Views.Drawing.Dralelia
         /// Draws a level marker: a downward triangle with a base line under its tip, plus the
         /// converted elevation printed beside it.
         /// </summary>
-        protected void DrawTextZ(Point pos, double value, bool isLeft, Brush color = null, string addedText = null)
+        protected void DrawTextZ(Point pos, double value, bool isLeft = true, Brush color = null, string addedText = null)
         {
             var type = new ReactivePath();
 

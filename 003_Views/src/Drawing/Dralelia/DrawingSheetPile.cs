@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Geometry = System.Windows.Media.Geometry;
 using UnitsNet;
 using UnitSystem = Common.Enums.UnitSystem;
 using ViewModels.Shared;

@@ -154,7 +154,7 @@ namespace Views.Drawing.Dralelia
             var soilLayers = _side == SideType.Back
                 ? _wall.BackSideProperties.Soil.SoilLayers
                 : _wall.FrontSideProperties.Soil.SoilLayers;
-            var validatableSoilLayer = new SoilLayerValidatable(Item, _scenario, _wall, _provider, _side, soilLayers);
+            var validatableSoilLayer = new SoilLayerValidatable(Item, _scenario, _wall, _provider, _side, soilLayers, false);
 
             // Invalid layers are not drawn at all and get no tooltip.
             if (!validatableSoilLayer.InternalValidated())

@@ -151,7 +151,7 @@ namespace Views.Drawing.Dralelia
             Add(tbName, value, unit);
         }
 
-        public void AddValue(string name, string value, string unit)
+        public void AddValue(string name, string value, string unit = "")
         {
             TextBlock tbName = new TextBlock() { Text = name };
             Add(tbName, value, unit);

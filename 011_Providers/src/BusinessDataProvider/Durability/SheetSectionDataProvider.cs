@@ -12,7 +12,7 @@ namespace Providers.BusinessDataProvider.Durability
         public override ISheetSection Get()
         {
             DataBaseSerieType sheetPileType = DataHelper.SheetPileProvider.GetSheetPileTypes()[0];
-            ISheetSection sheetPile = DataHelper.SheetPileProvider.GetSheetPiles(sheetPileType)[0];
+            ISheetSection sheetPile = DataHelper.SheetPileProvider.GetSheetPiles(sheetPileType, null, SheetPileSortType.Default)[0];
             // The grade list depends on the configured unit system, so the default grade can
             // differ between metric and other systems.
             sheetPile.Grade = DataHelper.SheetPileProvider.GetSteelGrades(sheetPile, ConfigurationHandler.GetUnitSystem())[0];

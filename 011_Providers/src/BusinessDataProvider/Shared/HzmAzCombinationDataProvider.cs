@@ -19,7 +19,7 @@ namespace Providers.BusinessDataProvider.Shared
             // Throws if there are no series, sections or combinations, because indexing and
             // First() need at least one item.
             DataBaseSerieType serie = DataHelper.SheetPileProvider.GetSheetPileTypes()[0];
-            ISheetSection sectionProfil = DataHelper.SheetPileProvider.GetSheetPiles(serie).First();
+            ISheetSection sectionProfil = DataHelper.SheetPileProvider.GetSheetPiles(serie, null, SheetPileSortType.Default).First();
             return DataHelper.SheetPileProvider.GetHzmAzCombinations(HzmSortType.HzmMaxProducts, sectionProfil, HzmSolutionType.All).First();
         }
     }

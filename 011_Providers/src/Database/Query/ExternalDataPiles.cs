@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Linq;
 using UnitsNet;
+using Pressure = UnitsNet.Pressure;
 
 namespace Providers.Database.Query
 {

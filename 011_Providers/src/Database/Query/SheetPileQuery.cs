@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Linq;
 using UnitsNet;
+using Pressure = UnitsNet.Pressure;
 using UnitSystem = Common.Enums.UnitSystem;
 
 namespace Providers.Database.Query

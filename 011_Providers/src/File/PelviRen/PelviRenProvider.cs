@@ -70,7 +70,7 @@ namespace Providers.File.PelviRen
                 if (!ExtractScenario(headWall, phase, project, errors)) return errors;
             }
 
-            if (akreaProject.ProjectOptions.TypeProjet == KReaBusinessLibrary.DonneesInitiales.ProjectOptions.EnumTypeProjet.Ancres)
+            if (akreaProject.ProjectOptions.TypeProjet == KReaBusinessLibrary.DonneesInitiales.ProjectOptions.EnumTypeProjet.DoubleEcran)
             {
                 var anchorWall = akreaProject.DonneesProjet2;
 
@@ -215,7 +215,7 @@ namespace Providers.File.PelviRen
                     {
                         // Hydraulic levels persist between phases until a later action changes
                         // them.
-                        if (hydro.CoteApplication == KReaBusinessLibrary.Actions.KReaAction.EnumCoteParoi.Arriere)
+                        if (hydro.CoteApplication == KReaBusinessLibrary.Actions.KReaAction.EnumCoteParoi.Gauche)
                             _headWallZWBack = hydro.NiveauNappe.Value;
                         else
                             _headWallZWFront = hydro.NiveauNappe.Value;
@@ -223,7 +223,7 @@ namespace Providers.File.PelviRen
                     else
                     {
 
-                        if (hydro.CoteApplication == KReaBusinessLibrary.Actions.KReaAction.EnumCoteParoi.Arriere)
+                        if (hydro.CoteApplication == KReaBusinessLibrary.Actions.KReaAction.EnumCoteParoi.Gauche)
                             _anchorWallZWBack = hydro.NiveauNappe.Value;
                         else
                             _anchorWallZWFront = hydro.NiveauNappe.Value;

@@ -62,7 +62,7 @@ namespace Providers.File.SelnozaAbsi
                 // or NaN.
                 wizard.KayWizard.RatioBetweenSoilInclinationAndFrictionAngle = deltaH / soilLayer.PhiK;
 
-                kay = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.ActiveStatic);
+                kay = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.ActivePressureWeighingCondition);
                 // Each coefficient is rounded to three decimals, for example 0.33349 becomes
                 // 0.333. The ratios below use these rounded values.
                 kay = Math.Round(kay * 1000) / 1000;
@@ -73,7 +73,7 @@ namespace Providers.File.SelnozaAbsi
                 wizard.KayWizard.SoilFrictionAngle = soilLayer.PhiD;
                 wizard.KayWizard.RatioBetweenSoilInclinationAndFrictionAngle = deltaH / soilLayer.PhiD;
 
-                kd = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.ActiveStatic);
+                kd = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.ActivePressureWeighingCondition);
                 kd = Math.Round(kd * 1000) / 1000;
 
                 kacD = soilLayer.GetKac(soilLayer.PhiD);
@@ -98,7 +98,7 @@ namespace Providers.File.SelnozaAbsi
                 wizard.KpyWizard.SoilPressureObliquity = soilLayer.StaticPassive.DeltaPhi;
                 wizard.KpyWizard.RatioBetweenSoilInclinationAndFrictionAngle = deltaH / soilLayer.PhiK;
 
-                kpy = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.PassiveStatic);
+                kpy = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.PassivePressureWeighingCondition);
                 kpy = Math.Round(kpy * 1000) / 1000;
 
                 kpc = soilLayer.GetKpc(soilLayer.PhiK);
@@ -108,7 +108,7 @@ namespace Providers.File.SelnozaAbsi
                 wizard.KpyWizard.SoilFrictionAngle = soilLayer.PhiD;
                 wizard.KpyWizard.RatioBetweenSoilInclinationAndFrictionAngle = deltaH / soilLayer.PhiD;
 
-                kpd = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.PassiveStatic);
+                kpd = wizard.GetHorizontalValue(SelnozaAbsiWizard.EnumConditions.PassivePressureWeighingCondition);
                 kpd = Math.Round(kpd * 1000) / 1000;
 
                 kpcD = soilLayer.GetKpc(soilLayer.PhiD);

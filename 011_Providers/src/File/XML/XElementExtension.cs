@@ -95,7 +95,7 @@ namespace Providers.File.XML
         /// <param name="attribute">the attribute name</param>
         /// <param name="defaultValue">return this enum if the attribute is not found</param>
         /// <returns></returns>
-        public static T EnumAttributeValue<T>(this XElement elem, string attribute, T defaultValue) where T : struct, IConvertible
+        public static T EnumAttributeValue<T>(this XElement elem, string attribute, T defaultValue = default(T)) where T : struct, IConvertible
         {
             // C# generic constraints cannot require an enum type, so the check happens at run
             // time.

@@ -20,11 +20,11 @@ namespace ViewModels.Messages.Dralelia {
 
     /// <summary>
     /// Only scenario and unit system are required; the levels are in the given unit system and the
-    /// combination defaults to Dim.
+    /// combination defaults to Uls.
     /// </summary>
     public DrawDraleliaDrawingCutMessage(IDraleliaScenario scenario, UnitSystem unitSystem, double zHeadBottomUls = Double.NaN,
       double zHeadBottomSls = Double.NaN, double zAnchorBottomUls = Double.NaN, double zAnchorBottomSls = Double.NaN, double zAnchorTopSls = Double.NaN,
-      double anchorResultLevel = Double.NaN, CombinationType combinationType = CombinationType.Dim) {
+      double anchorResultLevel = Double.NaN, CombinationType combinationType = CombinationType.Uls) {
       Scenario = scenario;
       UnitSystem = unitSystem;
       ZHeadBottomUls = zHeadBottomUls;

@@ -32,7 +32,7 @@ namespace ViewModels.ViewModels.Debug
         /// Handlers are registered on the messenger from the service locator, not the one passed
         /// in.
         /// </summary>
-        public DebugWindowViewModel(IMessenger messenger) : base(messenger, RegisterToken.Variables)
+        public DebugWindowViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
             // Recompute undostacks list
             CommonServiceLocator.ServiceLocator.Current.GetInstance<IMessenger>().Register<OnDataChangedMessage>(this, x =>

@@ -109,13 +109,13 @@ namespace ViewModels.ViewModels.Dralelia
             get
             {
                 return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall ||
-                       _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWallDiaphragm;
+                       _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall;
             }
         }
 
         public bool IsHeadWallPresent
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType != DraleliaProjectType.AnchoredWallDiaphragm; }
+            get { return _scenarioManager.CurrentScenario.ProjectType != DraleliaProjectType.AnchorWall; }
         }
 
         public bool ShowWallButtons
@@ -175,7 +175,7 @@ namespace ViewModels.ViewModels.Dralelia
         #region Constructor
 
         public DraleliaViewModel()
-            : base((IMessenger)null, RegisterToken.Main)
+            : base((IMessenger)null, RegisterToken.All)
         {
         }
         /// <summary>

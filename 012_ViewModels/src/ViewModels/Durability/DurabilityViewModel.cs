@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Interfaces;
 using Business.Shared;
@@ -830,7 +831,7 @@ namespace ViewModels.ViewModels.Durability
         /// </summary>
         protected void ImportPelviRen(Window parent)
         {
-            Messenger.Send(new OnOpenFileDialogMessage(this, FileDialogType.Open,
+            Messenger.Send(new OnOpenFileDialogMessage(this, FileDialogType.OpenFile,
                 "PelviRen Project file (*.AM2)|*.AM2", ""));
             if (DialogResult == DialogResult.Cancel)
             {
@@ -952,21 +953,21 @@ namespace ViewModels.ViewModels.Durability
         }
 
         /// <summary>
-        /// OK replaces the loads of both walls with one new default load each. Apply cancels the
+        /// Yes replaces the loads of both walls with one new default load each. Cancel cancels the
         /// change entirely. Any other answer keeps the loads but still switches the method. The
         /// AnchorWall loads are reset even when no anchor wall is present.
         /// </summary>
         private void ChangeDesignApproach(CalculationMethod method)
         {
             Messenger.Send(new OnConfirmationDialogMessage(this, LanguageProvider.Get("AskResetAllActions"), true));
-            if (DialogResult == DialogResult.OK)
+            if (DialogResult == DialogResult.Yes)
             {
                 this._scenarioManager.CurrentScenario.HeadWall.Loads.Clear();
                 this._scenarioManager.CurrentScenario.HeadWall.Loads.Add(_dataProvider.Get<ILoads>());
                 this._scenarioManager.CurrentScenario.AnchorWall.Loads.Clear();
                 this._scenarioManager.CurrentScenario.AnchorWall.Loads.Add(_dataProvider.Get<ILoads>());
             }
-            else if (DialogResult == DialogResult.Apply)
+            else if (DialogResult == DialogResult.Cancel)
             {
                 return;
             }
@@ -1150,7 +1151,7 @@ namespace ViewModels.ViewModels.Durability
         private void DeleteAnchorWall()
         {
             Messenger.Send(new OnConfirmationDialogMessage(this, LanguageProvider.Get("DeleteAnchorWallMessage"), false));
-            if (DialogResult == DialogResult.OK)
+            if (DialogResult == DialogResult.Yes)
             {
                 IsAnchorWallPresent = false;
                 ChangeWall(WallDisplayType.HeadWall);

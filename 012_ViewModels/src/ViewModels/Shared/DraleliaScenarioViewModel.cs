@@ -17,7 +17,7 @@ namespace ViewModels.ViewModels.Shared
 
         [InjectionConstructor]
         public DraleliaScenarioViewModel(IMessenger messenger)
-            : base(messenger, RegisterToken.DraleliaMessages)
+            : base(messenger, RegisterToken.Dralelia)
         {
             // Makes this dialog its own undo root, as the base constructor does.
             UndoRootValue = this;

@@ -17,7 +17,7 @@ namespace ViewModels.ViewModels.Shared
 
         [InjectionConstructor]
         public DurabilityScenarioViewModel(IMessenger messenger)
-            : base(messenger, RegisterToken.DurabilityMessages)
+            : base(messenger, RegisterToken.Durability)
         {
             // Makes this dialog its own undo root, as the base constructor does.
             UndoRootValue = this;

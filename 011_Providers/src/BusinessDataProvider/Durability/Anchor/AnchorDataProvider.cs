@@ -15,7 +15,7 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             DataBaseAnchorType dbType = DataBaseAnchorType.CementedAnchor;
             // Indexing [0] throws when the list is empty; the copy keeps the scenario from editing
             // the listed item.
-            return DataHelper.SheetPileProvider.GetAnchorList(dbType, Constants.KtValues[0], true, AnchorCalculationMethod.Eurocode)[0].CopyFrom() as IAnchor;
+            return DataHelper.SheetPileProvider.GetAnchorList(dbType, Constants.KtValues[0], true, AnchorCalculationMethod.Eurocode, null)[0].CopyFrom() as IAnchor;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             DataBaseAnchorType dbType = DataBaseAnchorType.CementedAnchor;
             // Indexing [0] throws when the list is empty; the copy keeps edits away from the
             // listed item.
-            return DataHelper.SheetPileProvider.GetBoltList(dbType, AnchorCalculationMethod.Eurocode)[0].CopyFrom() as IBolt;
+            return DataHelper.SheetPileProvider.GetBoltList(dbType, AnchorCalculationMethod.Eurocode, null)[0].CopyFrom() as IBolt;
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using Business.Interfaces;
 using System.IO;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Shared;

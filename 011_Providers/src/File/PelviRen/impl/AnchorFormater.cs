@@ -20,17 +20,17 @@ namespace Providers.File.PelviRen.impl
 			{
 				// These three kinds share one formatter, so they show only the axial force, and
 				// only force appears on the summary.
-				case KReaAction.EnumActions.WR :
-				case KReaAction.EnumActions.Pu :
-				case KReaAction.EnumActions.Gr :
+				case KReaAction.EnumActions.Tirant :
+				case KReaAction.EnumActions.Buton :
+				case KReaAction.EnumActions.AppuiSurfacique :
 					return new ForceAnchorFormater();
-				case KReaAction.EnumActions.Ms :
+				case KReaAction.EnumActions.Encastrement :
 					return new MomentAnchorFormater();
-				case KReaAction.EnumActions.Or :
+				case KReaAction.EnumActions.Lierne :
 					return new OrthoradialAnchorFormater();
 				// These kinds show both force and moment, so both flags are true.
-				case KReaAction.EnumActions.WRMs :
-				case KReaAction.EnumActions.PuMs :
+				case KReaAction.EnumActions.AncrageLiaison :
+				case KReaAction.EnumActions.Dalle :
 					return new ForceAndMomentAnchorFormater();
            
 				// Any kind without a formatter fails here rather than showing an empty line.
@@ -50,9 +50,9 @@ namespace Providers.File.PelviRen.impl
 				return string.Format
 						(
 							"{0} n°{1} | {2} {3} " ,
-							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Krea ] ,
+							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Enumerations ] ,
 							action.NumeroAction ,
-							Project.Localizer[ "KreaPrintResultsTab.EffortOrthoradial" , LocalizedGroup.PrintKrea ] ,
+							Project.Localizer[ "KreaPrintResultsTab.EffortOrthoradial" , LocalizedGroup.Controls ] ,
 							results.Moment.DisplayValueAndUnit
 						) ;
 			}
@@ -68,9 +68,9 @@ namespace Providers.File.PelviRen.impl
 				return string.Format
 						(
 							"{0} n°{1} | {2} {3} " ,
-							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Krea ] ,
+							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Enumerations ] ,
 							action.NumeroAction ,
-							Project.Localizer[ "KreaPrintResultsTab.MomentRappel" , LocalizedGroup.PrintKrea ] ,
+							Project.Localizer[ "KreaPrintResultsTab.MomentRappel" , LocalizedGroup.Controls ] ,
 							results.Moment.DisplayValueAndUnit
 						) ;
 			}
@@ -86,9 +86,9 @@ namespace Providers.File.PelviRen.impl
 				return string.Format
 						(
 							"{0} n°{1} | {2} {3} " ,
-							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Krea ] ,
+							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Enumerations ] ,
 							action.NumeroAction ,
-							Project.Localizer[ "KreaPrintResultsTab.EffortAxial" , LocalizedGroup.PrintKrea ] ,
+							Project.Localizer[ "KreaPrintResultsTab.EffortAxial" , LocalizedGroup.Controls ] ,
 							results.Effort.DisplayValueAndUnit
 						) ;
 			}
@@ -109,11 +109,11 @@ namespace Providers.File.PelviRen.impl
 				return string.Format
 						(
 							"{0} n°{1} | {2} {3} - {4} {5}" ,
-							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Krea ] ,
+							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Enumerations ] ,
 							action.NumeroAction ,
-							Project.Localizer[ "KreaPrintResultsTab.EffortAxial" , LocalizedGroup.PrintKrea ] ,
+							Project.Localizer[ "KreaPrintResultsTab.EffortAxial" , LocalizedGroup.Controls ] ,
 							results.Effort.DisplayValueAndUnit , 
-							Project.Localizer[ "KreaPrintResultsTab.MomentRappel" , LocalizedGroup.PrintKrea ] ,
+							Project.Localizer[ "KreaPrintResultsTab.MomentRappel" , LocalizedGroup.Controls ] ,
 							results.Moment.DisplayValueAndUnit
 						) ;
 			}

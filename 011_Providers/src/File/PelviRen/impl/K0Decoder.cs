@@ -92,19 +92,19 @@ namespace Providers.File.PelviRen.impl
                             // false, because verif only guards the steps that read files.
                             ChargeResultatsEluCalculMinMax(_project.DonneesProjet1);
 
-                            if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                            if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                                 ChargeResultatsEluCalculMinMax(_project.DonneesProjet2);
 
                             _project.HasEluResults = true;
                         }
                         catch (NoELUResultException exc)
                         {
-                            ExceptionManager.ManageException(exc);
+                            ExceptionManager.ManageException(exc, LogLevel.Error);
                             // A missing ELU result discards every partial ELU object on both
                             // screens. The ELS results already loaded are kept, and verif keeps
                             // its value, so the load can still succeed.
                             _project.DonneesProjet1.Phasage.Phases.ForEach(n => n.ResultatsELU = null);
-                            if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                            if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                                 _project.DonneesProjet2.Phasage.Phases.ForEach(n => n.ResultatsELU = null);
                             _project.HasEluResults = false;
                         }
@@ -119,12 +119,12 @@ namespace Providers.File.PelviRen.impl
             }
             catch (System.NotFiniteNumberException e)
             {
-                ExceptionManager.ManageException(e);
+                ExceptionManager.ManageException(e, LogLevel.Error);
                 return false;
             }
             catch (Exception e)
             {
-                ExceptionManager.ManageException(e);
+                ExceptionManager.ManageException(e, LogLevel.Error);
                 return false;
             }
         }
@@ -197,7 +197,7 @@ namespace Providers.File.PelviRen.impl
                                 phase.ResultatsELU.AConverge = phase.ResultatsELU.NbIterations < _project.ProjectOptions.NbIterationParPhase.Value;
                             }
                         }
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             _project.DonneesProjet2.Phasage.Phases[iPhase].ResultatsELS.NbIterations = phase.ResultatsELS.NbIterations;
                             _project.DonneesProjet2.Phasage.Phases[iPhase].ResultatsELS.AConverge = phase.ResultatsELS.AConverge;
@@ -227,7 +227,7 @@ namespace Providers.File.PelviRen.impl
                 //detection du mode binaire
                 using (var br = new System.IO.BinaryReader(stream))
                 {
-                    var isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE;
+                    var isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran;
                     // Skips the leading 4-byte block, plus a second one for a double project, so
                     // the two shorts read next sit where a binary file stores the screen number
                     // and a field equal to 1.
@@ -313,7 +313,7 @@ namespace Providers.File.PelviRen.impl
             // Min and max are computed once all lines are loaded. Phases whose ELS results are
             // still null are skipped by the null-conditional.
             Parallel.ForEach(_project.DonneesProjet1.Phasage.Phases, iPhase => iPhase.ResultatsELS?.CalculeMinMax());
-            if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+            if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                 Parallel.ForEach(_project.DonneesProjet2.Phasage.Phases, iPhase => iPhase.ResultatsELS?.CalculeMinMax());
 
             return true;
@@ -368,7 +368,7 @@ namespace Providers.File.PelviRen.impl
         }
         private void ChargeResultatsok013Binary(System.IO.BinaryReader br)
         {
-            var isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE;
+            var isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran;
             bool convergeAll = true;
             for (int iPhase = 1; iPhase < _project.DonneesProjet1.Phasage.Phases.Count; iPhase++)
             {
@@ -399,7 +399,7 @@ namespace Providers.File.PelviRen.impl
 
                 if (_estBinaire)
                 {
-                    bool isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE;
+                    bool isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran;
                     using (var br = new System.IO.BinaryReader(stream))
                     {
                         for (int iPhase = 1; iPhase < _project.DonneesProjet1.Phasage.Phases.Count; iPhase++)
@@ -461,7 +461,7 @@ namespace Providers.File.PelviRen.impl
                         // Seek from Begin skips a 4-byte header, plus 4 more bytes for a double
                         // project, before the fixed-size records start.
                         br.BaseStream.Seek(4, System.IO.SeekOrigin.Begin);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             br.BaseStream.Seek(4, System.IO.SeekOrigin.Current);
 
 
@@ -592,7 +592,7 @@ namespace Providers.File.PelviRen.impl
                 {
                     using (var br = new System.IO.BinaryReader(stream))
                     {
-                        bool isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE;
+                        bool isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran;
                         for (int iPhase = 1; iPhase < _project.DonneesProjet1.Phasage.Phases.Count; iPhase++)
                         {
                             SerializableDictionary<KReaAction, ResultatsEffortsAncrage> effortsMassifsPhaseCourante =
@@ -649,7 +649,7 @@ namespace Providers.File.PelviRen.impl
                         // Passes the ELS coteButee in, so ok013 must have filled it before the ELU
                         // summary is read.
                         k0Tools.ChargeResultatsELU_ChargeTableauxok061(br, phase, GetOrInitULSResults(phase), phase.ResultatsELS.coteButee, 1, phase.NumeroPhase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             phase = _project.DonneesProjet2.Phasage.Phases[iPhase];
                             k0Tools.ChargeResultatsELU_ChargeTableauxok061(br, phase, GetOrInitULSResults(phase), phase.ResultatsELS.coteButee, 2, phase.NumeroPhase);
@@ -672,7 +672,7 @@ namespace Providers.File.PelviRen.impl
                     {
                         var phase = _project.DonneesProjet1.Phasage.Phases[iPhase];
                         k0Tools.ChargeResultatsELU_ChargeTableauxok071(br, phase, GetOrInitULSResults(phase), 1, phase.NumeroPhase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             phase = _project.DonneesProjet2.Phasage.Phases[iPhase];
                             k0Tools.ChargeResultatsELU_ChargeTableauxok071(br, phase, GetOrInitULSResults(phase), 2, phase.NumeroPhase);
@@ -695,7 +695,7 @@ namespace Providers.File.PelviRen.impl
                     {
                         var phase = _project.DonneesProjet1.Phasage.Phases[iPhase];
                         k0Tools.ChargeResultatsELU_ChargeTableauxok081(br, phase, GetOrInitULSResults(phase), 1, phase.NumeroPhase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             phase = _project.DonneesProjet2.Phasage.Phases[iPhase];
                             k0Tools.ChargeResultatsELU_ChargeTableauxok081(br, phase, GetOrInitULSResults(phase), 2,
@@ -718,7 +718,7 @@ namespace Providers.File.PelviRen.impl
                     {
                         var phase = _project.DonneesProjet1.Phasage.Phases[iPhase];
                         ChargeResultatsELU_ChargeTableauxok061(sr, phase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             phase = _project.DonneesProjet2.Phasage.Phases[iPhase];
                             ChargeResultatsELU_ChargeTableauxok061(sr, phase);
@@ -741,7 +741,7 @@ namespace Providers.File.PelviRen.impl
                     {
                         var phase = _project.DonneesProjet1.Phasage.Phases[iPhase];
                         ChargeResultatsELU_ChargeTableauxok071(sr, phase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             phase = _project.DonneesProjet2.Phasage.Phases[iPhase];
                             ChargeResultatsELU_ChargeTableauxok071(sr, phase);
@@ -764,7 +764,7 @@ namespace Providers.File.PelviRen.impl
                     {
                         var phase = _project.DonneesProjet1.Phasage.Phases[iPhase];
                         ChargeResultatsELU_ChargeTableauxok081(sr, phase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             phase = _project.DonneesProjet2.Phasage.Phases[iPhase];
                             ChargeResultatsELU_ChargeTableauxok081(sr, phase);
@@ -826,7 +826,7 @@ namespace Providers.File.PelviRen.impl
                                     {
                                         if (resultat.VerifBilanKranz.LignesVerifBilanKranz == null)
                                             resultat.VerifBilanKranz.LignesVerifBilanKranz = new List<LigneVerifBilanKranz>();
-                                        resultat.VerifBilanKranz.coteMassif = (numCote == 1) ? KReaAction.EnumCoteParoi.GAUCHE : KReaAction.EnumCoteParoi.DROITE;
+                                        resultat.VerifBilanKranz.coteMassif = (numCote == 1) ? KReaAction.EnumCoteParoi.Gauche : KReaAction.EnumCoteParoi.Droite;
                                         LoadKranzSituationResults(nbSit, br, phase, resultat);
                                     }
                                     else
@@ -869,7 +869,7 @@ namespace Providers.File.PelviRen.impl
                     {
                         if (resultat.VerifBilanKranz.LignesVerifBilanKranz == null)
                             resultat.VerifBilanKranz.LignesVerifBilanKranz = new List<LigneVerifBilanKranz>();
-                        resultat.VerifBilanKranz.coteMassif = (data[2] == 1) ? KReaAction.EnumCoteParoi.GAUCHE : KReaAction.EnumCoteParoi.DROITE;
+                        resultat.VerifBilanKranz.coteMassif = (data[2] == 1) ? KReaAction.EnumCoteParoi.Gauche : KReaAction.EnumCoteParoi.Droite;
                         var r = new LigneVerifBilanKranz();
                         k0Tools.ChargeResultatsELUKRZ(r, data);
                         resultat.VerifBilanKranz.LignesVerifBilanKranz.Add(r);
@@ -927,10 +927,10 @@ namespace Providers.File.PelviRen.impl
             var coefMel = iPhase.GetActionMEL();
             var resultatELU = GetOrInitULSResults(iPhase);
 
-            bool verificationMurs = coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.CALCUL;
+            bool verificationMurs = coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD;
             if (verificationMurs && resultatELU is ResultatsELUMEL)
                 verificationMurs = ((ResultatsELUMEL)resultatELU).VerifDefButMEL.MethodeDReussie;
-            // The lines are consumed only for a console screen whose MEL computation is not CALCUL
+            // The lines are consumed only for a console screen whose MEL computation is not method D
             // or whose method D failed. Every other phase skips its 4 lines.
             if (verificationMurs || !iPhase.EcranConsole)
             {
@@ -948,10 +948,10 @@ namespace Providers.File.PelviRen.impl
         private void ChargeResultatsELU_ChargeTableauxok081(StreamReader sr, Phase iPhase)
         {
             var coefMel = iPhase.GetActionMEL();
-            var verificationMurs = coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.CALCUL;
+            var verificationMurs = coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD;
 
             // ok081 is the counterpart of ok071. It loads only console screens whose MEL is
-            // CALCUL, so the two files cover each other for MEL phases without overlapping. The
+            // method D, so the two files cover each other for MEL phases without overlapping. The
             // cast below relies on EcranConsole having produced a MEL result.
             if (!iPhase.EcranConsole || !verificationMurs)
             {
@@ -971,7 +971,7 @@ namespace Providers.File.PelviRen.impl
         {
             if (_estBinaire)
             {
-                bool isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE;
+                bool isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran;
                 for (int iPhase = 1; iPhase < _project.DonneesProjet1.Phasage.Phases.Count; iPhase++)
                 {
                     ChargeResultatsEluPhase(zip1, iPhase, 1, isDouble);
@@ -1000,7 +1000,7 @@ namespace Providers.File.PelviRen.impl
                 // GetOrInitULSResults created it, but a MISS object left over on the phase would
                 // throw here.
                 var resMel = (ResultatsELUMEL)resultatELU;
-                isMelStored = coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.CALCUL && resMel.VerifDefButMEL.MethodeDReussie;
+                isMelStored = coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && resMel.VerifDefButMEL.MethodeDReussie;
             }
             k0Tools.ChargeBinaryResultatsELUPhase(zip1, numPhase, numEcran, resultatELU, phase.EcranConsole,
                 isMelStored, isDouble);
@@ -1053,7 +1053,7 @@ namespace Providers.File.PelviRen.impl
                         if (phase.NumeroPhase == 0)
                             continue;
                         ChargeResultatsELU_ChargeTableauxPhase(sr, phase, true, false);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             ChargeResultatsELU_ChargeTableauxPhase(
                                 sr, _project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase], true, false);
                     }
@@ -1076,7 +1076,7 @@ namespace Providers.File.PelviRen.impl
                         if (phase.NumeroPhase == 0)
                             continue;
                         ChargeResultatsElumeld(sr, phase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             ChargeResultatsElumeld(sr, _project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase]);
                     }
                 }
@@ -1097,7 +1097,7 @@ namespace Providers.File.PelviRen.impl
                         if (phase.NumeroPhase == 0)
                             continue;
                         ChargeResultatsElumelf(sr, phase);
-                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DOUBLE)
+                        if (_project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             ChargeResultatsElumelf(sr, _project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase]);
                     }
                 }
@@ -1111,7 +1111,7 @@ namespace Providers.File.PelviRen.impl
             {
                 var coefMel = iPhase.GetActionMEL();
                 var resultatMel = (ResultatsELUMEL)GetOrInitULSResults(iPhase);
-                verificationMurss = (coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.CALCUL && resultatMel.VerifDefButMEL.MethodeDReussie);
+                verificationMurss = (coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && resultatMel.VerifDefButMEL.MethodeDReussie);
             }
             else
                 verificationMurss = true;
@@ -1126,8 +1126,8 @@ namespace Providers.File.PelviRen.impl
                 var coefMel = iPhase.GetActionMEL();
                 var resultatMel = (ResultatsELUMEL)GetOrInitULSResults(iPhase);
                 // The negation is the mirror of ChargeResultatsElumelf. ok072 loads console phases
-                // without a successful CALCUL method D, and ok082 loads those with one.
-                verificationMurss = !(coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.CALCUL && resultatMel.VerifDefButMEL.MethodeDReussie);
+                // without a successful method D, and ok082 loads those with one.
+                verificationMurss = !(coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && resultatMel.VerifDefButMEL.MethodeDReussie);
             }
             else
                 verificationMurss = true;

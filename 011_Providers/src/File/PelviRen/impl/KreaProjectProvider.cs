@@ -53,12 +53,12 @@ namespace Providers.File.PelviRen.impl
       public bool NoisyMode { get; set; }
 
       /// <summary>
-      /// Only LogLevel.Exception rethrows; every other level is swallowed, and the Mode flags are
+      /// Only LogLevel.Error rethrows; every other level is swallowed, and the Mode flags are
       /// never consulted.
       /// </summary>
       public void ManageException(Exception e, LogLevel level)
       {
-        if (level == LogLevel.Exception)
+        if (level == LogLevel.Error)
         {
           throw e;
         }
@@ -80,9 +80,9 @@ namespace Providers.File.PelviRen.impl
 
     private static readonly LigneResultatsELS.EnumColonnesResultats[] SlsDataToCompare =
         { LigneResultatsELS.EnumColonnesResultats.Niveau,
-            LigneResultatsELS.EnumColonnesResultats.EffortTranchant,
-            LigneResultatsELS.EnumColonnesResultats.MomentFlechissant,
-            LigneResultatsELS.EnumColonnesResultats.EffortNormal};
+            LigneResultatsELS.EnumColonnesResultats.ValeurCaracteristiqueEffortTranchant,
+            LigneResultatsELS.EnumColonnesResultats.ValeurCaracteristiqueMomentFlechissant,
+            LigneResultatsELS.EnumColonnesResultats.ValeurCaracteristiqueEffortNormal};
 
     /// <summary>
     /// Returns null for a null input and an empty list for an empty table. Otherwise it drops each
@@ -233,17 +233,14 @@ namespace Providers.File.PelviRen.impl
     }
 
     /// <summary>
-    /// The ULS rows also compare mobilised effort, mobilised moment and the base multiplier factor,
+    /// The ULS rows compare the level and the design shear force, bending moment and normal force,
     /// through the SLS column accessor.
     /// </summary>
     private static readonly LigneResultatsELS.EnumColonnesResultats[] UlsDataToCompare =
     {LigneResultatsELS.EnumColonnesResultats.Niveau,
-      LigneResultatsELS.EnumColonnesResultats.EffortTranchant,
-      LigneResultatsELS.EnumColonnesResultats.MomentFlechissant,
-      LigneResultatsELS.EnumColonnesResultats.EffortNormal,
-      LigneResultatsELS.EnumColonnesResultats.EffortMobilise,
-      LigneResultatsELS.EnumColonnesResultats.MomentMobilise,
-      LigneResultatsELS.EnumColonnesResultats.FacteurMultiplicateurFond
+      LigneResultatsELS.EnumColonnesResultats.ValeurCalculEffortTranchant,
+      LigneResultatsELS.EnumColonnesResultats.ValeurCalculMomentFlechissant,
+      LigneResultatsELS.EnumColonnesResultats.ValeurCalculEffortNormal
     };
 
     public static List<LigneResultatsELU> GetFilteredUlsResults(ResultatsELU toFilter)

@@ -113,20 +113,20 @@ namespace Providers.File.PelviRen.impl
     }
 
     /// <summary>
-    /// A project naming the MEL coefficient set with an empty set is switched to the user set,
-    /// copied from the program defaults.
+    /// A project naming the NF P 94-282 set with an empty MEL coefficient set is switched to the
+    /// user set, copied from the program defaults.
     /// </summary>
     private static void UpdatePartialFactor()
     {
       if (Project.ActiveProject.ProjectOptions.CoefficientsPartiels.CoefficientsPartielsName ==
-          KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels.EnumCoefficientsPartiels.CoefficientsMEL &&
+          KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels.EnumCoefficientsPartiels.NF94_282_Eurocode7 &&
           Project.ActiveProject.ProjectOptions.CoefficientsPartiels.CoefficientsMEL.IsEmpty())
       {
         Project.ActiveProject.ProjectOptions.CoefficientsPartiels.CoefficientsPartielsName =
-          KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels.EnumCoefficientsPartiels.CoefficientsUtilisateur;
+          KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels.EnumCoefficientsPartiels.Personnalises;
         Project.ActiveProject.ProjectOptions.CoefficientsPartiels.CopyFrom(
              KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels.Instance.GetCoefficientsPartielsByNormeForCurrentProgram(
-               KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels.EnumCoefficientsPartiels.CoefficientsUtilisateur));
+               KReaBusinessLibrary.DonneesInitiales.CoefPartiels.ProgramCoefficientsPartiels.EnumCoefficientsPartiels.Personnalises));
       }
     }
 

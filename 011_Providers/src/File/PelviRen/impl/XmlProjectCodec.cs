@@ -126,7 +126,7 @@ namespace Providers.File.PelviRen.impl
       }
       catch (Exception ex)
       {
-        ExceptionManager.ManageException(ex, LogLevel.Exception);
+        ExceptionManager.ManageException(ex, LogLevel.Error);
       }
       return project;
     }

@@ -97,7 +97,7 @@ namespace Providers.File.PelviRen.impl
             {
                 reselsCir.CalculeMinMax();
             }
-            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
             {
                 foreach (var reselsSD in result.resultatEcran2.ResultatsELS)
                 {
@@ -165,7 +165,7 @@ namespace Providers.File.PelviRen.impl
                                 resultComb.resultatEcran1.ResultatsELS[maxIndex].AConverge = resultComb.resultatEcran1.ResultatsELS[maxIndex].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
                                 resultComb.resultatEcran1.ResultatsELU[maxIndex].AConverge = resultComb.resultatEcran1.ResultatsELU[maxIndex].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
                             }
-                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             {                                
                                 // With two walls, wall 2 takes the counts and convergence already
                                 // computed for wall 1.
@@ -200,7 +200,7 @@ namespace Providers.File.PelviRen.impl
                 {
                     result.resultatEcran1.ResultatsELU.Add(new ResultatsELUMISS());
                 }
-                if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+                if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                 {
                     if (project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase].EcranConsole)
                     {
@@ -233,7 +233,7 @@ namespace Providers.File.PelviRen.impl
                 reselu.CalculeMinMax();
                 reselu.UpdateMinMaxValeurCalcul();
             }
-            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
             {
                 foreach (var reselu in result.resultatEcran2.ResultatsELU)
                 {
@@ -249,7 +249,7 @@ namespace Providers.File.PelviRen.impl
             // entries by position.
             if (estBinaire)
             {
-                bool isDouble = (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage);
+                bool isDouble = (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran);
                 int numPhaseOk = -1;
 
                 foreach(int numPhase in listePhasesCombinaisons)
@@ -270,7 +270,7 @@ namespace Providers.File.PelviRen.impl
                 // calculation method.
                 if (phaseMere.EcranConsole)
                 {
-                    if (phaseMere.GetActionMEL().CalculMEL == KReaBusinessLibrary.Actions.ActionCoefficientMEL.EnumCalculMEL.Dichotomie)
+                    if (phaseMere.GetActionMEL().CalculMEL == KReaBusinessLibrary.Actions.ActionCoefficientMEL.EnumCalculMEL.MethodeD)
                     {
                         fileok0 = "file.ok072";
                     }
@@ -373,7 +373,7 @@ namespace Providers.File.PelviRen.impl
                     {
                         // The binary header is skipped: 4 bytes, plus 4 more with two walls.
                         br.BaseStream.Seek(4, System.IO.SeekOrigin.Begin);
-                        if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+                        if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                         {
                             br.BaseStream.Seek(4, System.IO.SeekOrigin.Current);
                         }
@@ -654,7 +654,7 @@ namespace Providers.File.PelviRen.impl
                         {
                             numPhaseOk++;
                             SerializableDictionary<KReaAction, ResultatsEffortsAncrage> dico1 = result.resultatEcran1.ResultatsELU[numPhaseOk].ResultatsEffortsAncrages;
-                            SerializableDictionary<KReaAction, ResultatsEffortsAncrage> dico2 = (project.ProjectOptions.TypeProjet != ProjectOptions.EnumTypeProjet.SansDragage) ? null : result.resultatEcran2.ResultatsELU[numPhaseOk].ResultatsEffortsAncrages;
+                            SerializableDictionary<KReaAction, ResultatsEffortsAncrage> dico2 = (project.ProjectOptions.TypeProjet != ProjectOptions.EnumTypeProjet.DoubleEcran) ? null : result.resultatEcran2.ResultatsELU[numPhaseOk].ResultatsEffortsAncrages;
                             k0Tools.ReadBinaryPhaseok1525(br, project, dico1, dico2, numPhase);
                         }
                     }
@@ -737,7 +737,7 @@ namespace Providers.File.PelviRen.impl
                             
                             k0Tools.ChargeResultatsELU_ChargeTableauxok061(br, phase, CurrentResultat, currentCote, 1, numPhase);
                             
-                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             {
                                 phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
                                 CurrentResultat = result.resultatEcran2.ResultatsELU[indiceTabResultats];
@@ -803,7 +803,7 @@ namespace Providers.File.PelviRen.impl
                             phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
                             k0Tools.ChargeResultatsELU_ChargeTableauxok081(br, phase, CurrentResultat, 1, numPhase);
 
-                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             {
                                 phase  = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
                                 CurrentResultat = result.resultatEcran2.ResultatsELU[indiceTabResultats];
@@ -868,7 +868,7 @@ namespace Providers.File.PelviRen.impl
                             phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
                             k0Tools.ChargeResultatsELU_ChargeTableauxok071(br, phase, CurrentResultat, 1, numPhase);
 
-                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage)
+                            if (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
                             {                                
                                 phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
                                 CurrentResultat = result.resultatEcran2.ResultatsELU[indiceTabResultats];   
@@ -922,7 +922,7 @@ namespace Providers.File.PelviRen.impl
                 {
                     using (System.IO.BinaryReader br = new System.IO.BinaryReader(ms))
                     {
-                        bool isDouble = (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage);
+                        bool isDouble = (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran);
                         foreach (int numPhase in listePhasesCombinaisons)
                         {
                             indiceTabResultats++;
@@ -988,7 +988,7 @@ namespace Providers.File.PelviRen.impl
                     int numPhaseOk = -1;
                     using (System.IO.BinaryReader br = new System.IO.BinaryReader(ms))
                     {
-                        bool isDouble = project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage;
+                        bool isDouble = project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran;
                         foreach (int numPhase in listePhasesCombinaisons)
                         {
                             numPhaseOk++;
@@ -1058,7 +1058,7 @@ namespace Providers.File.PelviRen.impl
                 ms.Position = 0;
                 using (System.IO.BinaryReader br = new System.IO.BinaryReader(ms))
                 {
-                    bool isDouble = (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.SansDragage);
+                    bool isDouble = (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran);
                     // Lire signature  
                     br.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
                     Int16 signature = br.ReadInt16();

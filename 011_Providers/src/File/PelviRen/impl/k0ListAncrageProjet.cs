@@ -32,7 +32,7 @@ namespace Providers.File.PelviRen.impl
             AncragesCount += listeTirant.Count;
             listeButon = GenereListeAction(project, (KReaBusinessLibrary.Actions.KReaAction.EnumActions.Buton));
             AncragesCount += listeButon.Count;
-            listeLiaison = GenereListeAction(project, (KReaBusinessLibrary.Actions.KReaAction.EnumActions.Liaison));
+            listeLiaison = GenereListeAction(project, (KReaBusinessLibrary.Actions.KReaAction.EnumActions.AncrageLiaison));
             AncragesCount += listeLiaison.Count;
             listeEncastrement = GenereListeAction(project, (KReaBusinessLibrary.Actions.KReaAction.EnumActions.Encastrement));
             AncragesCount += listeEncastrement.Count;
@@ -50,9 +50,9 @@ namespace Providers.File.PelviRen.impl
             // The arguments -1 and true are passed to GetAllActionsOfType unchanged for every
             // kind; the list it returns is the one extended with second-wall actions below.
             List<KReaBusinessLibrary.Actions.KReaAction> liste = project.DonneesProjet1.Phasage.GetAllActionsOfType(typeAction, -1, true);
-            // Only InjectRide projects add the second wall's phasing, and Liaison and Dalle are
+            // Only double-wall projects add the second wall's phasing, and Liaison and Dalle are
             // never taken from it, so those two lists hold first-wall actions alone.
-            if (project.ProjectOptions.TypeProjet == KReaBusinessLibrary.DonneesInitiales.ProjectOptions.EnumTypeProjet.InjectRide && (typeAction != KReaBusinessLibrary.Actions.KReaAction.EnumActions.Liaison && typeAction != KReaBusinessLibrary.Actions.KReaAction.EnumActions.Dalle))
+            if (project.ProjectOptions.TypeProjet == KReaBusinessLibrary.DonneesInitiales.ProjectOptions.EnumTypeProjet.DoubleEcran && (typeAction != KReaBusinessLibrary.Actions.KReaAction.EnumActions.AncrageLiaison && typeAction != KReaBusinessLibrary.Actions.KReaAction.EnumActions.Dalle))
             {
                 liste.AddRange(project.DonneesProjet2.Phasage.GetAllActionsOfType(typeAction, -1, true));
             }

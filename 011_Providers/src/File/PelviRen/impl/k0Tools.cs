@@ -8,6 +8,7 @@ using KReaBusinessLibrary.Resultats;
 using KReaBusinessLibrary.Actions;
 using System.Globalization;
 using KReaBusinessLibrary.Serialization;
+using KReaBusinessLibrary.DonneesInitiales;
 
 namespace Providers.File.PelviRen.impl
 {
@@ -148,10 +149,10 @@ namespace Providers.File.PelviRen.impl
                 // When method D is selected and its result is already marked successful, these
                 // values are not overwritten. This keeps whatever the ok081 reader stored, so the
                 // ok081 reader must run first for the skip to work.
-                bool skipResults = actMel != null && actMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeDOK && (resDest.VerifDefButMEL.MethodeDReussie);
+                bool skipResults = actMel != null && actMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && (resDest.VerifDefButMEL.MethodeDReussie);
                 if (!skipResults)
                 {
-                    int taillePhase = iPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.Double ? 2 : 1;
+                    int taillePhase = iPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran ? 2 : 1;
                     // 134 bytes per record. One record is stored per wall, and a double project
                     // has two per phase.
                     var sizeLine = 134;
@@ -202,9 +203,9 @@ namespace Providers.File.PelviRen.impl
                 var actMel = iPhase.GetActionMEL();
                 var resDest = (ResultatsELUMEL)resultatsDest;
 
-                if (actMel != null && actMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeDOK)
+                if (actMel != null && actMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD)
                 {
-                    var taillePhase = iPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.Double ? 2 : 1;
+                    var taillePhase = iPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran ? 2 : 1;
                     var sizeLine = 134;
                     var offsetLine = taillePhase * sizeLine * (numeroPhase - 1) + (numEcran - 1) * sizeLine; //ecran 1 ou 2. 1 = ecran1
 
@@ -254,7 +255,7 @@ namespace Providers.File.PelviRen.impl
                 // The passive side is stored on the result so that the text reader uses the same
                 // side.
                 resDest.coteButee = cotebutee;
-                var sizePhase = iPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.Double ? 2 : 1;
+                var sizePhase = iPhase.ParentPhasage.ParentDonneesProjet.ParentProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran ? 2 : 1;
                 var offsetLine = (sizePhase * sizeLine) * (numeroPhase - 1) + (numEcran - 1) * sizeLine;
                 b.BaseStream.Seek(offsetLine, SeekOrigin.Begin);
                 b.ReadInt16(); //phase
@@ -622,7 +623,7 @@ namespace Providers.File.PelviRen.impl
             // for both the force and the moment.
             var isFAncPositif = typeAncrage != 3; //si ce n'est pas une lierne fAnc est <0
             var resAncrage = new ResultatsEffortsAncrage(
-                typeAncrage == 5 ? null : new KReaBusinessLibrary.ConvertibleData.Data("f,k", fAnc, KReaBusinessLibrary.ConvertibleData.EnumDataType.ForcePerLengthMetric, isFAncPositif),
+                typeAncrage == 5 ? null : new KReaBusinessLibrary.ConvertibleData.Data("f,k", fAnc, KReaBusinessLibrary.ConvertibleData.EnumDataType.Effort, isFAncPositif),
                 new KReaBusinessLibrary.ConvertibleData.Data("m,k", mAnc, KReaBusinessLibrary.ConvertibleData.EnumDataType.Moment, isFAncPositif),
                 AnchorFormater.GetFormater(ancrage.TypeAction));
             return new Tuple<KReaAction, ResultatsEffortsAncrage>(ancrage, resAncrage);

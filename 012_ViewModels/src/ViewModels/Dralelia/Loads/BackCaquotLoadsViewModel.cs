@@ -49,7 +49,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 
 		protected override SideType SideType
 		{
-			get { return SideType.BackWall; }
+			get { return SideType.BackSide; }
 		}
 
 		#endregion

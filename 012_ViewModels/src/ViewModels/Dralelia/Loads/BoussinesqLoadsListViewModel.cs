@@ -31,7 +31,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 		/// </summary>
 		public bool IsMethodEurocode
 		{
-			get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode; }
+			get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7; }
 		}
 
 		#endregion

@@ -23,7 +23,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 	/// </summary>
 	public class BoussinesqLoadsViewModel : SoilLoadsViewModel, IBoussinesqLoadsViewModel
 	{
-		public List<SideType> SideTypes { get; } = new List<SideType> { SideType.FrontWall, SideType.BackWall };
+		public List<SideType> SideTypes { get; } = new List<SideType> { SideType.FrontSide, SideType.BackSide };
 
 		[Unity.InjectionConstructor]
 		public BoussinesqLoadsViewModel(IMessenger messenger, IBoussinesqLoads loads) : base(messenger, loads)
@@ -44,7 +44,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 		{
 			// Validation uses the ground level of the side the load is on, so changing side
 			// changes the limits.
-			get { return Model.Side == SideType.BackWall ? _wall.BackSideProperties.Soil.GroundLevel : _wall.FrontSideProperties.Soil.GroundLevel; }
+			get { return Model.Side == SideType.BackSide ? _wall.BackSideProperties.Soil.GroundLevel : _wall.FrontSideProperties.Soil.GroundLevel; }
 		}
 
 		public string SideName
@@ -85,7 +85,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 
                 // The load is removed from the old side's list and added to the new one, so it is
                 // never in both.
-                if (SideTypes[value] == SideType.BackWall)
+                if (SideTypes[value] == SideType.BackSide)
                 {
                     _wall.FrontSideProperties.BoussinesqLoads.Remove(wallLoad);
                     _wall.BackSideProperties.BoussinesqLoads.Add(wallLoad);
@@ -112,7 +112,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 		private WallDisplayType _wallType
 		{
 			// Any wall that is not the scenario's head wall counts as the anchor wall.
-			get { return _wall == _scenarioManager.CurrentScenario.HeadWall ? WallDisplayType.Head : WallDisplayType.Anchor; }
+			get { return _wall == _scenarioManager.CurrentScenario.HeadWall ? WallDisplayType.HeadWall : WallDisplayType.AnchorWall; }
 		}
 
 		private string _aError
@@ -121,11 +121,11 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 			{
 				var error = LanguageProvider.GetError("LoadsAError");
 
-				if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallandAnchorWall)
+				if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
 				{
 					// Only loads facing the space between the two walls get the limit a + L ≤ wall
 					// distance; for example, with a 10 m distance, a = 6 and L = 5 fail.
-					if (((_wallType == WallDisplayType.Head && Model.Side == SideType.BackWall) || (_wallType == WallDisplayType.Anchor && Model.Side == SideType.FrontWall)))
+					if (((_wallType == WallDisplayType.HeadWall && Model.Side == SideType.BackSide) || (_wallType == WallDisplayType.AnchorWall && Model.Side == SideType.FrontSide)))
 					{
 						error += Environment.NewLine;
 						error += "a + L ≤ " + UnitsNet.Length.FromMeters(_scenarioManager.CurrentScenario.DistanceBetweenWalls)
@@ -167,9 +167,9 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 			{
 				var error = LanguageProvider.GetError("LoadsLError");
 
-				if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallandAnchorWall)
+				if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
 				{
-					if (((_wallType == WallDisplayType.Head && Model.Side == SideType.BackWall) || (_wallType == WallDisplayType.Anchor && Model.Side == SideType.FrontWall)))
+					if (((_wallType == WallDisplayType.HeadWall && Model.Side == SideType.BackSide) || (_wallType == WallDisplayType.AnchorWall && Model.Side == SideType.FrontSide)))
 					{
 						error += Environment.NewLine;
 						error += "a + L ≤ " + UnitsNet.Length.FromMeters(_scenarioManager.CurrentScenario.DistanceBetweenWalls)

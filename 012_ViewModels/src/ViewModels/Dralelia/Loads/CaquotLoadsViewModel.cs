@@ -32,7 +32,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// <summary>
         /// True only when the current scenario uses the NewNormNen9997 calculation method.
         /// </summary>
-        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.NewNormNen9997;
+        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7;
 
         public override void SetProjectContext(Business.Shared.Interface.IScenarioManager<IDraleliaScenario> project)
         {

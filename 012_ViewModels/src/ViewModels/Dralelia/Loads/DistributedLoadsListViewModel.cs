@@ -31,7 +31,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// Bound by the view; it is raised again in Update because the scenario's calculation
         /// method can change.
         /// </summary>
-        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.NewNormNen9997;
+        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7;
 
         protected override IDistributedLoadsViewModel CreateChildViewModel(IDistributedLoads model)
         {

@@ -49,7 +49,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // The message wording follows how elevations are defined: as Z levels, or as
                 // depths through ToStrDepth.
-                if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Z)
+                if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Elevation)
                 {
                     // Formats the message with _z, not _z2, so the value shown is the one the
                     // error text refers to.

@@ -73,7 +73,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// </summary>
         public bool IsHeadWall => _scenarioManager.WallDisplayType == WallDisplayType.HeadWall;
 
-        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.NewNormNen9997;
+        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7;
 
         public ICommand ShowCaquotImageCommand
         {

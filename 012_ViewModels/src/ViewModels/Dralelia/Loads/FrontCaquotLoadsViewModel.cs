@@ -23,6 +23,6 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// </summary>
         public override string Location => LanguageProvider.Get("Front");
         protected override INaturalGroundLevel _groundlevel => _wall.FrontSideProperties.Soil.GroundLevel;
-        protected override SideType SideType => SideType.Front;
+        protected override SideType SideType => SideType.FrontSide;
     }
 }

@@ -30,7 +30,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// <summary>
         /// Raised again in Update so the view follows changes to the scenario's calculation method.
         /// </summary>
-        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.NewNormNen9997;
+        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7;
 
         protected override ILinearLoadsViewModel CreateChildViewModel(ILinearLoads model)
         {

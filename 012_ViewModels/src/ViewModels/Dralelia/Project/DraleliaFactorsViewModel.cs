@@ -574,7 +574,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
 
         public bool CanChangeFactors => _scenarioManager.CurrentScenario.Factors.CanChangeFactors;
 
-        public bool IsCalculationMethodClassical => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Classical;
+        public bool IsCalculationMethodClassical => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod;
 
         #endregion //Properties
 

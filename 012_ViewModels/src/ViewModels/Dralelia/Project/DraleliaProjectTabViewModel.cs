@@ -33,7 +33,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
 		/// Fixed order: the selected index the view binds to is a position in this list, so
 		/// reordering it changes which definition an index maps to.
 		/// </summary>
-		public List<ElevationDefinitionType> ElevationDefinitions { get; } = new List<ElevationDefinitionType> { ElevationDefinitionType.BottomOfTheWall, ElevationDefinitionType.TopOfTheWall };
+		public List<ElevationDefinitionType> ElevationDefinitions { get; } = new List<ElevationDefinitionType> { ElevationDefinitionType.Elevation, ElevationDefinitionType.Depth };
 
 		#endregion
 
@@ -82,7 +82,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
 
 		public bool IsFactorsEnabled
 		{
-			get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode; }
+			get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7; }
 		}
 
 		public List<DraleliaFactorsApproachType> FactorsApproach { get; }
@@ -323,13 +323,13 @@ namespace ViewModels.ViewModels.Dralelia.Project
 					case DraleliaProjectType.AnchoredWall:
 						return "pack://application:,,,/Resources;component/Icons/Anchored_wall.png";
 
-					case DraleliaProjectType.PropedWall:
+					case DraleliaProjectType.ProppedWall:
 						return "pack://application:,,,/Resources;component/Icons/Propped_wall.png";
 
-					case DraleliaProjectType.AnchoredWallAnchor:
+					case DraleliaProjectType.AnchorWall:
 						return "pack://application:,,,/Resources;component/Icons/Anchor_wall.png";
 
-					case DraleliaProjectType.HeadWallandAnchorWall:
+					case DraleliaProjectType.HeadWallAndAnchorWall:
 						return "pack://application:,,,/Resources;component/Icons/Head_wall_and_anchor_wall.png";
 
 					// Any project type without an icon yields an empty image path.

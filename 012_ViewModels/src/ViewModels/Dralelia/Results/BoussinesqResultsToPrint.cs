@@ -46,7 +46,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
     /// </summary>
     public class BoussinesqResultsToPrint : HandleConversionViewModel<IDraleliaScenario>
     {
-        public BoussinesqResultsToPrint() : base(null, RegisterToken.Never) { }
+        public BoussinesqResultsToPrint() : base(null, RegisterToken.None) { }
 
         [InjectionConstructor]
         public BoussinesqResultsToPrint(IMessenger messenger) : base(messenger)

@@ -25,7 +25,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
 
         [InjectionConstructor]
         public DraleliaCaseResultDetailsViewModel(IMessenger messenger, IDraleliaCaseResult draleliaCaseResult)
-            : base(messenger, RegisterToken.DraleliaUpdateResults)
+            : base(messenger, RegisterToken.Dralelia)
         {
             // The result is set once here and never replaced. A refresh therefore depends on this
             // same instance changing, followed by Update.
@@ -62,7 +62,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
         {
             // Reads the current scenario on every get, with no check on DraleliaCaseResult. The
             // project type flags below need a current scenario even when no case result is loaded.
-            get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Classical; }
+            get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod; }
         }
         public string TaAxialDescription
         {
@@ -102,20 +102,20 @@ namespace ViewModels.ViewModels.Dralelia.Results
         }
         public bool IsCantilever
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Cantilever; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.CantileverWall; }
         }
         public bool IsPropped
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Propped; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.ProppedWall; }
         }
         public bool IsAnchored
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchored; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall; }
         }
         public bool IsAnchoredOrPropped
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchored
-                    || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Propped; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall
+                    || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.ProppedWall; }
         }
         public bool IsHeadWall
         {
@@ -129,14 +129,14 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 // taken from the case result while the earth support comes from the scenario.
                 if (DraleliaCaseResult == null)
                     return false;
-                // True only for a head wall with free earth support in an Anchored, Propped or
-                // KranzCraneBased project. Any other combination gives false.
+                // True only for a head wall with free earth support in an AnchoredWall, ProppedWall or
+                // HeadWallAndAnchorWall project. Any other combination gives false.
                 if (DraleliaCaseResult.WallType == WallDisplayType.HeadWall
                     && _scenarioManager.CurrentScenario.HeadWall.EarthSupport == EarthSupportType.Free)
                 {
-                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchored
-                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Propped
-                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.KranzCraneBased)
+                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall
+                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.ProppedWall
+                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
                         return true;
                 }
                 return false;
@@ -150,15 +150,15 @@ namespace ViewModels.ViewModels.Dralelia.Results
                     return false;
                 // && binds tighter than ||, so this reads as (head wall with free earth support)
                 // or (any anchor wall), whatever the anchor wall's earth support. Only the
-                // Anchored and KranzCraneBased project types can then pass; Propped never does
+                // AnchoredWall and HeadWallAndAnchorWall project types can then pass; Propped never does
                 // here.
                 if (DraleliaCaseResult.WallType == WallDisplayType.HeadWall
                     && _scenarioManager.CurrentScenario.HeadWall.EarthSupport == EarthSupportType.Free
                     || DraleliaCaseResult.WallType == WallDisplayType.AnchorWall)
                 {
-                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchored)
+                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall)
                         return true;
-                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.KranzCraneBased)
+                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
                         return DraleliaCaseResult.KranzResults.CalculationDone;
                 }
                 return false;
@@ -175,9 +175,9 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 if (DraleliaCaseResult.WallType == WallDisplayType.HeadWall
                     && _scenarioManager.CurrentScenario.HeadWall.EarthSupport == EarthSupportType.Fixed)
                 {
-                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchored
-                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Propped
-                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.KranzCraneBased)
+                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall
+                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.ProppedWall
+                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
                         return true;
                 }
                 return false;
@@ -189,13 +189,13 @@ namespace ViewModels.ViewModels.Dralelia.Results
             {
                 if (DraleliaCaseResult == null)
                     return false;
-                // The anchor wall flags apply only to MultipleAnchoredOrPropped and
-                // KranzCraneBased projects.
+                // The anchor wall flags apply only to AnchorWall and
+                // HeadWallAndAnchorWall projects.
                 if (DraleliaCaseResult.WallType == WallDisplayType.AnchorWall
                     && _scenarioManager.CurrentScenario.AnchorWall.EarthSupport == EarthSupportType.Free)
                 {
-                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.MultipleAnchoredOrPropped
-                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.KranzCraneBased)
+                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall
+                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
                         return true;
                 }
                 return false;
@@ -210,8 +210,8 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 if (DraleliaCaseResult.WallType == WallDisplayType.AnchorWall
                     && _scenarioManager.CurrentScenario.AnchorWall.EarthSupport == EarthSupportType.Fixed)
                 {
-                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.MultipleAnchoredOrPropped
-                            || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.KranzCraneBased)
+                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall
+                            || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
                         return true;
                 }
                 return false;
@@ -347,20 +347,20 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 if (DraleliaCaseResult == null)
                     return false;
                 // Under the classical method, anchored or propped walls with a fixed head wall
-                // also show RvdCh. Under any other method only cantilever walls and multiple
-                // anchored or propped walls with a fixed anchor wall show it.
+                // also show RvdCh. Under any other method only cantilever walls and anchor
+                // walls that are fixed show it.
                 if (IsClassicalMethod)
                 {
                     if (IsCantilever
                         || IsAnchoredOrPropped && _scenarioManager.CurrentScenario.HeadWall.EarthSupport == EarthSupportType.Fixed
-                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.MultipleAnchoredOrPropped && _scenarioManager.CurrentScenario.AnchorWall.EarthSupport == EarthSupportType.Fixed)
+                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall && _scenarioManager.CurrentScenario.AnchorWall.EarthSupport == EarthSupportType.Fixed)
                         return true;
                     return false;
                 }
                 // && binds tighter than ||, so the fixed anchor wall condition applies only to
-                // MultipleAnchoredOrPropped, never to Cantilever.
+                // AnchorWall, never to Cantilever.
                 if(IsCantilever 
-                    || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.MultipleAnchoredOrPropped 
+                    || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall 
                     && _scenarioManager.CurrentScenario.AnchorWall.EarthSupport == EarthSupportType.Fixed)
                     return true;
                 return false;

@@ -20,6 +20,7 @@ using ViewModels.ViewModels.Dralelia.Shared;
 using Unity;
 using CommonServiceLocator;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 
 namespace ViewModels.ViewModels.Dralelia.Results
 {
@@ -65,7 +66,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
         /// </summary>
         [InjectionConstructor]
         public DraleliaCaseResultViewModel(IMessenger messenger, List<IDraleliaCaseResult> draleliaCaseResult)
-            : base(messenger, RegisterToken.DraleliaCaseResult)
+            : base(messenger, RegisterToken.Dralelia)
         {
             DraleliaCaseResult = draleliaCaseResult;
 
@@ -128,7 +129,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
             {
                 if (!_scenarioManager.CurrentScenario.IsProjectTypeHeadWallAndAnchorWall)
                     return 1;
-                if (DraleliaCaseResult[0].WallType == WallDisplayType.Anchor)
+                if (DraleliaCaseResult[0].WallType == WallDisplayType.AnchorWall)
                     return 1;
                 return 0.7;
             }
@@ -140,7 +141,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
             {
                 if (!_scenarioManager.CurrentScenario.IsProjectTypeHeadWallAndAnchorWall)
                     return 1;
-                if (DraleliaCaseResult[0].WallType == WallDisplayType.Head)
+                if (DraleliaCaseResult[0].WallType == WallDisplayType.HeadWall)
                     return 1;
                 return 0.7;
             }
@@ -173,13 +174,13 @@ namespace ViewModels.ViewModels.Dralelia.Results
         /// </summary>
         public bool ShowAnchorWall => (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)||
             (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall
-            && DraleliaCaseResult[0].WallType == WallDisplayType.Anchor);
+            && DraleliaCaseResult[0].WallType == WallDisplayType.AnchorWall);
 
         /// <summary>
         /// In an anchor project the head wall is drawn only for head results. In a head-and-anchor
         /// project it is never drawn here. In every other project type it is always drawn.
         /// </summary>
-        public bool ShowHeadWall => (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall) ? (DraleliaCaseResult[0].WallType == WallDisplayType.Head) :
+        public bool ShowHeadWall => (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall) ? (DraleliaCaseResult[0].WallType == WallDisplayType.HeadWall) :
             (_scenarioManager.CurrentScenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall); 
 
         public bool ShowWaveLoads => _scenarioManager.CurrentScenario.HeadWall.WaveLoads.IsActive;
@@ -209,8 +210,8 @@ namespace ViewModels.ViewModels.Dralelia.Results
         /// With two results, the view counts as in error only when both fail. One failing result
         /// still leaves the other to plot.
         /// </summary>
-        public bool IsInError => DraleliaCaseResult.Count == 1 ? (DraleliaCaseResult[0].Error != DraleliaKernelErrorType.None)
-            : (DraleliaCaseResult[0].Error != DraleliaKernelErrorType.None && DraleliaCaseResult[1].Error != DraleliaKernelErrorType.None);
+        public bool IsInError => DraleliaCaseResult.Count == 1 ? (DraleliaCaseResult[0].Error != DraleliaKernelErrorType.NoError)
+            : (DraleliaCaseResult[0].Error != DraleliaKernelErrorType.NoError && DraleliaCaseResult[1].Error != DraleliaKernelErrorType.NoError);
 
         /// <summary>
         /// With two results, the ULS message comes before the SLS message, and a side without an
@@ -223,15 +224,15 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 string error = "";
                 if (DraleliaCaseResult.Count == 1)
                 {
-                    return DraleliaCaseResult[0].Error != DraleliaKernelErrorType.None ? LanguageProvider.GetError(DraleliaCaseResult[0].Error.GetDescription()) : "";
+                    return DraleliaCaseResult[0].Error != DraleliaKernelErrorType.NoError ? LanguageProvider.GetError(DraleliaCaseResult[0].Error.GetDescription()) : "";
                 }
                 else
                 {
-                    if (DraleliaCaseResult[0].Error != DraleliaKernelErrorType.None)
+                    if (DraleliaCaseResult[0].Error != DraleliaKernelErrorType.NoError)
                     {
                         error += LanguageProvider.Get("ULS") + " : " + LanguageProvider.GetError(DraleliaCaseResult[0].Error.GetDescription());
                     }
-                    if (DraleliaCaseResult[1].Error != DraleliaKernelErrorType.None)
+                    if (DraleliaCaseResult[1].Error != DraleliaKernelErrorType.NoError)
                     {
                         error += LanguageProvider.Get("SLS") + " : " + LanguageProvider.GetError(DraleliaCaseResult[1].Error.GetDescription());
                     }
@@ -274,7 +275,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
 
                 // Loads are taken from the wall of the first result's type: the head wall for head
                 // results, the anchor wall otherwise.
-                if (DraleliaCaseResult[0].WallType == WallDisplayType.Head)
+                if (DraleliaCaseResult[0].WallType == WallDisplayType.HeadWall)
                     selectedWall = _scenarioManager.CurrentScenario.HeadWall;
                 else
                     selectedWall = _scenarioManager.CurrentScenario.AnchorWall;
@@ -679,7 +680,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
             // Each tick takes four points. In SI there is one tick per whole unit of depth: a top
             // of 2 and a bottom of -10 give 12 * 4 = 48 points. In imperial there is one tick
             // every 5 units plus spare room: the same range gives 48 / 5 + 4 = 13.
-            int count = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI
+            int count = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric
                 ? (((int)_ztop - (int)ZBottom)) * 4
                 : (((int)_ztop - (int)ZBottom)) * 4 / 5 + 4;
 
@@ -700,9 +701,9 @@ namespace ViewModels.ViewModels.Dralelia.Results
             // fifth step onto the next four-point slot.
             for (int z = (int)_ztop; z > ZBottom; z--)
             {
-                if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI || z % 5 == 0)
+                if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric || z % 5 == 0)
                 {
-                    var j = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? i * 4 : i * 4 / 5;
+                    var j = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? i * 4 : i * 4 / 5;
                     if (j + 2 > count)
                         break;
                     ZAbsissaEMedNEdVEdGraudation[j] = z;
@@ -873,7 +874,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
                             // The curve is signed by the side of the selected load: front loads go
                             // negative, back loads positive, which is the same convention as the
                             // water and earth pressures.
-                            if (BoussinesqName[BoussinesqSelectedIndex].Second.Side == SideType.Front)
+                            if (BoussinesqName[BoussinesqSelectedIndex].Second.Side == SideType.FrontSide)
                                 boussinesq = -Math.Abs(boussinesq);
                             else
                                 boussinesq = Math.Abs(boussinesq);
@@ -904,10 +905,10 @@ namespace ViewModels.ViewModels.Dralelia.Results
 
                 // A water series is assigned only when that side's water reaches below the wall
                 // toe. Otherwise the property keeps whatever it held before.
-                if (DisplayWaterPressure(DraleliaCaseResult[0], SideType.Front))
+                if (DisplayWaterPressure(DraleliaCaseResult[0], SideType.FrontSide))
                     LoadsLeftWaterPressure = new Series(loadsLeftWaterPressure, loadsWidths);
 
-                if (DisplayWaterPressure(DraleliaCaseResult[0], SideType.Back))
+                if (DisplayWaterPressure(DraleliaCaseResult[0], SideType.BackSide))
                     LoadsRightWaterPressure = new Series(loadsRightWaterPressure, loadsWidths);
 
                 LoadsPassiveEarthPressure = new Series(loadsPassiveEarthPressure, loadsWidths);
@@ -1015,9 +1016,9 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 LoadsVEd2 = new Series(loadsVEd, loadsWidths);
                 LoadsNEd2 = new Series(loadsNEd, loadsWidths);
 
-                if (DisplayWaterPressure(DraleliaCaseResult[1], SideType.Front))
+                if (DisplayWaterPressure(DraleliaCaseResult[1], SideType.FrontSide))
                     LoadsLeftWaterPressure2 = new Series(loadsLeftWaterPressure, loadsWidths);
-                if (DisplayWaterPressure(DraleliaCaseResult[1], SideType.Back))
+                if (DisplayWaterPressure(DraleliaCaseResult[1], SideType.BackSide))
                     LoadsRightWaterPressure2 = new Series(loadsRightWaterPressure, loadsWidths);
 
                 LoadsPassiveEarthPressure2 = new Series(loadsPassiveEarthPressure, loadsWidths);
@@ -1035,10 +1036,10 @@ namespace ViewModels.ViewModels.Dralelia.Results
         {
             // The side properties come from the wall this result belongs to: the head wall for
             // head results, the anchor wall otherwise.
-            var wall = caseResult.WallType == WallDisplayType.Head
+            var wall = caseResult.WallType == WallDisplayType.HeadWall
                 ? _scenarioManager.CurrentScenario.HeadWall
                 : _scenarioManager.CurrentScenario.AnchorWall;
-            var sideProperty = sideType == SideType.Front
+            var sideProperty = sideType == SideType.FrontSide
                 ? wall.FrontSideProperties
                 : wall.BackSideProperties;
             if (sideProperty.HydraulicCondition.Condition == HydraulicConditionType.Zw)

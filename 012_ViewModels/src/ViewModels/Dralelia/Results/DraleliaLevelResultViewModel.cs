@@ -28,7 +28,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
 
         [InjectionConstructor]
         public DraleliaLevelResultViewModel(IMessenger messenger, IDraleliaLevelResult load)
-            : base(messenger, Common.Enums.RegisterToken.DraleliaLevel)
+            : base(messenger, Common.Enums.RegisterToken.Dralelia)
         {
             _load = load;
         }

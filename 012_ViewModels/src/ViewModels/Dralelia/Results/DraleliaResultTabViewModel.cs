@@ -25,7 +25,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
         private DraleliaScenarioValidatable _scenarioValidatable;
 
         public ObservableCollection<DraleliaResultCase> ResultCaseList { get; set; } = new ObservableCollection<DraleliaResultCase>();
-        public List<WallDisplayType> WallList { get; } = new List<WallDisplayType>() { WallDisplayType.Head, WallDisplayType.Anchor };
+        public List<WallDisplayType> WallList { get; } = new List<WallDisplayType>() { WallDisplayType.HeadWall, WallDisplayType.AnchorWall };
 
         /// <summary>
         /// Passes no messenger, so members that send messages cannot be used from this instance.
@@ -36,7 +36,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
         }
 
         [InjectionConstructor]
-        public DraleliaResultTabViewModel(IMessenger messenger) : base(messenger, RegisterToken.DraleliaDataView)
+        public DraleliaResultTabViewModel(IMessenger messenger) : base(messenger, RegisterToken.Dralelia)
         {
             UndoRootValue = this;
         }
@@ -77,21 +77,21 @@ namespace ViewModels.ViewModels.Dralelia.Results
         public bool IsGraphVisible => ResultDisplayType == DraleliaResultDisplayType.Graph && !IsCaseInError;
 
         public bool ShowLengthOfPileWarningSls => IsGraphVisible && IsEurocode
-            && (Combination == CombinationType.Sls || Combination == CombinationType.SlsAndUls);
+            && (Combination == CombinationType.Sls || Combination == CombinationType.UlsAndSls);
 
         public bool IsTablesVisible => ResultDisplayType == DraleliaResultDisplayType.Table && !IsCaseInError;
 
         public bool IsDetailsVisible => ResultDisplayType == DraleliaResultDisplayType.Details && !IsCaseInError;
 
-        public bool IsEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode1;
+        public bool IsEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7;
         
-        public bool ShowCombination => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode1 && !IsCaseInError;
+        public bool ShowCombination => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 && !IsCaseInError;
         
         public bool ShowUlsAndSls => ResultDisplayType == DraleliaResultDisplayType.Graph;
 
         public bool ShowWallType => _scenarioManager.CurrentScenario.IsProjectTypeHeadWallAndAnchorWall;
 
-        public bool ShowHeadWall => _scenarioManager.CurrentScenario.ProjectType != DraleliaProjectType.FreeStandingWall;
+        public bool ShowHeadWall => _scenarioManager.CurrentScenario.ProjectType != DraleliaProjectType.AnchorWall;
 
         public bool IsSls => SelectedResult?.DraleliaCaseResult != null
             ? SelectedResult.ResultDetails.IsSls : false;
@@ -101,8 +101,8 @@ namespace ViewModels.ViewModels.Dralelia.Results
         public bool IsDepth => _scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Depth;
 
         public bool ShowAnchorWall =>
-            _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.FreeStandingWall
-            || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.FreeStandingWallWithSurchargeAcross;
+            _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall
+            || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall;
 
         /// <summary>
         /// The case list is shown whenever the worst case is not actually in use.
@@ -167,13 +167,13 @@ namespace ViewModels.ViewModels.Dralelia.Results
             }
         }
 
-        public bool IsSlsAndUls => Combination == CombinationType.SlsAndUls;
+        public bool IsSlsAndUls => Combination == CombinationType.UlsAndSls;
 
         public CombinationType Combination
         {
             // Combinations other than ULS only apply only under Eurocode with a case that is not
             // in error. In every other situation the stored value is hidden, not changed.
-            get => ShowCombination ? _combination : CombinationType.UlsOnly;
+            get => ShowCombination ? _combination : CombinationType.Uls;
             set
             {
                 _combination = value;
@@ -193,8 +193,8 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 _resultDisplayType = value;
 
                 //Only ULS is displayed in Table and Details
-                if (_combination == CombinationType.SlsAndUls && _resultDisplayType != DraleliaResultDisplayType.Graph)
-                    _combination = CombinationType.UlsOnly;
+                if (_combination == CombinationType.UlsAndSls && _resultDisplayType != DraleliaResultDisplayType.Graph)
+                    _combination = CombinationType.Uls;
 
                 Update();
             }
@@ -309,7 +309,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 // can receive both the ULS and the SLS result.
                 SelectedResult = new DraleliaCaseResultViewModel(Messenger,
                     DraleliaResult.Results.FindAll(x => x.ResultCase == ResultCaseList[ResultCaseListSelectedIndex]
-                        && (x.Combination == Combination || Combination == CombinationType.SlsAndUls)
+                        && (x.Combination == Combination || Combination == CombinationType.UlsAndSls)
                         && x.WallType == WallList[SelectedWallListIndex]));
             }
             else
@@ -361,7 +361,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 if (_scenarioManager.CurrentScenario.HasProjectAnchorWall)
                 {
                     var anchorResults = DraleliaResult.GetWallResult(
-                        WallDisplayType.Anchor,
+                        WallDisplayType.AnchorWall,
                         SelectedResult.DraleliaCaseResult[0].ResultCase,
                         Combination);
 
@@ -371,7 +371,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
                         // entry. SlsAndUls gives the ULS entry at index 0 and the SLS entry at
                         // index 1. For example, a count of 2 under SlsAndUls gives zAnchorWall
                         // from [0] and zToe from [1].
-                        if (Combination == CombinationType.UlsOnly)
+                        if (Combination == CombinationType.Uls)
                         {
                             zAnchorWall = anchorResults.Count == 1 ? anchorResults[0].GetZBottom() : double.NaN;
                         }
@@ -380,14 +380,14 @@ namespace ViewModels.ViewModels.Dralelia.Results
                             zToe = anchorResults.Count == 1 ? anchorResults[0].GetZBottom() : double.NaN;
                             // The top of the anchor wall is drawn only while the anchor wall is
                             // the one on display.
-                            if (_scenarioManager.WallDisplayType == WallDisplayType.Anchor)
+                            if (_scenarioManager.WallDisplayType == WallDisplayType.AnchorWall)
                                 zTopOfAnchorWall = anchorResults.Count == 1 ? anchorResults[0].GetZtop() : double.NaN;
                         }
                         else
                         {
                             zAnchorWall = anchorResults.Count > 0 ? anchorResults[0].GetZBottom() : double.NaN;
                             zToe = anchorResults.Count == 2 ? anchorResults[1].GetZBottom() : double.NaN;
-                            if (_scenarioManager.WallDisplayType == WallDisplayType.Anchor)
+                            if (_scenarioManager.WallDisplayType == WallDisplayType.AnchorWall)
                                 zTopOfAnchorWall = anchorResults.Count == 2 ? anchorResults[1].GetZtop() : double.NaN;
                         }
                     }
@@ -396,10 +396,10 @@ namespace ViewModels.ViewModels.Dralelia.Results
                         // Without a result for this exact case, the anchor levels come from all
                         // anchor wall results, using the same count rules. The top of the anchor
                         // wall is not set on this path.
-                        var allAnchorResults = DraleliaResult.GetWallResults(WallDisplayType.Anchor)?.ToList();
+                        var allAnchorResults = DraleliaResult.GetWallResults(WallDisplayType.AnchorWall)?.ToList();
                         if (allAnchorResults != null && allAnchorResults.Count() > 0)
                         {
-                            if (Combination == CombinationType.UlsOnly)
+                            if (Combination == CombinationType.Uls)
                             {
                                 zAnchorWall = allAnchorResults.Count == 1 ? allAnchorResults[0].GetZBottom() : double.NaN;
                             }
@@ -415,8 +415,8 @@ namespace ViewModels.ViewModels.Dralelia.Results
                         }
                     }
 
-                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.FreeStandingWall
-                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.FreeStandingWallWithSurchargeAcross)
+                    if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall
+                        || _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
                     {
                         // topAnchor is set only when the per-case anchor result exists; the
                         // fallback list is not used for it.
@@ -429,13 +429,13 @@ namespace ViewModels.ViewModels.Dralelia.Results
 
                 if (_scenarioManager.CurrentScenario.HasProjectHeadWall)
                 {
-                    var headResults = DraleliaResult.GetWallResult(WallDisplayType.Head,
+                    var headResults = DraleliaResult.GetWallResult(WallDisplayType.HeadWall,
                         SelectedResult.DraleliaCaseResult[0].ResultCase,
                         Combination);
 
                     if (headResults != null)
                     {
-                        if (Combination == CombinationType.UlsOnly)
+                        if (Combination == CombinationType.Uls)
                         {
                             zHeadWall = headResults.Count == 1 ? headResults[0].GetZBottom() : double.NaN;
                         }
@@ -500,9 +500,9 @@ namespace ViewModels.ViewModels.Dralelia.Results
             var currentSelectedCase = ResultCaseList.Count > ResultCaseListSelectedIndex 
                 && ResultCaseListSelectedIndex >= 0 ? ResultCaseList[ResultCaseListSelectedIndex] : 0;
 
-            // With a surcharge across, each wall has its own cases, so the list is filtered by the
+            // With a head wall and an anchor wall, each wall has its own cases, so the list is filtered by the
             // displayed wall. Otherwise the distinct cases of all results are listed.
-            var caseList =  (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.FreeStandingWallWithSurchargeAcross) ?
+            var caseList =  (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall) ?
                 DraleliaResult?.Results.Where(x => x.WallType == WallList[SelectedWallListIndex]).DistinctBy(x => x.ResultCase).Select(x => x.ResultCase).ToList()
                 : DraleliaResult?.Results.DistinctBy(x => x.ResultCase).Select(x => x.ResultCase).ToList();
 

@@ -33,7 +33,7 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
 
         #region Constructors
 
-        public DraleliaScenarioSynthesisSubLineViewModel() : base(null, RegisterToken.Never) { }
+        public DraleliaScenarioSynthesisSubLineViewModel() : base(null, RegisterToken.None) { }
 
         [InjectionConstructor]
         public DraleliaScenarioSynthesisSubLineViewModel(IMessenger messenger, IDraleliaScenario scenario, IDraleliaWallResultSynthesis model) : base(messenger)

@@ -37,7 +37,7 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
 
         #region Constructors
 
-        public DraleliaScenarioSynthesisTabViewModel() : base(null, RegisterToken.Never) { }
+        public DraleliaScenarioSynthesisTabViewModel() : base(null, RegisterToken.None) { }
 
         [InjectionConstructor]
         public DraleliaScenarioSynthesisTabViewModel(IMessenger messenger) : base(messenger)

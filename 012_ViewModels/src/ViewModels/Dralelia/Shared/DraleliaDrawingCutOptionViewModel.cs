@@ -43,7 +43,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
         /// dialog's own token.
         /// </summary>
         [Unity.InjectionConstructor]
-        public DraleliaDrawingCutOptionViewModel(IMessenger messenger) : base(messenger, Common.Enums.RegisterToken.DraleliaDrawingCutOptionViewModel)
+        public DraleliaDrawingCutOptionViewModel(IMessenger messenger) : base(messenger, Common.Enums.RegisterToken.Dralelia)
         {
         }
 

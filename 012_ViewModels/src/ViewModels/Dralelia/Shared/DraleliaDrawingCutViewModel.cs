@@ -44,7 +44,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
         }
 
         [InjectionConstructor]
-        public DraleliaDrawingCutViewModel(IMessenger messenger, IDraleliaDrawingCutOptionViewModel options) : base(messenger, RegisterToken.Scenario)
+        public DraleliaDrawingCutViewModel(IMessenger messenger, IDraleliaDrawingCutOptionViewModel options) : base(messenger, RegisterToken.All)
         {
             Options = options;
         }

@@ -30,7 +30,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
         /// leaves the parent unset, so CompleteDataAfterCalculation would fail on it.
         /// </summary>
         [InjectionConstructor]
-        public DraleliaPrintScenarioHandlerViewModel(IMessenger messenger, IDraleliaPrintWizardViewModel parent) : base(messenger, RegisterToken.Scenario)
+        public DraleliaPrintScenarioHandlerViewModel(IMessenger messenger, IDraleliaPrintWizardViewModel parent) : base(messenger, RegisterToken.All)
         {
             _parent = parent;
         }

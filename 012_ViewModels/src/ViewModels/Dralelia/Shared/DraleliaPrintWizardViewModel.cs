@@ -33,7 +33,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
         }
 
         [InjectionConstructor]
-        public DraleliaPrintWizardViewModel(IMessenger messenger) : base(messenger, RegisterToken.Scenario)
+        public DraleliaPrintWizardViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
         }
 

@@ -202,23 +202,23 @@ namespace ViewModels.ViewModels.Dralelia.Shared
             this._window = window;
             IsValidated = false;
             this.ResultCases = new List<IExportToDurabilityCaseViewModel>();
-            // Non-hydraulic-design projects list only ApprochG combinations, one wall per row.
-            if (this._scenarioManager.CurrentScenario.ProjectType != DraleliaProjectType.HydraulicDesign)
+            // Projects without an anchor wall list only Uls combinations, one wall per row.
+            if (this._scenarioManager.CurrentScenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 this.Results.Results.ForEach(x =>
                 {
-                    if (x.Combination == CombinationType.ApprochG)
+                    if (x.Combination == CombinationType.Uls)
                         this.ResultCases.Add(new ExportToDurabilityCaseViewModel(Messenger, x, null));
                 });
             }
             else
             {
-                // Hydraulic design pairs each head-wall case, except RestingState, with the first
+                // A head wall and anchor wall project pairs each head-wall case, except Sls, with the first
                 // anchor-wall case that has the same ResultCase and Combination; a head-wall case
                 // with no match is left out.
                 foreach (IDraleliaCaseResult case1 in this.Results.Results)
                 {
-                    if (case1.WallType == WallDisplayType.HeadWall && case1.Combination != CombinationType.RestingState)
+                    if (case1.WallType == WallDisplayType.HeadWall && case1.Combination != CombinationType.Sls)
                     {
                         foreach (IDraleliaCaseResult case2 in this.Results.Results)
                         {

@@ -34,7 +34,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         /// </summary>
         [InjectionConstructor]
         public DraleliaAnchorViewModel(IMessenger messenger)
-            : base(messenger, RegisterToken.NoSubscription)
+            : base(messenger, RegisterToken.None)
         {
         }
 

@@ -14,6 +14,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Media.Imaging;
 using System.Linq;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using ViewModels.Messages;
 using ViewModels.Shared;
 using Unity;
@@ -96,7 +97,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
 
         public bool IsProjectCantilever
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Cantilever; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.CantileverWall; }
         }
 
         public bool IsBetaVisible
@@ -106,12 +107,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
 
         public bool IsProjectAnchored
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchored; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall; }
         }
 
         public bool IsProjectPropped
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Propped; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.ProppedWall; }
         }
 
         public bool IsProjectAnchorWallAndHeadWall
@@ -121,7 +122,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
 
         public bool IsProjectAnchor
         {
-            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchor; }
+            get { return _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall; }
         }
 
         public Length _zTop
@@ -179,7 +180,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         }
 
         /// <summary>
-        /// Larssen sections always report a beta D of 1.00 regardless of the entered factor; other
+        /// Z pile sections always report a beta D of 1.00 regardless of the entered factor; other
         /// sections show the entered value.
         /// </summary>
         public string RealBetaD
@@ -188,7 +189,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 if (_wall.MainPicker.SheetSection != null)
                 {
-                    if (_wall.MainPicker.SheetSection.Type == SheetPileType.LarssenSheetPile)
+                    if (_wall.MainPicker.SheetSection.Type == SheetPileType.ZPile)
                         return "1.00";
                 }
 
@@ -225,7 +226,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             get
             {
                 //Do not show earth reaction if cantilever.
-                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Cantilever)
+                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.CantileverWall)
                     return false;
 
                 //Show earth reaction if it can be enabled.
@@ -250,14 +251,14 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             get
             {
                 //In the classical method enable earth support.
-                if (_scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Classical)
+                if (_scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
                 {
                     return true;
                 }
 
                 //If project is anchor, or the anchor wall of an anchored project with anchor wall, we have to consider the earth support of the anchor wall.
-                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchor ||
-                    _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredAndAnchorWall
+                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchorWall ||
+                    _scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall
                     && _scenarioManager.WallDisplayType == WallDisplayType.AnchorWall)
                 {
                     return true;
@@ -272,7 +273,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
 
         public bool ShowFtSer
         {
-            get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode; }
+            get { return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7; }
         }
 
         //Anchor Summary
@@ -286,7 +287,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                if (_scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Classical)
+                if (_scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
                 {
                     if (double.IsNaN(ZAnchorCalculated))
                     {
@@ -369,13 +370,13 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 //Only enable sheet pile part if:
                 //1)Not HZM
-                if (SelectedSheetPileType != DataBaseSerieType.HZM)
+                if (SelectedSheetPileType != DataBaseSerieType.HZM_AZ)
                 {
                     return true;
                 }
 
                 //2)HZM, and there is sheet pile part (for combi HZM).
-                if (SelectedSheetPileType == DataBaseSerieType.HZM &&
+                if (SelectedSheetPileType == DataBaseSerieType.HZM_AZ &&
                     SelectedHzmSolution != HzmSolutionType.OnlyHz &&
                     SelectedHzmSolution != HzmSolutionType.OnlyAz)
                 {
@@ -390,7 +391,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                if (SelectedSheetPileType == DataBaseSerieType.HZM)
+                if (SelectedSheetPileType == DataBaseSerieType.HZM_AZ)
                 {
                     return true;
                 }
@@ -738,7 +739,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 string sheetPile = string.Empty;
 
-                if (_wall.MainPicker.DataBaseType != DataBaseSerieType.HZM)
+                if (_wall.MainPicker.DataBaseType != DataBaseSerieType.HZM_AZ)
                 {
                     bool check = true;
 
@@ -762,7 +763,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
                     }
 
                     // When the section has no own picture or no section is chosen, a generic
-                    // overview picture is used instead. It is "Z" for Larssen and unknown sections
+                    // overview picture is used instead. It is "Z" for Z pile and unknown sections
                     // and "U" otherwise.
                     if (!check)
                     {
@@ -770,7 +771,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
 
                         if (_wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Name != null)
                         {
-                            if (_wall.MainPicker.SheetSection.Type == SheetPileType.LarssenSheetPile)
+                            if (_wall.MainPicker.SheetSection.Type == SheetPileType.ZPile)
                             {
                                 sheetName = "Z";
                             }

@@ -75,7 +75,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
 
         public override string SideName => LanguageProvider.Get("Back");
 
-        protected override SideType _side => SideType.Back;
+        protected override SideType _side => SideType.BackSide;
 
         #endregion Properties
 

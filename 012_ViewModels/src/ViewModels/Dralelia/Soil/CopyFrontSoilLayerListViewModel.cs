@@ -79,7 +79,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
 
         public override string SideName => LanguageProvider.Get("Front");
 
-        protected override SideType _side => SideType.Front;
+        protected override SideType _side => SideType.FrontSide;
 
         #endregion Properties
 

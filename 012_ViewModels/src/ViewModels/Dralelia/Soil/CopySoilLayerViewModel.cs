@@ -23,7 +23,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// The side is always passed as Back, whatever list the layer belongs to.
         /// </summary>
         public CopySoilLayerViewModel(IMessenger messenger, ISoilLayer soiLayer, ISoil soil, ISoilDatabaseViewModel soilDatabase) 
-            : base(messenger, soiLayer, soil, SideType.Back)
+            : base(messenger, soiLayer, soil, SideType.BackSide)
         {
             _soilDatabase = soilDatabase;
         }

@@ -104,7 +104,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         protected override ISoilLayerViewModel CreateChildViewModel(ISoilLayer soilLayer)
         {
             // Database layers are always built as Back-side layers.
-            return new SoilLayerViewModel(Messenger, soilLayer, _modelContainer, SideType.Back);
+            return new SoilLayerViewModel(Messenger, soilLayer, _modelContainer, SideType.BackSide);
         }
 
     }

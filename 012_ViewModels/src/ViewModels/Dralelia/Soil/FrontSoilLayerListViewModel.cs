@@ -30,7 +30,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// </summary>
         protected override ISoil _modelContainer => _wall.FrontSideProperties.Soil;
 
-        protected override SideType _side => SideType.Front;
+        protected override SideType _side => SideType.FrontSide;
 
         public override string SideName => LanguageProvider.Get("Front");
         #endregion Properties

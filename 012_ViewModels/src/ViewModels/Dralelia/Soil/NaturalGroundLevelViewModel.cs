@@ -50,7 +50,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         }
         protected override SideType _side
         {
-            get { return SideType.Back; }
+            get { return SideType.BackSide; }
         }
         protected override INaturalGroundLevel _groundLevel
         {
@@ -66,9 +66,9 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             {
                 // Without an embankment the error quotes the sheet-pile top level; with an
                 // embankment it quotes the ground level's Z1 instead.
-                if (_groundLevel.Type != NGLType.EmbankmentSlope)
+                if (_groundLevel.Type != NGLType.Embankment)
                 {
-                    if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Top)
+                    if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Elevation)
                     {
                         return string.Format(LanguageProvider.GetError("NGLZ0Error"), Length.FromMeters(_wall.Geometry.ZTopSheetPile).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2"));
                     }
@@ -81,7 +81,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 }
                 else
                 {
-                    if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Top)
+                    if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Elevation)
                     {
                         return string.Format(LanguageProvider.GetError("NGLZ0Error"), Length.FromMeters(_groundLevel.Z1).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2"));
                     }
@@ -110,13 +110,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 // "Soil_Back_side_.png".
                 switch (_groundLevel.Type)
                 {
-                    case NGLType.Flat:
+                    case NGLType.Horizontal:
                         imgPath += "Horizontal";
                         break;
-                    case NGLType.Slope:
+                    case NGLType.Inclined:
                         imgPath += "Inclined";
                         break;
-                    case NGLType.EmbankmentSlope:
+                    case NGLType.Embankment:
                         imgPath += "Embankment";
                         break;
                 }
@@ -159,7 +159,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         }
         protected override SideType _side
         {
-            get { return SideType.Front; }
+            get { return SideType.FrontSide; }
         }
         protected override INaturalGroundLevel _groundLevel
         {
@@ -174,7 +174,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             get
             {
-                if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Top)
+                if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Elevation)
                 {
                     // The front Z0 error quotes the back-side Z0 as its limit, so the message
                     // changes when the back level is edited.
@@ -190,7 +190,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             get
             {
-                if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Top)
+                if (_scenarioManager.CurrentScenario.ElevationDefinition == ElevationDefinitionType.Elevation)
                 {
                     // Z1 on the front is reported against this side's own Z0.
                     return string.Format(LanguageProvider.GetError("NGLZ1Error"), Length.FromMeters(_groundLevel.Z0).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2"));
@@ -212,10 +212,10 @@ namespace ViewModels.ViewModels.Dralelia.Soil
 
                 switch (_groundLevel.Type)
                 {
-                    case NGLType.Flat:
+                    case NGLType.Horizontal:
                         imgPath += "Horizontal";
                         break;
-                    case NGLType.Slope:
+                    case NGLType.Inclined:
                         imgPath += "Inclined";
                         break;
                     case NGLType.Berm:
@@ -388,7 +388,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 string aError = LanguageProvider.GetError("NGLAError");
                 // For a combiwall with an embankment slope the message also gives the distance
                 // between walls as an upper bound for a.
-                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Combiwall && _groundLevel.Type == NGLType.EmbankmentSlope)
+                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Combiwall && _groundLevel.Type == NGLType.Embankment)
                 {
                     aError += Environment.NewLine;
                     aError += "a < " + Length.FromMeters(_scenarioManager.CurrentScenario.DistanceBetweenWalls).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
@@ -439,7 +439,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             {
                 // The B message quotes the current value of a, so it changes as A is edited.
                 string bError = string.Format(LanguageProvider.GetError("NGLBError"), (_a).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2"));
-                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Combiwall && _groundLevel.Type == NGLType.EmbankmentSlope)
+                if (_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Combiwall && _groundLevel.Type == NGLType.Embankment)
                 {
                     bError += Environment.NewLine;
                     bError += "b < " + Length.FromMeters(_scenarioManager.CurrentScenario.DistanceBetweenWalls).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
@@ -526,7 +526,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             get
             {
                 // DeltaA only applies on the front side under EC7.
-                return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.EC7 && _side == SideType.Front;
+                return _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 && _side == SideType.FrontSide;
             }
         }
 

@@ -38,7 +38,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             get
             {
                 // Besides the layer check, seismic active is only shown on the back side.
-                return SoilLayer.CheckSeismicActive(_scenarioManager.CurrentScenario, _side, _scenarioManager.CurrentScenario.SeismicCalculation) && _side == SideType.Back;
+                return SoilLayer.CheckSeismicActive(_scenarioManager.CurrentScenario, _side, _scenarioManager.CurrentScenario.SeismicCalculation) && _side == SideType.BackSide;
             }
         }
 
@@ -55,7 +55,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             get
             {
                 // Static active is only shown on the back side.
-                return _side == SideType.Back;
+                return _side == SideType.BackSide;
             }
         }
 
@@ -65,7 +65,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             {
                 // Design tables appear only in Design mode with the approaches A1M1R1, A1M2R1 or
                 // A2M1R1; any other approach hides them.
-                return ShowStaticActive && _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Design &&
+                return ShowStaticActive && _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 &&
                     (_scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M1R1 ||
                     _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M2R1 ||
                     _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A2M1R1);
@@ -86,7 +86,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             get
             {
                 // Same rule applied to the front-side active table.
-                return ShowStaticActiveFront && _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Design &&
+                return ShowStaticActiveFront && _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 &&
                     (_scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M1R1 ||
                     _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M2R1 ||
                     _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A2M1R1);
@@ -106,7 +106,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             get
             {
                 // Same rule applied to the passive table.
-                return ShowStaticPassive && _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Design &&
+                return ShowStaticPassive && _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 &&
                      (_scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M1R1 ||
                     _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M2R1 ||
                     _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A2M1R1);

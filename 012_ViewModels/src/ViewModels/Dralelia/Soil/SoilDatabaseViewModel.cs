@@ -46,7 +46,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         #region Constructors
         [InjectionConstructor]
         public SoilDatabaseViewModel(IMessenger messenger, ISelnozaAbsiImageViewModel selnozaAbsiImage, ICopyFrontSoilLayerListViewModel frontSoilLayerList,
-            IDatabaseSoilLayerListViewModel databaseSoilLayerList, ISelnozaAbsiProvider keriseAbsiProvider, ICopyBackSoilLayerListViewModel backSoilLayerList) : base(messenger, RegisterToken.ModelData)
+            IDatabaseSoilLayerListViewModel databaseSoilLayerList, ISelnozaAbsiProvider keriseAbsiProvider, ICopyBackSoilLayerListViewModel backSoilLayerList) : base(messenger, RegisterToken.All)
         {
             // The two side lists get a back-reference to this dialog because their IsSelnozaAbsi
             // and their child layers read SoilType from it.

@@ -25,7 +25,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
 
         [InjectionConstructor]
         public SoilLayerListViewModel(IMessenger messenger, IDataProvider dataProvider) 
-            : base(messenger, dataProvider, Common.Enums.RegisterToken.ModelData)
+            : base(messenger, dataProvider, Common.Enums.RegisterToken.All)
         {
 
         }

@@ -40,7 +40,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// throw until the injection constructor is used instead.
         /// </summary>
         public SoilLayerViewModel()
-            : base(null, RegisterToken._0)
+            : base(null, RegisterToken.None)
         {
         }
 
@@ -50,7 +50,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// </summary>
         [InjectionConstructor]
         public SoilLayerViewModel(IMessenger messenger, ISoilLayer soiLayer, ISoil soil, SideType side)
-            : base(messenger, RegisterToken._2)
+            : base(messenger, RegisterToken.All)
         {
             Model = soiLayer;
             _side = side;
@@ -129,12 +129,12 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         public ISoilLayer Model { get; }
 
         /// <summary>
-        /// Characteristics can only be edited while the wall's layer mode is SoiLayerType._1;
+        /// Characteristics can only be edited while the wall's layer mode is SoiLayerType.ONE_SOIL_LAYER;
         /// Update re-raises this because the mode lives on the wall, not the layer.
         /// </summary>
-        public virtual bool AreCharacteristicsEditable => _wall.SoilLayer == SoiLayerType._1;
+        public virtual bool AreCharacteristicsEditable => _wall.SoilLayer == SoiLayerType.ONE_SOIL_LAYER;
 
-        public bool IsHorizontal => _soil.GroundLevel.Type == NGLType._0;
+        public bool IsHorizontal => _soil.GroundLevel.Type == NGLType.Horizontal;
 
         public int Number
         {
@@ -339,7 +339,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// PhiD and CD are design values derived in the model from the characteristic inputs, hence
         /// read-only here and re-raised in Update.
         /// </summary>
-        public string PhiD => _phiD.FromDouble(digits: "N2");
+        public string PhiD => _phiD.FromDouble(format: "N2");
 
         public double _phiK
         {
@@ -355,7 +355,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     _validatable.CheckPhiK(_phiK),
                     DataValueType._86,
                     LanguageProvider.GetError("SoilPhiError"));
-                return _phiK.FromDouble(digits: "N2");
+                return _phiK.FromDouble(format: "N2");
             }
             set
             {
@@ -398,7 +398,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
         }
 
-        public string CD => Model.CD.FromDouble(digits: "N2");
+        public string CD => Model.CD.FromDouble(format: "N2");
 
         public bool Drained
         {

@@ -53,7 +53,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// </summary>
         [InjectionConstructor]
         public SoilTabViewModel(IMessenger messenger, ISelnozaAbsiImageViewModel selnozaAbsiImage,  ISoilDatabaseViewModel soilDatabase, IFrontNaturalGroundLevelViewModel frontGroundLevel, IBackNaturalGroundLevelViewModel backGroundLevel, IFrontSoilLayerListViewModel frontSoilLayerList, IBackSoilLayerListViewModel backSoilLayerList)
-            : base(messenger, RegisterToken.NoSubscription)
+            : base(messenger, RegisterToken.None)
         {
             SelnozaAbsiImage = selnozaAbsiImage;
             SoilDatabase = soilDatabase;
@@ -193,7 +193,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             // The copy from the head wall is offered only while the wall being edited is the
             // anchor wall of an anchored project; in any other case the command is hidden.
-            get { return _wall == _scenarioManager.CurrentScenario.AnchorWall &&_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.Anchored; } 
+            get { return _wall == _scenarioManager.CurrentScenario.AnchorWall &&_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall; } 
         }
 
         /// <summary>

@@ -91,7 +91,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
             ITaIntervalValidityCalculator taIntervalValidityCalculator,
             IHaIntervalValidityCalculator haIntervalValidityCalculator,
             IBaIntervalValidityCalculator baIntervalValidityCalculator
-            ) : base(messenger, RegisterToken.AnchorTabViewModel)
+            ) : base(messenger, RegisterToken.Durability)
         {
             AnchorCreationWizard = anchorCreationWizard;
             DrawingCutViewModel = drawingCut;
@@ -327,7 +327,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
             // calculation method.
             get
             {
-                return IsMethodEurocode || _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Euro;
+                return IsMethodEurocode || _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
             }
         }
 
@@ -338,7 +338,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
         {
             get
             {
-                return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Euro;
+                return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
             }
         }
 
@@ -384,8 +384,8 @@ namespace ViewModels.ViewModels.Durability.Anchor
             // method.
             get
             {
-                return AnchorCalculationMethod == AnchorCalculationMethod.Eurocode &&
-                    _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Euro;
+                return AnchorCalculationMethod == AnchorCalculationMethod.EC35 &&
+                    _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
             }
         }
 
@@ -440,7 +440,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 foreach (var item in Anchors)
                 {
                     if (item?.AnchorContext?.AnchorFixationContext?.AnchorFixation == null
-                       || item.AnchorContext.AnchorFixationContext.AnchorFixation.AnchorType != AnchorType.ADSO)
+                       || item.AnchorContext.AnchorFixationContext.AnchorFixation.AnchorType != AnchorType.ASDO)
                     {
                         return false;
                     }
@@ -448,7 +448,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                     if (item.HasBolt)
                     {
                         if (item?.BoltContext?.AnchorFixationContext?.AnchorFixation == null
-                           || item.BoltContext.AnchorFixationContext.AnchorFixation.AnchorType != AnchorType.ADSO)
+                           || item.BoltContext.AnchorFixationContext.AnchorFixation.AnchorType != AnchorType.ASDO)
                         {
                             return false;
                         }
@@ -469,7 +469,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 return IsAnchorMode &&
                     IsAnchorEurocode &&
                     _scenarioManager.CurrentScenario.HeadWall.MainPicker.SheetSection != null &&
-                    _scenarioManager.CurrentScenario.HeadWall.MainPicker.SheetSection.Type != SheetPileType.AZ;
+                    _scenarioManager.CurrentScenario.HeadWall.MainPicker.SheetSection.Type != SheetPileType.ZPile;
             }
         }
 
@@ -483,7 +483,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 return IsAnchorMode &&
                     IsAnchorEurocode &&
                     _scenarioManager.CurrentScenario.AnchorWall.MainPicker.SheetSection != null &&
-                    _scenarioManager.CurrentScenario.AnchorWall.MainPicker.SheetSection.Type != SheetPileType.AZ;
+                    _scenarioManager.CurrentScenario.AnchorWall.MainPicker.SheetSection.Type != SheetPileType.ZPile;
             }
         }
 
@@ -624,9 +624,9 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 {
                     // The confirmation dialog is sent synchronously and is expected to fill
                     // DialogResult before the next line reads it.
-                    Messenger.Send(new OnConfirmationDialogMessage(this, LanguageProvider.Get(nameof(Language.AskResetAllPlates)), true));
+                    Messenger.Send(new OnConfirmationDialogMessage(this, LanguageProvider.Get("AskResetAllPlates"), true));
 
-                    if (DialogResult == DialogResult.OK)
+                    if (DialogResult == DialogResult.Yes)
                     {
                         Update();
 
@@ -667,12 +667,12 @@ namespace ViewModels.ViewModels.Durability.Anchor
         {
             get
             {
-                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod != AnchorCalculationMethod.Eurocode)
+                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod != AnchorCalculationMethod.EC35)
                 {
-                    return LanguageProvider.Get(nameof(Language.SynchronizeWithRecommandedValues));
+                    return LanguageProvider.Get("SynchronizeWithRecommandedValues");
                 }
 
-                return LanguageProvider.Get(nameof(Language.SynchronizeWithOptimizedValues));
+                return LanguageProvider.Get("SynchronizeWithOptimizedValues");
             }
         }
 
@@ -720,7 +720,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                     )
                     )
                 {
-                    return SelectedAnchor.AnchorContext.AnchorFixationContext.AnchorFixation?.AnchorType == AnchorType.ADSO;
+                    return SelectedAnchor.AnchorContext.AnchorFixationContext.AnchorFixation?.AnchorType == AnchorType.ASDO;
                 }
                 
                 return false;
@@ -738,7 +738,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 {
                     if (SelectedAnchor?.AnchorFixationType == EccentricDetailsDisplayType.Bolt)
                     {
-                        return SelectedAnchor.BoltContext.AnchorFixationContext.AnchorFixation?.AnchorType == AnchorType.ADSO;
+                        return SelectedAnchor.BoltContext.AnchorFixationContext.AnchorFixation?.AnchorType == AnchorType.ASDO;
                     }
 
                     return false;
@@ -759,7 +759,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 {
                     return true;
                 }
-                else if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                else if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
                     // Under the Eurocode method the anchor-level actions appear only for certain
                     // Eurocode anchoring cases, and never when no case is set.
@@ -806,7 +806,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
         {
             get
             {
-                if ((_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Euro &&
+                if ((_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3 &&
                     (SelectedAnchor?.AnchorFixationType == EccentricDetailsDisplayType.Anchor
                     || (SelectedAnchor != null
                     && !SelectedAnchor.HasBolt)
@@ -934,7 +934,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
         {
             get
             {
-                if (AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                if (AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
                     if (SelectedAnchor?.AnchorageResults?.AnchorResult?.HeadWallAnchorEurocodeResult != null)
                     {
@@ -1000,10 +1000,10 @@ namespace ViewModels.ViewModels.Durability.Anchor
             {
                 if (_scenarioManager.CurrentScenario.CalculationMethod != CalculationMethod.ASD)
                 {
-                    return LanguageProvider.Get(nameof(Language.SheetPilesAndPlates));
+                    return LanguageProvider.Get("SheetPilesAndPlates");
                 }
 
-                return LanguageProvider.Get(nameof(Language.Waling));
+                return LanguageProvider.Get("Waling");
             }
         }
 
@@ -1016,10 +1016,10 @@ namespace ViewModels.ViewModels.Durability.Anchor
             {
                 if (_scenarioManager.CurrentScenario.CalculationMethod != CalculationMethod.ASD)
                 {
-                    return LanguageProvider.Get(nameof(Language.PlateVerification));
+                    return LanguageProvider.Get("PlateVerification");
                 }
 
-                return LanguageProvider.Get(nameof(Language.WalingVerification));
+                return LanguageProvider.Get("WalingVerification");
             }
         }
 
@@ -1154,7 +1154,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
 
                 // The AZ image is also used when no head wall section is chosen. The path is
                 // resolved against the application base directory.
-                if (_scenarioManager.CurrentScenario?.HeadWall?.MainPicker?.SheetSection == null || _scenarioManager.CurrentScenario?.HeadWall?.MainPicker?.SheetSection.Type == SheetPileType.AZ)
+                if (_scenarioManager.CurrentScenario?.HeadWall?.MainPicker?.SheetSection == null || _scenarioManager.CurrentScenario?.HeadWall?.MainPicker?.SheetSection.Type == SheetPileType.ZPile)
                 {
                     img = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Icons/anchor_AZ.png");
                 }
@@ -1263,7 +1263,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                         && (_scenarioManager.CurrentScenario.HeadWall.MainPicker.HasSSPChanged
                             || _scenarioManager.CurrentScenario.AnchorWall.MainPicker.HasSSPChanged))
             {
-                Messenger.Send(new FootNoteMessage(nameof(Language.ChangedSheetPileAnchorIncorrect), FootNoteType.SafetyFactorMinorProfiles));
+                Messenger.Send(new FootNoteMessage("ChangedSheetPileAnchorIncorrect", FootNoteType.SafetyFactorMinorProfiles));
             }
 
             _scenarioManager.CurrentScenario.AreAnchorResultsOk = GlobalResult == ResultsComputationType.Correct;
@@ -1311,15 +1311,15 @@ namespace ViewModels.ViewModels.Durability.Anchor
             {
                 if (GlobalResult == ResultsComputationType.Failed)
                 {
-                    return LanguageProvider.Get(nameof(Language.IncorrectData));
+                    return LanguageProvider.Get("IncorrectData");
                 }
                 else if (GlobalResult == ResultsComputationType.Corrected)
                 {
-                    return LanguageProvider.Get(nameof(Language.AnchorIncorrectSelected));
+                    return LanguageProvider.Get("AnchorIncorrectSelected");
                 }
                 else
                 {
-                    return LanguageProvider.Get(nameof(Language.AnchorCorrectSelected));
+                    return LanguageProvider.Get("AnchorCorrectSelected");
                 }
             }
         }

@@ -154,7 +154,7 @@ namespace ViewModels.ViewModels.Durability.Charts
 
             // The x-axis spans 7 mm of steel loss, shown as mils in imperial. MaxCorrosion uses
             // the same limit, rounded to 276.
-            MaxX = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.International ? UnitsNet.Length.FromMillimeters(7).Millimeters : UnitsNet.Length.FromMillimeters(7).Mils;
+            MaxX = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? UnitsNet.Length.FromMillimeters(7).Millimeters : UnitsNet.Length.FromMillimeters(7).Mils;
 
             switch (DisplayType)
             {
@@ -490,7 +490,7 @@ namespace ViewModels.ViewModels.Durability.Charts
         {
             get
             {
-                return this.CalculationMethod == CalculationMethod.EuroCodes;
+                return this.CalculationMethod == CalculationMethod.EC3;
             }
         }
 
@@ -585,7 +585,7 @@ namespace ViewModels.ViewModels.Durability.Charts
 
             // Point labels use no decimals in metric and one decimal in imperial, matching
             // GetSeriesFromSheetSection.
-            var yes = yy.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.International ? "N0" : "N1")).ToList();
+            var yes = yy.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? "N0" : "N1")).ToList();
 
             // Here thick = 2, so every other shear point is labelled. This relies on DisplayType
             // being MvRd, not McRd.
@@ -618,7 +618,7 @@ namespace ViewModels.ViewModels.Durability.Charts
             var displayedPoints = new List<bool>();
             // Converts imperial axis values back to millimetres so the whole-millimetre test works
             // in both unit systems. For example, 39.37 mils becomes about 1 mm.
-            Func<double, double> perc = x => UndoRedoViewModel.CurrentSystemUnit == UnitSystem.International ? x : UnitsNet.Length.FromMils(x).Millimeters;
+            Func<double, double> perc = x => UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? x : UnitsNet.Length.FromMils(x).Millimeters;
             for (var j = 0; j < range.Count; j++)
             {
                 if (DisplayType == ChartDisplayPropertyType.McRd)
@@ -659,7 +659,7 @@ namespace ViewModels.ViewModels.Durability.Charts
             }
             var range = sheetSections.Select(RangeFunc).ToList();
             var domain = sheetSections.Select(DomainFunc).ToList();
-            var yes = domain.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.International ? "N0" : "N1")).ToList();
+            var yes = domain.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? "N0" : "N1")).ToList();
 
             var displayedPoints = GetDisplayedPoints(range, thickstep);
             if (!DeleteNullPoints(range, domain, yes, displayedPoints))
@@ -759,8 +759,8 @@ namespace ViewModels.ViewModels.Durability.Charts
 
         /// <summary>
         /// Charts whose inputs are missing (NaN factors) or that do not apply to the current
-        /// calculation method fall back to Wpl. McRd and MvRd are unavailable under ModelColumn,
-        /// and BMC is unavailable under EuroCodes. The DisplayType setter itself calls Update, so a
+        /// calculation method fall back to Wpl. McRd and MvRd are unavailable under ASD,
+        /// and BMC is unavailable under EC3. The DisplayType setter itself calls Update, so a
         /// fallback triggers one nested refresh before this one finishes.
         /// </summary>
         public override void Update()
@@ -769,14 +769,14 @@ namespace ViewModels.ViewModels.Durability.Charts
             SheetPilePickerViewModel.Update();
             if (DisplayType == ChartDisplayPropertyType.McRd || DisplayType == ChartDisplayPropertyType.MvRd)
             {
-                if (double.IsNaN(Gamma0) || double.IsNaN(BetaB) || CalculationMethod == CalculationMethod.ModelColumn)
+                if (double.IsNaN(Gamma0) || double.IsNaN(BetaB) || CalculationMethod == CalculationMethod.ASD)
                 {
                     DisplayType = ChartDisplayPropertyType.Wpl;
                 }
             }
             else if (DisplayType == ChartDisplayPropertyType.BMC)
             {
-                if (double.IsNaN(Fs) || CalculationMethod == CalculationMethod.EuroCodes)
+                if (double.IsNaN(Fs) || CalculationMethod == CalculationMethod.EC3)
                 {
                     DisplayType = ChartDisplayPropertyType.Wpl;
                 }

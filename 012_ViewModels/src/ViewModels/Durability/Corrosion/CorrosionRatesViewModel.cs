@@ -84,7 +84,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion
         {
             get
             {
-                if (ItemList == null || ItemList.Count == 0 || CorrosionEntryType != CorrosionEntryType.Automatic)
+                if (ItemList == null || ItemList.Count == 0 || CorrosionEntryType != CorrosionEntryType.EC3)
                     return null;
 
                 //Pour ne pas faire apparaître plusieurs fois le même environnement, on rejette les doublons
@@ -283,7 +283,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion
                     return string.Empty;
 
                 // The grade type takes precedence over the name; other grades get no note.
-                if (_steelgrade.Type != null && _steelgrade.Type.Type == SteelGradeTypeEnum.AMLOCOR)
+                if (_steelgrade.Type != null && _steelgrade.Type.Type == SteelGradeTypeEnum.AMLocor)
                 {
                     return LanguageProvider.Get("CIRMessageAMLocor");
                 }

@@ -5,7 +5,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion
     /// <summary>
     /// View model contract implemented by <see cref="CIRImageViewModel"/>.
     /// </summary>
-    public interface ICIRImageViewModel : IHandleWindow
+    public interface ICIRImageViewModel : IHandleWindow, IViewModelBase
     {
     }
 }

@@ -7,8 +7,6 @@ using Common.Utils;
 using GalaSoft.MvvmLight.Messaging;
 using Common.Enums;
 using Unity;
-using UnitsNet.Units;
-using UnitsNet;
 using ViewModels.Messages;
 using Common.Language;
 using Common.Configuration;
@@ -52,7 +50,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 // In imperial mode the value is scaled, e.g. 2.0 with a ConversionFactor of 0.5
                 // shows as 1.000e+000 under the "e3" format.
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.A1_A3 : Line.A1_A3 * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.A1_A3 : Line.A1_A3 * Line.ConversionFactor;
                 return value.FromDouble(EPDCoefFormat, "");
             }
 		}
@@ -61,7 +59,7 @@ namespace ViewModels.ViewModels.Durability.EPD
 		{
 			get
             {
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.C1 : Line.C1 * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.C1 : Line.C1 * Line.ConversionFactor;
                 return value.FromDouble(EPDCoefFormat, "");
             }
 		}
@@ -70,7 +68,7 @@ namespace ViewModels.ViewModels.Durability.EPD
 		{
 			get
             {
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.C2 : Line.C2 * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.C2 : Line.C2 * Line.ConversionFactor;
                 return value.FromDouble(EPDCoefFormat, "");
             }
 		}
@@ -79,7 +77,7 @@ namespace ViewModels.ViewModels.Durability.EPD
 		{
 			get
             {
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.C3 : Line.C3 * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.C3 : Line.C3 * Line.ConversionFactor;
                 return value.FromDouble(EPDCoefFormat, "");
             }
 		}
@@ -88,7 +86,7 @@ namespace ViewModels.ViewModels.Durability.EPD
 		{
 			get
             {                
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.D : Line.D * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.D : Line.D * Line.ConversionFactor;
                 return value.FromDouble(EPDCoefFormat, "");
             }
 		}
@@ -101,7 +99,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
 			get
 			{
-				if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI)
+				if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric)
 				{
 					return Line.Unit;
 				}
@@ -121,7 +119,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
 			get
             {
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.A4 : Line.A4 * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.A4 : Line.A4 * Line.ConversionFactor;
                 return value.FromDouble(EPDCoefFormat, "");
             }
         }
@@ -135,7 +133,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
 			get
             {
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.Total : Line.Total * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.Total : Line.Total * Line.ConversionFactor;
                 // Totals fall back to "---" instead of an empty string, so a missing total reads
                 // differently from a missing stage value.
                 return value.FromDouble(EPDCoefFormat, "---");
@@ -146,7 +144,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
 			get
             {
-                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.SI ? Line.TotalPerUse : Line.TotalPerUse * Line.ConversionFactor;
+                var value = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? Line.TotalPerUse : Line.TotalPerUse * Line.ConversionFactor;
                 return value.FromDouble(EPDCoefFormat, "---");
             }
         }

@@ -187,12 +187,12 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 if (_scenarioManager.CurrentScenario.CalculateEPDHeadWall && (!_scenarioManager.CurrentScenario.IsAnchorWallPresent || (_scenarioManager.CurrentScenario.IsAnchorWallPresent && !_scenarioManager.CurrentScenario.CalculateEPDAnchorWall)))
                 {
-                    if (EpdScenario.HeadWallParameters.SheetPileType == SheetPileTypeEnum.SheetPileWall)
+                    if (EpdScenario.HeadWallParameters.SheetPileType == SheetPileTypeEnum.Steel)
                     {
                         return "C1 - C4";
                     }
 
-                    if (EpdScenario.HeadWallParameters.SheetPileType == SheetPileTypeEnum.SteelTube)
+                    if (EpdScenario.HeadWallParameters.SheetPileType == SheetPileTypeEnum.Steel)
                     {
                         return "C1 - C4";
                     }
@@ -200,12 +200,12 @@ namespace ViewModels.ViewModels.Durability.EPD
 
                 if (_scenarioManager.CurrentScenario.IsAnchorWallPresent && _scenarioManager.CurrentScenario.CalculateEPDAnchorWall && !_scenarioManager.CurrentScenario.CalculateEPDHeadWall)
                 {
-                    if (EpdScenario.RealAnchorWallParameters.SheetPileType == SheetPileTypeEnum.SheetPileWall)
+                    if (EpdScenario.RealAnchorWallParameters.SheetPileType == SheetPileTypeEnum.Steel)
                     {
                         return "C1 - C4";
                     }
 
-                    if (EpdScenario.RealAnchorWallParameters.SheetPileType == SheetPileTypeEnum.SteelTube)
+                    if (EpdScenario.RealAnchorWallParameters.SheetPileType == SheetPileTypeEnum.Steel)
                     {
                         return "C1 - C4";
                     }

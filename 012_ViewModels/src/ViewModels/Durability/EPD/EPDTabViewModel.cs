@@ -19,7 +19,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.Calculation;
 using Unity;
-using UnitsNet;
 using ViewModels.Messages;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
@@ -76,14 +75,14 @@ namespace ViewModels.ViewModels.Durability.EPD
                             try
                             {
                                 string txt2 = "EPD_Dabrowa_Sheetpiles_Final.pdf";
-                                if (((SheetPileTypeEnum)value) == SheetPileTypeEnum.EcoSheetpile)
+                                if (((SheetPileTypeEnum)value) == SheetPileTypeEnum.Eco)
                                     txt2 = "EPD_EcoSheetPile_EN_23.pdf";
-                                else if (((SheetPileTypeEnum)value) == SheetPileTypeEnum.EcoSheetpilePlus)
+                                else if (((SheetPileTypeEnum)value) == SheetPileTypeEnum.EcoPlus)
                                     txt2 = "EPD_EcoSheetPile_Plus_EN_23.pdf";
                                 // The path is relative, so it resolves against the process working
                                 // directory. A missing file or viewer throws, and the catch only
                                 // traces the message.
-                                Process.Start("EPD\\" + txt2);
+                                Process.Start(System.IO.Path.Combine("EPD", txt2));
                             }
                             catch (Exception ex)
                             {
@@ -166,7 +165,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 if (SelectedScenario == null)
                     return null;
 
-                if (CurrentWall == WallDisplayType.Wall_HEAD)
+                if (CurrentWall == WallDisplayType.HeadWall)
                 {
                     return SelectedScenario.HeadWallParameters;
                 }
@@ -181,7 +180,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.British)
+                if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Imperial)
                     return LanguageProvider.Get("PerNetTon");
                 else
                     return LanguageProvider.Get("PerTonne");
@@ -189,7 +188,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         }
         public bool ForThisProjectCalculationEnabled { get { return _scenarioManager.CurrentScenario.EnableEPDForThisProject; } }
 
-        private Boolean _isHeadWallSelected { get { return CurrentWall == WallDisplayType.Wall_HEAD; } }
+        private Boolean _isHeadWallSelected { get { return CurrentWall == WallDisplayType.HeadWall; } }
         public Boolean IsAnchorWallPresent
         {
             get
@@ -234,7 +233,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                return (SelectedScenario != null && CurrentWall == WallDisplayType.Wall_ANCHOR && SelectedScenario.AreWallParametersCommon);
+                return (SelectedScenario != null && CurrentWall == WallDisplayType.AnchorWall && SelectedScenario.AreWallParametersCommon);
             }
         }
 
@@ -698,7 +697,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             // CurrentWallViewModel never returns missing anchor parameters.
             if (!IsAnchorWallPresent)
             {
-                _scenarioManager.EPDWallDisplayType = WallDisplayType.Wall_HEAD;
+                _scenarioManager.EPDWallDisplayType = WallDisplayType.HeadWall;
             }
             if (SelectedScenario == null && Scenarios.Count > 0 && !IsComparisonActivated)
             {

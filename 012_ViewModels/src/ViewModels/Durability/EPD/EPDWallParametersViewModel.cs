@@ -17,6 +17,7 @@ using System.Linq;
 using System.Windows.Input;
 using Unity;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using ViewModels.Messages;
 using ViewModels.Shared;
 
@@ -67,7 +68,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             // Each new instance defaults the pile type to EcoSheetPilePlus, overwriting whatever
             // RealWallParameters held. This requires the derived class to return a non-null
             // RealWallParameters before this constructor's body runs.
-            RealWallParameters.SheetPileType = SheetPileTypeEnum.EcoSheetPilePlus;
+            RealWallParameters.SheetPileType = SheetPileTypeEnum.EcoPlus;
 
             // The language has changed so update
             Messenger.Register<OnChangeLanguageMessage>(this, x => Update());
@@ -134,7 +135,7 @@ namespace ViewModels.ViewModels.Durability.EPD
 
         #region Units
 
-        private Mass _steelQuantities1T => CurrentSystemUnit == UnitSystem.SI ? Mass.FromTonnes(1) : Mass.FromShortTons(1);
+        private Mass _steelQuantities1T => CurrentSystemUnit == UnitSystem.Metric ? Mass.FromTonnes(1) : Mass.FromShortTons(1);
         public string SteelQuantities1T => _steelQuantities1T.FromTonOrShortTon(CurrentSystemUnit);
 
         private Mass _steelQuantities => Mass.FromKilograms(_wall.TotalSteelQuantity);
@@ -146,9 +147,9 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoSheetPile)
+                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.Eco)
                     return LanguageProvider.Get("EcoSheetPile");
-                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoSheetPilePlus)
+                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoPlus)
                     return LanguageProvider.Get("EcoSheetPilePlus");
                 return LanguageProvider.Get("SteelSheetPiles");
             }
@@ -157,20 +158,20 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                return RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoSheetPilePlus;
+                return RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoPlus;
             }
             set
             {
                 // The setter ignores the value passed in: any assignment selects EcoSheetPilePlus,
                 // and assigning while it is already selected does nothing. This suits radio-button
                 // bindings that only ever set true.
-                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoSheetPilePlus)
+                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoPlus)
                     return;
 
                 // The undo record stores the old pile type enum as the old value and the bool as
                 // the new value.
                 DefaultChangeFactory.Current.OnChanging(this, nameof(IsEcoSheetPilePlus), RealWallParameters.SheetPileType, value, $"{nameof(IsEcoSheetPilePlus)} Changed");
-                RealWallParameters.SheetPileType = SheetPileTypeEnum.EcoSheetPilePlus;
+                RealWallParameters.SheetPileType = SheetPileTypeEnum.EcoPlus;
                 RaisePropertyChanged(() => IsEcoSheetPilePlus);
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }
@@ -179,15 +180,15 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                return RealWallParameters.SheetPileType == SheetPileTypeEnum.SteelSheetPiles;
+                return RealWallParameters.SheetPileType == SheetPileTypeEnum.Steel;
             }
             set
             {
-                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.SteelSheetPiles)
+                if (RealWallParameters.SheetPileType == SheetPileTypeEnum.Steel)
                     return;
 
                 DefaultChangeFactory.Current.OnChanging(this, nameof(IsSteelSheetPile), RealWallParameters.SheetPileType, value, $"{nameof(IsSteelSheetPile)} Changed");
-                RealWallParameters.SheetPileType = SheetPileTypeEnum.SteelSheetPiles;
+                RealWallParameters.SheetPileType = SheetPileTypeEnum.Steel;
                 RaisePropertyChanged(() => IsSteelSheetPile);
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }
@@ -200,7 +201,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 // Eco Sheet Pile Plus is offered only for Psx or Az sections whose name does not
                 // contain "GU". A missing section gives false.
                 if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.Psx ||
-                    _wall?.MainPicker?.SheetSection?.Type == SheetPileType.Az)
+                    _wall?.MainPicker?.SheetSection?.Type == SheetPileType.ZPile)
                     return !(_wall?.MainPicker?.SheetSection?.Name ?? string.Empty).Contains("GU");
 
                 return false;
@@ -535,8 +536,8 @@ namespace ViewModels.ViewModels.Durability.EPD
             get
             {
                 return string.Format(LanguageProvider.GetError("TimesSSpUsedError"),
-                    _provider.GetValidationData(DataValueType.TimesSSPUsed).MinValue(UnitSystem.SI),
-                    _provider.GetValidationData(DataValueType.TimesSSPUsed).MaxValue(UnitSystem.SI));
+                    _provider.GetValidationData(DataValueType.TimesSSPUsed).MinValue(UnitSystem.Metric),
+                    _provider.GetValidationData(DataValueType.TimesSSPUsed).MaxValue(UnitSystem.Metric));
             }
         }
         bool CheckTimesSSPUsed(int x)
@@ -717,7 +718,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 string str = string.Empty;
                 str += _wall.MainPicker.SheetSection.Name + " - ";
 
-                Mass steelQuantities = CurrentSystemUnit == UnitSystem.SI ? Mass.FromTonnes(1) : Mass.FromShortTons(1);
+                Mass steelQuantities = CurrentSystemUnit == UnitSystem.Metric ? Mass.FromTonnes(1) : Mass.FromShortTons(1);
                 if (EpdScenario.CalculationType == EPDCalculationType.ApparentLife)
                 {
                     if (WallParameters.EpdCalculationMethod == EpdCalculationMethod.Numberofcycles)

@@ -33,7 +33,7 @@ namespace ViewModels.ViewModels.Durability.Results
 
         [InjectionConstructor]
         public ResultsTabViewModel(IResultsIndicatorViewModel ResultsIndicator, IDataProvider dataProvider, IMessenger messenger) 
-            : base (messenger, RegisterToken.NoUpdateWhenCalculationCompleted)
+            : base (messenger, RegisterToken.All)
         {
             this.ResultsIndicator = ResultsIndicator;
             // The tab registers itself as the undo root for its bindings.
@@ -53,7 +53,7 @@ namespace ViewModels.ViewModels.Durability.Results
 
         public bool IsCalculationMethodEC3
         {
-            get { return CalculationMethod == CalculationMethod.Ec3; }
+            get { return CalculationMethod == CalculationMethod.EC3; }
         }
         /// <summary>
         /// View Model for the result indicator 
@@ -85,7 +85,7 @@ namespace ViewModels.ViewModels.Durability.Results
         /// </summary>
         public bool AreDetailsEC3ToShow
         {
-            get { return CalculationMethod == Common.Enums.CalculationMethod.Ec3 && _isResultsComputed && SelectedLoadResult != null; }
+            get { return CalculationMethod == Common.Enums.CalculationMethod.EC3 && _isResultsComputed && SelectedLoadResult != null; }
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace ViewModels.ViewModels.Durability.Results
         public bool AreDetailsASDToShow
         {
             // ASD details also require the selected load to allow the ASD view.
-            get { return CalculationMethod == Common.Enums.CalculationMethod.Asd && _isResultsComputed && SelectedLoadResult != null && SelectedLoadResult.IsASDVisible; }
+            get { return CalculationMethod == Common.Enums.CalculationMethod.ASD && _isResultsComputed && SelectedLoadResult != null && SelectedLoadResult.IsASDVisible; }
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace ViewModels.ViewModels.Durability.Shared
     {
         private int _wallTypesSelectedIndex;
 
-        public List<WallDisplayType> WallTypes { get; } = new List<WallDisplayType>() { WallDisplayType.MainWall, WallDisplayType.AnchorWall };
+        public List<WallDisplayType> WallTypes { get; } = new List<WallDisplayType>() { WallDisplayType.HeadWall, WallDisplayType.AnchorWall };
 
         public AnchorDrawingCutViewModel()
         {

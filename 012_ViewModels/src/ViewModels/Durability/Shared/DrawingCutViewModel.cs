@@ -65,7 +65,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// <summary>
         /// Initializes a new instance of the <see cref="DrawingCutViewModel" /> class.
         /// </summary>
-        public DrawingCutViewModel() : base(null, RegisterToken.ForAll)
+        public DrawingCutViewModel() : base(null, RegisterToken.All)
         {
         }
 
@@ -73,7 +73,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// Initializes a new instance of the <see cref="DrawingCutViewModel" /> class.
         /// </summary>
         [InjectionConstructor]
-        public DrawingCutViewModel(IDurabilityCalculationProvider calculationProvider,IMessenger messenger) : base(messenger, RegisterToken.NoSetting)
+        public DrawingCutViewModel(IDurabilityCalculationProvider calculationProvider,IMessenger messenger) : base(messenger, RegisterToken.None)
         {
             _calculationProvider = calculationProvider;
         }
@@ -90,7 +90,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         {
             // Reads the current scenario on every get, so it is raised again in Update after each
             // redraw; picks between the EC35 and ASD cut type lists.
-            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC35; }
+            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3; }
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         {
             // Water levels are drawn only under EC35 and when the level is set; the front one
             // spans from the left edge to the centre line.
-            if (_scenarioManager.CurrentScenario.CalculationMethod != CalculationMethod.EC35 || double.IsNaN(_wall.Geometry.ZWFront))
+            if (_scenarioManager.CurrentScenario.CalculationMethod != CalculationMethod.EC3 || double.IsNaN(_wall.Geometry.ZWFront))
             {
                 WaterLevelFront = null;
             }
@@ -446,7 +446,7 @@ namespace ViewModels.ViewModels.Durability.Shared
                 WaterLevelFront = new ChartControl.Data.Series(xFront.ToArray(), zFront.ToArray());
             }
             // The back level spans from the centre line to the right edge.
-            if (_scenarioManager.CurrentScenario.CalculationMethod != CalculationMethod.EC35 || double.IsNaN(_wall.Geometry.ZWBack))
+            if (_scenarioManager.CurrentScenario.CalculationMethod != CalculationMethod.EC3 || double.IsNaN(_wall.Geometry.ZWBack))
             {
                 WaterLevelBack = null;
             }

@@ -62,7 +62,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// <summary>
         /// Initializes a new instance of the <see cref="ExcelImportWizardViewModel" /> class.
         /// </summary>
-        public ExcelImportWizardViewModel() : base(null, RegisterToken.ForAll)
+        public ExcelImportWizardViewModel() : base(null, RegisterToken.All)
         {
         }
 
@@ -71,7 +71,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// </summary>
         /// <param name="messenger">The messenger.</param>
         [InjectionConstructor]
-        public ExcelImportWizardViewModel(IMessenger messenger) : base(messenger, RegisterToken.NoSetting)
+        public ExcelImportWizardViewModel(IMessenger messenger) : base(messenger, RegisterToken.None)
         {
         }
 

@@ -128,8 +128,8 @@ namespace ViewModels.ViewModels.Durability.Shared
         {
             get
             {
-                // V is shown only for the Bowies anchor calculation method.
-                return _scenarioManager.CurrentScenario.AnchorCalculationMethod == Business.Durability.Anchor.AnchorCalculationMethod.Bowies;
+                // V is shown only for the eccentric anchor calculation method.
+                return _scenarioManager.CurrentScenario.AnchorCalculationMethod == Business.Durability.Anchor.AnchorCalculationMethod.Eccentric;
             }
         }
 

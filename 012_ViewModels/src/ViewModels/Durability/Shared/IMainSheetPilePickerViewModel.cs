@@ -1,5 +1,3 @@
-using ViewModels.ViewModels.Durability;
-
 namespace ViewModels.ViewModels.Durability.Shared
 {
     /// <summary>

@@ -284,13 +284,13 @@ namespace ViewModels.ViewModels.Durability.Shared
         }
 
         /// <summary>
-        /// Returns true when the buckling length is in error. Jellicoe never flags it. Otherwise
+        /// Returns true when the buckling length is in error. ASD never flags it. Otherwise
         /// NaN is an error, as is a length within 0.1 mm of zero when buckling is checked per load
         /// (not common), the check is on and NEd is non-zero.
         /// </summary>
         private bool CheckBucklingLength(Length buckling)
         {
-            if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Jellicoe)
+            if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.ASD)
             {
                 return false;
             }
@@ -345,8 +345,8 @@ namespace ViewModels.ViewModels.Durability.Shared
             get
             {
                 // Per-load buckling input appears only when buckling is checked, is not shared
-                // across loads, and the method is Bowies.
-                return !_wall.Geometry.IsBucklingCommon && _wall.Geometry.CheckBuckling && _scenarioManager.CurrentScenario.CalculationMethod == Common.Enums.CalculationMethod.Bowies;
+                // across loads, and the method is EC3.
+                return !_wall.Geometry.IsBucklingCommon && _wall.Geometry.CheckBuckling && _scenarioManager.CurrentScenario.CalculationMethod == Common.Enums.CalculationMethod.EC3;
             }
         }
 

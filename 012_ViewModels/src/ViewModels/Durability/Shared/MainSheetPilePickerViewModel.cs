@@ -67,12 +67,12 @@ namespace ViewModels.ViewModels.Durability.Shared
                 // when moving from no section or a U section to a Flat one. Any other pick is a
                 // plain assignment.
                 if (value != null && !IsAnchorMode
-                    && (_wall.MainPicker?.SheetSection == null || _wall.MainPicker?.SheetSection.Type == SheetPileType.U)
+                    && (_wall.MainPicker?.SheetSection == null || _wall.MainPicker?.SheetSection.Type == SheetPileType.UPile)
                     && value.Type == SheetPileType.Flat 
                     && _wall == _scenarioManager.CurrentScenario.HeadWall)
                 {
                     bool sendNotif = false;
-                    _scenarioManager.CurrentScenario.AnchorCalculationMethod = AnchorCalculationMethod.AccordingToEurocode;
+                    _scenarioManager.CurrentScenario.AnchorCalculationMethod = AnchorCalculationMethod.EC35;
                     _scenarioManager.CurrentScenario.Anchors.ForEach(x =>
                     {
                         var par = GetWallParameter(x); if (par == null) return;

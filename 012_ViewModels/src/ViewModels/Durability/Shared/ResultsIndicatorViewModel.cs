@@ -79,9 +79,9 @@ namespace ViewModels.ViewModels.Durability.Shared
                 {
                     return LanguageProvider.Get("IncorrectData");
                 }
-                // Bowies results are labelled Uf, other methods Sf, always with two decimals; e.g.
+                // EC3 results are labelled Uf, other methods Sf, always with two decimals; e.g.
                 // 1.234 shows as "Sf = 1.23".
-                var text = (_calculationMethod == CalculationMethod.Bowies ? "Uf" : "Sf") + " = " + _value.ToString("F2") + Environment.NewLine;
+                var text = (_calculationMethod == CalculationMethod.EC3 ? "Uf" : "Sf") + " = " + _value.ToString("F2") + Environment.NewLine;
                 // Every status other than SheetPileIncorrect and IncorrectData reports the
                 // selected sheet pile as correct.
                 if (ResultsComputationType == ResultsComputationType.SheetPileIncorrect)

@@ -344,7 +344,7 @@ namespace ViewModels.ViewModels.Durability.Shared
 
                 //Desactivate z piles automatically, otherwise if user change sheetpile in the list
                 //Z piles type would be activated but z piles section would not exist
-                if (SelectedSheetPile != null && SelectedSheetPile.Type != SheetPileType.Z)
+                if (SelectedSheetPile != null && SelectedSheetPile.Type != SheetPileType.ZPile)
                     _wall.WeldedZPiles = false;
 
                 //Refresh visibility for Z piles checkbox + activated or not
@@ -511,7 +511,7 @@ namespace ViewModels.ViewModels.Durability.Shared
 
                     if (SelectedSheetPile == null || SelectedSheetPile.Name == null)
                         name = "Z";
-                    else if (SelectedSheetPile.Type == SheetPileType.Z)
+                    else if (SelectedSheetPile.Type == SheetPileType.ZPile)
                         name = "Z";
                     else
                         name = "U";
@@ -773,7 +773,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         {
             get
             {
-                return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Eurocode;
+                return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
             }
         }
 
@@ -782,7 +782,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// </summary>
         public bool IsCalculationMethodEC35
         {
-            get => CalculationMethod == CalculationMethod.Eurocode;
+            get => CalculationMethod == CalculationMethod.EC3;
         }
 
         /// <summary>

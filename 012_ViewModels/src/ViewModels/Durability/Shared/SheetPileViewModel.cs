@@ -22,12 +22,12 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// Parameterless form passes no messenger and registers only for data, so it gets no
         /// reference messages.
         /// </summary>
-        public SheetPileViewModel() : base(null, RegisterToken.OnlyDataReference)
+        public SheetPileViewModel() : base(null, RegisterToken.All)
         {
         }
 
         [InjectionConstructor]
-        public SheetPileViewModel(IMessenger messenger) : base(messenger, RegisterToken.ReferenceAndData)
+        public SheetPileViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
         }
 
@@ -47,13 +47,13 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// section is picked.
         /// </summary>
         public bool IsZPile => _wall?.MainPicker?.SheetSection != null &&
-                               _wall.MainPicker.SheetSection.Type == SheetPileType.Z;
+                               _wall.MainPicker.SheetSection.Type == SheetPileType.ZPile;
 
         /// <summary>
         /// Unlike the other flags this has no null guard, so it needs a current scenario.
         /// </summary>
         public bool IsGlobalMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod ==
-                                              CalculationMethod.Eurocode;
+                                              CalculationMethod.EC3;
 
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace ViewModels.ViewModels.Durability.Shared
                 if(!IsZPile) return false;
                 if(_scenarioManager?.CurrentScenario == null) return false;
                 if(_scenarioManager.CurrentScenario.AnchorCalculationMethod !=
-                   AnchorCalculationMethod.EurocodeWithEccentric) return false;
+                   AnchorCalculationMethod.Eccentric) return false;
                 if(_scenarioManager.CurrentScenario.Anchors.Count == 0) return false;
                 return true;
             }
@@ -75,7 +75,7 @@ namespace ViewModels.ViewModels.Durability.Shared
 
         /// <summary>
         /// True when at least one anchor's head-wall Eurocode case uses two anchors, under the
-        /// double-centric method; it needs a current scenario.
+        /// EC35 method; it needs a current scenario.
         /// </summary>
         public bool HasDoubleCentric
         {
@@ -83,7 +83,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             {
                 if(_scenarioManager.CurrentScenario.Anchors.Count == 0) return false;
                 if(_scenarioManager.CurrentScenario.AnchorCalculationMethod !=
-                   AnchorCalculationMethod.EurocodeWithDoubleCentric) return false;
+                   AnchorCalculationMethod.EC35) return false;
                 if(_scenarioManager.CurrentScenario.Anchors.Any(x => x.HeadWallParameters.EurocodeCase.NumberOfAnchor == 2)) return true;
                 return false;
             }

@@ -14,7 +14,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 {
     /// <summary>
     /// View model for the allowable-stress safety factors. It is only shown under
-    /// CalculationMethod.Other.
+    /// CalculationMethod.ASD.
     /// </summary>
     public class ASDParametersViewModel : HandleConversionViewModel<IDurabilityScenario>, IASDParametersViewModel
     {
@@ -22,12 +22,12 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         /// <summary>
         /// Unlike the geometry view model, the parameterless constructor still registers.
         /// </summary>
-        public ASDParametersViewModel() : base(null, RegisterToken.Register)
+        public ASDParametersViewModel() : base(null, RegisterToken.All)
         {
         }
 
         [InjectionConstructor]
-        public ASDParametersViewModel(IMessenger messenger) : base(messenger, RegisterToken.Register)
+        public ASDParametersViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
         }
         #endregion
@@ -35,7 +35,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         #region Getters and Setters
         public bool IsVisible
         {
-            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Other; }
+            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.ASD; }
         }
 
         private double FS

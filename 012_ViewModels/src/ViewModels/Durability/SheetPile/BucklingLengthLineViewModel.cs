@@ -29,7 +29,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
 		#region Constructors
 
-		public BucklingLengthLineViewModel() : base(null, RegisterToken.False)
+		public BucklingLengthLineViewModel() : base(null, RegisterToken.None)
 		{
 		}
 

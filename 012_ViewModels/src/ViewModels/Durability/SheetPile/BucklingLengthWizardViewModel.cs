@@ -31,7 +31,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
 		#region Constructors
 
-		public BucklingLengthWizardViewModel(): base(null, RegisterToken.False)
+		public BucklingLengthWizardViewModel(): base(null, RegisterToken.None)
 		{
 		}
 

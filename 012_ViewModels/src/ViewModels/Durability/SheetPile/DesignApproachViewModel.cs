@@ -17,12 +17,12 @@ namespace ViewModels.ViewModels.Durability.SheetPile
     public class DesignApproachViewModel : HandleDataViewModel<Business.Durability.Interface.IDurabilityScenario>, IDesignApproachViewModel
     {
         #region Constructor
-        public DesignApproachViewModel() : base((IMessenger)null, RegisterToken.Register)
+        public DesignApproachViewModel() : base((IMessenger)null, RegisterToken.All)
         {
         }
 
         [InjectionConstructor]
-        public DesignApproachViewModel(IMessenger messenger) : base(messenger, RegisterToken.Register)
+        public DesignApproachViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
         }
         #endregion

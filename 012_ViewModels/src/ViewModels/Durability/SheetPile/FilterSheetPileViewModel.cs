@@ -21,7 +21,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 	{
 		#region Constructors
 
-		public FilterSheetPileViewModel() : base(null, RegisterToken.False)
+		public FilterSheetPileViewModel() : base(null, RegisterToken.None)
 		{
 		}
 

@@ -33,7 +33,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         /// </summary>
         [InjectionConstructor]
         public LoadsViewModel(IDataProvider dataProvider, IMessenger messenger)
-            : base(messenger, RegisterToken.SheetPileLoads)
+            : base(messenger, RegisterToken.Durability)
         {
             _dataProvider = dataProvider;
         }

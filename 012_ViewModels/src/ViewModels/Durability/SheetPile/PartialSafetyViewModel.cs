@@ -100,10 +100,10 @@ namespace ViewModels.ViewModels.Durability.SheetPile
             get
             {
                 // Without a project context the panel stays visible; with one it shows only for
-                // the Denmark national annex method.
+                // the EC3 method.
                 if ((_scenarioManager != null) && _scenarioManager is IScenarioManager<IDurabilityScenario> project)
                 {
-                    return project.CurrentScenario.CalculationMethod == CalculationMethod.Eurocode_DenmarkNA;
+                    return project.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
                 }
 
                 return true;

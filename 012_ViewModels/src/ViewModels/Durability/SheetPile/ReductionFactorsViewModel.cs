@@ -75,7 +75,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         {
             get
             {
-                return CalculationMethod == CalculationMethod.Eurocode_DenmarkNA;
+                return CalculationMethod == CalculationMethod.EC3;
             }
         }
 
@@ -84,7 +84,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         {
             get
             {
-                // Printed only for plastic sections under the Denmark national annex method; no
+                // Printed only for plastic sections under the EC3 method; no
                 // section means not printed.
                 return IsVisible && _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.Plastic;
             }

@@ -41,7 +41,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         }
 
         [InjectionConstructor]
-        public SheetPileGeometryViewModel(IMessenger messenger, IBucklingLengthWizardViewModel bucklingLengthWizard) : base(messenger, RegisterToken.Register)
+        public SheetPileGeometryViewModel(IMessenger messenger, IBucklingLengthWizardViewModel bucklingLengthWizard) : base(messenger, RegisterToken.All)
         {
             _bucklingLengthWizard = bucklingLengthWizard;
         }
@@ -74,7 +74,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
         public bool IsMethodEC35
         {
-            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC35; }
+            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3; }
         }
 
         /// <summary>
@@ -213,11 +213,11 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         /// <summary>
         /// Returns true when the buckling length is in error. A length counts as missing when it is
         /// NaN or within 0.1 mm of zero. Missing is only an error when buckling is common, checked
-        /// and needed by the scenario, and never under CalculationMethod.Other.
+        /// and needed by the scenario, and never under CalculationMethod.ASD.
         /// </summary>
         private bool CheckBucklingLength(Length buckling)
         {
-            if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Other)
+            if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.ASD)
             {
                 return false;
             }

@@ -43,7 +43,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis
         }
 
         [InjectionConstructor]
-        public SynthesisTabViewModel(IDurabilityCalculationProvider calculationProvider, IAnchorCalculationProvider anchorCalculationProvider, IMessenger messenger, IEPDCalculationProvider ePDCalculationProvider) : base(messenger, RegisterToken.Needed)
+        public SynthesisTabViewModel(IDurabilityCalculationProvider calculationProvider, IAnchorCalculationProvider anchorCalculationProvider, IMessenger messenger, IEPDCalculationProvider ePDCalculationProvider) : base(messenger, RegisterToken.All)
         {
             _calculationProvider = calculationProvider;
             _ePDCalculationProvider = ePDCalculationProvider;

@@ -18,14 +18,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         /// The designer-style constructor leaves AnchorCase null, so the properties that read it
         /// would throw on that instance.
         /// </summary>
-        public AnchorCaseViewModel():base(null, Common.Enums.RegisterToken.NotRegistered)
+        public AnchorCaseViewModel():base(null, Common.Enums.RegisterToken.None)
         {
 
         }
 
         [InjectionConstructor]
         public AnchorCaseViewModel(IMessenger messenger, IAnchorCase anchorCase)
-            : base(messenger, Common.Enums.RegisterToken.Registered)
+            : base(messenger, Common.Enums.RegisterToken.All)
         {
             AnchorCase = anchorCase;
         }

@@ -90,10 +90,10 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 if (ConfigurationHandler.DurabilityIsAnchorMode)
                     return returnValues;
                 
-                // When there is no sheet section, or its type is anything but Unknown, only cases
-                // accepting a U pile remain. Only an Unknown section type keeps the full filtered
+                // When there is no sheet section, or its type is anything but Null, only cases
+                // accepting a U pile remain. Only a Null section type keeps the full filtered
                 // list.
-                if (_scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection == null || _scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection?.Type != EnumSheetSectionType.Unknown)
+                if (_scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection == null || _scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection?.Type != SheetPileType.Null)
                     returnValues.RemoveAll(x => !x.AcceptUPile);
 
                 return returnValues;
@@ -169,7 +169,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 
         public bool IsValidated { get; private set; }
         
-        public bool IsCalculationMethodEurocode => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode;
+        public bool IsCalculationMethodEurocode => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35;
 
         public bool HasModeChanged
         {
@@ -215,7 +215,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 {
                     CurrentScenario = new DurabilityScenario()
                     {
-                        AnchorCalculationMethod = AnchorCalculationMethod.Eurocode
+                        AnchorCalculationMethod = AnchorCalculationMethod.EC35
                     }
                 };
                 
@@ -232,7 +232,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         }
 
         [InjectionConstructor]
-        public AnchorCreationWizardViewModel(IMessenger messenger, IDataProvider dataProvider, IAnchorCalculationProvider anchorCalculationProvider) : base(messenger, RegisterToken.Create)
+        public AnchorCreationWizardViewModel(IMessenger messenger, IDataProvider dataProvider, IAnchorCalculationProvider anchorCalculationProvider) : base(messenger, RegisterToken.All)
         {
             _dataProvider = dataProvider;
             _anchorCalculationProvider = anchorCalculationProvider;
@@ -280,14 +280,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             if (EccentricCasesSelected?.AnchorCase != null)
                 Anchorage.HeadWallParameters.EccentricCase = (EccentricCasesSelected?.AnchorCase as IEccentricAnchorCase).CopyFrom();
 
-            // Always copied, even under the Todeschini method. EurocodeCasesSelected may then be
+            // Always copied, even under the eccentric method. EurocodeCasesSelected may then be
             // null, and the copy goes through the cast.
             Anchorage.HeadWallParameters.EurocodeCase = (EurocodeCasesSelected?.AnchorCase as IEurocodeAnchorCase).CopyFrom();
 
-            // Under Todeschini the anchor count comes from the dialog's own selector, and the bolt
+            // Under the eccentric method the anchor count comes from the dialog's own selector, and the bolt
             // count comes from the chosen eccentric case. Under Eurocode both follow from the
             // chosen Eurocode case.
-            if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Todeschini)
+            if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric)
             {
                 Anchorage.NumberOfAnchor = NumberOfAnchorSelected;
                 Anchorage.HeadWallParameters.EccentricCase.NumberOfBolt = EccentricCasesSelected.NumberOfBolt;
@@ -299,8 +299,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             
             // The anchor wall case depends only on the head wall's swivel for the active method: D
             // when a swivel is present, C otherwise.
-            if((_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode && Anchorage.HeadWallParameters.EurocodeCase.IsSwivelPresent)
-               || (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Todeschini && Anchorage.HeadWallParameters.EccentricCase.IsSwivelPresent))
+            if((_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35 && Anchorage.HeadWallParameters.EurocodeCase.IsSwivelPresent)
+               || (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric && Anchorage.HeadWallParameters.EccentricCase.IsSwivelPresent))
                 Anchorage.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.D;
             else
                 Anchorage.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.C;
@@ -361,7 +361,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 // Bolt and swivel flags are restored before the filtered lists are read below.
                 // Otherwise the Find calls would search lists filtered by stale selectors. The
                 // fields are written directly so Update is not raised for each one.
-                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
                     _boltPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsBoltPresent;
                     _swivelPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsSwivelPresent;
@@ -384,7 +384,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             
             // Waling and anchor count are restored only after the selection. The lookups above
             // therefore still filter with the previous waling and anchor count values.
-            if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+            if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
             {
                 _walingPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsWalingPresent;
                 _swivelPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsSwivelPresent;
@@ -471,8 +471,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 // Requires an elevation and a selected case for the active method only. A
                 // selection made under the other method does not count.
                 return !ZAnchorWall.IsNullOrEmpty() &&
-                       ((_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode && EurocodeCasesSelected != null)
-                        || (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Todeschini && EccentricCasesSelected != null));
+                       ((_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35 && EurocodeCasesSelected != null)
+                        || (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric && EccentricCasesSelected != null));
             }
         }
         

@@ -29,7 +29,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 
         [InjectionConstructor]
         public AnchorFilterViewModel(IMessenger messenger, IFilterAnchor filterAnchor)
-            : base(messenger, RegisterToken.DurabilityResults)
+            : base(messenger, RegisterToken.Durability)
         {
             FilterAnchor = filterAnchor;
         }

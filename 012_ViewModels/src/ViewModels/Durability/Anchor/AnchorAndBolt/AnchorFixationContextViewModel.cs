@@ -70,7 +70,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 
         /// <summary>
         /// Never stores an index: the getter looks up the context's DbType in AnchorTypes, and the
-        /// setter writes the type back, falling to DataBaseAnchorType.None when the index is
+        /// setter writes the type back, falling to DataBaseAnchorType.All when the index is
         /// negative.
         /// </summary>
         protected int _selectedIndexAnchorType
@@ -81,7 +81,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             }
             set
             {
-                AnchorFixationContext.DbType = (value > -1 && AnchorTypes != null) ? AnchorTypes[value] : DataBaseAnchorType.None;
+                AnchorFixationContext.DbType = (value > -1 && AnchorTypes != null) ? AnchorTypes[value] : DataBaseAnchorType.All;
             }
         }
 
@@ -160,7 +160,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         /// </summary>
         public bool WarningKt => AnchorFixationContext.Kt == Constants.KtValues[1];
 
-        public bool EurocodeMode => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Eurocode;
+        public bool EurocodeMode => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
 
         public int SelectedIndexKt
         {

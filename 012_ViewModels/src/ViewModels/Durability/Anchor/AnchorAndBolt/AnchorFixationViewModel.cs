@@ -18,7 +18,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
     {
         [InjectionConstructor]
         public AnchorFixationViewModel(IMessenger messenger, IAnchorFixation anchor)
-            : base(messenger, Common.Enums.RegisterToken.DurabilityResults)
+            : base(messenger, Common.Enums.RegisterToken.Durability)
         {
             Anchor = anchor;
 

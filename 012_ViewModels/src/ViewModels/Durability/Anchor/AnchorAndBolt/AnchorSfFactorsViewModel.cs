@@ -21,13 +21,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         /// The parameterless constructor passes a null messenger and does not register, so the
         /// setters below, which send through Messenger, are meant for the injected instance.
         /// </summary>
-        public AnchorSfFactorsViewModel():base(null, RegisterToken.NotRegistered)
+        public AnchorSfFactorsViewModel():base(null, RegisterToken.None)
         {
         }
 
         [InjectionConstructor]
         public AnchorSfFactorsViewModel(IMessenger messenger)
-            : base(messenger, RegisterToken.Registered)
+            : base(messenger, RegisterToken.All)
         {
 
         }

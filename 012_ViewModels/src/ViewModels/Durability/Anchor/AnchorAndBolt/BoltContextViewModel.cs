@@ -25,9 +25,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         private readonly IHaIntervalValidityCalculator _haIntervalValidityCalculator;
         private readonly IBaIntervalValidityCalculator _baIntervalValidityCalculator;
 
-        public override string FixationTitle => LanguageProvider.Get(nameof(Common.Language.Translation.ID_WhBolt.Bolt));
+        public override string FixationTitle => LanguageProvider.Get("Bolt");
        
-        public override string FixationLabel => LanguageProvider.Get(nameof(Common.Language.Translation.ID_WhBolt.Bolt));
+        public override string FixationLabel => LanguageProvider.Get("Bolt");
 
         public override  bool IsBoltSelected => false;
 

@@ -26,7 +26,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 var s = _scenarioManager?.CurrentScenario?.HeadWall?.MainPicker?.SheetSection;
                 if (s != null)
                 {
-                    var type = _scenarioManager.CurrentScenario.HeadWall.MainPicker.SheetSection.Type != SheetPileType.Z &&
+                    var type = _scenarioManager.CurrentScenario.HeadWall.MainPicker.SheetSection.Type != SheetPileType.ZPile &&
                                 AnchorCase.NumberOfBolt != 2 ? "U" : "Z";
                     sheetPileType = type;
                 }

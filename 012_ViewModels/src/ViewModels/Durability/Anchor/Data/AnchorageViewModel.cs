@@ -42,7 +42,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         /// and it has no messenger or scenario manager, so the scenario-dependent members cannot be
         /// used here.
         /// </summary>
-        public AnchorageViewModel() : base(null, Common.Enums.RegisterToken.NoToken)
+        public AnchorageViewModel() : base(null, Common.Enums.RegisterToken.None)
         {
             if (IsInDesignMode)
             {
@@ -52,7 +52,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         }
 
         [InjectionConstructor]
-        public AnchorageViewModel(IMessenger messenger, IAnchorage anchorLevel, IAnchorCalculationProvider anchorPovider, ITaIntervalValidityCalculator taIntervalValidityCalculator, IHaIntervalValidityCalculator haIntervalValidityCalculator, IBaIntervalValidityCalculator baIntervalValidityCalculator) : base(messenger, RegisterToken.ValueChanged)
+        public AnchorageViewModel(IMessenger messenger, IAnchorage anchorLevel, IAnchorCalculationProvider anchorPovider, ITaIntervalValidityCalculator taIntervalValidityCalculator, IHaIntervalValidityCalculator haIntervalValidityCalculator, IBaIntervalValidityCalculator baIntervalValidityCalculator) : base(messenger, RegisterToken.All)
         {
             AnchorLevel = anchorLevel;
             _anchorPovider = anchorPovider;
@@ -102,11 +102,11 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             }
         }
 
-        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Eurocode;
+        public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
 
         public bool IsAnchorEccentric => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric;
 
-        public bool IsAnchorEurocode => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Eurocode;
+        public bool IsAnchorEurocode => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35 && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3;
 
         public bool IsASD => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.ASD;
 
@@ -170,14 +170,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             {
                 var case_name = string.Empty;
 
-                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
                     string sheetPileType = string.Empty;
                     if (_scenarioManager?.CurrentScenario?.HeadWall?.MainPicker?.SheetSection != null)
                     {
                         // Any section type other than Z is shown with the U picture. When no
                         // section is chosen, the Z picture is used.
-                        sheetPileType = _scenarioManager.CurrentScenario.HeadWall.MainPicker.SheetSection.Type != SheetPileType.Z ? "U" : "Z";
+                        sheetPileType = _scenarioManager.CurrentScenario.HeadWall.MainPicker.SheetSection.Type != SheetPileType.ZPile ? "U" : "Z";
                     }
                     else
                     {
@@ -210,7 +210,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             {
                 // Any method other than Eurocode uses the eccentric case for the label, matching
                 // the picture chosen by ImageCase.
-                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod != AnchorCalculationMethod.Eurocode)
+                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod != AnchorCalculationMethod.EC35)
                 {
                     return AnchorLevel.HeadWallParameters.EccentricCase.Case.ToString().Get();
                 }
@@ -230,7 +230,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 // since the anchor wall has only Eurocode cases here.
                 if (_scenarioManager?.CurrentScenario?.AnchorWall?.MainPicker?.SheetSection != null)
                 {
-                    sheetPileType = _scenarioManager.CurrentScenario.AnchorWall.MainPicker.SheetSection.Type != SheetPileType.Z ? "U" : "Z";
+                    sheetPileType = _scenarioManager.CurrentScenario.AnchorWall.MainPicker.SheetSection.Type != SheetPileType.ZPile ? "U" : "Z";
                 }
                 else
                 {
@@ -367,7 +367,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             get
             {
                 IAnchorCase currentCase = null;
-                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
                     currentCase = AnchorLevel.HeadWallParameters.EurocodeCase;
                 }
@@ -387,7 +387,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         {
             get
             {
-                var correctValue = _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode ? ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N : ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).N;
+                var correctValue = _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35 ? ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N : ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).N;
 
                 // int.MaxValue is the marker for a count that could not be parsed. The setter
                 // stores that same value on bad input, so the field shows as in error until a
@@ -418,7 +418,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 // The count is written into whichever case matches the active anchor calculation
                 // method. The getter reads from the same case, so switching method shows the other
                 // case's own count.
-                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
                     ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N = SetProperty(value,
                                             ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N,
@@ -569,7 +569,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         /// the Eurocode case, or (an anchor wall is present and is being verified). The waling flag
         /// is taken from the Eurocode case even under other methods.
         /// </summary>
-        public bool EnablePlateVerification => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Eurocode || ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).IsWalingPresent || _scenarioManager.CurrentScenario.IsAnchorWallPresent && AnchorLevel.AnchorWallVerification;
+        public bool EnablePlateVerification => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3 || ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).IsWalingPresent || _scenarioManager.CurrentScenario.IsAnchorWallPresent && AnchorLevel.AnchorWallVerification;
 
         public bool SismicalCheck
         {

@@ -20,7 +20,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// Design-time constructor: no messenger and no result, so members that read Result must
         /// cope with null.
         /// </summary>
-        public AbstractAnchorFixationResultViewModel() : base(null, RegisterToken.No)
+        public AbstractAnchorFixationResultViewModel() : base(null, RegisterToken.None)
         {
         }
 

@@ -33,7 +33,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             {}
 
         [Unity.InjectionConstructor]
-        public AbstractAnchorResultViewModel(IMessenger messenger,IAnchorageCheck anchorageCheck) : base(messenger, RegisterToken.Register)
+        public AbstractAnchorResultViewModel(IMessenger messenger,IAnchorageCheck anchorageCheck) : base(messenger, RegisterToken.All)
         {
             _anchorageCheck = anchorageCheck;
         }
@@ -93,7 +93,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// calculation method.
         /// </summary>
         public bool HeadWallEurocodeResultNeeded => _scenarioManager.CurrentScenario.AnchorCalculationMethod
-            == AnchorCalculationMethod.Eurocode;
+            == AnchorCalculationMethod.EC35;
 
         public IEurocodeAnchorageItemsResultViewModel AnchorWallEurocodeResult { get; set; }
 
@@ -120,7 +120,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EurocodeStandard)
+                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
                     if (EurocodeAnchorFixationResult == null
                         || EurocodeAnchorFixationResult.ResultsComputationType == ResultsComputationType.Nan)
@@ -135,9 +135,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 // Head wall results take part only for the Eurocode standard method with plate
                 // verification. Under ASD they are ignored even when plate verification is on.
                 if (PlateVerificationNeeded
-                    && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EurocodeStandard)
+                    && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
-                    if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                    if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                     {
                         if (HeadWallAnchorEurocodeResult == null || HeadWallAnchorEurocodeResult.ResultsComputationType
                             == ResultsComputationType.Nan)
@@ -147,7 +147,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                              || HeadWallAnchorEccentricResult.ResultsComputationType == ResultsComputationType.Nan)
                         return ResultsComputationType.Nan;
                 }
-                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EurocodeStandard)
+                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
                     if (EurocodeAnchorFixationResult.ResultsComputationType == ResultsComputationType.NotAdmissible)
                         return ResultsComputationType.NotAdmissible;
@@ -158,9 +158,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                         return ResultsComputationType.NotAdmissible;
                 }
                 if (PlateVerificationNeeded
-                    && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EurocodeStandard)
+                    && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
-                    if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+                    if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                     {
                         if (HeadWallAnchorEurocodeResult.ResultsComputationType == ResultsComputationType.NotAdmissible)
                             return ResultsComputationType.NotAdmissible;
@@ -180,7 +180,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EurocodeStandard)
+                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
                     if (EurocodeAnchorFixationResult == null
                         || EurocodeAnchorFixationResult.ResultsComputationType == ResultsComputationType.Nan)
@@ -192,7 +192,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                         || AsdAnchorFixationResult.ResultsComputationType == ResultsComputationType.Nan)
                         return ResultsComputationType.Nan;
                 }
-                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EurocodeStandard)
+                if (_scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
                     if (EurocodeAnchorFixationResult.ResultsComputationType == ResultsComputationType.NotAdmissible)
                         return ResultsComputationType.NotAdmissible;
@@ -212,7 +212,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             {
                 // Null when the fixation result for the active method is not set.
                 string eErrors = _scenarioManager.CurrentScenario.CalculationMethod
-                                 == CalculationMethod.EurocodeStandard
+                                 == CalculationMethod.EC3
                     ? EurocodeAnchorFixationResult?.Errors
                     : AsdAnchorFixationResult?.Errors;
                 // Head wall errors are added whenever plate verification is on, even under ASD.
@@ -221,7 +221,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 if (PlateVerificationNeeded)
                 {
                     string hrErrors = _scenarioManager.CurrentScenario.AnchorCalculationMethod
-                                      == AnchorCalculationMethod.Eurocode
+                                      == AnchorCalculationMethod.EC35
                         ? HeadWallAnchorEurocodeResult?.Errors
                         : HeadWallAnchorEccentricResult?.Errors;
                     // Skips the head wall text when it equals the fixation text, so the same
@@ -239,7 +239,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         }
 
         public virtual string Errors => _scenarioManager.CurrentScenario.CalculationMethod ==
-            CalculationMethod.EurocodeStandard
+            CalculationMethod.EC3
             ? EurocodeAnchorFixationResult?.Errors
             : AsdAnchorFixationResult?.Errors;
 
@@ -264,7 +264,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             , IAnchorFixationContext anchor, IAbstractAnchorFixationCheck resultFromKernel, bool isBolt)
         {
             //CHECK IF IT IS TORREVAN OTHERWISE ADD IS BOLT TO INTENTIFY A ASDO BOLT AND ASDO ANCHOR
-            if (anchor?.AnchorFixation == null || anchor.AnchorFixation.AnchorType == AnchorType.Torrevan)
+            if (anchor?.AnchorFixation == null || anchor.AnchorFixation.AnchorType == AnchorType.TORREVAN)
                 return new AsdTorrevanAnchorFixationResultViewModel(Messenger, resultFromKernel);
             if (isBolt)
                 return new AsdAsdoBoltViewModel(Messenger, resultFromKernel);

@@ -13,7 +13,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
     public class AnchorLoadResultViewModel : HandleConversionViewModel<IDurabilityScenario>, IAnchorLoadResultViewModel
     {
 
-        public AnchorLoadResultViewModel() : base(null, RegisterToken.No)
+        public AnchorLoadResultViewModel() : base(null, RegisterToken.None)
         {
         }
 

@@ -49,7 +49,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 // The anchor wall takes part only for the Eurocode standard method with plate
                 // verification, and only when its own visibility flag is set.
                 if (PlateVerificationNeeded
-                    && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EurocodeStandard
+                    && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3
                     && AnchorWallEurocodeResultNeeded ) 
                 {
                     if (AnchorWallEurocodeResult == null

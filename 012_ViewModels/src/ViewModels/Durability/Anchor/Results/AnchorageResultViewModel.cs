@@ -19,7 +19,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         private IAnchorage _anchorage => _anchorageCheck?.Anchorage;
 
-        public AnchorageResultViewModel() : base(null, RegisterToken.No)
+        public AnchorageResultViewModel() : base(null, RegisterToken.None)
         {
 
         }
@@ -103,7 +103,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 if (TotalErrors != null && !TotalErrors.IsNullOrWhiteSpace()) return ResultsComputationType.No;
                 // Uses the current scenario, so SetProjectContext must have run before this is
                 // read.
-                if (_anchorage.PlateVerification && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC7)
+                if (_anchorage.PlateVerification && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
                     if (HeadWallWalingResultNeeded)
                     {

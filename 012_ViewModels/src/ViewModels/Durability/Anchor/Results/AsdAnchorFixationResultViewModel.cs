@@ -98,7 +98,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 // Reads through the fixation context without null checks. Only a missing Result or
                 // an error state is guarded.
                 return Result != null && !HasErrors &&
-                       Result.AnchorFixationContext.AnchorFixation.AnchorType == AnchorType.Torrevan;
+                       Result.AnchorFixationContext.AnchorFixation.AnchorType == AnchorType.TORREVAN;
             }
         }
 

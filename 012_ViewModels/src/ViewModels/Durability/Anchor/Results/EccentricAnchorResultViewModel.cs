@@ -22,7 +22,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// The parameterless constructor has no messenger and uses the UpdatedDataModel token. The
         /// injected constructor listens on UpdatedData instead.
         /// </summary>
-        public EccentricAnchorResultViewModel() : base(null, RegisterToken.UpdatedDataModel)
+        public EccentricAnchorResultViewModel() : base(null, RegisterToken.All)
         {
         }
 
@@ -32,7 +32,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             IMessenger messenger,
             IWallAnchorParameters wallParameters,
             Kernel.Durability.Anchoring.Eccentric.Interfaces.IAbstractEccentricAnchorageItemsCheck result
-        ) : base(messenger, RegisterToken.UpdatedData)
+        ) : base(messenger, RegisterToken.All)
         {
             _result = result;
             _wallParameters = wallParameters;

@@ -28,7 +28,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// Parameterless route used without a messenger; it registers under the waling eccentric
         /// plate check token and leaves _result null.
         /// </summary>
-        public EccentricPlateResultViewModel() : base(null, Common.Enums.RegisterToken.ExecuteGetWalingEccentricPlateCheckMessage)
+        public EccentricPlateResultViewModel() : base(null, Common.Enums.RegisterToken.Durability)
         {
         }
 
@@ -148,27 +148,27 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// With no result, Case falls back to CaseA, so IsCaseA and IsCaseAOrB read true while
         /// every validity flag reads false.
         /// </summary>
-        public EnumCasePlate Case => _result == null ? EnumCasePlate.CaseA : _result.Case;
+        public EnumCasePlate Case => _result == null ? EnumCasePlate.A : _result.Case;
 
         public bool IsCaseA =>
-            Case == EnumCasePlate.CaseA;
+            Case == EnumCasePlate.A;
         public bool IsCaseB =>
-            Case == EnumCasePlate.CaseB;
+            Case == EnumCasePlate.B;
         public bool IsCaseC =>
-            Case == EnumCasePlate.CaseC;
+            Case == EnumCasePlate.C;
         public bool IsCaseD =>
-            Case == EnumCasePlate.CaseD;
+            Case == EnumCasePlate.D;
         public bool IsCaseE =>
-            Case == EnumCasePlate.CaseE;
+            Case == EnumCasePlate.E;
         public bool IsCaseF =>
-            Case == EnumCasePlate.CaseF;
+            Case == EnumCasePlate.F;
         public bool IsCaseAOrB =>
-            Case == EnumCasePlate.CaseA || Case == EnumCasePlate.CaseB;
+            Case == EnumCasePlate.A || Case == EnumCasePlate.B;
         public bool IsCaseCOrD =>
-            Case == EnumCasePlate.CaseC || Case == EnumCasePlate.CaseD;
+            Case == EnumCasePlate.C || Case == EnumCasePlate.D;
 
         public bool IsCaseEOrF =>
-            Case == EnumCasePlate.CaseE || Case == EnumCasePlate.CaseF;
+            Case == EnumCasePlate.E || Case == EnumCasePlate.F;
         #endregion
         #region X
 

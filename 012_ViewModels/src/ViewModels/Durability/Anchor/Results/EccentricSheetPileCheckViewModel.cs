@@ -48,7 +48,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         [InjectionConstructor]
         public EccentricSheetPileCheckViewModel(
             IMessenger messenger, IAbstractEccentricSheetPileAnchorageItemsCheck result)
-            : base(messenger, RegisterToken.MainWindow)
+            : base(messenger, RegisterToken.All)
         {
             _result = result;
         }
@@ -457,7 +457,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                     return false;
                 }
 
-                return _result.RwUsed == EnumRw.El;
+                return _result.RwUsed == EnumRw.RwEl;
             }
         }
 

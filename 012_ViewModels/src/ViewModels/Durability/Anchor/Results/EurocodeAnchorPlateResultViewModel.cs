@@ -57,7 +57,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         [InjectionConstructor]
         public EurocodeAnchorPlateResultViewModel(ILoadsImageViewModel loadsImageViewModel, IWallAnchorParameters wallParameters, Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.IEurocodePlateCheck result, GalaSoft.MvvmLight.Messaging.IMessenger messenger, bool? isFrontPlate = null, bool? isBackPlate = null)
             : base(
-                messenger, RegisterToken.Register)
+                messenger, RegisterToken.All)
         {
             _isFrontPlate = isFrontPlate;
             _isBackPlate = isBackPlate;

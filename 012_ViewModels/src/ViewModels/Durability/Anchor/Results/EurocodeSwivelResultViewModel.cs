@@ -19,7 +19,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
     /// </summary>
     public class EurocodeSwivelResultViewModel : HandleConversionViewModel<IDurabilityScenario>, IEurocodeSwivelResultViewModel
     {
-        public EurocodeSwivelResultViewModel() : base(null, RegisterToken.DontRegister)
+        public EurocodeSwivelResultViewModel() : base(null, RegisterToken.None)
         {
             // A sample check built from default parts is created only in the designer; at run time
             // this constructor leaves Result null.
@@ -32,7 +32,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// until then.
         /// </summary>
         [InjectionConstructor]
-        public EurocodeSwivelResultViewModel(IMessenger messenger) : base(messenger, RegisterToken.Register)
+        public EurocodeSwivelResultViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
 
         }

@@ -17,14 +17,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
     public class ShearResistanceOfFlangeResultViewModel : HandleConversionViewModel<IDurabilityScenario>, IShearResistanceOfFlangeResultViewModel
     {
         public ShearResistanceOfFlangeResultViewModel()
-            : base(null, RegisterToken.DontRegister)
+            : base(null, RegisterToken.None)
         {
             Result = new ShearResistanceFlangeCheck();
         }
 
         [InjectionConstructor]
         public ShearResistanceOfFlangeResultViewModel(IMessenger messenger)
-            : base(messenger, RegisterToken.Register)
+            : base(messenger, RegisterToken.All)
         {
             Result = new ShearResistanceFlangeCheck();
         }

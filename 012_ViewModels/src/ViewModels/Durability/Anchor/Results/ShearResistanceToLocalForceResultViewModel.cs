@@ -23,13 +23,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// shows "0" and every flag false.
         /// </summary>
         public ShearResistanceToLocalForceResultViewModel()
-            : base(null, RegisterToken.DontRegister)
+            : base(null, RegisterToken.None)
         {
         }
 
         [InjectionConstructor]
         public ShearResistanceToLocalForceResultViewModel(IMessenger messenger)
-            : base(messenger, RegisterToken.Register)
+            : base(messenger, RegisterToken.All)
         {
             // Messenger-built instances start with an empty check so bindings have a non-null
             // Result before the real one is assigned.

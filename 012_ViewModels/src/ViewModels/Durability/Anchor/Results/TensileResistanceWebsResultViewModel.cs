@@ -17,7 +17,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
     public class TensileResistanceWebsResultViewModel : HandleConversionViewModel<IDurabilityScenario>, ITensileResistanceWebsResultViewModel
     {
         public TensileResistanceWebsResultViewModel()
-            : base(null, RegisterToken.DontRegister)
+            : base(null, RegisterToken.None)
         {
         }
 
@@ -27,7 +27,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// </summary>
         [InjectionConstructor]
         public TensileResistanceWebsResultViewModel(IMessenger messenger)
-            : base(messenger, RegisterToken.Register)
+            : base(messenger, RegisterToken.All)
         {
             Result = new TensileResistanceWebsCheck();
         }

@@ -22,7 +22,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region Contructors
 
-        public WalingResultViewModel() : base(null, RegisterToken.No)
+        public WalingResultViewModel() : base(null, RegisterToken.None)
         {
             // Only the designer gets a sample check built from default objects; at runtime with
             // this constructor the result stays null.

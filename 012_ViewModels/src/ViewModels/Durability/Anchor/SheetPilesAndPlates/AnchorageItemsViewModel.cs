@@ -42,7 +42,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         public AnchorageItemsViewModel(IMessenger messenger, ILoadsViewModel loadsViewModel,
             IReductionFactorsViewModel reductionFactors, IReducedSheetPileViewModel sheetPile,
             ISheetPilePickerViewModel<IDurabilityViewModel> sheetPilePicker, IDurabilityCalculationProvider durabilityProvider)
-            : base(messenger, RegisterToken.DurabilityViewModel)
+            : base(messenger, RegisterToken.Durability)
         {
             ReductionFactors = reductionFactors;
             Loads = loadsViewModel;
@@ -60,7 +60,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         public bool IsBetaBEnabled
         {
             // BetaB only applies to DZ sheet piles; it is also false when no pile is selected.
-            get { return SheetPilePicker.SelectedSheetPile != null && SheetPilePicker.SelectedSheetPile.Type == SheetPileType.DZ; }
+            get { return SheetPilePicker.SelectedSheetPile != null && SheetPilePicker.SelectedSheetPile.Type == SheetPileType.ZPile; }
         }
 
         /// <summary>

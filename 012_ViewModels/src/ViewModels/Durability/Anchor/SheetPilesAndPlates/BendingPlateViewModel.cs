@@ -16,6 +16,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
     using UnitsNet;
+    using UnitSystem = Common.Enums.UnitSystem;
     using Unity;
     using global::ViewModels.Messages;
     using global::ViewModels.Messages.Durability;
@@ -132,7 +133,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             }
         }
 
-        public virtual bool EccentricHasNoSwivel => _scenarioManager.CurrentScenario.AnchorCalculationMethod == Business.Durability.Anchor.AnchorCalculationMethod.EC37 && !_wallParameters.EccentricCase.IsSwivelPresent && !_isBolt;
+        public virtual bool EccentricHasNoSwivel => _scenarioManager.CurrentScenario.AnchorCalculationMethod == Business.Durability.Anchor.AnchorCalculationMethod.EC35 && !_wallParameters.EccentricCase.IsSwivelPresent && !_isBolt;
 
         private Pressure _fy => Pressure.FromMegapascals(Plate.Fy);
 
@@ -504,7 +505,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                     // The maximum is in SI millimetres, while SuggestedPlate.Ta is in metres,
                     // hence the factor of 1000 below. For example, a suggested Ta of 0.03 m is 30
                     // mm, which is then compared with the maximum.
-                    double max = _provider.GetValidationData(DataValueType.plateTa).MaxValueDouble(UnitSystem.SI);
+                    double max = _provider.GetValidationData(DataValueType.plateTa).MaxValueDouble(UnitSystem.Metric);
 
                     if (Plate.SuggestedPlate.Ta * 1000 > Utils.NoNaNMin(max, Plate?.SteelGrade?.MaxTa))
                     {

@@ -47,7 +47,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
         [InjectionConstructor]
         public NutViewModel(IMessenger messenger, INut nut, IPlate plate, IWallAnchorParameters wallParameters, IWall wall, IAnchorage anchorage, IAnchorFixationContext anchorContext, IAnchorCalculationProvider anchorProvider, bool isBolt, bool isBackPlate)
-            : base(messenger, RegisterToken.DurabilityViewModel)
+            : base(messenger, RegisterToken.Durability)
         {
             Nut = nut;
             Plate = plate;

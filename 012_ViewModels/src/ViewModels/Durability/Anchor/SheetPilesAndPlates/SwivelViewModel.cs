@@ -46,7 +46,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
         [InjectionConstructor]
         public SwivelViewModel(IMessenger messenger, ISwivel swivel, IPlate plate, IWallAnchorParameters wallParameters, IWall wall, IAnchorage anchorage, IAnchorFixationContext anchorContext, IAnchorCalculationProvider anchorProvider, bool isAnchorWall)
-            : base(messenger, RegisterToken.Base)
+            : base(messenger, RegisterToken.All)
         {
             Swivel = swivel;
             Plate = plate;
@@ -62,7 +62,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         /// Re-read on every access from the current scenario; Update raises this so the view
         /// re-evaluates it after a scenario change.
         /// </summary>
-        public virtual bool IsAnchorCalculationMethodEc35 => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EuroCode_3_5;
+        public virtual bool IsAnchorCalculationMethodEc35 => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35;
 
         public ISwivel Swivel { get; set; }
         public IPlate Plate { get; set; }

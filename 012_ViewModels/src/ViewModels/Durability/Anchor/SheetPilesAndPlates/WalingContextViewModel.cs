@@ -195,7 +195,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         /// <value><c>true</c> if this instance is method asd; otherwise, <c>false</c>.</value>
         public bool IsMethodAsd
         {
-            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Asd; }
+            get { return _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.ASD; }
         }
 
         /// <summary>
@@ -252,10 +252,10 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                // Only the two Eurocode cases FiveF and OneB under Eurocode with National Annex
+                // Only the two Eurocode cases FiveF and OneB under the EC35 method
                 // turn this on.
                 return _scenarioManager.CurrentScenario.AnchorCalculationMethod ==
-                       AnchorCalculationMethod.EurocodeAndNationalAnnex &&
+                       AnchorCalculationMethod.EC35 &&
                        (AnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.FiveF ||
                        AnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.OneB);
             }
@@ -269,7 +269,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             // The waling check reads as on only for the ASD method; the stored flag is kept as
             // set, so switching back to ASD shows it again.
-            get { return _waling.CheckWaling && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.Asd; }
+            get { return _waling.CheckWaling && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.ASD; }
             set
             {
                 // The compare is against the stored flag, not the getter, so under a non-ASD

@@ -32,7 +32,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
         public IDurabilityCalculationProvider _calculationProvider { get; set; }
         /// <summary> Creates a new instance of <see cref="CorrosionViewModel"/>. </summary>
         public CorrosionViewModel(IMessenger messenger, ICorrosionValue corrosion, List<CorrosionTableLineViewModel> corrosionTypes)
-            : base(messenger, RegisterToken.DurViewModel)
+            : base(messenger, RegisterToken.Durability)
         {
             messenger.Register<OnChangeLanguageMessage>(this, x => OnChangeLanguage(x));
 
@@ -153,7 +153,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
         {
             get
             {
-                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, Model, isFrontSide: true));
+                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, Model, isFront: true));
             }
         }
         /// <summary> Gets the total corrosion on front side </summary>
@@ -214,7 +214,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 // Total loss is edited in structural mode and in manual total-loss mode, otherwise
                 // the rate is edited. Both share one property name, so errors and undo attach to
                 // the same field.
-                if(_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss ||  _corrosionEntryType == CorrosionEntryType.Structural)
+                if(_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss ||  _corrosionEntryType == CorrosionEntryType.EC3)
                 {
                     CheckFieldInError("CorrosionValueFront", _corrosionValueFrontTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotal, LanguageProvider.GetError("CorrosionTotalError"));
                     // Total loss is shown with 2 decimals in metric and none in imperial. Rates
@@ -229,7 +229,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             }
             set
             {
-                if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.Structural)
+                if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.EC3)
                 {
                     // Text that does not parse becomes NaN, which the IsNaN check then reports
                     // with the total-loss message.
@@ -299,7 +299,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 // Because && binds tighter than ||, manual entry shows the selector whenever the
                 // grade has ratios. Structural entry also needs the front type to be one of
                 // Constants.CIRTypes.
-                return CIRList != null && CIRList.Count > 0 && (CorrosionTypeFront != null && Constants.CIRTypes.Contains(CorrosionTypeFront.Surroundings) && _corrosionEntryType == CorrosionEntryType.Structural || _corrosionEntryType == CorrosionEntryType.Manual);
+                return CIRList != null && CIRList.Count > 0 && (CorrosionTypeFront != null && Constants.CIRTypes.Contains(CorrosionTypeFront.Surroundings) && _corrosionEntryType == CorrosionEntryType.EC3 || _corrosionEntryType == CorrosionEntryType.Manual);
             }
         }
         #endregion Front
@@ -406,7 +406,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
         {
             get
             {
-                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, Model, isFrontSide: false));
+                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, Model, isFront: false));
             }
         }
         /// <summary> Gets the total corrosion on back side </summary>
@@ -424,7 +424,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             {
                 // The mode test matches the front side: total loss in structural or manual
                 // total-loss mode, otherwise the rate.
-                if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.Structural)
+                if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.EC3)
                 {
                     CheckFieldInError("CorrosionValueBack", _corrosionValueBackTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotal, LanguageProvider.GetError("CorrosionTotalError"));
                     return _corrosionValueBackTotal.FromMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit, "N2", "N0");
@@ -437,7 +437,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             }
             set
             {
-                if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.Structural)
+                if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.EC3)
                 {
                     // Unparsed text becomes NaN, which the error check then flags.
                     _corrosionValueBackTotal = SetProperty(value, _corrosionValueBackTotal, CorrosionValueBack, "CorrosionValueBack", DataValueType.CorrosionTotal, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
@@ -501,7 +501,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             {
                 // This follows the same precedence as the front side: manual mode needs only a
                 // non-empty list, while structural mode also needs a CIR type on the back.
-                return CIRList != null && CIRList.Count > 0 && (CorrosionTypeBack != null && Constants.CIRTypes.Contains(CorrosionTypeBack.Surroundings) && _corrosionEntryType == CorrosionEntryType.Structural || _corrosionEntryType == CorrosionEntryType.Manual);
+                return CIRList != null && CIRList.Count > 0 && (CorrosionTypeBack != null && Constants.CIRTypes.Contains(CorrosionTypeBack.Surroundings) && _corrosionEntryType == CorrosionEntryType.EC3 || _corrosionEntryType == CorrosionEntryType.Manual);
             }
         }
         /// <summary> Gets the list of CIR as double </summary>

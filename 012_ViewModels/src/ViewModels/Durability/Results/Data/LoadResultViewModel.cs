@@ -7,6 +7,7 @@ using Common.Extensions;
 using Common.Language;
 using GalaSoft.MvvmLight.Messaging;
 using UnitsNet;
+using UnitSystem = Common.Enums.UnitSystem;
 using Unity;
 using ViewModels.Messages;
 using ViewModels.Shared;
@@ -86,7 +87,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
                 IsBendingAxialCriterion2Ok = false;
                 _btMinEpsilon = 65;
                 BtMinEpsilonTooHigh = true;
-                CalculationMethod = CalculationMethod.Ec3;
+                CalculationMethod = CalculationMethod.EC3;
                 _mEd = Force.FromKilonewtons(100);
                 _nEd = Force.FromKilonewtons(100);
                 Sf = 1;
@@ -97,7 +98,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
         }
 
         [InjectionConstructor]
-        public LoadResultViewModel(IMessenger messenger) : base(messenger, RegisterToken.HandleConversion)
+        public LoadResultViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
             SheetPile = new ReducedSheetPileViewModel(messenger);
             // Title and With are the only members built from LanguageProvider text, so they are
@@ -133,7 +134,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
 
         public CalculationMethod CalculationMethod { get; set; }
 
-        public bool IsCalculationMethodEc3 => CalculationMethod == CalculationMethod.Ec3;
+        public bool IsCalculationMethodEc3 => CalculationMethod == CalculationMethod.EC3;
 
         /// <summary>
         /// Disabled means a class 4 section, checked with Ec3, on a wall that does not reduce fy
@@ -183,7 +184,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
                 // In SI the moment is floored, not rounded. For example, 123.9 kN shows as "123".
                 // Imperial uses the shared helper with "F1". Unlike the other forces, this one
                 // uses the formatter without "ByMetersOrFeet".
-                if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Si)
+                if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric)
                 {
                     result = $"{Math.Floor(_mEd.Kilonewtons):F0}";
                 }
@@ -205,7 +206,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
         public string ModulusType
         {
             // Any modulus other than ElasticModulus is labelled as plastic.
-            get { return Modulus != EnumResistantModulus.ElasticModulus ? "W_{pl}" : "W_{el}"; }
+            get { return Modulus != EnumResistantModulus.Elastic ? "W_{pl}" : "W_{el}"; }
         }
 
         public double _btMinEpsilon { get; set; }

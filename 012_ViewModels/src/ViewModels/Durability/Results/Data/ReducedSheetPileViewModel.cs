@@ -70,7 +70,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
         /// <summary>
         /// Get if the currently active AnchorCalculationMethod is EC3.
         /// </summary>
-        public virtual bool IsAnchorCalculationMethodEC3 => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC3;
+        public virtual bool IsAnchorCalculationMethodEC3 => _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35;
 
         /// <summary>
         /// Gets the epsilon.

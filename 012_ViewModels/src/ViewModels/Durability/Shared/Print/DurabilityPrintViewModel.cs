@@ -54,7 +54,7 @@ namespace ViewModels.ViewModels.Durability.Shared.Print
                             new Business.Durability.DurabilityScenario()
                             {
                                 Description = "Scenario 1",
-                                CalculationMethod = CalculationMethod.Ec3,
+                                CalculationMethod = CalculationMethod.EC3,
                                 GammaStandard = new Business.Durability.GammaStandard()
                                 {
                                     GammaFactor = new  Business.Durability.GammaFactors()
@@ -176,7 +176,7 @@ namespace ViewModels.ViewModels.Durability.Shared.Print
         /// before SetProjectContext or Load can reach them.
         /// </summary>
         [InjectionConstructor]
-        public DurabilityPrintViewModel(IMessenger messenger) : base(messenger, RegisterToken.NoUpdateWhenCalculationCompleted)
+        public DurabilityPrintViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
             HeadWallPrintHandler = new PrintWallHandlerViewModel(messenger);
             AnchorWallPrintHandler = new PrintWallHandlerViewModel(messenger);
@@ -345,9 +345,9 @@ namespace ViewModels.ViewModels.Durability.Shared.Print
         {
             _window = window;
 
-            HeadWallPrintHandler.Load(WallDisplayType.Head);
+            HeadWallPrintHandler.Load(WallDisplayType.HeadWall);
 
-            AnchorWallPrintHandler.Load(WallDisplayType.Anchor);
+            AnchorWallPrintHandler.Load(WallDisplayType.AnchorWall);
 
 
             // This clears the comparison table when there is nothing to compare, so a stale true

@@ -23,7 +23,7 @@ namespace ViewModels.ViewModels.Durability.Shared.Print
         }
 
         [InjectionConstructor]
-        public PrintWallHandlerViewModel(IMessenger messenger) : base(messenger, RegisterToken.NoUpdateWhenCalculationCompleted)
+        public PrintWallHandlerViewModel(IMessenger messenger) : base(messenger, RegisterToken.All)
         {
         }
 

@@ -26,7 +26,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
         { }
 
         [InjectionConstructor]
-        public SyntesisLineViewModel(IMessenger messenger, IDurabilityScenario scenario, IAnchorCalculationProvider anchorCalculationProvider, IDurabilityCalculationProvider calculationProvider, IEPDCalculationProvider ePDCalculationProvider) : base(messenger, RegisterToken.Needed)
+        public SyntesisLineViewModel(IMessenger messenger, IDurabilityScenario scenario, IAnchorCalculationProvider anchorCalculationProvider, IDurabilityCalculationProvider calculationProvider, IEPDCalculationProvider ePDCalculationProvider) : base(messenger, RegisterToken.All)
         {
             _scenario = scenario;
             _calculationProvider = calculationProvider;
@@ -161,7 +161,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
             // the highest utilisation. With no results the seed value stays.
             res = double.MaxValue;
 
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode3_5)
+            if (scenario.CalculationMethod == CalculationMethod.EC3)
                 res = double.MinValue;
 
             resultType = ResultsComputationType.Successful;
@@ -170,11 +170,11 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
             {
                 // Under Eurocode 3-5, class 4 sections are skipped unless fy reduction for class 3
                 // is enabled on the wall.
-                if (scenario.CalculationMethod != CalculationMethod.Eurocode3_5 || ((result as Kernel.Durability.SheetPileEurocode35Method.SheetPileEurocode35Check).DesignSheetSectionEC35.SheetSection.Class != 4 || wall.ReduceFyForClass3))
+                if (scenario.CalculationMethod != CalculationMethod.EC3 || ((result as Kernel.Durability.SheetPileEurocode35Method.SheetPileEurocode35Check).DesignSheetSectionEC35.SheetSection.Class != 4 || wall.ReduceFyForClass3))
                 {
                     if (result.Sf < res && scenario.CalculationMethod == CalculationMethod.ASD)
                         res = result.Sf;
-                    else if (result.Uf > res && scenario.CalculationMethod == CalculationMethod.Eurocode3_5)
+                    else if (result.Uf > res && scenario.CalculationMethod == CalculationMethod.EC3)
                         res = result.Uf;
 
                     // One invalid result marks the whole wall as error, while its factor still

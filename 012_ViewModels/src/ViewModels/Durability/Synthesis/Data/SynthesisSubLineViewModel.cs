@@ -31,7 +31,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
         { }
 
         [InjectionConstructor]
-        public SynthesisSubLineViewModel(IMessenger messenger, IDurabilityScenario scenario, IEPDScenario epdScenario, IDurabilityCalculationProvider calculationProvider, IEPDCalculationProvider epdCalculationProvider, ISyntesisLineViewModel parent) : base(messenger, RegisterToken.Needed)
+        public SynthesisSubLineViewModel(IMessenger messenger, IDurabilityScenario scenario, IEPDScenario epdScenario, IDurabilityCalculationProvider calculationProvider, IEPDCalculationProvider epdCalculationProvider, ISyntesisLineViewModel parent) : base(messenger, RegisterToken.All)
         {
             _parent = parent;
             _scenario = scenario;

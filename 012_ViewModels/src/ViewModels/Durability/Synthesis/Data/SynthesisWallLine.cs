@@ -37,7 +37,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
         { }
 
         [InjectionConstructor]
-        public SynthesisWallLine(IMessenger messenger, IDurabilityScenario scenario, IEPDScenario epdScenario, IDurabilityCalculationProvider calculationProvider, IEPDCalculationProvider epdCalculationProvider, ISyntesisLineViewModel parent) : base(messenger, RegisterToken.Needed)
+        public SynthesisWallLine(IMessenger messenger, IDurabilityScenario scenario, IEPDScenario epdScenario, IDurabilityCalculationProvider calculationProvider, IEPDCalculationProvider epdCalculationProvider, ISyntesisLineViewModel parent) : base(messenger, RegisterToken.All)
         {
             _scenario = scenario;
             _calculationProvider = calculationProvider;
@@ -69,7 +69,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
         /// Eurocode 3-5; the other reads "-".
         /// </summary>
         public string Sf { get { return _scenario.CalculationMethod == CalculationMethod.ASD ? Res.ToString("F2") : "-"; } }
-        public string Uf { get { return _scenario.CalculationMethod == CalculationMethod.Eurocode3_5 ? Res.ToString("F2") : "-"; } }
+        public string Uf { get { return _scenario.CalculationMethod == CalculationMethod.EC3 ? Res.ToString("F2") : "-"; } }
 
         public bool IsValid { get { return Result == ResultsComputationType.Successful; } }
 
