@@ -34,7 +34,7 @@ namespace FENLEREN.Tests.Common
                 // A key the French texts lack falls back to English.
                 Assert.Equal("Do you want to keep this value?", LanguageProvider.Get("AskPinValue"));
                 Assert.Equal("fr-FR", ConfigurationHandler.GetLanguage());
-                Assert.Equal("French", ConfigurationHandler.GetFullLanguage());
+                Assert.Equal("Français", ConfigurationHandler.GetFullLanguage());
 
                 LanguageProvider.ChangeLanguage("en-US");
                 Assert.Equal("Sheet pile", LanguageProvider.Get("SheetPile"));
