@@ -14,6 +14,11 @@ namespace Common.Enums
         CASE_E=6,
         CASE_E_A_E =7,
         CASE_F=8,
-        CASE_F_A_E=9
+        CASE_F_A_E=9,
+        G = 10,
+        H = 11,
+        I = 12,
+        J = 13,
+        Undefined = 14
     }
 }

@@ -10,6 +10,11 @@ namespace Common.Enums
         A,
         McRd,
         MvRd,
-        BMC
+        BMC,
+        Soil,
+        SectionClasses,
+        SectionClass2Loss,
+        SectionClass3Stress,
+        SectionClass3Loss
     }
 }

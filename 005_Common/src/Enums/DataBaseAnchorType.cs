@@ -15,5 +15,11 @@ namespace Common.Enums
 
         [Description("TORREVAN")]
         TORREVAN = 2,
+
+        [Description("GEWI")]
+        GewiBolt = 3,
+
+        [Description("CEBTP")]
+        CEBTP = 4
     }
 }

@@ -52,6 +52,39 @@ namespace Common.Enums
         Old = 17,
 
         [Description("HZM/AZ")]
-        HZM_AZ = 18
+        HZM_AZ = 18,
+
+        [Description("Arbitrary")]
+        Arbitrary = 19,
+
+        [Description("Aluminium")]
+        Aluminium = 20,
+
+        [Description("Wood")]
+        Wood = 21,
+
+        [Description("Arbitrary_CFRP")]
+        Arbitrary_CFRP = 22,
+
+        [Description("Plastic")]
+        Plastic = 23,
+
+        [Description("LarssenS430")]
+        LarssenS430 = 24,
+
+        [Description("Padeye_RT")]
+        Padeye_RT = 25,
+
+        [Description("Padeye_LC")]
+        Padeye_LC = 26,
+
+        [Description("PadeyeLarsenProfiles")]
+        PadeyeLarsenProfiles = 27,
+
+        [Description("Padeye5_500Zp")]
+        Padeye5_500Zp = 28,
+
+        [Description("Padeye6_000Zp")]
+        Padeye6_000Zp = 29
     }
 }

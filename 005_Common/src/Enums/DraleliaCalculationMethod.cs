@@ -6,6 +6,10 @@ namespace Common.Enums
     public enum DraleliaCalculationMethod
     {
         ClassicalMethod,
-        Eurocode7
+        Eurocode7,
+        BwK,
+        BorumsMethod,
+        Englobed,
+        Kranz
     }
 }

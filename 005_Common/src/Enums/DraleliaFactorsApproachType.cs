@@ -9,6 +9,18 @@ namespace Common.Enums
         A1M1R1,
         A1M2R1,
         A2M1R1,
-        Custom
+        Custom,
+        NationalAnnex,
+        CPT,
+        FacteurImportantEnCoupure,
+        Generiques,
+        DraleliaPiles,
+        CWA,
+        DTU,
+        Undefined,
+        EurocodeDest,
+        Eurocodes21,
+        Eurocodes22,
+        Eurocodes3
     }
 }

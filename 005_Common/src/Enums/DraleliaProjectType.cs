@@ -9,6 +9,17 @@ namespace Common.Enums
         AnchoredWall,
         ProppedWall,
         AnchorWall,
-        HeadWallAndAnchorWall
+        HeadWallAndAnchorWall,
+        TieRod,
+        Bulkhead,
+        Quay_Wharf,
+        Combiwall,
+        ContiguousBoreholePile,
+        DiaphragmWall,
+        WheelingPile,
+        Embankment,
+        FormSune,
+        Pipe,
+        SecantPile
     }
 }

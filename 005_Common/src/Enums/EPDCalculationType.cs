@@ -7,6 +7,14 @@ namespace Common.Enums
         /// </summary>
         Project,
 
-        PerTonne
+        PerTonne,
+        Detailed,
+        Default,
+        EPD_2000,
+        ManufacturingProcess,
+        None,
+        Simplified,
+        WithRetainedLength,
+        ApparentLife
     }
 }

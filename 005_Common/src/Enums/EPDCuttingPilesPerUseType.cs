@@ -7,6 +7,8 @@ namespace Common.Enums
         /// </summary>
         Length,
 
-        Percentage
+        Percentage,
+        Constant,
+        CutPilesByScenario
     }
 }

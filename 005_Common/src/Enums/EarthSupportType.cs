@@ -7,6 +7,8 @@ namespace Common.Enums
         /// </summary>
         Free,
 
-        Fixed
+        Fixed,
+        Far,
+        Granular
     }
 }

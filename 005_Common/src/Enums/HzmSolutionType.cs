@@ -10,6 +10,10 @@ namespace Common.Enums
         ShiftSheet2,
         ShiftSheet3,
         ShiftSheet4,
-        ShiftSheet5
+        ShiftSheet5,
+        All,
+        OnlyAz,
+        OnlyHz,
+        Prefered
     }
 }

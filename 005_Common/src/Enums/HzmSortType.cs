@@ -8,6 +8,10 @@ namespace Common.Enums
         Size,
         Width,
         Weight,
-        Stiffness
+        Stiffness,
+        None,
+        Wx,
+        HZM,
+        HzmMaxProducts
     }
 }

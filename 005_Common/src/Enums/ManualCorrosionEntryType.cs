@@ -6,6 +6,9 @@ namespace Common.Enums
     public enum ManualCorrosionEntryType
     {
         TotalLoss,
-        CorrosionRate
+        CorrosionRate,
+        Average,
+        Back,
+        Both
     }
 }

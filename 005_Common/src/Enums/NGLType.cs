@@ -8,6 +8,9 @@ namespace Common.Enums
         Horizontal,
         Inclined,
         Berm,
-        Embankment
+        Embankment,
+        Varying,
+        VaryingInterpolated,
+        FrontSideNegative
     }
 }

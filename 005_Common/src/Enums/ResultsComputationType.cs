@@ -9,6 +9,10 @@ namespace Common.Enums
         NotAdmissible,
         Admissible,
         IntermediateStates,
-        OnlyGraphicalRepresentation
+        OnlyGraphicalRepresentation,
+        DisplayResults,
+        DisplayWarningMessages,
+        ErrorDisplayWarningMessages,
+        Files
     }
 }

@@ -7,6 +7,7 @@ namespace Common.Enums
     {
         NonOperational,
         Undrained,
-        Drained
+        Drained,
+        Open
     }
 }

@@ -7,6 +7,9 @@ namespace Common.Enums
     {
         HeadWall,
         AnchorWall,
-        Both
+        Both,
+        Active,
+        None,
+        Profile
     }
 }

@@ -19,5 +19,19 @@ namespace Common.Extensions
             }
             return (mass.Pounds / (Constants.MetersToFeetRatio * Constants.MetersToFeetRatio)).ToString(imperialFormat);
         }
+
+        /// <summary>
+        /// Tonnes, or short tons (2000 lb). NaN gives "".
+        /// </summary>
+        public static string FromTonOrShortTon(this Mass mass, UnitSystem currentUnitSystem,
+            string format = Constants.DoubleToStringFormat, string imperialFormat = Constants.ImperialDoubleToStringFormat)
+        {
+            if (double.IsNaN(mass.Kilograms)) return "";
+            if (currentUnitSystem == UnitSystem.Metric)
+            {
+                return mass.Tonnes.ToString(format);
+            }
+            return mass.ShortTons.ToString(imperialFormat);
+        }
     }
 }

@@ -1,6 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Common.Enums;
+using Common.Language;
 using UnitsNet;
 using UnitSystem = Common.Enums.UnitSystem;
 
@@ -56,20 +60,30 @@ namespace Common.Extensions
         }
 
         /// <summary>
-        /// Metres or feet; decimals, when given, rounds the value read (in the unit typed).
+        /// Metres or feet; decimals, when given, rounds the value read (in the unit typed), and
+        /// imperialDecimals, when given, takes its place for feet. More than 15 decimals
+        /// (int.MaxValue) leaves the value as typed.
         /// </summary>
-        public static Length ToMetersOrFeet(this string s, UnitSystem currentUnitSystem, int? decimals = null)
+        public static Length ToMetersOrFeet(this string s, UnitSystem currentUnitSystem, int? decimals = null, int? imperialDecimals = null)
         {
-            var value = s.ToDouble();
-            if (decimals.HasValue && !double.IsNaN(value))
-                value = Math.Round(value, decimals.Value);
+            var value = RoundTo(s.ToDouble(), currentUnitSystem == UnitSystem.Metric ? decimals : imperialDecimals ?? decimals);
             return currentUnitSystem == UnitSystem.Metric ? Length.FromMeters(value) : Length.FromFeet(value);
         }
 
-        public static Length ToMillimetersOrInches(this string s, UnitSystem currentUnitSystem)
+        /// <summary>
+        /// Millimetres or inches, rounded as ToMetersOrFeet rounds.
+        /// </summary>
+        public static Length ToMillimetersOrInches(this string s, UnitSystem currentUnitSystem, int? decimals = null, int? imperialDecimals = null)
         {
-            var value = s.ToDouble();
+            var value = RoundTo(s.ToDouble(), currentUnitSystem == UnitSystem.Metric ? decimals : imperialDecimals ?? decimals);
             return currentUnitSystem == UnitSystem.Metric ? Length.FromMillimeters(value) : Length.FromInches(value);
+        }
+
+        private static double RoundTo(double value, int? decimals)
+        {
+            if (decimals.HasValue && decimals.Value <= 15 && !double.IsNaN(value))
+                return Math.Round(value, decimals.Value);
+            return value;
         }
 
         public static Length ToMillimetersOrMils(this string s, UnitSystem currentUnitSystem)
@@ -137,6 +151,57 @@ namespace Common.Extensions
             if (currentUnitSystem == UnitSystem.Metric)
                 return AreaMomentOfInertia.FromCentimetersToTheFourth(value);
             return AreaMomentOfInertia.FromInchesToTheFourth(value * 3.28084);
+        }
+
+        /// <summary>
+        /// The translation of this key (LanguageProvider.Get).
+        /// </summary>
+        public static string Get(this string key)
+        {
+            return LanguageProvider.Get(key);
+        }
+
+        /// <summary>
+        /// The error text of this key (LanguageProvider.GetError).
+        /// </summary>
+        public static string GetError(this string key)
+        {
+            return LanguageProvider.GetError(key);
+        }
+
+        /// <summary>
+        /// True when the text holds a string.Format placeholder such as {0}.
+        /// </summary>
+        public static bool HasPlaceholder(this string s)
+        {
+            return s != null && Regex.IsMatch(s, @"\{\d+(,-?\d+)?(:[^}]*)?\}");
+        }
+
+        /// <summary>
+        /// The enum member of this name (case ignored), or defaultValue when the text is null or
+        /// names no member.
+        /// </summary>
+        public static T ToEnum<T>(this string s, T defaultValue) where T : struct
+        {
+            T result;
+            if (s != null && Enum.TryParse(s.Trim(), true, out result) && Enum.IsDefined(typeof(T), result))
+                return result;
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// The enum member whose Description (or name, when it has none) is this text.
+        /// </summary>
+        /// <exception cref="ArgumentException">No member has this description.</exception>
+        public static T GetValueFromDescription<T>(this string description)
+        {
+            foreach (var field in typeof(T).GetFields().Where(x => x.IsLiteral))
+            {
+                var attribute = field.GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault() as DescriptionAttribute;
+                if ((attribute != null ? attribute.Description : field.Name) == description)
+                    return (T)field.GetValue(null);
+            }
+            throw new ArgumentException("No " + typeof(T).Name + " has the description " + description, "description");
         }
 
         /// <summary>

@@ -52,11 +52,11 @@ namespace Providers.BusinessIntegrityRules
             {
                 // TieRod uses the classic display and other types use the anchor display.
                 // TieRodCaisson keeps its current display type.
-                project.WallDisplayType = WallDisplayType.Classic;
+                project.WallDisplayType = WallDisplayType.HeadWall;
             }
-            else if (project.CurrentScenario.ProjectType != DraleliaProjectType.TieRodCaisson)
+            else if (project.CurrentScenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall)
             {
-                project.WallDisplayType = WallDisplayType.Anchor;
+                project.WallDisplayType = WallDisplayType.AnchorWall;
             }
 
             this.CheckScenario(project.CurrentScenario);
@@ -68,7 +68,7 @@ namespace Providers.BusinessIntegrityRules
         /// <param name="scenario">The scenario to check</param>
         public void CheckScenario(IDraleliaScenario scenario)
         {
-            if (scenario.ProjectType == DraleliaProjectType.TieRodCaisson)
+            if (scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 // For a caisson, the tie rod inclination follows the scenario's tie rod angle.
                 scenario.TieRods.Beta = scenario.TieRodAngle;
@@ -77,7 +77,7 @@ namespace Providers.BusinessIntegrityRules
             if (scenario.CalculationMethod == DraleliaCalculationMethod.Englobed)
             {
                 // With the Englobed method, the head wall has no earth support.
-                scenario.HeadWall.EarthSupport = EarthSupportType.None;
+                scenario.HeadWall.EarthSupport = EarthSupportType.Free;
             }
 
             if (scenario.HasProjectHeadWall)
@@ -105,22 +105,22 @@ namespace Providers.BusinessIntegrityRules
                 // scenario's seismic conditions.
                 this.GetSeismicThetas(scenario);
 
-                DraleliaKernelErrorType error = DraleliaKernelErrorType.None;
+                DraleliaKernelErrorType error = DraleliaKernelErrorType.NoError;
 
                 if (scenario.HasProjectHeadWall)
                 {
-                    DraleliaKernelErrorType frontSideError = this.FillSoilsSeismic(scenario, scenario.HeadWall, scenario.HeadWall.FrontSideProperties, SideType.Front);
+                    DraleliaKernelErrorType frontSideError = this.FillSoilsSeismic(scenario, scenario.HeadWall, scenario.HeadWall.FrontSideProperties, SideType.FrontSide);
 
-                    if (frontSideError != DraleliaKernelErrorType.None)
+                    if (frontSideError != DraleliaKernelErrorType.NoError)
                     {
                         // Every side is filled even after one fails. The last non-None error wins,
                         // in this order: head front, head back, anchor front, anchor back.
                         error = frontSideError;
                     }
 
-                    DraleliaKernelErrorType backSideError = this.FillSoilsSeismic(scenario, scenario.HeadWall, scenario.HeadWall.BackSideProperties, SideType.Back);
+                    DraleliaKernelErrorType backSideError = this.FillSoilsSeismic(scenario, scenario.HeadWall, scenario.HeadWall.BackSideProperties, SideType.BackSide);
 
-                    if (backSideError != DraleliaKernelErrorType.None)
+                    if (backSideError != DraleliaKernelErrorType.NoError)
                     {
                         error = backSideError;
                     }
@@ -128,22 +128,22 @@ namespace Providers.BusinessIntegrityRules
 
                 if (scenario.HasProjectAnchorWall)
                 {
-                    DraleliaKernelErrorType frontSideError = this.FillSoilsSeismic(scenario, scenario.AnchorWall, scenario.AnchorWall.FrontSideProperties, SideType.Front);
+                    DraleliaKernelErrorType frontSideError = this.FillSoilsSeismic(scenario, scenario.AnchorWall, scenario.AnchorWall.FrontSideProperties, SideType.FrontSide);
 
-                    if (frontSideError != DraleliaKernelErrorType.None)
+                    if (frontSideError != DraleliaKernelErrorType.NoError)
                     {
                         error = frontSideError;
                     }
 
-                    DraleliaKernelErrorType backSideError = this.FillSoilsSeismic(scenario, scenario.AnchorWall, scenario.AnchorWall.BackSideProperties, SideType.Back);
+                    DraleliaKernelErrorType backSideError = this.FillSoilsSeismic(scenario, scenario.AnchorWall, scenario.AnchorWall.BackSideProperties, SideType.BackSide);
 
-                    if (backSideError != DraleliaKernelErrorType.None)
+                    if (backSideError != DraleliaKernelErrorType.NoError)
                     {
                         error = backSideError;
                     }
                 }
 
-                if (error != DraleliaKernelErrorType.None)
+                if (error != DraleliaKernelErrorType.NoError)
                 {
                     // The exception is thrown only after all sides are filled, so the layers that
                     // succeeded still hold their coefficients.
@@ -191,19 +191,19 @@ namespace Providers.BusinessIntegrityRules
                 {
                     // Each theta is the maximum over every layer of both sides of both walls
                     // present.
-                    thetaLeftUp = thetaLeftUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.Front));
-                    thetaLeftDown = thetaLeftDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.Front));
-                    thetaRightUp = thetaRightUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.Front));
-                    thetaRightDown = thetaRightDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.Front));
+                    thetaLeftUp = thetaLeftUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.FrontSide));
+                    thetaLeftDown = thetaLeftDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.FrontSide));
+                    thetaRightUp = thetaRightUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.FrontSide));
+                    thetaRightDown = thetaRightDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.FrontSide));
                 }
 
                 IEnumerable<ISoilLayer> headSoilLayers = scenario.HeadWall.BackSideProperties.Soil.SoilLayers;
                 foreach (ISoilLayer current in headSoilLayers)
                 {
-                    thetaLeftUp = thetaLeftUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.Back));
-                    thetaLeftDown = thetaLeftDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.Back));
-                    thetaRightUp = thetaRightUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.Back));
-                    thetaRightDown = thetaRightDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.Back));
+                    thetaLeftUp = thetaLeftUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.BackSide));
+                    thetaLeftDown = thetaLeftDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.BackSide));
+                    thetaRightUp = thetaRightUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.BackSide));
+                    thetaRightDown = thetaRightDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.BackSide));
                 }
             }
 
@@ -221,19 +221,19 @@ namespace Providers.BusinessIntegrityRules
                 IEnumerable<ISoilLayer> anchorFrontSoilLayers = scenario.AnchorWall.FrontSideProperties.Soil.SoilLayers;
                 foreach (ISoilLayer current in anchorFrontSoilLayers)
                 {
-                    thetaLeftUp = thetaLeftUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.Front));
-                    thetaLeftDown = thetaLeftDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.Front));
-                    thetaRightUp = thetaRightUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.Front));
-                    thetaRightDown = thetaRightDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.Front));
+                    thetaLeftUp = thetaLeftUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.FrontSide));
+                    thetaLeftDown = thetaLeftDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.FrontSide));
+                    thetaRightUp = thetaRightUp.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.FrontSide));
+                    thetaRightDown = thetaRightDown.NoNaNMax(frontSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.FrontSide));
                 }
 
                 IEnumerable<ISoilLayer> anchorSoilLayers = scenario.AnchorWall.BackSideProperties.Soil.SoilLayers;
                 foreach (ISoilLayer current in anchorSoilLayers)
                 {
-                    thetaLeftUp = thetaLeftUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.Back));
-                    thetaLeftDown = thetaLeftDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.Back));
-                    thetaRightUp = thetaRightUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.Back));
-                    thetaRightDown = thetaRightDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.Back));
+                    thetaLeftUp = thetaLeftUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition1, current, SideType.BackSide));
+                    thetaLeftDown = thetaLeftDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition2, current, SideType.BackSide));
+                    thetaRightUp = thetaRightUp.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition3, current, SideType.BackSide));
+                    thetaRightDown = thetaRightDown.NoNaNMax(backSeismicCoefficientsService.GetTheta(seismicCondition4, current, SideType.BackSide));
                 }
             }
 
@@ -278,7 +278,7 @@ namespace Providers.BusinessIntegrityRules
         /// <returns>A DraleliaErrorType</returns>
         private DraleliaKernelErrorType FillSoilsSeismic(IDraleliaScenario scenario, IWall wall, ISideWallProperties sideWallProperties, SideType side)
         {
-            DraleliaKernelErrorType error = DraleliaKernelErrorType.None;
+            DraleliaKernelErrorType error = DraleliaKernelErrorType.NoError;
             // The pairing here differs from GetSeismicThetas: here, positive Kh with negative Kv
             // feeds ThetaLeftDown.
             var seismicCondition1 = new SeismicConditions { Kh = scenario.SeismicConditions.Kh, Kv = -scenario.SeismicConditions.Kv };

@@ -126,7 +126,7 @@ namespace Providers.BusinessIntegrityRules
         {
             // In anchor mode the head wall is offered only AZ sheet piles when the anchor method
             // is not Global, or when any anchorage uses Eurocode case 4b, 5c, 6b or 7b.
-            if (wall == scenario.HeadWall && ConfigurationHandler.DurabilityIsAnchorMode && (scenario.AnchorCalculationMethod != AnchorCalculationMethod.Global || scenario.Anchors.Any(x => x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case4b || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case5c || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case6b || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case7b)))
+            if (wall == scenario.HeadWall && ConfigurationHandler.DurabilityIsAnchorMode && (scenario.AnchorCalculationMethod != AnchorCalculationMethod.Eccentric || scenario.Anchors.Any(x => x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b_Swivel || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76 || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76_Swivel)))
             {
                 wall.MainPicker.SheetPileTypes = this._provider.GetAzSheetPileTypes();
             }

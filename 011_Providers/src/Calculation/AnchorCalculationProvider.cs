@@ -265,7 +265,7 @@ namespace Providers.Calculation
                     return true;
                 }
 
-                SheetPileProvider.FillPlate(anchorContext, AnchorCalculationMethod.Eurocode, plate, isBolt,
+                SheetPileProvider.FillPlate(anchorContext, AnchorCalculationMethod.EC35, plate, isBolt,
                                             !isBolt && wallParameters.EurocodeCase.IsSwivelPresent);
 
                 if (!isBolt)
@@ -348,18 +348,18 @@ namespace Providers.Calculation
         {
             return new List<IEurocodeAnchorCase>
             {
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAOrBAOrTA),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAandBA),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAandTA),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.BAandTA),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAandTA_V),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAandBA_V),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAOrBAOrTA_V),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAandTA_H),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAandBA_I),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.BAandTA_D),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.BAandTA_V),
-                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.HAOrBAOrTA_H)
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case74),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case74_Swivel),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case75a),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case75a_Swivel),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case75b),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case75b_Swivel),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case76),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case76_Swivel),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Double_Case_C_A_E),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Double_Case_D_A_E),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Double_Case_E_A_E),
+                new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Double_Case_F_A_E)
             };
         }
 
@@ -371,22 +371,22 @@ namespace Providers.Calculation
         public List<IEccentricAnchorCase> GetEccentricCases()
         {
             var res = new List<IEccentricAnchorCase>();
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.A) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.A) { NumberOfAnchor = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.B) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.B) { NumberOfAnchor = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.D) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.D) { NumberOfAnchor = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.C) { NumberOfAnchor = 1, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.C) { NumberOfAnchor = 1, NumberOfBolt = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.C) { NumberOfAnchor = 2, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.C) { NumberOfAnchor = 2, NumberOfBolt = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.F) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.F) { NumberOfAnchor = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.E) { NumberOfAnchor = 1, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.E) { NumberOfAnchor = 1, NumberOfBolt = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.E) { NumberOfAnchor = 2, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.E) { NumberOfAnchor = 2, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_A) { NumberOfAnchor = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_A) { NumberOfAnchor = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_B) { NumberOfAnchor = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_B) { NumberOfAnchor = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 1, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 1, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 2, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 2, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_F) { NumberOfAnchor = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_F) { NumberOfAnchor = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 1, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 1, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 2, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 2, NumberOfBolt = 2 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.G) { NumberOfAnchor = 1 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.H) { NumberOfAnchor = 1, NumberOfBolt = 1 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.H) { NumberOfAnchor = 1, NumberOfBolt = 2 });
@@ -407,7 +407,7 @@ namespace Providers.Calculation
                                                                List<string> errors)
         {
             bool result = true;
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode)
+            if (scenario.CalculationMethod == CalculationMethod.EC3)
             {
                 if (!CheckGammaFactors(scenario, errors))
                 {
@@ -428,7 +428,7 @@ namespace Providers.Calculation
                 errors.Add(LanguageProvider.GetError("NoSelectionOnSheetPile"));
                 result = false;
             }
-            if (scenario.CalculationMethod == CalculationMethod.Asd && !CheckSfFactors(scenario, anchorLevel, isBolt, errors))
+            if (scenario.CalculationMethod == CalculationMethod.ASD && !CheckSfFactors(scenario, anchorLevel, isBolt, errors))
             {
                 result = false;
             }
@@ -461,7 +461,7 @@ namespace Providers.Calculation
             if (isAnchorWall)
             {
 
-                if (scenario.CalculationMethod == CalculationMethod.Asd)
+                if (scenario.CalculationMethod == CalculationMethod.ASD)
                 {
                     return res;
                 }
@@ -474,9 +474,9 @@ namespace Providers.Calculation
                 return res;
             }
 
-            if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+            if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
             {
-                if (scenario.CalculationMethod == CalculationMethod.Asd)
+                if (scenario.CalculationMethod == CalculationMethod.ASD)
                 {
                     return res;
                 }
@@ -489,7 +489,7 @@ namespace Providers.Calculation
             }
             else
             {
-                if (scenario.CalculationMethod == CalculationMethod.Asd)
+                if (scenario.CalculationMethod == CalculationMethod.ASD)
                 {
                     return res;
                 }
@@ -617,7 +617,7 @@ namespace Providers.Calculation
                 errors.Add(LanguageProvider.GetError("SteelGradeWalingMissing"));
                 result = false;
             }
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode)
+            if (scenario.CalculationMethod == CalculationMethod.EC3)
             {
                 if (double.IsNaN(waling.S) || waling.S < waling.SMin || waling.S > waling.SMax)
                 {
@@ -626,13 +626,13 @@ namespace Providers.Calculation
                 }
             }
 
-            if (scenario.CalculationMethod == CalculationMethod.Asd)
+            if (scenario.CalculationMethod == CalculationMethod.ASD)
             {
-                if (!CheckField(DataValueType.WalingSf, scenario.WalingSfFactor.Sf))
+                if (!CheckField(DataValueType.WalingFS, scenario.WalingSfFactor.Sf))
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectWalingSf"),
-                                             (SheetPileProvider.GetValidationData(DataValueType.WalingSf)).MinValueMetric,
-                                             (SheetPileProvider.GetValidationData(DataValueType.WalingSf)).MaxValueMetric));
+                                             (SheetPileProvider.GetValidationData(DataValueType.WalingFS)).MinValueMetric,
+                                             (SheetPileProvider.GetValidationData(DataValueType.WalingFS)).MaxValueMetric));
                     result = false;
                 }
             }
@@ -653,7 +653,7 @@ namespace Providers.Calculation
                 errors.Add(LanguageProvider.GetError("NoSelectionOnSheetPile"));
                 return false;
             }
-            if (!CheckField(DataValueType.Corrosion, wallParameters.SheetPileCorrosion) && ConfigurationHandler.DurabilityIsAnchorMode)
+            if (!CheckField(DataValueType.CorrosionTotalLoss, wallParameters.SheetPileCorrosion) && ConfigurationHandler.DurabilityIsAnchorMode)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectMainWallValue"), LanguageProvider.Get("TotalLoss")));
                 result = false;
@@ -679,7 +679,7 @@ namespace Providers.Calculation
 
             // MEd is needed only when the case asks for the shear check against a local transverse
             // force.
-            if (wallParameters.EurocodeCase.NeedToCheckShearResistanceToLocalTransverseForce && !CheckField(DataValueType.Med, wallParameters.Load.MEd))
+            if (wallParameters.EurocodeCase.NeedToCheckShearResistanceToLocalTransverseForce && !CheckField(DataValueType.MEd, wallParameters.Load.MEd))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectMainWallValue"), "Med"));
                 result = false;
@@ -697,13 +697,13 @@ namespace Providers.Calculation
         private bool CheckLoad(List<string> errors, ILoads load)
         {
             bool result = true;
-            if (!CheckField(DataValueType.Med, load.MEd))
+            if (!CheckField(DataValueType.MEd, load.MEd))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectMainWallValue"), "Med", load.Z));
                 result = false;
             }
 
-            if (!CheckField(DataValueType.Ved, load.VEd))
+            if (!CheckField(DataValueType.VEd, load.VEd))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectMainWallValue"), "Ved", load.Z));
                 result = false;
@@ -722,35 +722,35 @@ namespace Providers.Calculation
         private bool CheckSwivel(List<string> errors, IDurabilityScenario scenario, IPlate plate, ISwivel swivel, bool isAnchorWall, double z)
         {
             bool result = true;
-            bool isEuro = isAnchorWall || scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode;
-            if (!CheckField(DataValueType.FySwivel, swivel.Fy))
+            bool isEuro = isAnchorWall || scenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35;
+            if (!CheckField(DataValueType.Fy, swivel.Fy))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectSwivelValue"), "Fy", z.ToString()));
                 result = false;
             }
-            if (!CheckField(DataValueType.Bp, swivel.Bsp, x => Length.FromMillimeters(x).Meters) || swivel.Bsp < plate.SuggestedPlate.Swivel.Bsp)
+            if (!CheckField(DataValueType.Plate, swivel.Bsp, x => Length.FromMillimeters(x).Meters) || swivel.Bsp < plate.SuggestedPlate.Swivel.Bsp)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectSwivelValue"), "Bsp", z.ToString()));
                 result = false;
             }
-            if (!CheckField(DataValueType.Bp, swivel.Hsp, x => Length.FromMillimeters(x).Meters) || swivel.Hsp < plate.SuggestedPlate.Swivel.Hsp)
+            if (!CheckField(DataValueType.Plate, swivel.Hsp, x => Length.FromMillimeters(x).Meters) || swivel.Hsp < plate.SuggestedPlate.Swivel.Hsp)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectSwivelValue"), "Hsp", z.ToString()));
                 result = false;
             }
-            if (!CheckField(DataValueType.Bp, swivel.Dsp, x => Length.FromMillimeters(x).Meters) || swivel.Dsp < plate.SuggestedPlate.Swivel.Dsp)
+            if (!CheckField(DataValueType.Plate, swivel.Dsp, x => Length.FromMillimeters(x).Meters) || swivel.Dsp < plate.SuggestedPlate.Swivel.Dsp)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectSwivelValue"), "Dsp", z.ToString()));
                 result = false;
             }
-            if (!CheckField(DataValueType.Tp, swivel.Tsp, x => Length.FromMillimeters(x).Meters) || swivel.Tsp < plate.SuggestedPlate.Swivel.Tsp)
+            if (!CheckField(DataValueType.PlateT, swivel.Tsp, x => Length.FromMillimeters(x).Meters) || swivel.Tsp < plate.SuggestedPlate.Swivel.Tsp)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectSwivelValue"), "Tsp", z.ToString()));
                 result = false;
             }
             if (!isEuro)
             {
-                if (!CheckField(DataValueType.Bp, swivel.Wsp, x => Length.FromMillimeters(x).Meters) || swivel.Wsp < plate.SuggestedPlate.Swivel.Wsp)
+                if (!CheckField(DataValueType.Plate, swivel.Wsp, x => Length.FromMillimeters(x).Meters) || swivel.Wsp < plate.SuggestedPlate.Swivel.Wsp)
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectSwivelValue"), "Wsp", z.ToString()));
                     result = false;
@@ -772,7 +772,7 @@ namespace Providers.Calculation
         {
             bool result = true;
 
-            bool isEuro = isAnchorWall || scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode;
+            bool isEuro = isAnchorWall || scenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35;
 
             // The calculators work in millimetres and the plate stores metres. For example, S =
             // 0.3 m is passed as 300, and a result of 250 comes back as 0.25 m after dividing by
@@ -788,7 +788,7 @@ namespace Providers.Calculation
             // By default the minimum thickness is the suggested Ta. Only AZ sections with the
             // HAandBA_I case and a bolt use the calculated minimum.
             double tamin = plate.SuggestedPlate.Ta;
-            if (sheetSection.Type == SheetPileType.AZ && wallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.HAandBA_I)
+            if (sheetSection.Type == SheetPileType.ZPile && wallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E)
             {
                 if (isBolt)
                 {
@@ -799,7 +799,7 @@ namespace Providers.Calculation
 
             // This block repeats the same condition with the flag set to true, so its result
             // overwrites the value from the block above whenever both apply.
-            if (sheetSection.Type == SheetPileType.AZ && wallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.HAandBA_I)
+            if (sheetSection.Type == SheetPileType.ZPile && wallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E)
             {
                 if (isBolt)
                 {
@@ -810,19 +810,19 @@ namespace Providers.Calculation
 
             // In the expressions below, && binds tighter than ||, so each isEuro comparison only
             // counts under Eurocode.
-            if (!CheckField(DataValueType.Bp, plate.Ba, x => Length.FromMillimeters(x).Meters) || (isEuro && plate.Ba < min)
+            if (!CheckField(DataValueType.Plate, plate.Ba, x => Length.FromMillimeters(x).Meters) || (isEuro && plate.Ba < min)
                     || (!isEuro && (plate.Ba > sheetSection.MaxBa || plate.Ba < sheetSection.MinBa)))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "Ba", z.ToString()));
                 result = false;
             }
-            if (!CheckField(DataValueType.Bp, plate.Ha, x => Length.FromMillimeters(x).Meters) || isEuro && plate.Ha < hamin)
+            if (!CheckField(DataValueType.Plate, plate.Ha, x => Length.FromMillimeters(x).Meters) || isEuro && plate.Ha < hamin)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "Ha", z.ToString()));
                 result = false;
             }
 
-            if (!CheckField(DataValueType.Tp, plate.Ta, x => Length.FromMillimeters(x).Meters) || isEuro && plate.Ta < tamin)
+            if (!CheckField(DataValueType.PlateT, plate.Ta, x => Length.FromMillimeters(x).Meters) || isEuro && plate.Ta < tamin)
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "Ta", z.ToString()));
                 result = false;
@@ -838,9 +838,9 @@ namespace Providers.Calculation
             if (isEuro)
             {
                 // The edge distance e is only checked for AZ sections.
-                if (sheetSection != null && sheetSection.Type == SheetPileType.AZ)
+                if (sheetSection != null && sheetSection.Type == SheetPileType.ZPile)
                 {
-                    if (!CheckField(DataValueType.Bp, plate.E, x => Length.FromMillimeters(x).Meters) || plate.E < plate.SuggestedPlate.E)
+                    if (!CheckField(DataValueType.Plate, plate.E, x => Length.FromMillimeters(x).Meters) || plate.E < plate.SuggestedPlate.E)
                     {
                         errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "e", z.ToString()));
                         result = false;
@@ -849,13 +849,13 @@ namespace Providers.Calculation
             }
             else
             {
-                if (!CheckField(DataValueType.Bp, plate.D, x => Length.FromMillimeters(x).Meters) || plate.D < plate.SuggestedPlate.D)
+                if (!CheckField(DataValueType.Plate, plate.D, x => Length.FromMillimeters(x).Meters) || plate.D < plate.SuggestedPlate.D)
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "D", z.ToString()));
                     result = false;
                 }
 
-                if (!CheckField(DataValueType.Bp, plate.Da, x => Length.FromMillimeters(x).Meters) || plate.Da < plate.SuggestedPlate.Da)
+                if (!CheckField(DataValueType.Plate, plate.Da, x => Length.FromMillimeters(x).Meters) || plate.Da < plate.SuggestedPlate.Da)
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "Da", z.ToString()));
                     result = false;
@@ -864,7 +864,7 @@ namespace Providers.Calculation
                 if (wallParameters.EccentricCase.IsSwivelPresent && !isBolt)
                 {
 
-                    if (!CheckField(DataValueType.Bp, plate.DPrime, x => Length.FromMillimeters(x).Meters) || plate.DPrime < plate.SuggestedPlate.DPrime)
+                    if (!CheckField(DataValueType.Plate, plate.DPrime, x => Length.FromMillimeters(x).Meters) || plate.DPrime < plate.SuggestedPlate.DPrime)
                     {
                         errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "D'", z.ToString()));
                         result = false;
@@ -874,7 +874,7 @@ namespace Providers.Calculation
 
             // With a swivel on an anchor, the nut diameter Dsg has to stay strictly below the
             // nut's E.
-            if (!CheckField(DataValueType.Bp, plate.Nut.Dsg, x => Length.FromMillimeters(x).Meters) || plate.Nut.Dsg < plate.SuggestedPlate.Nut.Dsg
+            if (!CheckField(DataValueType.Plate, plate.Nut.Dsg, x => Length.FromMillimeters(x).Meters) || plate.Nut.Dsg < plate.SuggestedPlate.Nut.Dsg
                 || (plate.Nut.Dsg >= plate.Nut.E && wallParameters.EurocodeCase.IsSwivelPresent && !isBolt))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "Dsg", z.ToString()));
@@ -886,7 +886,7 @@ namespace Providers.Calculation
             {
                 if (isAnchorWall && wallParameters.EurocodeCase.IsSwivelPresent || scenario.HasSwivel(wallParameters))
                 {
-                    if (!CheckField(DataValueType.Bp, plate.Nut.E) || plate.Nut.E < plate.SuggestedPlate.Nut.E)
+                    if (!CheckField(DataValueType.Plate, plate.Nut.E) || plate.Nut.E < plate.SuggestedPlate.Nut.E)
                     {
                         errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "E", z.ToString()));
                         result = false;
@@ -916,19 +916,19 @@ namespace Providers.Calculation
                 errors.Add(LanguageProvider.GetError("NullObject"));
                 return false;
             }
-            if (anchorLevel.AnchorFixation.AnchorType == AnchorType.Native && !CheckField(DataValueType.SfTorrevanNetArea, scenario.AnchorSfFactors.SfTorrevanNetArea))
+            if (anchorLevel.AnchorFixation.AnchorType == AnchorType.TORREVAN && !CheckField(DataValueType.SfTorrevanNetArea, scenario.AnchorSfFactors.SfTorrevanNetArea))
             {
                 errors.Add(LanguageProvider.GetError("IncorrectSfTorrevanNetArea"));
                 result = false;
             }
-            if (anchorLevel.AnchorFixation.AnchorType == AnchorType.Mixed && !isBolt &&
+            if (anchorLevel.AnchorFixation.AnchorType == AnchorType.ASDO && !isBolt &&
                 (!CheckField(DataValueType.SfAsdoShaft, scenario.AnchorSfFactors.SfAsdoShaft)))
             {
                 errors.Add(LanguageProvider.GetError("IncorrectSfAsdoShaft"));
                 result = false;
             }
 
-            if (anchorLevel.AnchorFixation.AnchorType == AnchorType.Mixed &&
+            if (anchorLevel.AnchorFixation.AnchorType == AnchorType.ASDO &&
                 (!CheckField(DataValueType.SfAsdoThread,
                              scenario.AnchorSfFactors.SfAsdoThread)))
             {
@@ -952,20 +952,20 @@ namespace Providers.Calculation
                 return false;
             }
 
-            if (!CheckField(DataValueType.Gamma0, (scenario.GammaStandard.GammaFactor).Gamma0))
+            if (!CheckField(DataValueType.GammaM0, (scenario.GammaStandard.GammaFactor).Gamma0))
             {
                 errors.Add(LanguageProvider.GetError("IncorrectGamma0"));
                 result = false;
             }
 
             // An invalid Gamma1 reuses the Gamma0 message.
-            if (!CheckField(DataValueType.Gamma1, (scenario.GammaStandard.GammaFactor).Gamma1))
+            if (!CheckField(DataValueType.GammaM1, (scenario.GammaStandard.GammaFactor).Gamma1))
             {
                 errors.Add(LanguageProvider.GetError("IncorrectGamma0"));
                 result = false;
             }
 
-            if (!CheckField(DataValueType.Gamma2, (scenario.GammaStandard.GammaFactor).Gamma2))
+            if (!CheckField(DataValueType.GammaM2, (scenario.GammaStandard.GammaFactor).Gamma2))
             {
                 errors.Add(LanguageProvider.GetError("IncorrectGamma2"));
                 result = false;
@@ -1012,7 +1012,7 @@ namespace Providers.Calculation
                 result = false;
             }
 
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode &&
+            if (scenario.CalculationMethod == CalculationMethod.EC3 &&
                 !CheckField(DataValueType.Rsls, anchorage.ReactionSlsAxialPerUnitLength))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectAnchorValue"), "Rsls", anchorage.ZHeadWall.ToString()));
@@ -1022,9 +1022,9 @@ namespace Providers.Calculation
             // Zero reactions are rejected even when they are within the field range. Eurocode
             // needs both the ULS and the SLS reaction to be non-zero, while ASD needs only the ULS
             // reaction.
-            if (anchorage.ReactionUlsAxialPerUnitLength == 0 || (anchorage.ReactionSlsAxialPerUnitLength == 0 && scenario.CalculationMethod == CalculationMethod.Eurocode))
+            if (anchorage.ReactionUlsAxialPerUnitLength == 0 || (anchorage.ReactionSlsAxialPerUnitLength == 0 && scenario.CalculationMethod == CalculationMethod.EC3))
             {
-                if (scenario.CalculationMethod == CalculationMethod.Eurocode)
+                if (scenario.CalculationMethod == CalculationMethod.EC3)
                 {
                     errors.Add(LanguageProvider.GetError("NoForceAppliedOnAnchor"));
                 }
@@ -1036,7 +1036,7 @@ namespace Providers.Calculation
                 result = false;
             }
             // Under ASD, a zero ULS reaction adds this message on top of the one added above.
-            if (scenario.CalculationMethod == CalculationMethod.Asd && anchorage.ReactionUlsAxialPerUnitLength == 0)
+            if (scenario.CalculationMethod == CalculationMethod.ASD && anchorage.ReactionUlsAxialPerUnitLength == 0)
             {
                 errors.Add(LanguageProvider.GetError("ASDNoForceAppliedOnAnchor"));
                 result = false;
@@ -1044,15 +1044,15 @@ namespace Providers.Calculation
 
             // N is read from whichever case matches the anchor method, and always from the head
             // wall parameters.
-            if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eurocode
-                && !CheckField(DataValueType.N, anchorage.HeadWallParameters.EurocodeCase.N))
+            if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35
+                && !CheckField(DataValueType.NAnchor, anchorage.HeadWallParameters.EurocodeCase.N))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectAnchorValue"), "N", anchorage.ZHeadWall.ToString()));
                 result = false;
             }
 
             if (scenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric
-                && !CheckField(DataValueType.N, anchorage.HeadWallParameters.EccentricCase.N))
+                && !CheckField(DataValueType.NAnchor, anchorage.HeadWallParameters.EccentricCase.N))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectAnchorValue"), "N", anchorage.ZHeadWall.ToString()));
                 result = false;
@@ -1064,13 +1064,13 @@ namespace Providers.Calculation
                 result = false;
             }
 
-            if (!CheckField(DataValueType.Corrosion, anchorFixationContext.LossOfDiameter))
+            if (!CheckField(DataValueType.CorrosionTotalLoss, anchorFixationContext.LossOfDiameter))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectAnchorValue"), "Δd", anchorage.ZHeadWall.ToString()));
                 result = false;
             }
 
-            if (!CheckField(DataValueType.Beta, anchorage.Beta))
+            if (!CheckField(DataValueType.BetaAnchor, anchorage.Beta))
             {
                 errors.Add(string.Format(LanguageProvider.GetError("IncorrectAnchorValue"), "β", anchorage.ZHeadWall.ToString()));
                 result = false;

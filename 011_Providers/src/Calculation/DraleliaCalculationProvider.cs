@@ -136,13 +136,13 @@ namespace Providers.Calculation
                 // variable name.
                 lSspMin = Utils.NoNaNMax(lSspMin, curCaseResult.GetLSSP());
                 // Vertical equilibrium is checked only in persistent combinations.
-                if (curCaseResult.Combination == CombinationType.Persistent)
+                if (curCaseResult.Combination == CombinationType.Uls)
                 {
                     isVertOk &= curCaseResult.VerticalEquilibriumResults.Valid;
                 }
                 // The Kranz check applies only to Eurocode, persistent cases and walls that are
                 // not cantilevered.
-                if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode && scenario.ProjectType != DraleliaProjectType.Cantilevered && curCaseResult.Combination == CombinationType.Persistent)
+                if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 && scenario.ProjectType != DraleliaProjectType.CantileverWall && curCaseResult.Combination == CombinationType.Uls)
                 {
                     isKranzOk &= curCaseResult.KranzResults.Valid;
                 }
@@ -181,7 +181,7 @@ namespace Providers.Calculation
             _currentCalculation = calculation;
             calculation.CalculateEquilibrium();
             result.Results.Add(calculation.WallResult);
-            if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode)
+            if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
             {
                 // Eurocode also gives an SLS result, which is stored next to the ULS result.
                 var eCalculation = calculation as IEurocodeMethodWallCase;
@@ -197,7 +197,7 @@ namespace Providers.Calculation
                 var secondWall = hwaAwCalculation.SecondWallResult.CopyFrom();
                 secondWall.WallType = WallDisplayType.AnchorWall;
                 result.Results.Add(secondWall);
-                if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode)
+                if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
                 {
                     var eHeadWallAndAnchorWallCase = calculation as IEurocodeHeadWallAndAnchorWallCase;
                     var eSecondWall = eHeadWallAndAnchorWallCase.SLSSecondWallResult.CopyFrom();
@@ -220,11 +220,11 @@ namespace Providers.Calculation
             {
                 switch (scenario.ProjectType)
                 {
-                    case DraleliaProjectType.Cantilevered:
+                    case DraleliaProjectType.CantileverWall:
                         return new ClassicalCantileverWallCase(scenario, scenario.HeadWall, resultCase, WallDisplayType.HeadWall, maxAnchorMaxMomentPct);
-                    case DraleliaProjectType.Anchored:
+                    case DraleliaProjectType.AnchoredWall:
                         return new ClassicalAnchoredWallCase(scenario, scenario.HeadWall, resultCase, WallDisplayType.HeadWall, maxAnchorMaxMomentPct);
-                    case DraleliaProjectType.Propped:
+                    case DraleliaProjectType.ProppedWall:
                         return new ClassicalProppedWallCase(scenario, scenario.HeadWall, resultCase, WallDisplayType.HeadWall, maxAnchorMaxMomentPct);
                     case DraleliaProjectType.AnchorWall:
                         return new ClassicalAnchorWallCase(scenario, scenario.AnchorWall, resultCase, WallDisplayType.AnchorWall, maxAnchorMaxMomentPct);
@@ -237,11 +237,11 @@ namespace Providers.Calculation
             {
                 switch (scenario.ProjectType)
                 {
-                    case DraleliaProjectType.Cantilevered:
+                    case DraleliaProjectType.CantileverWall:
                         return new EurocodeCantileverWallCase(scenario, scenario.HeadWall, resultCase, WallDisplayType.HeadWall, maxAnchorMaxMomentPct);
-                    case DraleliaProjectType.Anchored:
+                    case DraleliaProjectType.AnchoredWall:
                         return new EurocodeAnchoredWallCase(scenario, scenario.HeadWall, resultCase, WallDisplayType.HeadWall, maxAnchorMaxMomentPct);
-                    case DraleliaProjectType.Propped:
+                    case DraleliaProjectType.ProppedWall:
                         return new EurocodeProppedWallCase(scenario, scenario.HeadWall, resultCase, WallDisplayType.HeadWall, maxAnchorMaxMomentPct);
                     case DraleliaProjectType.AnchorWall:
                         return new EurocodeAnchorWallCase(scenario, scenario.AnchorWall, resultCase, WallDisplayType.AnchorWall, maxAnchorMaxMomentPct);

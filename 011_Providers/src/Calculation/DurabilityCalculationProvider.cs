@@ -109,7 +109,7 @@ namespace Providers.Calculation
                 isPossible = false;
             }
 
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5)
+            if (scenario.CalculationMethod == CalculationMethod.EC3)
             {
                 // For Eurocode, each water level must be set, must be at or below the top of the
                 // sheet pile, and the back-to-front difference must not exceed MaxZW.
@@ -121,7 +121,7 @@ namespace Providers.Calculation
 
                 }
             }
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5)
+            if (scenario.CalculationMethod == CalculationMethod.EC3)
             {
                 if (wall.Geometry.ZWFront > wall.Geometry.ZTopSheetPile || wall.Geometry.ZWFront.IsNan() ||
                     Math.Abs(wall.Geometry.ZWBack - wall.Geometry.ZWFront) > SheetPileProvider.GetValidationData(DataValueType.MaxZW).MaxValueDouble(UnitSystem.Metric))
@@ -132,7 +132,7 @@ namespace Providers.Calculation
             }
             // A common buckling length is required only when buckling is checked, is common to all
             // loads, and the scenario needs it. Zero is rejected.
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5 && wall.Geometry.CheckBuckling && wall.Geometry.IsBucklingCommon && scenario.BucklingNeeded(wall))
+            if (scenario.CalculationMethod == CalculationMethod.EC3 && wall.Geometry.CheckBuckling && wall.Geometry.IsBucklingCommon && scenario.BucklingNeeded(wall))
             {
                 if (!CheckField(DataValueType.BucklingLength, wall.Geometry.L) || wall.Geometry.L == 0)
                 {
@@ -151,7 +151,7 @@ namespace Providers.Calculation
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectZCorrosion"), cpt));
                     isPossible = false;
                 }
-                if (!CheckField(DataValueType.Corrosion, scenario.GetTotalCorrosion(wall, cor)))
+                if (!CheckField(DataValueType.CorrosionTotalLoss, scenario.GetTotalCorrosion(wall, cor)))
                 {
                     string corrosion = "";
                     if (unitSystem == UnitSystem.Metric)
@@ -172,12 +172,12 @@ namespace Providers.Calculation
                 if (wall.IsProtectionNeeded)
                 {
                     // int.MaxValue is rejected even when it lies inside the CheckField range.
-                    if (!CheckField(DataValueType.YearInt, cor.ProtectionBack) || cor.ProtectionBack == int.MaxValue)
+                    if (!CheckField(DataValueType.Protection, cor.ProtectionBack) || cor.ProtectionBack == int.MaxValue)
                     {
                         errors.Add(string.Format(LanguageProvider.GetError("IncorrectProtectionBack"), cpt));
                         isPossible = false;
                     }
-                    if (!CheckField(DataValueType.YearInt, cor.ProtectionFront) || cor.ProtectionFront == int.MaxValue)
+                    if (!CheckField(DataValueType.Protection, cor.ProtectionFront) || cor.ProtectionFront == int.MaxValue)
                     {
                         errors.Add(string.Format(LanguageProvider.GetError("IncorrectProtectionFront"), cpt));
                         isPossible = false;
@@ -204,37 +204,37 @@ namespace Providers.Calculation
                 }
                 // Load values are multiplied by 1000 before the range check. For example, an MEd
                 // of 0.25 is checked as 250.
-                if (!CheckField(DataValueType.Moment, loads.MEd * 1000))
+                if (!CheckField(DataValueType.MEd, loads.MEd * 1000))
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectMEd"), cpt2));
                     isPossible = false;
                 }
-                if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5 && !CheckField(DataValueType.Shear, loads.VEd * 1000))
+                if (scenario.CalculationMethod == CalculationMethod.EC3 && !CheckField(DataValueType.VEd, loads.VEd * 1000))
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectVEd"), cpt2));
                     isPossible = false;
                 }
                 if (!CheckField(DataValueType.BucklingLength, loads.BucklingLength) ||      //In case of < 0 //And if buckling is checked, buckling length is 0 and the normal force different from 0
-                    (wall.Geometry.CheckBuckling && !wall.Geometry.IsBucklingCommon && loads.BucklingLength == 0 && scenario.CalculationMethod == CalculationMethod.Eurocode_3_5 && loads.NEd != 0))
+                    (wall.Geometry.CheckBuckling && !wall.Geometry.IsBucklingCommon && loads.BucklingLength == 0 && scenario.CalculationMethod == CalculationMethod.EC3 && loads.NEd != 0))
                 {
                     errors.Add(LanguageProvider.GetError("IncorrectBucklingLength"));
                     isPossible = false;
                 }
-                if (!CheckField(DataValueType.Normal, loads.NEd * 1000))
+                if (!CheckField(DataValueType.NEd, loads.NEd * 1000))
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectNEd"), cpt2));
                     isPossible = false;
                 }
                 // E is given in metres and checked in millimetres. For example, 0.05 m is checked
                 // as 50.
-                if (!CheckField(DataValueType.AEd, Length.FromMeters(loads.E).Millimeters))
+                if (!CheckField(DataValueType.DeflectionE, Length.FromMeters(loads.E).Millimeters))
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("IncorrectE"), cpt2));
                     isPossible = false;
                 }
                 // At least one load must carry a nonzero action. VEd counts only for Eurocode,
                 // since the ASD check receives no shear verification here.
-                if ((loads.MEd != 0 || loads.NEd != 0 || ((loads.VEd != 0) && scenario.CalculationMethod == CalculationMethod.Eurocode_3_5)))
+                if ((loads.MEd != 0 || loads.NEd != 0 || ((loads.VEd != 0) && scenario.CalculationMethod == CalculationMethod.EC3)))
                 {
                     oneCheckableLoad = true;
                 }
@@ -248,7 +248,7 @@ namespace Providers.Calculation
             #endregion
 
             #region Eurocode Methods
-            if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5)
+            if (scenario.CalculationMethod == CalculationMethod.EC3)
             {
                 // Gamma0 and Gamma1 are read from GammaFactor, so a missing factor set ends
                 // validation immediately.
@@ -257,12 +257,12 @@ namespace Providers.Calculation
                     errors.Add(LanguageProvider.GetError("NullGammaFactors"));
                     return false;
                 }
-                if (!CheckField(DataValueType.Gamma0, scenario.GammaStandard.GammaFactor.Gamma0))
+                if (!CheckField(DataValueType.GammaM0, scenario.GammaStandard.GammaFactor.Gamma0))
                 {
                     errors.Add(LanguageProvider.GetError("IncorrectGamma0"));
                     isPossible = false;
                 }
-                if (!CheckField(DataValueType.Gamma1, scenario.GammaStandard.GammaFactor.Gamma1))
+                if (!CheckField(DataValueType.GammaM1, scenario.GammaStandard.GammaFactor.Gamma1))
                 {
                     errors.Add(LanguageProvider.GetError("IncorrectGamma1"));
                     isPossible = false;
@@ -271,12 +271,12 @@ namespace Providers.Calculation
             #endregion
             else            //Asd method
             {
-                if (!CheckField(DataValueType.Fs, scenario.FS))
+                if (!CheckField(DataValueType.Sf, scenario.FS))
                 {
                     errors.Add(LanguageProvider.GetError("IncorrectFs"));
                     isPossible = false;
                 }
-                if (!CheckField(DataValueType.FsMax, scenario.FSMax))
+                if (!CheckField(DataValueType.SfMax, scenario.FSMax))
                 {
                     errors.Add(LanguageProvider.GetError("IncorrectFsMax"));
                     isPossible = false;
@@ -313,7 +313,7 @@ namespace Providers.Calculation
                     return null;
                 }
 
-                if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5)
+                if (scenario.CalculationMethod == CalculationMethod.EC3)
                 {
 
                     checks.Add(new Kernel.Durability.SheetPileEurocode35Method.SheetPileEurocode35Check(reducedSheetSection, wall.BetaFactors, scenario.GammaStandard.GammaFactor, wall.Loads[i], wall.Geometry.CheckBuckling));
@@ -421,7 +421,7 @@ namespace Providers.Calculation
             double HzW = 0;
             // Welded Z piles and non-steel sections get no water pressure reduction, so RhoP stays
             // 1.
-            if (wall.WeldedZPiles || section.Type != SheetPileType.Steel)
+            if (wall.WeldedZPiles || section.Type != SheetPileType.ZPile)
             {
                 section.RhoP = 1;
                 return;
@@ -687,7 +687,7 @@ namespace Providers.Calculation
                     // the wall's rates, so the wall keeps the last grade's factors.
                     if (optimizationFactor == OptimizationFactorType.Weight)
                     {
-                        if (sgLink.Grade.Type.Type == SteelGradeTypeEnum.AM_Locor)
+                        if (sgLink.Grade.Type.Type == SteelGradeTypeEnum.AMLocor)
                         {
                             ChangeCIR(scenario, wall, (double)amLocorBackFactor, (double)amLocorFrontFactor);
                         }
@@ -709,7 +709,7 @@ namespace Providers.Calculation
                     }
                     // ASD keeps the lowest safety factor and Eurocode keeps the highest
                     // utilisation, so each starts from the opposite extreme.
-                    double result = scenario.CalculationMethod == CalculationMethod.Asd ? double.MaxValue : double.MinValue;
+                    double result = scenario.CalculationMethod == CalculationMethod.ASD ? double.MaxValue : double.MinValue;
                     foreach (ILoads load in wall.Loads)
                     {
                         // The grade is set on every pass, because ReduceSheetPile hands back the
@@ -731,7 +731,7 @@ namespace Providers.Calculation
                         }
 
                         double ufSf;
-                        if (scenario.CalculationMethod == CalculationMethod.Eurocode_3_5)
+                        if (scenario.CalculationMethod == CalculationMethod.EC3)
                         {
                             SheetPileEurocode35Check checker = new SheetPileEurocode35Check(secResult.SheetPile, wall.BetaFactors, scenario.GammaStandard.GammaFactor, load, wall.Geometry.CheckBuckling);
                             ufSf = checker.Uf;
@@ -741,7 +741,7 @@ namespace Providers.Calculation
                             SheetPileAsdCheck checker = new SheetPileAsdCheck(secResult.SheetPile, load, load.E, scenario.FS);
                             ufSf = checker.Sf;
                         }
-                        result = scenario.CalculationMethod == CalculationMethod.Asd ?
+                        result = scenario.CalculationMethod == CalculationMethod.ASD ?
                             Math.Min(result, ufSf) : Math.Max(result, ufSf);
                     }
                     // There is one result per grade: the governing value over all loads.

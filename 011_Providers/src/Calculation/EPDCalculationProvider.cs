@@ -185,7 +185,7 @@ namespace Providers.Calculation
                 {
                     // Distance is divided by 1000 before the range check, so the limits apply to
                     // that scaled value.
-                    if (!CheckField(DataValueType.EpdTransportDistance, transport.Distance/1000, null))
+                    if (!CheckField(DataValueType.DistanceTransport, transport.Distance/1000, null))
                     {
                         errors.Add(string.Format(LanguageProvider.GetError("InvalidEPDTransport"), name));
                         isValid = false;
@@ -194,12 +194,12 @@ namespace Providers.Calculation
             }
             if (wallParameters.EpdCalculationMethod == EpdCalculationMethod.BusinessPractices)
             {
-                if (wallParameters.CuttingPilesPerUseType == EPDCuttingPilesPerUseType.AbsoluteValue)
+                if (wallParameters.CuttingPilesPerUseType == EPDCuttingPilesPerUseType.Length)
                 {
                     // The cut is checked against the part of the pile that can be lost. For
                     // example, with an initial length of 12 and a minimum of 8, the cut must be
                     // greater than 0 and at most 4.
-                    if (!CheckField(DataValueType.EPDCuttingLength, wallParameters.CuttingLength, null) ||
+                    if (!CheckField(DataValueType.CuttingLength, wallParameters.CuttingLength, null) ||
                         wallParameters.CuttingLength >
                         realWallParameters.InitialLength - realWallParameters.MinLength ||
                         wallParameters.CuttingLength <= 0)
@@ -208,11 +208,11 @@ namespace Providers.Calculation
                         isValid = false;
                     }
                 }
-                if (wallParameters.CuttingPilesPerUseType == EPDCuttingPilesPerUseType.RelativeValue)
+                if (wallParameters.CuttingPilesPerUseType == EPDCuttingPilesPerUseType.Percentage)
                 {
                     // The percentage is turned into a length before the same check. For example,
                     // 25 % of 12 is 3, which must not exceed 12 − 8 = 4.
-                    if (!CheckField(DataValueType.EPDCuttingPercentage, wallParameters.CuttingPercentage, null) ||
+                    if (!CheckField(DataValueType.CuttingPercentage, wallParameters.CuttingPercentage, null) ||
                         ((wallParameters.CuttingPercentage*realWallParameters.InitialLength)/100) >
                         realWallParameters.InitialLength - realWallParameters.MinLength ||
                         wallParameters.CuttingPercentage <= 0)
@@ -223,7 +223,7 @@ namespace Providers.Calculation
                 }
                 // The initial length must be non-zero, must not be shorter than the wall's LSsp,
                 // and must not be below the minimum length.
-                if (!CheckField(DataValueType.EPDInitiallLength, realWallParameters.InitialLength, null) ||
+                if (!CheckField(DataValueType.InitialLength, realWallParameters.InitialLength, null) ||
                     realWallParameters.InitialLength == 0 ||
                     realWallParameters.InitialLength <
                     wall.SteelQuantities.LSsp || realWallParameters.InitialLength < realWallParameters.MinLength)
@@ -231,14 +231,14 @@ namespace Providers.Calculation
                     errors.Add(string.Format(LanguageProvider.GetError("InvalidEPDInitialLength"), name));
                     isValid = false;
                 }
-                if (!CheckField(DataValueType.EPDRecyclingRate, wallParameters.RecyclingRate, null))
+                if (!CheckField(DataValueType.RecyclingRate, wallParameters.RecyclingRate, null))
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("InvalidEPDRecyclingRate"), name));
                     isValid = false;
                 }
                 // Zero is rejected even if it is within range, and the minimum must be strictly
                 // below the initial length.
-                if (!CheckField(DataValueType.EPDMinLength, realWallParameters.MinLength, null) ||
+                if (!CheckField(DataValueType.MinLength, realWallParameters.MinLength, null) ||
                     realWallParameters.MinLength == 0 || realWallParameters.MinLength >= realWallParameters.InitialLength)
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("InvalidEPDMinLength"), name));
@@ -249,8 +249,8 @@ namespace Providers.Calculation
             {
                 // Reuse and recycling are shares of the same 100 %. The remainder is landfill, so
                 // their sum must not go over 100.
-                if (!CheckField(DataValueType.EPDReuseAndRecycle, wallParameters.Reuse, null) ||
-                    !CheckField(DataValueType.EPDReuseAndRecycle, wallParameters.RecyclingRate, null) ||
+                if (!CheckField(DataValueType.Reuse, wallParameters.Reuse, null) ||
+                    !CheckField(DataValueType.RecyclingRate, wallParameters.RecyclingRate, null) ||
                     wallParameters.RecyclingRate + wallParameters.Reuse > 100)
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("InvalidEPDReuseRecycle"), name));
@@ -259,18 +259,18 @@ namespace Providers.Calculation
             }
             else if (wallParameters.EpdCalculationMethod == EpdCalculationMethod.TimeOfUse)
             {
-                if (!CheckField(DataValueType.EPDRecyclingRate, wallParameters.RecyclingRate, null))
+                if (!CheckField(DataValueType.RecyclingRate, wallParameters.RecyclingRate, null))
                 {
                     errors.Add(string.Format(LanguageProvider.GetError("InvalidEPDRecyclingRate"), name));
                     isValid = false;
                 }
-                if (!CheckField(DataValueType.EPDTimeOfUse, wallParameters.TimesSSpUsed, null))
+                if (!CheckField(DataValueType.TimesSSpUsed, wallParameters.TimesSSpUsed, null))
                 {
                     // The message shows the metric upper limit of the use count next to the wall
                     // name.
                     errors.Add(
                         string.Format(LanguageProvider.GetError("InvalidEPDTimesSSpUsed"),
-                            SheetPileProvider.GetValidationData(DataValueType.EPDTimeOfUse)
+                            SheetPileProvider.GetValidationData(DataValueType.TimesSSpUsed)
                                 .MaxValue(UnitSystem.Metric), name));
                     isValid = false;
                 }
@@ -386,7 +386,7 @@ namespace Providers.Calculation
             // dividing by a zero sum.
             if (realWallParameters.InitialLength != 0)
             {
-                var cuttingLength = wallParameters.CuttingPilesPerUseType == EPDCuttingPilesPerUseType.AbsoluteValue
+                var cuttingLength = wallParameters.CuttingPilesPerUseType == EPDCuttingPilesPerUseType.Length
                     ? wallParameters.CuttingLength
                     : (realWallParameters.InitialLength*wallParameters.CuttingPercentage/100.0);
                 if (cuttingLength > 0)
@@ -459,8 +459,8 @@ namespace Providers.Calculation
                 return res;
             }
             var endOfLifePerTon =
-                realWallParameters.SheetPileType == SheetPileTypeEnum.LarssenSection ||
-                realWallParameters.SheetPileType == SheetPileTypeEnum.ZSection
+                realWallParameters.SheetPileType == SheetPileTypeEnum.Eco ||
+                realWallParameters.SheetPileType == SheetPileTypeEnum.EcoPlus
                     ? -1192
                     : -167;
             var reuseD = -endOfLifePerTon*res.Reuse/100;

@@ -48,7 +48,7 @@ namespace Providers.Conversion
                 this._conversionValues.Add(Common.Enums.DataValueType.DistanceBetweenAnchors, ConversionItemFactory.GetConversionDouble());
                 this._conversionValues.Add(Common.Enums.DataValueType.ConcreteThickness, ConversionItemFactory.GetConversionMeterOrFeet());
                 this._conversionValues.Add(Common.Enums.DataValueType.PartialFactor, ConversionItemFactory.GetConversionDouble());
-                this._conversionValues.Add(Common.Enums.DataValueType.SafetyFactor, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.ClassicalSf, ConversionItemFactory.GetConversionDouble());
                 this._conversionValues.Add(Common.Enums.DataValueType.BearingCapaciteUAnchor, ConversionItemFactory.GetConversionKNewtonOrKips());
                 this._conversionValues.Add(Common.Enums.DataValueType.VerticalComponentOfAnchorPull, ConversionItemFactory.GetConversionKNewtonOrKips());
                 this._conversionValues.Add(Common.Enums.DataValueType.UAnchor, ConversionItemFactory.GetConversionMeterOrFeet());

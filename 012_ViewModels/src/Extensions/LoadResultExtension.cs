@@ -41,7 +41,7 @@ namespace ViewModels.Extensions
                     BtMinEpsilonTooHigh = computation.DesignSheetSectionEC35.RhoP == 0,
                     _showBtMinEpsilon = computation.DesignSheetSectionEC35.RhoP != 1,
                     IsBendingNeeded = computation.Bending.Needed,
-                    ShowLocalEffectsOfWaterPressure = computation.DesignSheetSectionEC35.SheetSection.Type == Common.Enums.SheetPileType.GarledorU,
+                    ShowLocalEffectsOfWaterPressure = computation.DesignSheetSectionEC35.SheetSection.Type == Common.Enums.SheetPileType.ZPile,
                     //BendingShear
                     IsBendingAndShearOk = computation.BendingShear.Valid,
                     IsBendingShearNeeded = computation.BendingShear.Needed,

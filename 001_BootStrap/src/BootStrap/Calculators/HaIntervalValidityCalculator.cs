@@ -35,7 +35,7 @@ namespace BootStrap.Calculators
         {
             // The rules below are checked in this order. Z with 42_a and a bolt is handled further
             // down, after the U rules.
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 (anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a || anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a) && 
                 isBolt == false)
             {
@@ -43,7 +43,7 @@ namespace BootStrap.Calculators
                 return 1.5 * baValue.Value;
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
                 isBolt == true)
             {
@@ -51,7 +51,7 @@ namespace BootStrap.Calculators
                 return 1.5 * baValue.Value;
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
                 isBolt == false)
             {
@@ -59,7 +59,7 @@ namespace BootStrap.Calculators
                 return baValue.Value * 1.5;
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
             {
                 // A fixed value that does not depend on any input, so nothing is null-checked
@@ -67,7 +67,7 @@ namespace BootStrap.Calculators
                 return 800;
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
                 isBolt == false)
             {
@@ -76,7 +76,7 @@ namespace BootStrap.Calculators
             }
 
             // Only baValue is used here. wallingSpace and isBackPlate do not affect the result.
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                 isBolt == false)
             {
@@ -84,7 +84,7 @@ namespace BootStrap.Calculators
                 return baValue.Value * 1.5;
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                 isBolt == true && 
                 isBackPlate == false)
@@ -93,7 +93,7 @@ namespace BootStrap.Calculators
                  // isBackPlate and wallingSpace are not passed because that rule does not read
                  // them.
                  return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_42_a, 
-                               sheetPileType: SheetPileType.U, 
+                               sheetPileType: SheetPileType.UPile, 
                                widthFlangeMm: widthFlangeMm, 
                                baValue: baValue, 
                                isBolt: false);
@@ -101,7 +101,7 @@ namespace BootStrap.Calculators
 
             // A back plate adds a second term that depends on the walling space, and the larger
             // term wins.
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                 isBolt == true && 
                 isBackPlate == true)
@@ -117,7 +117,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP2, bP1);
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
@@ -128,7 +128,7 @@ namespace BootStrap.Calculators
                 return wallingSpace.Value + 2 * widthFlangeMm.Value;
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -136,7 +136,7 @@ namespace BootStrap.Calculators
                 return 1.5 * baValue.Value;
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -144,7 +144,7 @@ namespace BootStrap.Calculators
                 return 1.5 * baValue.Value;
             }
             
-            if(sheetPileType == SheetPileType.Z &&
+            if(sheetPileType == SheetPileType.ZPile &&
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a &&
                 isBolt == true &&
                 isBackPlate == false)
@@ -152,13 +152,13 @@ namespace BootStrap.Calculators
                 // Reduces to the Z, 49_a, no-bolt rule above, giving 2.5 * baValue. This call does
                 // not throw if wallingSpace is null, because that rule ignores it.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_49_a,
-                              sheetPileType: SheetPileType.Z,
+                              sheetPileType: SheetPileType.ZPile,
                               wallingSpace: wallingSpace,
                               baValue: baValue,
                               isBolt: false);
             }
 
-            if(sheetPileType == SheetPileType.Z &&
+            if(sheetPileType == SheetPileType.ZPile &&
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a &&
                 isBolt == true &&
                 isBackPlate == true)
@@ -167,7 +167,7 @@ namespace BootStrap.Calculators
                 return baValue.Value * 2.5;
             }
 
-            if(sheetPileType == SheetPileType.Z &&
+            if(sheetPileType == SheetPileType.ZPile &&
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a &&
                 isBolt == true &&
                 isBackPlate == false)
@@ -175,28 +175,28 @@ namespace BootStrap.Calculators
                 // Case 43_a with a bolt reuses the 49_a rules. With isBackPlate false, this
                 // reaches the rule that drops the bolt, which ends at 2.5 * baValue.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_49_a,
-                              sheetPileType: SheetPileType.Z,
+                              sheetPileType: SheetPileType.ZPile,
                               wallingSpace: wallingSpace,
                               isBackPlate: false,
                               baValue: baValue,
                               isBolt: true);
             }
 
-            if(sheetPileType == SheetPileType.Z &&
+            if(sheetPileType == SheetPileType.ZPile &&
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a &&
                 isBolt == true &&
                 isBackPlate == true)
             {
                 // Reuses the Z, 49_a, bolt and back plate rule, also 2.5 * baValue.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_49_a,
-                              sheetPileType: SheetPileType.Z,
+                              sheetPileType: SheetPileType.ZPile,
                               wallingSpace: wallingSpace,
                               isBackPlate: true,
                               baValue: baValue,
                               isBolt: true);
             }
 
-            if(sheetPileType == SheetPileType.Z &&
+            if(sheetPileType == SheetPileType.ZPile &&
                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a &&
                isBolt == true &&
                isBackPlate == false)
@@ -205,13 +205,13 @@ namespace BootStrap.Calculators
                 // wallingSpace argument is passed as null on purpose, since that rule does not use
                 // it.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_42_a,
-                              sheetPileType: SheetPileType.Z,
+                              sheetPileType: SheetPileType.ZPile,
                               wallingSpace: null,
                               baValue: baValue,
                               isBolt: false);
             }
 
-            if(sheetPileType == SheetPileType.Z &&
+            if(sheetPileType == SheetPileType.ZPile &&
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a &&
                 isBolt == false)
             {
@@ -235,7 +235,7 @@ namespace BootStrap.Calculators
         {
             // The same shape of rule repeats through GetMin. The two terms must use the same unit,
             // since the result takes their maximum.
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 (anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a || anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a) && 
                 isBolt == false)
             {
@@ -251,7 +251,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
                 isBolt == true)
             {
@@ -263,7 +263,7 @@ namespace BootStrap.Calculators
                 return dsgValue.Value + 2 * taValue.Value;
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
                 isBolt == false)
             {
@@ -273,7 +273,7 @@ namespace BootStrap.Calculators
                 return dsgValue.Value + 2 * taValue.Value;
             }
             
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                 anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
@@ -285,7 +285,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
                isBolt == false)
             {
@@ -298,7 +298,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                isBolt == false)
             {
@@ -311,7 +311,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.U &&
+            if(sheetPileType == SheetPileType.UPile &&
                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                isBolt == true && 
                isBackPlate == false)
@@ -320,7 +320,7 @@ namespace BootStrap.Calculators
                 // wallingSpace, isBackPlate, dsgValue, taValue, isBolt. This reduces to the U,
                 // 42_a, no-bolt rule with isBackPlate null.
                 return GetMin(EnumEurocodeAnchoringCase.Theory_42_a, 
-                              SheetPileType.U, 
+                              SheetPileType.UPile, 
                               wallingSpace, 
                               null, 
                               dsgValue, 
@@ -328,7 +328,7 @@ namespace BootStrap.Calculators
                               false);
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                isBolt == true && 
                isBackPlate == true)
@@ -342,7 +342,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
@@ -354,7 +354,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a)
             {
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
@@ -363,7 +363,7 @@ namespace BootStrap.Calculators
                 return dsgValue.Value + 2 * taValue.Value;
             }
 
-            if(sheetPileType == SheetPileType.U && 
+            if(sheetPileType == SheetPileType.UPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a)
             {
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
@@ -372,7 +372,7 @@ namespace BootStrap.Calculators
                 return dsgValue.Value + 2 * taValue.Value;
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
                isBolt == true && 
                isBackPlate == false)
@@ -380,7 +380,7 @@ namespace BootStrap.Calculators
                 // Reduces to the Z, 49_a, no-bolt rule above, the larger of dsgValue + 2 * taValue
                 // and wallingSpace + 60.
                 return GetMin(EnumEurocodeAnchoringCase.Theory_49_a, 
-                              SheetPileType.Z, 
+                              SheetPileType.ZPile, 
                               wallingSpace, 
                               null, 
                               dsgValue, 
@@ -388,7 +388,7 @@ namespace BootStrap.Calculators
                               false);
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
                isBolt == true && 
                isBackPlate == true)
@@ -402,7 +402,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a && 
                isBolt == true && 
                isBackPlate == false)
@@ -410,7 +410,7 @@ namespace BootStrap.Calculators
                 // Case 43_a with a bolt reuses the 49_a rules. The third-from-last positional
                 // argument is isBackPlate, and false here reaches the rule that drops the bolt.
                 return GetMin(EnumEurocodeAnchoringCase.Theory_49_a, 
-                              SheetPileType.Z, 
+                              SheetPileType.ZPile, 
                               wallingSpace, 
                               false, 
                               dsgValue, 
@@ -418,14 +418,14 @@ namespace BootStrap.Calculators
                               true);
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a && 
                isBolt == true && 
                isBackPlate == true)
             {
                 // Reuses the Z, 49_a, bolt and back plate rule.
                 return GetMin(EnumEurocodeAnchoringCase.Theory_49_a, 
-                              SheetPileType.Z, 
+                              SheetPileType.ZPile, 
                               wallingSpace, 
                               true, 
                               dsgValue, 
@@ -433,7 +433,7 @@ namespace BootStrap.Calculators
                               true);
             }
             
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                isBolt == true && 
                isBackPlate == false)
@@ -441,7 +441,7 @@ namespace BootStrap.Calculators
                 // Reduces to the first rule (Z, 42_a or 44_a, no bolt). isBackPlate is passed as
                 // null because that rule does not test it.
                 return GetMin(EnumEurocodeAnchoringCase.Theory_42_a, 
-                              SheetPileType.Z, 
+                              SheetPileType.ZPile, 
                               wallingSpace, 
                               null, 
                               dsgValue, 
@@ -449,7 +449,7 @@ namespace BootStrap.Calculators
                               false);
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
                isBolt == true && 
                isBackPlate == true)
@@ -468,7 +468,7 @@ namespace BootStrap.Calculators
                 return Math.Max(bP1, bP2);
             }
 
-            if(sheetPileType == SheetPileType.Z && 
+            if(sheetPileType == SheetPileType.ZPile && 
                anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a && 
                isBolt == false)
             {

@@ -25,16 +25,16 @@ namespace BootStrap.Calculators
         /// </summary>
         public double GetMax(EnumEurocodeAnchoringCase? anchoringcase = null, ISheetSection sheetSection = null, bool? isBackPlate = null, double? daValue = null, bool? isBolt = null)
         {
-            if (sheetSection?.Type == SheetPileType.Form_PAL
-                && anchoringcase == EnumEurocodeAnchoringCase.Case2_Combi2Backplate
+            if (sheetSection?.Type == SheetPileType.UPile
+                && anchoringcase == EnumEurocodeAnchoringCase.Double_Case_C_A_E
                 && isBolt == true
                && isBackPlate == false)
             {
                 return 40;
             }
 
-            if (sheetSection?.Type == SheetPileType.Form_PAL
-               && anchoringcase == EnumEurocodeAnchoringCase.Case2_Combi2Backplate
+            if (sheetSection?.Type == SheetPileType.UPile
+               && anchoringcase == EnumEurocodeAnchoringCase.Double_Case_C_A_E
                && isBolt == true
               && isBackPlate == true)
             {
@@ -51,8 +51,8 @@ namespace BootStrap.Calculators
         public double GetMin(EnumEurocodeAnchoringCase? anchoringcase = null, ISheetSection sheetSection = null, bool? isBackPlate = null, double? dsgValue = null, double? daValue = null, double? dValue = null, bool? isBolt = null)
         {
 
-            if (sheetSection?.Type == SheetPileType.Form_PAL
-                && anchoringcase == EnumEurocodeAnchoringCase.Case1_OneBackplate
+            if (sheetSection?.Type == SheetPileType.UPile
+                && anchoringcase == EnumEurocodeAnchoringCase.Case74
                 && isBolt == true
                && isBackPlate == true)
             {
@@ -79,8 +79,8 @@ namespace BootStrap.Calculators
 
 
             if (
-                sheetSection?.Type == SheetPileType.Form_PAL
-                && anchoringcase == EnumEurocodeAnchoringCase.Case2_Combi2Backplate
+                sheetSection?.Type == SheetPileType.UPile
+                && anchoringcase == EnumEurocodeAnchoringCase.Double_Case_C_A_E
                 && isBolt == true
                && isBackPlate == false
                )
@@ -96,8 +96,8 @@ namespace BootStrap.Calculators
                 return Math.Max(a, b);
             }
 
-            if (sheetSection?.Type == SheetPileType.Form_PAL
-                && anchoringcase == EnumEurocodeAnchoringCase.Case2_Combi2Backplate
+            if (sheetSection?.Type == SheetPileType.UPile
+                && anchoringcase == EnumEurocodeAnchoringCase.Double_Case_C_A_E
                 && isBolt == true
                && isBackPlate == true)
             {

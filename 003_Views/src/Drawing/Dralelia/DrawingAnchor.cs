@@ -26,7 +26,7 @@ namespace Views.Drawing.Dralelia
     public class DrawingAnchor : DrawingObject<IAnchorage>
     {
         public DrawingAnchor(Business.Dralelia.Interface.IDraleliaScenario scenario, IAnchorage item, double zMin, double zMax, double xMin, double xMax, Canvas container, UnitSystem unitSystem, bool drawAllWalls)
-            : base(scenario, scenario.HeadWall, item, WallDisplayType.All, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
+            : base(scenario, scenario.HeadWall, item, WallDisplayType.Both, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
         {
         }
 
@@ -68,16 +68,16 @@ namespace Views.Drawing.Dralelia
             if (_scenario.DrawingOption.DrawAnchorLEmbedded)
                 DrawTextLEmbedded();
             // The tooltip always lists Z, angle and both lengths, whatever label options are on.
-            var itemz = _conversionProvider.Get(DataValueType.HeadWallZ) as ConversionItem<Length>;
+            var itemz = _conversionProvider.Get(DataValueType.Z) as ConversionItem<Length>;
             var strz = itemz.FromString(itemz.ToSystem(Item.ZHeadWall), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", strz, UnitHandler.Instance.UnitMOrFt);
-            var itemBeta = _conversionProvider.Get(DataValueType.Beta) as ConversionItem<double>;
+            var itemBeta = _conversionProvider.Get(DataValueType.StrutAlpha) as ConversionItem<double>;
             var strBeta = itemBeta.FromString(itemBeta.ToSystem(Item.Beta), _unitSystem);
             _toolTip.AddValue("α", strBeta, "°");
             var itemLFree = _conversionProvider.Get(DataValueType.AnchorLFree) as ConversionItem<Length>;
             var strLFree= itemLFree.FromString(itemLFree.ToSystem(Item.LFree), _unitSystem);
             _toolTip.AddValue("L", LanguageProvider.Get("Free"), strLFree, UnitHandler.Instance.UnitMOrFt);
-            var itemLEmbedded = _conversionProvider.Get(DataValueType.LEmbedded) as ConversionItem<Length>;
+            var itemLEmbedded = _conversionProvider.Get(DataValueType.AnchorLEmbedded) as ConversionItem<Length>;
             var strLEmbedded = itemLEmbedded.FromString(itemLEmbedded.ToSystem(Item.LEmbedded), _unitSystem);
             _toolTip.AddValue("L", LanguageProvider.Get("Embedded"), strLEmbedded, UnitHandler.Instance.UnitMOrFt);
             PrepareControl();
@@ -129,7 +129,7 @@ namespace Views.Drawing.Dralelia
         private void DrawTextLEmbedded()
         {
             PositionableTextBlock text = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
-            var itemLEmbedded = _conversionProvider.Get(DataValueType.LEmbedded) as ConversionItem<Length>;
+            var itemLEmbedded = _conversionProvider.Get(DataValueType.AnchorLEmbedded) as ConversionItem<Length>;
             var strLEmbedded = itemLEmbedded.FromString(itemLEmbedded.ToSystem(Item.LEmbedded), _unitSystem);
             text.Text = strLEmbedded;
 
@@ -218,7 +218,7 @@ namespace Views.Drawing.Dralelia
             ReactivePath shape = new ReactivePath();
             PositionableTextBlock text = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
 
-            var itemAlpha = _conversionProvider.Get(DataValueType.Alpha) as ConversionItem<double>;
+            var itemAlpha = _conversionProvider.Get(DataValueType.StrutAlpha) as ConversionItem<double>;
             var strAlpha = itemAlpha.FromString(itemAlpha.ToSystem(Item.Beta), _unitSystem);
             text.Text = strAlpha + "°";
             Size availableSize = new Size(100, 200);

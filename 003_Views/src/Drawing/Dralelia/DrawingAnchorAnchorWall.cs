@@ -26,7 +26,7 @@ namespace Views.Drawing.Dralelia
     public class DrawingAnchorAnchorWall : DrawingObject<IAnchorage>
     {
         public DrawingAnchorAnchorWall(Business.Dralelia.Interface.IDraleliaScenario scenario, IAnchorage item, double zMin, double zMax, double xMin, double xMax, Canvas container, UnitSystem unitSystem, bool drawAllWalls, bool isGray = false, bool isUls = true)
-            : base(scenario, scenario.HeadWall, item, WallDisplayType.All, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
+            : base(scenario, scenario.HeadWall, item, WallDisplayType.Both, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
         {
             _isGray = isGray;
             _isUls = isUls;
@@ -113,13 +113,13 @@ namespace Views.Drawing.Dralelia
             {
                 DrawTextAlpha();
             }
-            var itemz = _conversionProvider.Get(DataValueType.HeadWallZ) as ConversionItem<Length>;
+            var itemz = _conversionProvider.Get(DataValueType.Z) as ConversionItem<Length>;
             var strz = itemz.FromString(itemz.ToSystem(Item.ZAnchorWall), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", strz, UnitHandler.Instance.UnitMOrFt);
-            var itemBeta = _conversionProvider.Get(DataValueType.Beta) as ConversionItem<double>;
+            var itemBeta = _conversionProvider.Get(DataValueType.StrutAlpha) as ConversionItem<double>;
             var strBeta = itemBeta.FromString(itemBeta.ToSystem(Item.Beta), _unitSystem);
             _toolTip.AddValue("α", strBeta, "°");
-            var itemF = _conversionProvider.Get(DataValueType.ReactionEdAxial) as ConversionItem<Force>;
+            var itemF = _conversionProvider.Get(DataValueType.AnchorFed) as ConversionItem<Force>;
             var strF = itemF.FromString(itemF.ToSystem(ReactionValue), _unitSystem);
             _toolTip.AddValue("F", "Ed", strF, UnitHandler.Instance.UnitKNOrKips);
 
@@ -131,7 +131,7 @@ namespace Views.Drawing.Dralelia
             ReactivePath shape = new ReactivePath();
             PositionableTextBlock text = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
 
-            var itemAlpha = _conversionProvider.Get(DataValueType.Beta) as ConversionItem<double>;
+            var itemAlpha = _conversionProvider.Get(DataValueType.StrutAlpha) as ConversionItem<double>;
             var strAlpha = itemAlpha.FromString(itemAlpha.ToSystem(Item.Beta), _unitSystem);
             text.Text = strAlpha + "°";
             Size availableSize = new Size(100, 200);
@@ -168,7 +168,7 @@ namespace Views.Drawing.Dralelia
         private void DrawF()
         {
 
-            var itemF = _conversionProvider.Get(DataValueType.ReactionEdAxial) as ConversionItem<Force>;
+            var itemF = _conversionProvider.Get(DataValueType.AnchorFed) as ConversionItem<Force>;
             var strF = itemF.FromString(itemF.ToSystem(ReactionValue), _unitSystem);
 
             PositionableTextBlock text = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);

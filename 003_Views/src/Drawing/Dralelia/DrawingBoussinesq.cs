@@ -83,7 +83,7 @@ namespace Views.Drawing.Dralelia
         ///     Gets the ground level of the physicall or structural wall to check applicable depth.
         /// </summary>
         protected INaturalGroundLevel _groundLevel
-            => this._side != SideType.Back ? this._wall.FrontSideProperties.Soil.GroundLevel : this._wall.BackSideProperties.Soil.GroundLevel;
+            => this._side != SideType.BackSide ? this._wall.FrontSideProperties.Soil.GroundLevel : this._wall.BackSideProperties.Soil.GroundLevel;
 
         protected override double _z => ((IDraleliaLoads)this.Item).Z;
 
@@ -120,10 +120,10 @@ namespace Views.Drawing.Dralelia
             // The strip covers distances A to A+L from the wall face at x 0. Example: A 1, L 3
             // gives a strip from 1 to 4. On the front side the offsets are mirrored to point left
             // of the wall.
-            this._xEnd = this._side == SideType.Front
+            this._xEnd = this._side == SideType.FrontSide
                 ? this.GetPositionFromX(0) - this.GetPositionFromX(this.Item.L + this.Item.A)
                 : this.GetPositionFromX(this.Item.L + this.Item.A) - this.GetPositionFromX(0);
-            this._xStart = this._side == SideType.Front
+            this._xStart = this._side == SideType.FrontSide
                 ? this.GetPositionFromX(0) - this.GetPositionFromX(this.Item.A)
                 : this.GetPositionFromX(this.Item.A) - this.GetPositionFromX(0);
 
@@ -154,7 +154,7 @@ namespace Views.Drawing.Dralelia
             this.DrawArrow(this._xEnd, topHeight);
 
             // Arrow in the middle
-            if (this._side == SideType.Front)
+            if (this._side == SideType.FrontSide)
             {
                 // Inner arrows step inward from the start, first at 15 and then every 15×ArrowGap.
                 // Any that would land within 10 of the end arrow are dropped. An ArrowGap of zero
@@ -190,7 +190,7 @@ namespace Views.Drawing.Dralelia
                 UnitHandler.Instance.UnitMOrFt);
 
             var aIConvertItem = this._conversionProvider
-                .Get(DataValueType.Boussinesqa) as ConversionItem<UnitsNet.Length>;
+                .Get(DataValueType.LoadsA) as ConversionItem<UnitsNet.Length>;
             var toolTipa = aIConvertItem.FromString(
                    aIConvertItem.ToSystem(this.Item.A),
                    this._unitSystem);
@@ -201,7 +201,7 @@ namespace Views.Drawing.Dralelia
                 UnitHandler.Instance.UnitMOrFt);
 
             var lIConvertItem = this._conversionProvider
-                .Get(DataValueType.BoussinesqL) as ConversionItem<UnitsNet.Length>;
+                .Get(DataValueType.LoadsL) as ConversionItem<UnitsNet.Length>;
             var toolTipL = lIConvertItem.FromString(
                 lIConvertItem.ToSystem(this.Item.L),
                 this._unitSystem);
@@ -212,7 +212,7 @@ namespace Views.Drawing.Dralelia
                 UnitHandler.Instance.UnitMOrFt);
 
             var qIConvertItem = this._conversionProvider
-                .Get(DataValueType.SoilConstruction) as ConversionItem<double>;
+                .Get(DataValueType.LoadsQ) as ConversionItem<double>;
             var toolTipq = qIConvertItem.FromString(
                 qIConvertItem.ToSystem(this.Item.Q),
                 this._unitSystem);
@@ -259,7 +259,7 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         private void DrawA()
         {
-            if (this._side == SideType.Front)
+            if (this._side == SideType.FrontSide)
                 if (this.Item.Q >= 0)
                     this.DrawDistanceOnX(0, 0, this.Item.A, true, true);
                 else
@@ -275,7 +275,7 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         private void DrawL()
         {
-            if (this._side == SideType.Front)
+            if (this._side == SideType.FrontSide)
                 if (this.Item.Q >= 0)
                     this.DrawDistanceOnX(0, this.Item.A, this.Item.L + this.Item.A, true, true);
                 else
@@ -308,7 +308,7 @@ namespace Views.Drawing.Dralelia
             // The label is placed at the end of the strip clear of the arrowheads. Depending on
             // side and sign, it either sits 10 left of a point or starts 2 right of the strip
             // edge, with the alignment flag to match.
-            if (this._side == SideType.Back)
+            if (this._side == SideType.BackSide)
             {
                 if (this.Item.Q >= 0)
                 {

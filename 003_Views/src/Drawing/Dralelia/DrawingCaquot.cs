@@ -52,7 +52,7 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         protected INaturalGroundLevel _groundLevel
             =>
-                this._side != SideType.Back
+                this._side != SideType.BackSide
                     ? this._wall.FrontSideProperties.Soil.GroundLevel
                     : this._wall.BackSideProperties.Soil.GroundLevel;
 
@@ -102,7 +102,7 @@ namespace Views.Drawing.Dralelia
             this._shapes.Add(path2);
 
             var strPath = string.Empty;
-            if (this._side == SideType.Front)
+            if (this._side == SideType.FrontSide)
             {
                 // Arrows start 15 out from the wall and step every 30×ArrowGap. Any that would
                 // land within 6 of _xEnd are dropped. An ArrowGap of zero or less keeps x fixed,
@@ -176,7 +176,7 @@ namespace Views.Drawing.Dralelia
                 UnitHandler.Instance.UnitMOrFt);
 
             var qIConvertItem = this._conversionProvider
-                .Get(DataValueType.SoilConstruction) as ConversionItem<double>;
+                .Get(DataValueType.LoadsQCaquot) as ConversionItem<double>;
             var toolTipq = qIConvertItem.FromString(
                 qIConvertItem.ToSystem(this.Item.Q),
                 this._unitSystem);
@@ -218,7 +218,7 @@ namespace Views.Drawing.Dralelia
         {
             // On the back side the label sits 14 left of the wall. On the front side it sits 5
             // right of it with the other alignment flag, so it stays beside the wall face.
-            if (this._side == SideType.Back)
+            if (this._side == SideType.BackSide)
             {
                 var offset = new System.Windows.Point(-14, this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z) - 10);
                 this.DrawTextZ(offset, ((IDraleliaLoads)this.Item).Z);

@@ -224,25 +224,25 @@ namespace Views.Drawing.Dralelia
             if (_scenario.DrawingOption.DrawDistributedLoadsAlpha && Item.Alpha != 0)
                 DrawTextAlpha();
 
-            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Length) as ConversionItem<Length>;
+            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
             // The depth is converted to the chosen unit system and then written in the scenario's
             // elevation convention.
             var x = conversion.FromString(conversion.ToSystem(Item.Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", "1", x, UnitHandler.Instance.UnitMOrFt);
 
-            var conversion8 = _conversionProvider.Get(DataValueType.Surcharge) as ConversionItem<double>;
+            var conversion8 = _conversionProvider.Get(DataValueType.DistributedLoadsQ) as ConversionItem<double>;
             var x8 = conversion8.FromString(conversion8.ToSystem(Item.Q1), _unitSystem);
             _toolTip.AddValue("Q", "1", x8, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
-            var conversion2 = _conversionProvider.Get(Common.Enums.DataValueType.Length) as ConversionItem<Length>;
+            var conversion2 = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
             var x2 = conversion2.FromString(conversion2.ToSystem(Item.Z2), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", "2", x2, UnitHandler.Instance.UnitMOrFt);
 
-            var conversion9 = _conversionProvider.Get(DataValueType.Surcharge) as ConversionItem<double>;
+            var conversion9 = _conversionProvider.Get(DataValueType.DistributedLoadsQ) as ConversionItem<double>;
             var x9 = conversion9.FromString(conversion9.ToSystem(Item.Q2), _unitSystem);
             _toolTip.AddValue("Q", "2", x9, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
-            var conversion1 = _conversionProvider.Get(DataValueType.Inclination) as ConversionItem<double>;
+            var conversion1 = _conversionProvider.Get(DataValueType.LoadsAlpha) as ConversionItem<double>;
             var x1 = conversion1.FromString(conversion1.ToSystem(Item.Alpha), _unitSystem);
             // Unlike the label drawn by DrawTextAlpha, the tooltip angle is converted as an
             // Inclination value.
@@ -260,11 +260,11 @@ namespace Views.Drawing.Dralelia
         {
             // The label sits on the side opposite the arrows; the side follows the sign of Q1
             // alone.
-            SideType side = Item.Q1 < 0 ? SideType.Left : SideType.Right;
+            SideType side = Item.Q1 < 0 ? SideType.BackSide : SideType.FrontSide;
 
             ReactivePath reactivePath = new ReactivePath();
             PositionableTextBlock label1 = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
-            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Angle) as ConversionItem<double>;
+            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.LoadsAlpha) as ConversionItem<double>;
             var x = conversion.FromString(conversion.ToSystem(Item.Alpha), _unitSystem);
             label1.Text = x + "°";
             Size size = new Size(100, 200);
@@ -272,10 +272,10 @@ namespace Views.Drawing.Dralelia
 
             // The arc starts 20 units from the wall on the chosen side; its end is that same 20
             // unit radius rotated by Alpha.
-            double x1 = side == SideType.Left ? 20 : -20;
+            double x1 = side == SideType.BackSide ? 20 : -20;
 
-            double x2 = side == SideType.Left ? Utils.RotateY(0, -Item.Alpha, 20) : -Utils.RotateY(0, -Item.Alpha, 20);
-            double y2 = side == SideType.Left ? Utils.RotateX(0, -Item.Alpha, 20) : -Utils.RotateX(0, -Item.Alpha, 20);
+            double x2 = side == SideType.BackSide ? Utils.RotateY(0, -Item.Alpha, 20) : -Utils.RotateY(0, -Item.Alpha, 20);
+            double y2 = side == SideType.BackSide ? Utils.RotateX(0, -Item.Alpha, 20) : -Utils.RotateX(0, -Item.Alpha, 20);
 
             // The sign of Alpha picks the arc sweep flag (0 or 1), so the arc always bends toward
             // the inclined arrow.
@@ -286,7 +286,7 @@ namespace Views.Drawing.Dralelia
                 // Geometry.Parse requires in any locale.
                 string data = "M " + x1.ToStrInvariant() + ",0 A 30 30 30 0 0 " + x2.ToStrInvariant() + ", " + y2.ToStrInvariant();
 
-                if (side == SideType.Right)
+                if (side == SideType.FrontSide)
                 {
                     // The label offsets are fixed pixel nudges for each sign and side, keeping the
                     // text clear of the arc end.
@@ -305,7 +305,7 @@ namespace Views.Drawing.Dralelia
             {
                 string data = "M " + x1.ToStrInvariant() + ",0 A 30 30 30 0 1 " + x2.ToStrInvariant() + ", " + y2.ToStrInvariant();
 
-                if (side == SideType.Right)
+                if (side == SideType.FrontSide)
                 {
                     label1.X = X + x2 - label1.DesiredSize.Width - 7;
                     label1.Y = Y + y2 - label1.DesiredSize.Height + 12;
@@ -330,7 +330,7 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         private void DrawQ1()
         {
-            var conversion = _conversionProvider.Get(DataValueType.Surcharge) as ConversionItem<double>;
+            var conversion = _conversionProvider.Get(DataValueType.DistributedLoadsQ) as ConversionItem<double>;
             var s = conversion.FromString(conversion.ToSystem(Item.Q1), _unitSystem);
             PositionableTextBlock label1 = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
             label1.Foreground = DrawingUtils.DistributedLoadsColor;
@@ -362,7 +362,7 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         private void DrawQ2()
         {
-            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Surcharge) as ConversionItem<double>;
+            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.DistributedLoadsQ) as ConversionItem<double>;
             var s = conversion.FromString(conversion.ToSystem(Item.Q2), _unitSystem);
             PositionableTextBlock label1 = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
             label1.Foreground = DrawingUtils.DistributedLoadsColor;

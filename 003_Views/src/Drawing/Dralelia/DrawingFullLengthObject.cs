@@ -69,12 +69,12 @@ namespace Views.Drawing.Dralelia
         {
             // With two walls in a working-area study, the object stops half a unit short of the
             // midpoint between the walls, so the two drawings do not meet.
-            if (_scenario.ProjectType == DraleliaProjectType.WorkingAreaStudy &&
+            if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall &&
                 _drawAllWalls)
             {
-                if (_wallType == WallDisplayType.Right)
+                if (_wallType == WallDisplayType.AnchorWall)
                 {
-                    if (_side == SideType.Right)
+                    if (_side == SideType.FrontSide)
                     {
                         _xEnd = GetPositionFromX(_scenario.DistanceBetweenWalls / 2 + 0.5) - X;
                     }
@@ -85,7 +85,7 @@ namespace Views.Drawing.Dralelia
                 }
                 else
                 {
-                    if (_side == SideType.Right)
+                    if (_side == SideType.FrontSide)
                     {
                         // The right side reaches canvas x 0, expressed as an offset from X.
                         _xEnd = -X;
@@ -98,7 +98,7 @@ namespace Views.Drawing.Dralelia
             }
             else
             {
-                if (_side == SideType.Right)
+                if (_side == SideType.FrontSide)
                 {
                     _xEnd = -X;
                 }

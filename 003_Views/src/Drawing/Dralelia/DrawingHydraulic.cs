@@ -165,11 +165,11 @@ namespace Views.Drawing.Dralelia
 
             // The pressure is scaled by LoadsHydraulicRatio and drawn away from the wall on the
             // chosen side.
-            double xStart = _side == SideType.Right ? GetPositionFromX(0) - GetPositionFromX(sortedPressures[0].U / _scenario.DrawingOption.LoadsHydraulicRatio) :
+            double xStart = _side == SideType.FrontSide ? GetPositionFromX(0) - GetPositionFromX(sortedPressures[0].U / _scenario.DrawingOption.LoadsHydraulicRatio) :
                                                             GetPositionFromX(sortedPressures[0].U / _scenario.DrawingOption.LoadsHydraulicRatio) - GetPositionFromX(0);
             double yStart = GetPositionFromZ(sortedPressures[0].Z);
 
-            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Length) as ConversionItem<Length>;
+            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
             var x = conversion.FromString(conversion.ToSystem(sortedPressures[0].Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", "1", x, UnitHandler.Instance.UnitMOrFt);
 
@@ -186,7 +186,7 @@ namespace Views.Drawing.Dralelia
             // entries but no line.
             for (int i = 1; i < sortedPressures.Count; i++)
             {
-                double xEnd = _side == SideType.Right ? GetPositionFromX(0) - GetPositionFromX(sortedPressures[i].U / _scenario.DrawingOption.LoadsHydraulicRatio) :
+                double xEnd = _side == SideType.FrontSide ? GetPositionFromX(0) - GetPositionFromX(sortedPressures[i].U / _scenario.DrawingOption.LoadsHydraulicRatio) :
                                                             GetPositionFromX(sortedPressures[i].U / _scenario.DrawingOption.LoadsHydraulicRatio) - GetPositionFromX(0);
                 double yEnd = GetPositionFromZ(sortedPressures[i].Z);
 
@@ -203,7 +203,7 @@ namespace Views.Drawing.Dralelia
                 xStart = xEnd;
                 yStart = yEnd;
 
-                conversion = _conversionProvider.Get(Common.Enums.DataValueType.Length) as ConversionItem<Length>;
+                conversion = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
                 x = conversion.FromString(conversion.ToSystem(sortedPressures[i].Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
                 _toolTip.AddValue("Z", (i + 1).ToString(), x, UnitHandler.Instance.UnitMOrFt);
 
@@ -234,7 +234,7 @@ namespace Views.Drawing.Dralelia
             reactivePath.Color = DrawingUtils.HydraulicColor;
             reactivePath.Shape.StrokeDashArray = new DoubleCollection { 6 };
 
-            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Length) as ConversionItem<Length>;
+            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
             var x = conversion.FromString(conversion.ToSystem(Item.Zw), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", "w", x, UnitHandler.Instance.UnitMOrFt);
 
@@ -247,7 +247,7 @@ namespace Views.Drawing.Dralelia
         /// <param name="pressure">Pressure.</param>
         private void DrawPressureZ(IPressure pressure)
         {
-            if (_side == SideType.Right)
+            if (_side == SideType.FrontSide)
             {
                 // On the right side the label is pulled 10 units farther out so it does not sit on
                 // the profile.
@@ -269,7 +269,7 @@ namespace Views.Drawing.Dralelia
         {
             Point p;
 
-            if (_side == SideType.Right)
+            if (_side == SideType.FrontSide)
             {
                 p = new Point(GetPositionFromX(0) - GetPositionFromX(pressure.U / _scenario.DrawingOption.LoadsHydraulicRatio) - 12, GetPositionFromZ(pressure.Z) + 3);
             }
@@ -287,7 +287,7 @@ namespace Views.Drawing.Dralelia
             // The label is lifted by its own height so its baseline sits near the pressure point.
             label1.Y = Y + p.Y - label1.DesiredSize.Height;
 
-            if (_side == SideType.Right)
+            if (_side == SideType.FrontSide)
             {
                 label1.X = X + p.X - label1.DesiredSize.Width;
             }
@@ -307,7 +307,7 @@ namespace Views.Drawing.Dralelia
         {
             // The Zw label is centred halfway along the water line and raised 10 units above it.
             Point p = new Point(_xEnd / 2, Y - GetPositionFromZ(Item.Zw) - 10);
-            DrawTextZ(p, Item.Zw, _side == SideType.Right);
+            DrawTextZ(p, Item.Zw, _side == SideType.FrontSide);
         }
         #endregion
     }

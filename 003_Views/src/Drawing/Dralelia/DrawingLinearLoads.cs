@@ -104,19 +104,19 @@ namespace Views.Drawing.Dralelia
                 DrawTextAlpha();
 
             //Tooltip
-            var lengthConversionItem = _conversionProvider.Get(DataValueType.DepthUi) as ConversionItem<UnitsNet.Length>;
+            var lengthConversionItem = _conversionProvider.Get(DataValueType.Z) as ConversionItem<UnitsNet.Length>;
             // Z is converted to the current unit system and formatted against the scenario's
             // elevation definition before it goes into the tooltip.
             string strZ = lengthConversionItem.FromString(lengthConversionItem.ToSystem(Item.Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", strZ, UnitHandler.Instance.UnitMOrFt);
 
-            var linearLoadConversionItem = _conversionProvider.Get(DataValueType.LinearLoad) as ConversionItem<double>;
+            var linearLoadConversionItem = _conversionProvider.Get(DataValueType.LoadsF) as ConversionItem<double>;
             string strF = linearLoadConversionItem.FromString(linearLoadConversionItem.ToSystem(Item.F), _unitSystem);
             _toolTip.AddValue("F", strF, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
             // The tooltip uses the LoadAngle conversion, while the angle label on the drawing uses
             // Angle, so the two texts can differ.
-            var angleConversionItem = _conversionProvider.Get(DataValueType.LoadAngle) as ConversionItem<double>;
+            var angleConversionItem = _conversionProvider.Get(DataValueType.LoadsAlpha) as ConversionItem<double>;
             string strAlpha = angleConversionItem.FromString(angleConversionItem.ToSystem(Item.Alpha), _unitSystem);
             _toolTip.AddValue("α", strAlpha, "°");
 
@@ -130,9 +130,9 @@ namespace Views.Drawing.Dralelia
                 // A negative F puts the load on the right side and a positive F on the left. The
                 // alpha arc and its label are mirrored to match.
                 if (Item.F < 0)
-                    return SideType.Right;
+                    return SideType.FrontSide;
                 else
-                    return SideType.Left;
+                    return SideType.BackSide;
 
             }
         }
@@ -142,23 +142,23 @@ namespace Views.Drawing.Dralelia
             var pathShape = new ReactivePath();
 
             var textBlock = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
-            var angleConversionItem = _conversionProvider.Get(DataValueType.Angle) as ConversionItem<double>;
+            var angleConversionItem = _conversionProvider.Get(DataValueType.LoadsAlpha) as ConversionItem<double>;
             string strAlpha = angleConversionItem.FromString(angleConversionItem.ToSystem(Item.Alpha), _unitSystem);
             textBlock.Text = strAlpha + "°";
             var size = new Size(100, 200);
             textBlock.Measure(size);
             // The arc starts 20 units out along the horizontal and ends 20 units out along the
             // direction rotated by Alpha. The side picks the sign.
-            double xAdjustement = _side == SideType.Right ? 20 : - 20;
-            double xDecal = _side == SideType.Right ? Utils.RotateY(0, -Item.Alpha, 20) : -Utils.RotateY(0, -Item.Alpha, 20);
-            double yDecal = _side == SideType.Right ? Utils.RotateX(0, -Item.Alpha, 20) : -Utils.RotateX(0, -Item.Alpha, 20);
+            double xAdjustement = _side == SideType.FrontSide ? 20 : - 20;
+            double xDecal = _side == SideType.FrontSide ? Utils.RotateY(0, -Item.Alpha, 20) : -Utils.RotateY(0, -Item.Alpha, 20);
+            double yDecal = _side == SideType.FrontSide ? Utils.RotateX(0, -Item.Alpha, 20) : -Utils.RotateX(0, -Item.Alpha, 20);
             // The sweep flag is 0 for a positive Alpha and 1 otherwise, so the arc curves toward
             // the tilted arrow. The label offsets are tuned separately for each of the four side
             // and sign cases.
             if (Item.Alpha > 0)
             {
                 string strPath = "M " + xAdjustement.ToStrInvariant() + ",0 A 30 30 30 0 0 " + xDecal.ToStrInvariant() + ", " + yDecal.ToStrInvariant();
-                if (_side == SideType.Left)
+                if (_side == SideType.BackSide)
                 {
                     textBlock.X = X + xDecal - textBlock.DesiredSize.Width - 5;
                     textBlock.Y = Y + yDecal - textBlock.DesiredSize.Height + 3;
@@ -173,7 +173,7 @@ namespace Views.Drawing.Dralelia
             else
             {
                 string strPath = "M " + xAdjustement.ToStrInvariant() + ",0 A 30 30 30 0 1 " + xDecal.ToStrInvariant() + ", " + yDecal.ToStrInvariant();
-                if (_side == SideType.Left)
+                if (_side == SideType.BackSide)
                 {
                     textBlock.X = X + xDecal - textBlock.DesiredSize.Width - 7;
                     textBlock.Y = Y + yDecal - textBlock.DesiredSize.Height + 12;
@@ -192,7 +192,7 @@ namespace Views.Drawing.Dralelia
 
         private void DrawF()
         {
-            var linearLoadConversionItem = _conversionProvider.Get(DataValueType.LinearLoad) as ConversionItem<double>;
+            var linearLoadConversionItem = _conversionProvider.Get(DataValueType.LoadsF) as ConversionItem<double>;
             string strF = linearLoadConversionItem.FromString(linearLoadConversionItem.ToSystem(Item.F), _unitSystem);
 
             var textBlock = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);

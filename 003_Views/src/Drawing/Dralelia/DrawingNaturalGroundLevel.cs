@@ -69,7 +69,7 @@ namespace Views.Drawing.Dralelia
 
             // Hatching and validation use the soil of the side being drawn.
             ISoil soil = null;
-            if (_side == SideType.Back)
+            if (_side == SideType.BackSide)
                 soil = _wall.BackSideProperties.Soil;
             else
                 soil = _wall.FrontSideProperties.Soil;
@@ -84,7 +84,7 @@ namespace Views.Drawing.Dralelia
 
         private void DrawNGLFigure()
         {
-            var conversionItem = _conversionProvider.Get(DataValueType.Elevation) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
+            var conversionItem = _conversionProvider.Get(DataValueType.Z) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
             var text = conversionItem.FromString(conversionItem.ToSystem(Item.Z0), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", "0", text, UnitHandler.Instance.UnitMOrFt);
 
@@ -109,9 +109,9 @@ namespace Views.Drawing.Dralelia
 
             // DeltaA is used only with the BwK method and only on the front side. The per-shape
             // methods repeat the same check before they draw the dashed line.
-            if (_scenario.CalculationMethod == DraleliaCalculationMethod.BwK && _side == SideType.Front)
+            if (_scenario.CalculationMethod == DraleliaCalculationMethod.BwK && _side == SideType.FrontSide)
             {
-                conversionItem = _conversionProvider.Get(DataValueType.DeltaA) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
+                conversionItem = _conversionProvider.Get(DataValueType.NglDeltaA) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
                 text = conversionItem.FromString(conversionItem.ToSystem(Item.DeltaA), _unitSystem);
                 _toolTip.AddValue("Δa", text, UnitHandler.Instance.UnitMOrFt);
                 if (_scenario.DrawingOption.DrawNGLDeltaA) DrawDeltaA();
@@ -132,12 +132,12 @@ namespace Views.Drawing.Dralelia
             // The hatching is shifted by side because each group of strokes runs about 19 units to
             // the left of its start x.
             DrawAwrySoilLines(
-                _side == SideType.Front ? -6 : 28,
+                _side == SideType.FrontSide ? -6 : 28,
                 0); // First awry line (height of NGL 0)
 
             _shapes.Add(polyline);
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.Back)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();
@@ -159,7 +159,7 @@ namespace Views.Drawing.Dralelia
             var polyline = new ReactivePath();
             // Beta is mirrored on the back side so the slope rises away from the wall on both
             // sides.
-            var beta = (_side == SideType.Front) ? Item.Beta : -Item.Beta;
+            var beta = (_side == SideType.FrontSide) ? Item.Beta : -Item.Beta;
             // Example: with _xEnd = -200 and beta = 10, height ≈ -35.3.
             var height = _xEnd * Math.Tan(beta.ToRadians());
 
@@ -181,7 +181,7 @@ namespace Views.Drawing.Dralelia
             polyline.ThicknessOnSelection = 4;
             _shapes.Add(polyline);
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.Back)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();
@@ -230,7 +230,7 @@ namespace Views.Drawing.Dralelia
 
             AddEmbankmentAndBermTooltips();
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.Back)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();
@@ -301,7 +301,7 @@ namespace Views.Drawing.Dralelia
 
             AddEmbankmentAndBermTooltips();
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.Back)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();
@@ -351,7 +351,7 @@ namespace Views.Drawing.Dralelia
         {
             // The label goes to the left of the wall on the back side and to the right on the
             // front side. The boolean passed along selects the alignment.
-            if (_side == SideType.Back)
+            if (_side == SideType.BackSide)
             {
                 // Y minus the position of Z0 is 0, so the label sits 10 units above the ground
                 // level line.
@@ -367,7 +367,7 @@ namespace Views.Drawing.Dralelia
 
         private void DrawZ1()
         {
-            if (_side == SideType.Back)
+            if (_side == SideType.BackSide)
             {
                 // The Z1 label is placed 10 units out from point B, on the outer side of the
                 // profile.
@@ -383,7 +383,7 @@ namespace Views.Drawing.Dralelia
 
         private void DrawDeltaA()
         {
-            if (_side == SideType.Front)
+            if (_side == SideType.FrontSide)
             {
                 var location = new Point(5, GetPositionFromZ(Item.Z0 - Item.DeltaA) - Y - 10);
                 DrawTextZ(location, Item.Z0 - Item.DeltaA, false);
@@ -397,7 +397,7 @@ namespace Views.Drawing.Dralelia
 
         private void DrawA()
         {
-            if (_side == SideType.Front)
+            if (_side == SideType.FrontSide)
                 DrawDistanceOnX(0, 0, Item.A, true, true);
             else
                 DrawDistanceOnX(0, 0, Item.A, false, false);
@@ -405,7 +405,7 @@ namespace Views.Drawing.Dralelia
 
         private void DrawB()
         {
-            if (_side == SideType.Front)
+            if (_side == SideType.FrontSide)
                 DrawDistanceOnX(GetPositionFromZ(Item.Z1) - Y, 0, Item.B, true, true);
             else
                 DrawDistanceOnX(GetPositionFromZ(Item.Z1) - Y, 0, Item.B, false, false);
@@ -426,16 +426,16 @@ namespace Views.Drawing.Dralelia
 
             // The arc starts on the horizontal at 20 units toward the slope and ends at the slope
             // rotated by Beta. Both points are mirrored for the front side.
-            var x = (_side == SideType.Back) ? 20D : -20D;
-            var y = (_side == SideType.Back) ? Utils.RotateY(0, -Item.Beta, 20) : -Utils.RotateY(0, -Item.Beta, 20);
-            var z = (_side == SideType.Back) ? Utils.RotateX(0, -Item.Beta, 20) : -Utils.RotateX(0, -Item.Beta, 20);
+            var x = (_side == SideType.BackSide) ? 20D : -20D;
+            var y = (_side == SideType.BackSide) ? Utils.RotateY(0, -Item.Beta, 20) : -Utils.RotateY(0, -Item.Beta, 20);
+            var z = (_side == SideType.BackSide) ? Utils.RotateX(0, -Item.Beta, 20) : -Utils.RotateX(0, -Item.Beta, 20);
 
             // The sweep flag follows the sign of Beta so the arc bends toward the slope line. The
             // label offsets are tuned for each side and sign.
             if (Item.Beta > 0)
             {
                 var polyline = "M " + x.ToStrInvariant() + ",0 A 30 30 30 0 0 " + y.ToStrInvariant() + ", " + z.ToStrInvariant();
-                if (_side == SideType.Front)
+                if (_side == SideType.FrontSide)
                 {
                     textBetaControl.X = X + y - textBetaControl.DesiredSize.Width - 5;
                     textBetaControl.Y = Y + z - textBetaControl.DesiredSize.Height + 3;
@@ -450,7 +450,7 @@ namespace Views.Drawing.Dralelia
             else
             {
                 var polyline = "M " + x.ToStrInvariant() + ",0 A 30 30 30 0 1 " + y.ToStrInvariant() + ", " + z.ToStrInvariant();
-                if (_side == SideType.Front)
+                if (_side == SideType.FrontSide)
                 {
                     textBetaControl.X = X + y - textBetaControl.DesiredSize.Width - 7;
                     textBetaControl.Y = Y + z - textBetaControl.DesiredSize.Height + 12;
@@ -474,15 +474,15 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         private void AddEmbankmentAndBermTooltips()
         {
-            var conversionItem = _conversionProvider.Get(DataValueType.Elevation) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
+            var conversionItem = _conversionProvider.Get(DataValueType.Z) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
             var text = conversionItem.FromString(conversionItem.ToSystem(Item.Z1), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", "1", text, UnitHandler.Instance.UnitMOrFt);
 
-            conversionItem = _conversionProvider.Get(DataValueType.NglDistA) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
+            conversionItem = _conversionProvider.Get(DataValueType.NglA) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
             text = conversionItem.FromString(conversionItem.ToSystem(Item.A), _unitSystem);
             _toolTip.AddValue("a", text, UnitHandler.Instance.UnitMOrFt);
 
-            conversionItem = _conversionProvider.Get(DataValueType.NglDistB) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
+            conversionItem = _conversionProvider.Get(DataValueType.NglB) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
             text = conversionItem.FromString(conversionItem.ToSystem(Item.B), _unitSystem);
             _toolTip.AddValue("b", text, UnitHandler.Instance.UnitMOrFt);
         }

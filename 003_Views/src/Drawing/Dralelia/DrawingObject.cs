@@ -297,7 +297,7 @@ namespace Views.Drawing.Dralelia
             _shapes.Add(type);
             var text = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
             text.Foreground = color;
-            var conversionItem = _conversionProvider.Get(DataValueType.Length) as ConversionItem<Length>;
+            var conversionItem = _conversionProvider.Get(DataValueType.Z) as ConversionItem<Length>;
             // The value is converted from the system unit into the chosen unit system and then
             // formatted by the scenario's elevation definition.
             var val = conversionItem.FromString(conversionItem.ToSystem(value), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
@@ -346,7 +346,7 @@ namespace Views.Drawing.Dralelia
             var type3 = new ReactivePath { ThicknessOnSelection = 2, Geometry = Geometry.Parse(geometryStr3) };
             _shapes.Add(type3);
             var text = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
-            var conversionItem = _conversionProvider.Get(DataValueType.Distance) as ConversionItem<Length>;
+            var conversionItem = _conversionProvider.Get(DataValueType.Z) as ConversionItem<Length>;
             // The label shows the length value - start, not the end position.
             var val = conversionItem.FromString(conversionItem.ToSystem(value - start), _unitSystem);
             text.Text = val;

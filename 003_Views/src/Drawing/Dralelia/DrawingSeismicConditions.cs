@@ -114,13 +114,13 @@ namespace Views.Drawing.Dralelia
             DrawHorizontalArrows();
             DrawVerticalArrows();
 
-            var khConversionItem = _conversionProvider.Get(DataValueType.Multiplicator) as ConversionItem<double>;
+            var khConversionItem = _conversionProvider.Get(DataValueType.SeismicKh) as ConversionItem<double>;
             string strKh = khConversionItem.FromString(khConversionItem.ToSystem(Item.Kh), _unitSystem);
             // The values are shown unitless. The extra empty arguments select a tooltip overload
             // that leaves out the unit text.
             _toolTip.AddValue("kh", "", strKh, "");
 
-            var kvConversionItem = _conversionProvider.Get(DataValueType.VerticalMultiplicator) as ConversionItem<double>;
+            var kvConversionItem = _conversionProvider.Get(DataValueType.SeismicKv) as ConversionItem<double>;
             string strKv = kvConversionItem.FromString(kvConversionItem.ToSystem(Item.Kv), _unitSystem);
             _toolTip.AddValue("kv", "", strKv, "");
 

@@ -141,11 +141,11 @@ namespace Views.Drawing.Dralelia
         {
             if (type == WallDisplayType.HeadWall)
             {
-                if(combinationType == CombinationType.Serviceability)
+                if(combinationType == CombinationType.Sls)
                 {
                     return _zHeadWallBottomSls;
                 }
-                else if(combinationType == CombinationType.Ultimate)
+                else if(combinationType == CombinationType.Uls)
                 {
                     return _zHeadWallBottomUls;
                 }
@@ -156,11 +156,11 @@ namespace Views.Drawing.Dralelia
             }
             else
             {
-                if (combinationType == CombinationType.Serviceability)
+                if (combinationType == CombinationType.Sls)
                 {
                     return _zAnchorWallBottomSls;
                 }
-                else if (combinationType == CombinationType.Ultimate)
+                else if (combinationType == CombinationType.Uls)
                 {
                     return _zAnchorWallBottomUls;
                 }
@@ -244,23 +244,23 @@ namespace Views.Drawing.Dralelia
             _container.Children.Clear();
 
             //no partial drawing for coupled sheet piles
-            if (_scenario.ProjectType == DraleliaProjectType.CoupledSheetPiles)
+            if (_scenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
                 return;
             }
 
             // A wall whose bottom was not computed for the requested combination cannot be scaled,
             // so nothing is drawn; for Both, drawing goes ahead if either level exists.
-            if ((double.IsNaN(_zHeadWallBottomUls) && combinationType == CombinationType.Ultimate) ||
-                (double.IsNaN(_zHeadWallBottomSls) && combinationType == CombinationType.Serviceability) ||
-                (double.IsNaN(_zHeadWallBottomUls) && double.IsNaN(_zHeadWallBottomSls) && combinationType == CombinationType.Both))
+            if ((double.IsNaN(_zHeadWallBottomUls) && combinationType == CombinationType.Uls) ||
+                (double.IsNaN(_zHeadWallBottomSls) && combinationType == CombinationType.Sls) ||
+                (double.IsNaN(_zHeadWallBottomUls) && double.IsNaN(_zHeadWallBottomSls) && combinationType == CombinationType.UlsAndSls))
             {
                 return;
             }
             // isHeadWall true makes GetScenarioDimensions size the head wall.
             GetScenarioDimensions(combinationType, false, true);
 
-            if (this._scenario.ProjectType == DraleliaProjectType.UplandPile)
+            if (this._scenario.ProjectType == DraleliaProjectType.AnchoredWall)
             {
                 //ajout du bal d'encastrement
                 _xMax = Utils.NoNaNMax(_xMax, _scenario.Anchor.LEmbedded + _scenario.Anchor.LFree);
@@ -284,7 +284,7 @@ namespace Views.Drawing.Dralelia
             int bouss = 0;
             // Extra top room in canvas pixels for load labels; more is kept when Boussinesq loads
             // are shown for a single combination.
-            if (combinationType != CombinationType.Both && ((_scenario.HeadWall.FrontSideProperties.BoussinesqLoads.Count > 0) || (_scenario.HeadWall.BackSideProperties.BoussinesqLoads.Count > 0)))
+            if (combinationType != CombinationType.UlsAndSls && ((_scenario.HeadWall.FrontSideProperties.BoussinesqLoads.Count > 0) || (_scenario.HeadWall.BackSideProperties.BoussinesqLoads.Count > 0)))
             {
                 bouss = 112;
             }
@@ -335,8 +335,8 @@ namespace Views.Drawing.Dralelia
         {
             // Only these two project types have a second wall to draw; the canvas is left
             // untouched for the others.
-            if (_scenario.ProjectType != DraleliaProjectType.CoupledSheetPiles &&
-                _scenario.ProjectType != DraleliaProjectType.BracedExcavation)
+            if (_scenario.ProjectType != DraleliaProjectType.AnchorWall &&
+                _scenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 return;
             }
@@ -363,7 +363,7 @@ namespace Views.Drawing.Dralelia
 
             //Se réjouir des effets de bords
             int bouss = 0;
-            if (combinationType != CombinationType.Both && ((_scenario.AnchorWall.FrontSideProperties.BoussinesqLoads.Count > 0) || (_scenario.AnchorWall.BackSideProperties.BoussinesqLoads.Count > 0)))
+            if (combinationType != CombinationType.UlsAndSls && ((_scenario.AnchorWall.FrontSideProperties.BoussinesqLoads.Count > 0) || (_scenario.AnchorWall.BackSideProperties.BoussinesqLoads.Count > 0)))
             {
                 bouss = 112;
             }
@@ -401,23 +401,23 @@ namespace Views.Drawing.Dralelia
             DrawWall(_scenario.AnchorWall, WallDisplayType.AnchorWall, combinationType, false);
 
             //anchored blocks
-            if (_scenario.ProjectType == DraleliaProjectType.CoupledSheetPiles)
+            if (_scenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
                 if (_scenario.AnchorWall.EarthSupport == EarthSupportType.Granular)
                 {
-                    _drawingObjects.Add(new DrawingAnchorAnchorWall(_scenario, _scenario.AnchorTieRod, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, true, combinationType != CombinationType.Serviceability));
+                    _drawingObjects.Add(new DrawingAnchorAnchorWall(_scenario, _scenario.AnchorTieRod, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, true, combinationType != CombinationType.Sls));
 
                     IAnchorage rightAnchored = _scenario.AnchorTieRod.CopyFrom();
                     rightAnchored.ZAnchorWall = _anchorResultLevel;
 
-                    _drawingObjects.Add(new DrawingAnchorAnchorWall(_scenario, rightAnchored, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, false, combinationType != CombinationType.Serviceability));
+                    _drawingObjects.Add(new DrawingAnchorAnchorWall(_scenario, rightAnchored, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, false, combinationType != CombinationType.Sls));
                 }
                 else
                 {
-                    _drawingObjects.Add(new DrawingAnchorAnchorWall(_scenario, _scenario.AnchorTieRod, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, false, combinationType != CombinationType.Serviceability));
+                    _drawingObjects.Add(new DrawingAnchorAnchorWall(_scenario, _scenario.AnchorTieRod, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, false, combinationType != CombinationType.Sls));
                 }
             }
-            else if (_scenario.ProjectType == DraleliaProjectType.BracedExcavation)
+            else if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 if (_scenario.AnchorWall.EarthSupport == EarthSupportType.Granular)
                 {
@@ -445,7 +445,7 @@ namespace Views.Drawing.Dralelia
 
             // Coupled sheet piles are sized from the anchor wall, every other type from the head
             // wall.
-            GetScenarioDimensions(CombinationType.Both, true, _scenario.ProjectType != DraleliaProjectType.CoupledSheetPiles);
+            GetScenarioDimensions(CombinationType.UlsAndSls, true, _scenario.ProjectType != DraleliaProjectType.AnchorWall);
 
             double DrawingHeight = Math.Abs(_zMax - _zMin);
             double DrawingLength = Math.Abs(_xMax - _xMin);
@@ -469,7 +469,7 @@ namespace Views.Drawing.Dralelia
                 }
             }
 
-            if (_scenario.ProjectType == DraleliaProjectType.CoupledSheetPiles)
+            if (_scenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
                 //soils of left wall
                 DrawSoilLayers(_scenario.AnchorWall, WallDisplayType.AnchorWall, _scenario.AnchorWall.FrontSideProperties, SideType.FrontSide, true);
@@ -477,9 +477,9 @@ namespace Views.Drawing.Dralelia
                 DrawSoilLayers(_scenario.AnchorWall, WallDisplayType.AnchorWall, _scenario.AnchorWall.BackSideProperties, SideType.BackSide, true);
 
                 //first drawing cut
-                DrawWall(_scenario.AnchorWall, WallDisplayType.AnchorWall, CombinationType.Both, true);
+                DrawWall(_scenario.AnchorWall, WallDisplayType.AnchorWall, CombinationType.UlsAndSls, true);
             }
-            else if (_scenario.ProjectType == DraleliaProjectType.BracedExcavation)
+            else if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 //soils of left wall
                 DrawSoilLayers(_scenario.AnchorWall, WallDisplayType.AnchorWall, _scenario.AnchorWall.FrontSideProperties, SideType.FrontSide, true);
@@ -492,10 +492,10 @@ namespace Views.Drawing.Dralelia
                 DrawSoilLayers(_scenario.HeadWall, WallDisplayType.HeadWall, _scenario.HeadWall.BackSideProperties, SideType.BackSide, true);
 
                 //first drawing cut
-                DrawWall(_scenario.AnchorWall, WallDisplayType.AnchorWall, CombinationType.Both, true);
+                DrawWall(_scenario.AnchorWall, WallDisplayType.AnchorWall, CombinationType.UlsAndSls, true);
 
                 //second drawing cut
-                DrawWall(_scenario.HeadWall, WallDisplayType.HeadWall, CombinationType.Both, true);
+                DrawWall(_scenario.HeadWall, WallDisplayType.HeadWall, CombinationType.UlsAndSls, true);
             }
             else
             {
@@ -505,11 +505,11 @@ namespace Views.Drawing.Dralelia
                 DrawSoilLayers(_scenario.HeadWall, WallDisplayType.HeadWall, _scenario.HeadWall.BackSideProperties, SideType.BackSide, true);
 
                 //first drawing cut
-                DrawWall(_scenario.HeadWall, WallDisplayType.HeadWall, CombinationType.Both, true);
+                DrawWall(_scenario.HeadWall, WallDisplayType.HeadWall, CombinationType.UlsAndSls, true);
             }
 
             // The full view always draws anchorage for the ultimate combination.
-            DrawAnchorage(true, DrawingAnchorMode.Full, CombinationType.Ultimate);
+            DrawAnchorage(true, DrawingAnchorMode.Full, CombinationType.Uls);
 
             DrawSeismicCondition(true);
         }
@@ -537,7 +537,7 @@ namespace Views.Drawing.Dralelia
 
         void DrawAnchorage(bool drawAllWalls, DrawingAnchorMode anchorMode, CombinationType combinationType)
         {
-            if (_scenario.ProjectType == DraleliaProjectType.UplandPile)
+            if (_scenario.ProjectType == DraleliaProjectType.AnchoredWall)
             {
                 //input the shape of the upland anchor and its position in the SheetPile0 coordinates
                 this._drawingObjects.Add(new DrawingAnchor(
@@ -552,7 +552,7 @@ namespace Views.Drawing.Dralelia
                      drawAllWalls));
             }
             //draw strutting
-            else if (_scenario.ProjectType == DraleliaProjectType.ModifiedStrut)
+            else if (_scenario.ProjectType == DraleliaProjectType.ProppedWall)
             {
                 //input the shape of the strut and its position in the SheetPile0 coordinates
                 this._drawingObjects.Add(new DrawingStrut(
@@ -567,7 +567,7 @@ namespace Views.Drawing.Dralelia
                      drawAllWalls));
             }
             //draw AnchorWall
-            else if (_scenario.ProjectType == DraleliaProjectType.CoupledSheetPiles)
+            else if (_scenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
                 this._drawingObjects.Add(
                     new DrawingAnchorAnchorWall(_scenario,
@@ -576,10 +576,10 @@ namespace Views.Drawing.Dralelia
                         _container,
                         UnitSystem,
                         drawAllWalls,
-                        combinationType != CombinationType.Serviceability,
+                        combinationType != CombinationType.Sls,
                         true));
             }
-            else if (_scenario.ProjectType == DraleliaProjectType.BracedExcavation)
+            else if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 this._drawingObjects.Add(new DrawingAnchorHeadWallAndAnchorWall(_scenario,
                     _scenario.TieRods,
@@ -603,8 +603,8 @@ namespace Views.Drawing.Dralelia
                                       wall,
                                       wallDisplayType,
                                       combinationType,
-                                      ZBottom(wallDisplayType, CombinationType.Ultimate),
-                                      ZBottom(wallDisplayType, CombinationType.Serviceability),
+                                      ZBottom(wallDisplayType, CombinationType.Uls),
+                                      ZBottom(wallDisplayType, CombinationType.Sls),
                                       _zAnchorWallTopSls,
                                       _zMin,
                                       _zMax,
@@ -986,7 +986,7 @@ namespace Views.Drawing.Dralelia
         {
             // Fills _zMin, _zMax, _xMin and _xMax for the requested wall; it returns without
             // changing them when the project type does not have that wall.
-            if (_scenario.ProjectType == DraleliaProjectType.CoupledSheetPiles)
+            if (_scenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
                 //right part
                 if (isHeadWall)
@@ -1015,7 +1015,7 @@ namespace Views.Drawing.Dralelia
                     _zMin = Utils.NoNaNMin(_zMin, _scenario.AnchorTieRod.ZAnchorWall - (coef * xAnchorMin * Math.Sin(_scenario.AnchorTieRod.Beta.ToRadians())));
                 }
             }
-            else if (_scenario.ProjectType == DraleliaProjectType.UplandPile)
+            else if (_scenario.ProjectType == DraleliaProjectType.AnchoredWall)
             {
                 //ne regarder que le mur avant
                 if (!isHeadWall)
@@ -1036,7 +1036,7 @@ namespace Views.Drawing.Dralelia
                     _zMin = Utils.NoNaNMin(_zMin, _scenario.Anchor.ZHeadWall - (coef * (_scenario.Anchor.LEmbedded + _scenario.Anchor.LFree) * Math.Sin(_scenario.Anchor.Beta.ToRadians())));
                 }
             }
-            else if (_scenario.ProjectType != DraleliaProjectType.BracedExcavation)
+            else if (_scenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall)
             {
                 //ne regarder que le mur avant
                 if (!isHeadWall)
@@ -1075,7 +1075,7 @@ namespace Views.Drawing.Dralelia
                         GetWallDimension(_scenario.AnchorWall, WallDisplayType.AnchorWall, combinationType, out _zMin, out _zMax, out _xMin, out _xMax, drawAllWalls);
 
                         //SLS drawing, viewing the top of the sheet pile, Borum method 1
-                        if (_scenario.CalculationMethod == DraleliaCalculationMethod.BorumsMethod && combinationType == CombinationType.Serviceability)
+                        if (_scenario.CalculationMethod == DraleliaCalculationMethod.BorumsMethod && combinationType == CombinationType.Sls)
                         {
                             if (!double.IsNaN(_zAnchorWallTopSls))
                             {

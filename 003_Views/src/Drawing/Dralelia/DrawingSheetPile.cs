@@ -58,15 +58,15 @@ namespace Views.Drawing.Dralelia
         {
             get
             {
-                if ((double.IsNaN(_zBottomUls) && _combinationType == CombinationType.ApplyLocalDesignApproach) ||
-                    (double.IsNaN(_zBottomSls) && _combinationType == CombinationType.ApplyUltimateDesignApproach))
+                if ((double.IsNaN(_zBottomUls) && _combinationType == CombinationType.Uls) ||
+                    (double.IsNaN(_zBottomSls) && _combinationType == CombinationType.Sls))
                 {
                     // No usable bottom level for the selected approach, so the pile is drawn down
                     // to a stub at one twentieth of the view height above _zMin. For example,
                     // _zMin = -20 and _zMax = 0 give -20 + 20/20 = -19.
                     return _zMin + (System.Math.Abs(_zMax - _zMin) / 20);
                 }
-                else if (_combinationType == CombinationType.Envelope)
+                else if (_combinationType == CombinationType.UlsAndSls)
                 {
                     if (double.IsNaN(_zBottomUls) && double.IsNaN(_zBottomSls))
                     {
@@ -81,7 +81,7 @@ namespace Views.Drawing.Dralelia
                     // value and skips a NaN argument.
                     return Utils.NoNaNMin(_zBottomUls, _zBottomSls);
                 }
-                else if (_combinationType == CombinationType.ApplyLocalDesignApproach)
+                else if (_combinationType == CombinationType.Uls)
                 {
                     return _zBottomUls;
                 }
@@ -163,7 +163,7 @@ namespace Views.Drawing.Dralelia
             _toolTip.AddValue(LanguageProvider.Get("Name"), Item.MainPicker.GetName(), "");
             // Depths are converted through the depth unit in use and then formatted by the
             // elevation definition. The tooltip and the canvas therefore show the same convention.
-            var conversionHeight = (_conversionProvider.Get(DataValueType.DepthFromGroundLevel) as Providers.Conversion.ConversionItem<UnitsNet.Length>);
+            var conversionHeight = (_conversionProvider.Get(DataValueType.Z) as Providers.Conversion.ConversionItem<UnitsNet.Length>);
             string zTop = conversionHeight.FromString(conversionHeight.ToSystem(Item.Geometry.ZTopSheetPile), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", LanguageProvider.Get("top"), zTop, UnitHandler.Instance.UnitMOrFt);
 
@@ -268,10 +268,10 @@ namespace Views.Drawing.Dralelia
 
         private void DrawZtop()
         {
-            if (_scenario.CalculationMethod == DraleliaCalculationMethod.EuroCode)
+            if (_scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
             {
-                if (_combinationType == CombinationType.ApplyUltimateDesignApproach ||
-                    _combinationType == CombinationType.Envelope)
+                if (_combinationType == CombinationType.Sls ||
+                    _combinationType == CombinationType.UlsAndSls)
                 {
                     if (!double.IsNaN(_zTopSls))
                     {
@@ -295,8 +295,8 @@ namespace Views.Drawing.Dralelia
         {
             if (!double.IsNaN(_zBottomUls))
             {
-                if (_combinationType == CombinationType.ApplyLocalDesignApproach ||
-                    _combinationType == CombinationType.Envelope)
+                if (_combinationType == CombinationType.Uls ||
+                    _combinationType == CombinationType.UlsAndSls)
                 {
                     // A sign of 0 means no tilt, so the label follows the pile axis whether the
                     // pile is vertical or inclined.
@@ -306,19 +306,19 @@ namespace Views.Drawing.Dralelia
                     // ULS labels go on the left and SLS labels on the right. This keeps the two
                     // levels from overlapping when they are close. The limit-state suffix is only
                     // added under Eurocode.
-                    DrawTextZ(origin, _zBottomUls, true, null, _scenario.CalculationMethod == DraleliaCalculationMethod.EuroCode ? " (" + LanguageProvider.Get("Uls") + ")" : "");
+                    DrawTextZ(origin, _zBottomUls, true, null, _scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 ? " (" + LanguageProvider.Get("Uls") + ")" : "");
                 }
             }
 
             if (!double.IsNaN(_zBottomSls))
             {
-                if (_combinationType == CombinationType.ApplyUltimateDesignApproach ||
-                    _combinationType == CombinationType.Envelope)
+                if (_combinationType == CombinationType.Sls ||
+                    _combinationType == CombinationType.UlsAndSls)
                 {
                     int sign = Item.Geometry.Lambda == 0 ? 0 : Item.Geometry.Lambda > 0 ? 5 : -5;
                     double rayon = System.Math.Abs(GetPositionFromZ(Item.Geometry.ZTopSheetPile) - GetPositionFromZ(_zBottomSls));
                     Point origin = new Point(Utils.RotateX(-4, sign, rayon) + 14, GetPositionFromZ(_zBottomSls) - 10);
-                    DrawTextZ(origin, _zBottomSls, false, DrawingUtils.SheetPileBottomSlsColor, _scenario.CalculationMethod == DraleliaCalculationMethod.EuroCode ? " (" + LanguageProvider.Get("Sls") + ")" : "");
+                    DrawTextZ(origin, _zBottomSls, false, DrawingUtils.SheetPileBottomSlsColor, _scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 ? " (" + LanguageProvider.Get("Sls") + ")" : "");
                 }
             }
         }
@@ -330,7 +330,7 @@ namespace Views.Drawing.Dralelia
             double rayon = System.Math.Abs(GetPositionFromZ(Item.Geometry.ZTopSheetPile) - GetPositionFromZ(_zBottomComputed));
 
             PositionableTextBlock name = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
-            var conversionUnitLambda = (_conversionProvider.Get(DataValueType.Angle) as Providers.Conversion.ConversionItem<double>);
+            var conversionUnitLambda = (_conversionProvider.Get(DataValueType.WallLambda) as Providers.Conversion.ConversionItem<double>);
             // The angle is converted from system units to the displayed unit before the degree
             // sign is added.
             string fromString = conversionUnitLambda.FromString(conversionUnitLambda.ToSystem(Item.Geometry.Lambda), _unitSystem);

@@ -75,8 +75,8 @@ namespace Views.Drawing.Dralelia
 
                 // When both walls of a two-wall single-soil project are drawn together, the bottom
                 // edge reaches the second wall instead of the first wall's axis.
-                if (_scenario.ProjectType == DraleliaProjectType.TwoSheetPilingSingleSoil &&
-                    _wallType == WallDisplayType.All && _drawAllWalls)
+                if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall &&
+                    _wallType == WallDisplayType.Both && _drawAllWalls)
                 {
                     result = GetPositionFromX(_scenario.DistanceBetweenWalls) - X;
                 }
@@ -151,7 +151,7 @@ namespace Views.Drawing.Dralelia
                 return;
             }
 
-            var soilLayers = _side == SideType.Back
+            var soilLayers = _side == SideType.BackSide
                 ? _wall.BackSideProperties.Soil.SoilLayers
                 : _wall.FrontSideProperties.Soil.SoilLayers;
             var validatableSoilLayer = new SoilLayerValidatable(Item, _scenario, _wall, _provider, _side, soilLayers, false);
@@ -197,7 +197,7 @@ namespace Views.Drawing.Dralelia
 
             // Each tooltip value is turned to a system string and parsed back in the project's
             // unit system, so tooltip numbers match the unit shown beside them.
-            var conversionZTop = _conversionProvider.Get(DataValueType.Distance) as ConversionItem<Length>;
+            var conversionZTop = _conversionProvider.Get(DataValueType.Z) as ConversionItem<Length>;
             var valueZTop = conversionZTop.FromString(conversionZTop.ToSystem(Item.ZTop), _unitSystem);
             var strZTop = valueZTop.ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", LanguageProvider.Get("top"), strZTop, UnitHandler.Instance.UnitMOrFt);
@@ -228,16 +228,16 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         private bool DrawSoilInclined()
         {
-            if (_side == SideType.Front && _ngl.Beta >= 0 && Item.ZTop < _ngl.Z0 ||
-                (_side == SideType.Back && _ngl.Beta >= 0 && Item.ZTop < _ngl.Z0 || _ngl.Beta == 0))
+            if (_side == SideType.FrontSide && _ngl.Beta >= 0 && Item.ZTop < _ngl.Z0 ||
+                (_side == SideType.BackSide && _ngl.Beta >= 0 && Item.ZTop < _ngl.Z0 || _ngl.Beta == 0))
             {
                 return DrawSoilHorizontal();
             }
 
             // For falling ground, a layer whose next top is still above Z0 lies entirely in the
             // air and is skipped.
-            if ((_side == SideType.Front && _ngl.Beta < 0 && NextSoilZtop > _ngl.Z0)
-                || (_side == SideType.Back && _ngl.Beta < 0 && NextSoilZtop > _ngl.Z0))
+            if ((_side == SideType.FrontSide && _ngl.Beta < 0 && NextSoilZtop > _ngl.Z0)
+                || (_side == SideType.BackSide && _ngl.Beta < 0 && NextSoilZtop > _ngl.Z0))
             {
                 return false;
             }
@@ -246,7 +246,7 @@ namespace Views.Drawing.Dralelia
             // appear even if that outline later returns false.
             DrawTexts(_xEnd / 2);
 
-            if (_side == SideType.Front)
+            if (_side == SideType.FrontSide)
             {
                 return DrawFrontInclined();
             }
@@ -780,7 +780,7 @@ namespace Views.Drawing.Dralelia
 
             // In a two-wall drawing the embankment is cut at the midpoint between walls; if it
             // starts beyond that point this side sees only flat ground.
-            if (_scenario.ProjectType == DraleliaProjectType.TwoSheetPilingSingleSoil && _drawAllWalls &&
+            if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && _drawAllWalls &&
                 _ngl.A > _scenario.DistanceBetweenWalls / 2f)
             {
                 if (_ngl.Z0 < NextSoilZtop)
@@ -793,7 +793,7 @@ namespace Views.Drawing.Dralelia
 
             // If it ends beyond the midpoint, the slope is clipped there and yZ1 is its height at
             // the midpoint, which becomes the top for layers above it.
-            if (_scenario.ProjectType == DraleliaProjectType.TwoSheetPilingSingleSoil && _drawAllWalls &&
+            if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && _drawAllWalls &&
                 _ngl.B > _scenario.DistanceBetweenWalls / 2f)
             {
                 xIni = GetPositionFromX(Math.Min(_ngl.A, _scenario.DistanceBetweenWalls / 2f)) - X;
@@ -920,7 +920,7 @@ namespace Views.Drawing.Dralelia
             // In a two-wall embankment drawing the label height follows the slope clipped at the
             // midpoint, matching DrawSoilEmbankment.
             if (_ngl.Type == NGLType.Embankment && _scenario.ProjectType ==
-                DraleliaProjectType.TwoSheetPilingSingleSoil && _drawAllWalls)
+                DraleliaProjectType.HeadWallAndAnchorWall && _drawAllWalls)
             {
                 if (_ngl.A > _scenario.DistanceBetweenWalls / 2f)
                 {
@@ -1101,7 +1101,7 @@ namespace Views.Drawing.Dralelia
 
             var position = new Point(x, Y - GetPositionFromZ(Item.ZTop) - 10);
 
-            if (_side == SideType.Front)
+            if (_side == SideType.FrontSide)
             {
                 DrawTextZ(position, Item.ZTop, true);
             }

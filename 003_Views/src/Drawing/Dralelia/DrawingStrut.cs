@@ -39,7 +39,7 @@ namespace Views.Drawing.Dralelia
         private const double _height = 20;
 
         public DrawingStrut(IDraleliaScenario scenario, IStrut item, double zMin, double zMax, double xMin, double xMax, Canvas container, UnitSystem unitSystem, bool drawAllWalls)
-            : base(scenario, ((Business.Shared.IScenario)scenario).HeadWall, item, WallDisplayType.All, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
+            : base(scenario, ((Business.Shared.IScenario)scenario).HeadWall, item, WallDisplayType.Both, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
         {
         }
 
@@ -101,11 +101,11 @@ namespace Views.Drawing.Dralelia
 
             // The elevation is shown in the tooltip as a depth or an elevation, according to the
             // scenario's elevation definition.
-            var conversionItemZ = _conversionProvider.Get(DataValueType.Elevation) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
+            var conversionItemZ = _conversionProvider.Get(DataValueType.Z) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
             var textZ = conversionItemZ.FromString(conversionItemZ.ToSystem(Item.Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
             _toolTip.AddValue("Z", textZ, UnitHandler.Instance.UnitMOrFt);
 
-            var conversionItemAlpha = _conversionProvider.Get(DataValueType.Alpha) as C.ConversionItem<double>;
+            var conversionItemAlpha = _conversionProvider.Get(DataValueType.StrutAlpha) as C.ConversionItem<double>;
             var textAlpha = conversionItemAlpha.FromString(conversionItemAlpha.ToSystem(Item.Alpha), _unitSystem);
             _toolTip.AddValue("α", textAlpha, "°");
 

@@ -56,7 +56,7 @@ namespace Views.Drawing.Dralelia
             if (points.Count < 2)
                 return;
 
-            var lengthConversion = _conversionProvider.Get(DataValueType.Length) as ConversionItem<Length>;
+            var lengthConversion = _conversionProvider.Get(DataValueType.Z) as ConversionItem<Length>;
             var pressureConversion = _conversionProvider.Get(DataValueType.Pressure) as ConversionItem<double>;
 
             var geometry = "M 0," + GetPositionFromZ(points[0].Z).ToStrInvariant();

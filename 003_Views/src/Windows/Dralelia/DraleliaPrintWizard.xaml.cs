@@ -147,7 +147,7 @@ namespace Views.Windows.Dralelia
                             {
                                 this.PrintWall(
                                     scenario.HeadWallDraleliaViewModelToPrint,
-                                    WallDisplayType.Head,
+                                    WallDisplayType.HeadWall,
                                     flowToPrint);
                                 firstPage = false;
 
@@ -155,7 +155,7 @@ namespace Views.Windows.Dralelia
                                 // Barr. For Barr it goes with the anchor wall instead, so it is
                                 // never printed twice.
                                 if (scenario.Scenario.SeismicCalculation
-                                    && scenario.Scenario.ProjectType != DraleliaProjectType.Barr)
+                                    && scenario.Scenario.ProjectType != DraleliaProjectType.AnchorWall)
                                 {
                                     this.PrintSeismic(
                                         scenario.HeadWallDraleliaViewModelToPrint,
@@ -169,7 +169,7 @@ namespace Views.Windows.Dralelia
                         this.PrintResults(
                             printContext,
                             scenario.HeadWallDraleliaViewModelToPrint,
-                            WallDisplayType.Head,
+                            WallDisplayType.HeadWall,
                             flowToPrint,
                             ref firstPage);
 
@@ -178,14 +178,14 @@ namespace Views.Windows.Dralelia
                         {
                             this.PrintWall(
                                 scenario.AnchorWallDraleliaViewModelToPrint,
-                                WallDisplayType.Anchor,
+                                WallDisplayType.AnchorWall,
                                 flowToPrint);
                             firstPage = false;
 
                             // This is the counterpart of the head-wall check: seismic data is
                             // printed for the anchor wall only for Barr projects.
                             if (scenario.Scenario.SeismicCalculation
-                                && scenario.Scenario.ProjectType == DraleliaProjectType.Barr)
+                                && scenario.Scenario.ProjectType == DraleliaProjectType.AnchorWall)
                             {
                                 this.PrintSeismic(
                                     scenario.AnchorWallDraleliaViewModelToPrint,
@@ -196,7 +196,7 @@ namespace Views.Windows.Dralelia
                         this.PrintResults(
                             printContext,
                             scenario.AnchorWallDraleliaViewModelToPrint,
-                            WallDisplayType.Anchor,
+                            WallDisplayType.AnchorWall,
                             flowToPrint,
                             ref firstPage);
 
@@ -502,7 +502,7 @@ namespace Views.Windows.Dralelia
 
             // Wave loads are printed only for the head wall.
             if (draleliaViewModel.LoadsTab.WaveLoads.ActivateWaveLoads
-                && wallType == WallDisplayType.Head)
+                && wallType == WallDisplayType.HeadWall)
             {
                 var waveLoadsSection = new WaveLoadsSection();
                 waveLoadsSection.WaveSection.DataContext = draleliaViewModel.LoadsTab;
@@ -538,11 +538,11 @@ namespace Views.Windows.Dralelia
             // Levels not set below stay NaN, and NaN values are passed to the drawing for those
             // levels.
             CombinationType combination = resultCase.DraleliaCaseResult[0].Combination;
-            if (wallType == WallDisplayType.Head)
+            if (wallType == WallDisplayType.HeadWall)
             {
                 zHeadUls = resultCase.DraleliaCaseResult[0].GetZBottom();
                 List<IDraleliaCaseResult> zAnchorBottomResult = result.GetWallResult(
-                    WallDisplayType.Anchor,
+                    WallDisplayType.AnchorWall,
                     resultCase.DraleliaCaseResult[0].ResultCase,
                     resultCase.DraleliaCaseResult[0].Combination);
                 // When the other wall has no result for the same case and combination, its level
@@ -558,14 +558,14 @@ namespace Views.Windows.Dralelia
                 zAnchorUls = resultCase.DraleliaCaseResult[0].GetZBottom();
                 // SLS levels are only filled for an anchor-wall case with a ULS combination. The
                 // head SLS level comes from Za1 of the global equilibrium results.
-                if (combination == CombinationType.Ulsfav || combination == CombinationType.Ulsdef)
+                if (combination == CombinationType.Uls || combination == CombinationType.Uls)
                 {
                     zAnchorSls = resultCase.DraleliaCaseResult[0].GetZtop();
                     zHeadSls = resultCase.DraleliaCaseResult[0].GlobalEquilibriumResults.Za1;
                 }
 
                 List<IDraleliaCaseResult> zHeadBottomResult = result.GetWallResult(
-                    WallDisplayType.Head,
+                    WallDisplayType.HeadWall,
                     resultCase.DraleliaCaseResult[0].ResultCase,
                     resultCase.DraleliaCaseResult[0].Combination);
                 zHeadUls = zHeadBottomResult != null && zHeadBottomResult.Count > 0
@@ -591,10 +591,10 @@ namespace Views.Windows.Dralelia
                 new DrawDraleliaDrawingCutMessage(
                     draleliaViewModel._scenarioManager.CurrentScenario,
                     UndoRedoViewModel.CurrentSystemUnit,
-                    combination == CombinationType.Ulsdef ? zHeadUls : double.NaN,
-                    combination == CombinationType.Ulsfav ? zHeadUls : double.NaN,
-                    combination == CombinationType.Ulsdef ? zAnchorUls : double.NaN,
-                    combination == CombinationType.Ulsfav ? zAnchorUls : double.NaN,
+                    combination == CombinationType.Uls ? zHeadUls : double.NaN,
+                    combination == CombinationType.Uls ? zHeadUls : double.NaN,
+                    combination == CombinationType.Uls ? zAnchorUls : double.NaN,
+                    combination == CombinationType.Uls ? zAnchorUls : double.NaN,
                     zHeadSls,
                     zAnchorSls,
                     resultCase.DraleliaCaseResult[0].Combination));
@@ -676,12 +676,12 @@ namespace Views.Windows.Dralelia
 
             IDraleliaResult draleliaResult =
                 scenario.HeadWallDraleliaViewModelToPrint.ResultTab.DraleliaResult;
-            IEnumerable<IDraleliaCaseResult> results = draleliaResult.GetWallResults(WallDisplayType.Head);
+            IEnumerable<IDraleliaCaseResult> results = draleliaResult.GetWallResults(WallDisplayType.HeadWall);
             // These levels are taken over all results of each wall, not one case.
             double zHeadUls = draleliaResult.GetZBottomUls(results);
             double zHeadSls = draleliaResult.GetZBottomSls(results);
 
-            results = draleliaResult.GetWallResults(WallDisplayType.Anchor);
+            results = draleliaResult.GetWallResults(WallDisplayType.AnchorWall);
             double zAnchorUls = draleliaResult.GetZBottomUls(results);
             double zAnchorSls = draleliaResult.GetZBottomSls(results);
 
@@ -695,7 +695,7 @@ namespace Views.Windows.Dralelia
                     zAnchorSls,
                     double.NaN,
                     double.NaN,
-                    CombinationType.Ulsfav));
+                    CombinationType.Uls));
             uiDrawingCut.Measure(size);
             uiDrawingCut.Arrange(new Rect(new Point(0, 0), uiDrawingCut.RenderSize));
             uiDrawingCut.UpdateLayout();

@@ -17,11 +17,11 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new BoussinesqLoads
             {
-                Type = SoilLoadsType.BackSoilLoad,
-                Nature = LoadsNature.Static,
-                A = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BoussinesqA).DefaultValueDouble(UnitSystem.Default),
-                L = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BoussinesqL).DefaultValueDouble(UnitSystem.Default),
-                Q = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Q).DefaultValueDouble(UnitSystem.Default)
+                Type = SoilLoadsType.Permanent,
+                Nature = LoadsNature.Unfavorable,
+                A = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LoadsA).DefaultValueDouble(UnitSystem.Metric),
+                L = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LoadsL).DefaultValueDouble(UnitSystem.Metric),
+                Q = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LoadsQ).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

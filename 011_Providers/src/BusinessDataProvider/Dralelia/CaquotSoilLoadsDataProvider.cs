@@ -17,9 +17,9 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new CaquotSoilLoads
             {
-                Type = SoilLoadsType.BackSoilLoad,
-                Nature = LoadsNature.Static,
-                Q = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Q).DefaultValueDouble(UnitSystem.Default),
+                Type = SoilLoadsType.Permanent,
+                Nature = LoadsNature.Unfavorable,
+                Q = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LoadsQCaquot).DefaultValueDouble(UnitSystem.Metric),
                 Z = 0
             };
         }

@@ -18,12 +18,12 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new DistributedLoads
             {
-                Type = SoilLoadsType.BackSoilLoad,
-                Nature = LoadsNature.Static,
+                Type = SoilLoadsType.Permanent,
+                Nature = LoadsNature.Unfavorable,
                 Z = 0,
-                Q1 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DistributedQ).DefaultValueDouble(UnitSystem.Default),
-                Alpha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.AlphaLoadsOrWave).DefaultValueDouble(UnitSystem.Default),
-                Q2 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DistributedQ).DefaultValueDouble(UnitSystem.Default),
+                Q1 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DistributedLoadsQ).DefaultValueDouble(UnitSystem.Metric),
+                Alpha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LoadsAlpha).DefaultValueDouble(UnitSystem.Metric),
+                Q2 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DistributedLoadsQ).DefaultValueDouble(UnitSystem.Metric),
                 Z2 = 0
             };
         }

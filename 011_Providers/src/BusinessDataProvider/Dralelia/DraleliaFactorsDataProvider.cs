@@ -21,7 +21,7 @@ namespace Providers.BusinessDataProvider.Dralelia
             IDraleliaFactors result = DataHelper.SheetPileProvider.GetEurocodeDraleliaFactors().Find(x => x.FactorsType == FactorsType);
             // This writes ClassicalSf onto the object returned by the provider's list and does not
             // make a copy first.
-            result.ClassicalSf = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ClassicalSf).DefaultValueDouble(UnitSystem.Default);
+            result.ClassicalSf = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ClassicalSf).DefaultValueDouble(UnitSystem.Metric);
             return result;
         }
     }

@@ -24,8 +24,8 @@ namespace Providers.BusinessDataProvider.Dralelia
                 PersonnalNotes = "",
                 HeadWall = DataHelper.GetInstance<IWall>().Get(),
                 AnchorWall = DataHelper.GetInstance<IWall>().Get(),
-                ProjectType = DraleliaProjectType.Level1,
-                CalculationMethod = DraleliaCalculationMethod.US
+                ProjectType = DraleliaProjectType.CantileverWall,
+                CalculationMethod = DraleliaCalculationMethod.ClassicalMethod
             };
             // The as cast yields null unless the IDraleliaFactors mapping is
             // DraleliaFactorsDataProvider, and the next line would then throw.
@@ -37,8 +37,8 @@ namespace Providers.BusinessDataProvider.Dralelia
             provider = DataHelper.GetInstance<IDraleliaFactors>() as DraleliaFactorsDataProvider;
             provider.FactorsType = DraleliaFactorsApproachType.Custom;
             scenario.CustomFactor = provider.Get();
-            scenario.DeltaF = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CustomDeltaF).DefaultValueDouble(UnitSystem.Default);
-            scenario.PercentageOfF0 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CustomPercentageF0).DefaultValueDouble(UnitSystem.Default);
+            scenario.DeltaF = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DeltaE).DefaultValueDouble(UnitSystem.Metric);
+            scenario.PercentageOfF0 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.PercentageOfF0).DefaultValueDouble(UnitSystem.Metric);
             // Anchor, TieRods and AnchorTieRod are three separate default anchorages.
             scenario.Anchor = DataHelper.GetInstance<IAnchorage>().Get();
             scenario.TieRods = DataHelper.GetInstance<IAnchorage>().Get();
@@ -48,9 +48,9 @@ namespace Providers.BusinessDataProvider.Dralelia
             // Seismic calculation is off by default, although default seismic conditions are still
             // filled in.
             scenario.SeismicCalculation = false;
-            scenario.ElevationDefinition = ElevationDefinitionType.ZI;
-            scenario.CalculationStep = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CalculationStep).DefaultValueDouble(UnitSystem.Default);
-            scenario.DistanceBetweenWalls = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DistanceBetweenWalls).DefaultValueDouble(UnitSystem.Default);
+            scenario.ElevationDefinition = ElevationDefinitionType.Elevation;
+            scenario.CalculationStep = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CalculationStep).DefaultValueDouble(UnitSystem.Metric);
+            scenario.DistanceBetweenWalls = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DistanceBetweenWalls).DefaultValueDouble(UnitSystem.Metric);
             scenario.DrawingOption = DataHelper.GetInstance<IDraleliaDrawingCutOption>().Get();
             return scenario;
         }

@@ -18,10 +18,10 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new EarthPressureParameters
             {
-                DeltaPhi = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DeltaPhi).DefaultValueDouble(UnitSystem.Default),
-                KGamma = DataHelper.SheetPileProvider.GetValidationData(DataValueType.KGamma).DefaultValueDouble(UnitSystem.Default),
-                KC = DataHelper.SheetPileProvider.GetValidationData(DataValueType.KC).DefaultValueDouble(UnitSystem.Default),
-                KMin = DataHelper.SheetPileProvider.GetValidationData(DataValueType.KMin).DefaultValueDouble(UnitSystem.Default)
+                DeltaPhi = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DeltaPhi).DefaultValueDouble(UnitSystem.Metric),
+                KGamma = DataHelper.SheetPileProvider.GetValidationData(DataValueType.KGamma).DefaultValueDouble(UnitSystem.Metric),
+                KC = DataHelper.SheetPileProvider.GetValidationData(DataValueType.KC).DefaultValueDouble(UnitSystem.Metric),
+                KMin = DataHelper.SheetPileProvider.GetValidationData(DataValueType.KMin).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

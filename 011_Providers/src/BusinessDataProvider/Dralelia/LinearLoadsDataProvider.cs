@@ -17,10 +17,10 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new LinearLoads
             {
-                Type = SoilLoadsType.BackSoilLoad,
-                Nature = LoadsNature.Static,
-                F = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LinearQ).DefaultValueDouble(UnitSystem.Default),
-                Alpha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.AlphaLoadsOrWave).DefaultValueDouble(UnitSystem.Default),
+                Type = SoilLoadsType.Permanent,
+                Nature = LoadsNature.Unfavorable,
+                F = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LoadsF).DefaultValueDouble(UnitSystem.Metric),
+                Alpha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LoadsAlpha).DefaultValueDouble(UnitSystem.Metric),
                 Z = 0
             };
         }

@@ -18,13 +18,13 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new NaturalGroundLevel
             {
-                Type = NGLType.Ground,
+                Type = NGLType.Horizontal,
                 Z0 = 0,
                 Z1 = 0,
-                A = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglA).DefaultValueDouble(UnitSystem.Default),
-                B = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglB).DefaultValueDouble(UnitSystem.Default),
-                Beta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglBeta).DefaultValueDouble(UnitSystem.Default),
-                DeltaA = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglDeltaA).DefaultValueDouble(UnitSystem.Default)
+                A = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglA).DefaultValueDouble(UnitSystem.Metric),
+                B = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglB).DefaultValueDouble(UnitSystem.Metric),
+                Beta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglBeta).DefaultValueDouble(UnitSystem.Metric),
+                DeltaA = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NglDeltaA).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

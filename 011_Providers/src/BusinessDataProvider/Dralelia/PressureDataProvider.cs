@@ -18,7 +18,7 @@ namespace Providers.BusinessDataProvider.Dralelia
             return new Pressure
             {
                 Z = 0,
-                U = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BackHydraulicPressure).DefaultValueDouble(UnitSystem.Default)
+                U = DataHelper.SheetPileProvider.GetValidationData(DataValueType.PressureU).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

@@ -19,8 +19,8 @@ namespace Providers.BusinessDataProvider.Dralelia
             return new SeismicConditions
             {
                 CalculationMethod = SeismicCalculationMethod.Westergaard,
-                Kh = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Kh).DefaultValueDouble(UnitSystem.Default),
-                Kv = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Kv).DefaultValueDouble(UnitSystem.Default),
+                Kh = DataHelper.SheetPileProvider.GetValidationData(DataValueType.SeismicKh).DefaultValueDouble(UnitSystem.Metric),
+                Kv = DataHelper.SheetPileProvider.GetValidationData(DataValueType.SeismicKv).DefaultValueDouble(UnitSystem.Metric),
                 InertialForceWallEquilibrium = true
             };
         }

@@ -15,7 +15,7 @@ namespace Providers.BusinessDataProvider.Dralelia
     {
         public override IStrut Get()
         {
-            return new Strut { Z = 0, Alpha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.StrutAlpha).DefaultValueDouble(UnitSystem.Default) };
+            return new Strut { Z = 0, Alpha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.StrutAlpha).DefaultValueDouble(UnitSystem.Metric) };
         }
     }
 }

@@ -20,9 +20,9 @@ namespace Providers.BusinessDataProvider.Dralelia
             {
                 IsActive = false,
                 ZSeaBed = 0,
-                T = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WaveT).DefaultValueDouble(UnitSystem.Default),
-                H = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WaveH).DefaultValueDouble(UnitSystem.Default),
-                Theta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WaveTheta).DefaultValueDouble(UnitSystem.Default)
+                T = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WaveLoadsT).DefaultValueDouble(UnitSystem.Metric),
+                H = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WaveLoadsH).DefaultValueDouble(UnitSystem.Metric),
+                Theta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WaveLoadsTheta).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

@@ -19,7 +19,7 @@ namespace Providers.BusinessDataProvider.Durability
             var corrosionRates = new CorrosionRates
             {
                 CorrosionType = CorrosionEntryType.Manual,
-                ManualCorrosionEntryType = ManualCorrosionEntryType.Manual,
+                ManualCorrosionEntryType = ManualCorrosionEntryType.TotalLoss,
                 Table = DataHelper.ConfigurationProvider.GetCorrosionTables()[0]
             };
             // The table has to be passed to the value provider before Get, which reads its lines.

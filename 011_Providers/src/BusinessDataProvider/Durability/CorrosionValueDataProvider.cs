@@ -20,17 +20,17 @@ namespace Providers.BusinessDataProvider.Durability
         {
             return new CorrosionValue
             {
-                Z = DataHelper.SheetPileProvider.GetValidationData(DataValueType.PileZDefinition).DefaultValueDouble(UnitSystem.Default),
+                Z = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Z).DefaultValueDouble(UnitSystem.Metric),
                 CIRBack = 1,
                 CIRFront = 1,
-                CorrosionBackTotal = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotal).DefaultValueDouble(UnitSystem.Default),
-                CorrosionFrontTotal = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotal).DefaultValueDouble(UnitSystem.Default),
-                CorrosionBackRates = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotal).DefaultValueDouble(UnitSystem.Default),
-                CorrosionFrontRates = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotal).DefaultValueDouble(UnitSystem.Default),
+                CorrosionBackTotal = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotalLoss).DefaultValueDouble(UnitSystem.Metric),
+                CorrosionFrontTotal = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotalLoss).DefaultValueDouble(UnitSystem.Metric),
+                CorrosionBackRates = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionRates).DefaultValueDouble(UnitSystem.Metric),
+                CorrosionFrontRates = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionRates).DefaultValueDouble(UnitSystem.Metric),
                 CorrosionBackType = table.Lines[1],
                 CorrosionFrontType = table.Lines[1],
-                ProtectionBack = (int) DataHelper.SheetPileProvider.GetValidationData(DataValueType.ProtectionPercentage).DefaultValueDouble(UnitSystem.Default),
-                ProtectionFront = (int) DataHelper.SheetPileProvider.GetValidationData(DataValueType.ProtectionPercentage).DefaultValueDouble(UnitSystem.Default)
+                ProtectionBack = (int) DataHelper.SheetPileProvider.GetValidationData(DataValueType.Protection).DefaultValueDouble(UnitSystem.Metric),
+                ProtectionFront = (int) DataHelper.SheetPileProvider.GetValidationData(DataValueType.Protection).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

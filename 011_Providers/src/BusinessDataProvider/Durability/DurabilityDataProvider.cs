@@ -15,7 +15,7 @@ namespace Providers.BusinessDataProvider.Durability
             // shared across scenarios.
             return new Business.Durability.DurabilityProject
             {
-                WallDisplayType = WallDisplayType.AllScenario,
+                WallDisplayType = WallDisplayType.Both,
                 IsPartialSafetyCommon = true,
                 IsReductionFactorsCommon = true,
                 IsServiceLifeCommon = true,

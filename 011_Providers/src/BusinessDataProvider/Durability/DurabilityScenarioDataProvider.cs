@@ -25,19 +25,19 @@ namespace Providers.BusinessDataProvider.Durability
 
 
                 ChartDisplayPropertyType = ChartDisplayPropertyType.Soil,
-                CalculationMethod = CalculationMethod.Eurocode,
+                CalculationMethod = CalculationMethod.EC3,
                 Description = "Description",
                 PersonnalNotes = "",
                 ServiceLife = (int) DataHelper.SheetPileProvider.GetValidationData(DataValueType.ServiceLife).DefaultValueDouble(UnitSystem.Metric),
-                FS = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Fs).DefaultValueDouble(UnitSystem.Metric),
-                FSMax = DataHelper.SheetPileProvider.GetValidationData(DataValueType.FsMax).DefaultValueDouble(UnitSystem.Metric),
+                FS = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Sf).DefaultValueDouble(UnitSystem.Metric),
+                FSMax = DataHelper.SheetPileProvider.GetValidationData(DataValueType.SfMax).DefaultValueDouble(UnitSystem.Metric),
                 SumEPDC3AndD = true,
                 SumEPDA4 = true,
                 CalculateEPDAnchorWall = true,
                 CalculateEPDHeadWall = true,
                 IsLCAComparisonActivated = false,
-                WalingSfFactor = { Sf = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WalingSf).DefaultValueDouble(UnitSystem.Metric)},
-                AnchorCalculationMethod = AnchorCalculationMethod.Eurocode,
+                WalingSfFactor = { Sf = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WalingFS).DefaultValueDouble(UnitSystem.Metric)},
+                AnchorCalculationMethod = AnchorCalculationMethod.EC35,
                 AnchorSfFactors = DataHelper.GetInstance<Business.Durability.Anchor.IAnchorSfFactors>().Get()
             };
 

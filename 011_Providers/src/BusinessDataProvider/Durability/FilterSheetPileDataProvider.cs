@@ -18,11 +18,11 @@ namespace Providers.BusinessDataProvider.Durability
             {
                 IsGoodSheetPilesEnabled = false,
                 IsLyEnabled = false,
-                Ly = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Ly).DefaultValueDouble(UnitSystem.Metric),
+                Ly = DataHelper.SheetPileProvider.GetValidationData(DataValueType.IMin).DefaultValueDouble(UnitSystem.Metric),
                 IsTfEnabled = false,
-                Tf = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Tf).DefaultValueDouble(UnitSystem.Metric),
+                Tf = DataHelper.SheetPileProvider.GetValidationData(DataValueType.TfMin).DefaultValueDouble(UnitSystem.Metric),
                 IsTwEnabled = false,
-                Tw = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Tw).DefaultValueDouble(UnitSystem.Metric)
+                Tw = DataHelper.SheetPileProvider.GetValidationData(DataValueType.TwMin).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

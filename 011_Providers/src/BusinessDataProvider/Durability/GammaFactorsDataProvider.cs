@@ -16,10 +16,10 @@ namespace Providers.BusinessDataProvider.Durability
             // moves only that factor.
             return new GammaFactors
             {
-                Gamma0 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Gamma0).DefaultValueDouble(UnitSystem.Metric),
-                Gamma1 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Gamma1).DefaultValueDouble(UnitSystem.Metric),
-                Gamma2 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Gamma2).DefaultValueDouble(UnitSystem.Metric),
-                GammaMtser = DataHelper.SheetPileProvider.GetValidationData(DataValueType.GammaMtser).DefaultValueDouble(UnitSystem.Metric)
+                Gamma0 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.GammaM0).DefaultValueDouble(UnitSystem.Metric),
+                Gamma1 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.GammaM1).DefaultValueDouble(UnitSystem.Metric),
+                Gamma2 = DataHelper.SheetPileProvider.GetValidationData(DataValueType.GammaM2).DefaultValueDouble(UnitSystem.Metric),
+                GammaMtser = DataHelper.SheetPileProvider.GetValidationData(DataValueType.GammaMtSer).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

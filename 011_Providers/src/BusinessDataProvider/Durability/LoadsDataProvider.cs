@@ -18,12 +18,12 @@ namespace Providers.BusinessDataProvider.Durability
             {
                 Number = 1,
                 BucklingLength = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BucklingLength).DefaultValueDouble(UnitSystem.Metric),
-                E = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ElasticModulus).DefaultValueDouble(UnitSystem.Metric),
+                E = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DeflectionE).DefaultValueDouble(UnitSystem.Metric),
                 MEd = DataHelper.SheetPileProvider.GetValidationData(DataValueType.MEd).DefaultValueDouble(UnitSystem.Metric),
                 VEd = DataHelper.SheetPileProvider.GetValidationData(DataValueType.VEd).DefaultValueDouble(UnitSystem.Metric),
                 NEd = DataHelper.SheetPileProvider.GetValidationData(DataValueType.NEd).DefaultValueDouble(UnitSystem.Metric),
                 Z = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Z).DefaultValueDouble(UnitSystem.Metric),
-                Corrosion = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Corrosion).DefaultValueDouble(UnitSystem.Metric)
+                Corrosion = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotalLoss).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

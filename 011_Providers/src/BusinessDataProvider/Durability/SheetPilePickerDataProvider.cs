@@ -14,7 +14,7 @@ namespace Providers.BusinessDataProvider.Durability
             SheetPilePicker instance = new SheetPilePicker
             {
                 SheetSection = DataHelper.GetInstance<ISheetSection>().Get(),
-                DataBaseType = DataBaseSerieType.FenbeVik
+                DataBaseType = DataBaseSerieType.All
             };
             // Reads the grade from the section, so SheetSection has to be set first, as the
             // initializer does.

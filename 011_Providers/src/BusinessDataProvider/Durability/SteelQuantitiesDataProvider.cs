@@ -19,8 +19,8 @@ namespace Providers.BusinessDataProvider.Durability
             // Both lengths come from the metric validation defaults.
             return new SteelQuantities
             {
-                LSsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LSsp).DefaultValueDouble(UnitSystem.Metric),
-                LWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LWall).DefaultValueDouble(UnitSystem.Metric)
+                LSsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.SSPLength).DefaultValueDouble(UnitSystem.Metric),
+                LWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.WallLength).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

@@ -17,8 +17,8 @@ namespace Providers.BusinessDataProvider.Shared
         {
             return new BetaFactors
             {
-                BetaB = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BetaB).DefaultValueDouble(UnitSystem.Default),
-                BetaD = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BetaD).DefaultValueDouble(UnitSystem.Default)
+                BetaB = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BetaB).DefaultValueDouble(UnitSystem.Metric),
+                BetaD = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BetaD).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

@@ -17,11 +17,11 @@ namespace Providers.BusinessDataProvider.Shared
         {
             return new Geometry
             {
-                ZTopSheetPile = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZTopSheetPile).DefaultValueDouble(UnitSystem.Default),
-                L = DataHelper.SheetPileProvider.GetValidationData(DataValueType.LContour).DefaultValueDouble(UnitSystem.Default),
-                ZWBack = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZWater).DefaultValueDouble(UnitSystem.Default),
-                ZWFront = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZWater).DefaultValueDouble(UnitSystem.Default),
-                HzmAzRatio = DataHelper.SheetPileProvider.GetValidationData(DataValueType.HzmAzRatio).DefaultValueDouble(UnitSystem.Default),
+                ZTopSheetPile = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZTop).DefaultValueDouble(UnitSystem.Metric),
+                L = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BucklingLength).DefaultValueDouble(UnitSystem.Metric),
+                ZWBack = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZW).DefaultValueDouble(UnitSystem.Metric),
+                ZWFront = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZW).DefaultValueDouble(UnitSystem.Metric),
+                HzmAzRatio = DataHelper.SheetPileProvider.GetValidationData(DataValueType.HzmAzRatio).DefaultValueDouble(UnitSystem.Metric),
                 CheckBuckling = true,
                 IsBucklingCommon = true
             };

@@ -50,7 +50,7 @@ namespace Providers.Database.Query
                                            line.C4 = l.C4_Eco;
                                            line.ValueOfScrap = l.ValueOfScrap_Eco;
                                        }
-                                       else if (sheetPileTypeEnum == SheetPileTypeEnum.GU)
+                                       else if (sheetPileTypeEnum == SheetPileTypeEnum.EcoPlus)
                                        {
                                            line.A1_A3 = l.A1_A3_GU;
                                            line.C1 = l.C1_GU;

@@ -174,7 +174,7 @@ namespace Providers.Database.Query
         public List<IAnchorFixation> GetBoltList(DataBaseAnchorType type, AnchorCalculationMethod anchorCalculationMethod, List<Pair<AnchorFilterType, double>> filters)
         {
             List<IAnchorFixation> data = null;
-            if (anchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+            if (anchorCalculationMethod == AnchorCalculationMethod.EC35)
             {
                 // Each caller gets copies, so changes to returned fixations never reach the cache.
                 // Eurocode uses every bolt. Other methods use only bolts that have a row in the
@@ -190,9 +190,9 @@ namespace Providers.Database.Query
                 // In Gewi mode, names starting with the Torrevan description are dropped, which
                 // removes the Torrevan entries copied in from Anchors. Torrevan mode instead drops names
                 // that contain the Gewi description anywhere, not only at the start.
-                data = data.Where((x) => { return !x.Name.StartsWith(DataBaseAnchorType.TorrevanBolt.GetDescription()); }).ToList();
+                data = data.Where((x) => { return !x.Name.StartsWith(DataBaseAnchorType.TORREVAN.GetDescription()); }).ToList();
             }
-            else if (type == DataBaseAnchorType.TorrevanBolt)
+            else if (type == DataBaseAnchorType.TORREVAN)
             {
                 data = data.Where((x) => { return !x.Name.Contains(DataBaseAnchorType.GewiBolt.GetDescription()); }).ToList();
             }
@@ -204,7 +204,7 @@ namespace Providers.Database.Query
                 // least 0.03 m and Fy of at least 500 MPa.
                 foreach (var filter in filters)
                 {
-                    if (filter.First == AnchorFilterType.UpsetDiameter)
+                    if (filter.First == AnchorFilterType.Diameter)
                     {
                         data = data.Where((x) => { return x.UpsetThreadDiameter >= filter.Second; }).ToList();
                     }
@@ -230,7 +230,7 @@ namespace Providers.Database.Query
         public List<IAnchorFixation> GetAnchorList(DataBaseAnchorType type, double kt, AnchorCalculationMethod anchorCalculationMethod, bool withTorrevan, List<Pair<AnchorFilterType, double>> filters)
         {
             List<IAnchorFixation> data = null;
-            if (anchorCalculationMethod == AnchorCalculationMethod.Eurocode)
+            if (anchorCalculationMethod == AnchorCalculationMethod.EC35)
             {
                 // Eurocode keeps two kinds of row. The first kind is any row whose Kt is not in
                 // Common.Constants.KtValues, including NaN, and it is kept only when withTorrevan is
@@ -256,7 +256,7 @@ namespace Providers.Database.Query
             {
                 foreach (var filter in filters)
                 {
-                    if (filter.First == AnchorFilterType.UpsetDiameter)
+                    if (filter.First == AnchorFilterType.Diameter)
                     {
                         data = data.Where((x) => { return x.UpsetThreadDiameter >= filter.Second; }).ToList();
                     }
@@ -288,7 +288,7 @@ namespace Providers.Database.Query
             {
                 return;
             }
-            if (calculationMethod == AnchorCalculationMethod.Eurocode)
+            if (calculationMethod == AnchorCalculationMethod.EC35)
             {
                 FillEurocodePlate(anchorContext, plate, isBolt);
             }
@@ -451,7 +451,7 @@ namespace Providers.Database.Query
             // Anchors and Torrevan bolts get nut and swivel dimensions. Other bolts, which are
             // threaded bars, only get the nut width Dsg, because their rows in EurocodePlates come
             // from the Bolt/Nuts join and have no swivel data.
-            if (!isBolt || anchorContext.AnchorFixation.AnchorType == AnchorType.Torrevan)
+            if (!isBolt || anchorContext.AnchorFixation.AnchorType == AnchorType.TORREVAN)
             {
                 // The match is on the exact fixation name. Anchors are keyed by the Nuts anchor
                 // code and bars by the Bolt thread. When no row matches, the dimensions are set to
@@ -912,7 +912,7 @@ namespace Providers.Database.Query
                             fixation.C = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "C")).Meters;
 
                             fixation.E = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "E")).Meters;
-                            fixation.AnchorType = AnchorType.Gewi;
+                            fixation.AnchorType = AnchorType.ASDO;
                         }
                     }
                     dataReader.Close();
@@ -959,7 +959,7 @@ namespace Providers.Database.Query
                             fixation.C = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "C")).Meters;
 
                             fixation.E = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "E")).Meters;
-                            fixation.AnchorType = AnchorType.Gewi;
+                            fixation.AnchorType = AnchorType.ASDO;
                         }
                     }
                     dataReader.Close();
@@ -967,7 +967,7 @@ namespace Providers.Database.Query
                     // Eurocode bolt lists also offer them. This is why reading AllBolts also loads
                     // and caches AllAnchors. If the Anchors query returns no rows, AllAnchors is
                     // null and this line throws.
-                    AllAnchors.Where((x) => { return x.Name.StartsWith(DataBaseAnchorType.TorrevanBolt.GetDescription()); }).ToList().ForEach((x) => { _allBolts.Add(x.CopyFrom() as DbAnchorFixation); });
+                    AllAnchors.Where((x) => { return x.Name.StartsWith(DataBaseAnchorType.TORREVAN.GetDescription()); }).ToList().ForEach((x) => { _allBolts.Add(x.CopyFrom() as DbAnchorFixation); });
                 }
                 return _allBolts;
             }
@@ -981,7 +981,7 @@ namespace Providers.Database.Query
                 {
                     // Torrevan codes are left out here, and only anchors whose dA has a row in the
                     // eccentric table remain.
-                    string request = "SELECT * FROM Anchors INNER JOIN [Table 6 Ancrage Excentrique] ON Anchors.dA = [Table 6 Ancrage Excentrique].dA WHERE Anchors.`Anchor Code` NOT LIKE '" + AnchorType.Torrevan.ToString() + "%'";
+                    string request = "SELECT * FROM Anchors INNER JOIN [Table 6 Ancrage Excentrique] ON Anchors.dA = [Table 6 Ancrage Excentrique].dA WHERE Anchors.`Anchor Code` NOT LIKE '" + AnchorType.TORREVAN.ToString() + "%'";
                     var dataReader = _accessManager.ExecuteQuery(request);
 
                     if (dataReader.HasRows)
@@ -991,7 +991,7 @@ namespace Providers.Database.Query
                         {
                             var fixation = new DbAnchorFixation();
                             fixation.Name = _accessManager.GetString(dataReader, "Anchor Code");
-                            fixation.AnchorType = AnchorType.Gewi;
+                            fixation.AnchorType = AnchorType.ASDO;
 
                             fixation.OptimumShaftDiameter = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Optimum Shaft diameter")).Meters;
 
@@ -1042,7 +1042,7 @@ namespace Providers.Database.Query
                             // diameters and the shaft gross area as AsIni.
                             if (fixation.Name.StartsWith(DataBaseAnchorType.GewiBolt.GetDescription()))
                             {
-                                fixation.AnchorType = AnchorType.Gewi;
+                                fixation.AnchorType = AnchorType.ASDO;
                                 fixation.OptimumShaftDiameter = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Optimum Shaft diameter")).Meters;
 
                                 fixation.UpsetThreadDiameter = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Nominal Upset thread diameter")).Meters;
@@ -1051,7 +1051,7 @@ namespace Providers.Database.Query
                             }
                             else
                             {
-                                fixation.AnchorType = AnchorType.Torrevan;
+                                fixation.AnchorType = AnchorType.TORREVAN;
                                 fixation.OptimumShaftDiameter = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Nominal Upset thread diameter")).Meters;
 
                                 fixation.UpsetThreadDiameter = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Nominal Upset thread diameter")).Meters;

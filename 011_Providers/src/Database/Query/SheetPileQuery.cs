@@ -58,7 +58,7 @@ namespace Providers.Database.Query
         {
             var listReturned = Series.Concat(new List<DataBaseSerieType>()
                 {
-                    DataBaseSerieType.OldSheetPileWithHzm
+                    DataBaseSerieType.HZM_AZ
                 }).ToList();
             return listReturned;
         }
@@ -229,8 +229,8 @@ namespace Providers.Database.Query
             {
                 default:
                 case HzmSortType.None: return listReturned;
-                case HzmSortType.Iy: return listReturned.OrderBy(x => x.Iy).ToList();
-                case HzmSortType.Mass: return listReturned.OrderBy(x => x.Mass).ToList();
+                case HzmSortType.Stiffness: return listReturned.OrderBy(x => x.Iy).ToList();
+                case HzmSortType.Weight: return listReturned.OrderBy(x => x.Mass).ToList();
                 case HzmSortType.Wx: return listReturned.OrderBy(x => x.Wx).ToList();
             }
         }
@@ -426,10 +426,10 @@ namespace Providers.Database.Query
                 if (_azSeries == null)
                 {
                     _azSeries = new List<DataBaseSerieType> {
-                        DataBaseSerieType.PZ,
-                        DataBaseSerieType.GZ,
-                        DataBaseSerieType.AS,
-                        DataBaseSerieType.NZ
+                        DataBaseSerieType.AZ,
+                        DataBaseSerieType.AZ_750,
+                        DataBaseSerieType.AZ_770_700,
+                        DataBaseSerieType.AZ_800
                     };
                 }
                 return _azSeries;
@@ -581,31 +581,31 @@ namespace Providers.Database.Query
             switch (serie)
             {
                 default:
-                case DataBaseSerieType.None: return sheetPiles;
+                case DataBaseSerieType.All: return sheetPiles;
 
-                case DataBaseSerieType.AU: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("AU")).ToList();
+                case DataBaseSerieType.AU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("AU")).ToList();
 
-                case DataBaseSerieType.PZ: return sheetPiles.Where(x => x.Type == SheetPileType.Z && !IsOldSheetPile(x)).ToList();
-                case DataBaseSerieType.GZ: return sheetPiles.Where(x => x.Type == SheetPileType.Z && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.750) < 0.00001).ToList();
-                case DataBaseSerieType.AS: return sheetPiles.Where(x => x.Type == SheetPileType.Z && !IsOldSheetPile(x) && (Math.Abs(x.Bs - 0.770) < 0.00001 || Math.Abs(x.Bs - 0.700) < 0.00001)).ToList();
-                case DataBaseSerieType.NZ: return sheetPiles.Where(x => x.Type == SheetPileType.Z && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.800) < 0.00001).ToList();
+                case DataBaseSerieType.AZ: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x)).ToList();
+                case DataBaseSerieType.AZ_750: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.750) < 0.00001).ToList();
+                case DataBaseSerieType.AZ_770_700: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && (Math.Abs(x.Bs - 0.770) < 0.00001 || Math.Abs(x.Bs - 0.700) < 0.00001)).ToList();
+                case DataBaseSerieType.AZ_800: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.800) < 0.00001).ToList();
 
-                case DataBaseSerieType.CAU: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("CAU")).ToList();
-                case DataBaseSerieType.CAZ: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("CAZ")).ToList();
-                case DataBaseSerieType.CGU: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("CGU")).ToList();
+                case DataBaseSerieType.CAU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CAU")).ToList();
+                case DataBaseSerieType.CAZ: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CAZ")).ToList();
+                case DataBaseSerieType.CGU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CGU")).ToList();
                 // "CU" does not match names starting with "CAU" or "CGU", so the prefixes here do
                 // not overlap.
-                case DataBaseSerieType.CU: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("CU")).ToList();
-                case DataBaseSerieType.GU: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("GU")).ToList();
+                case DataBaseSerieType.CU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CU")).ToList();
+                case DataBaseSerieType.GU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("GU")).ToList();
 
-                case DataBaseSerieType.OldSheetPiles: return sheetPiles.Where(x => IsOldSheetPile(x)).ToList();
+                case DataBaseSerieType.Old: return sheetPiles.Where(x => IsOldSheetPile(x)).ToList();
 
-                case DataBaseSerieType.PAL: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("PAL")).ToList();
-                case DataBaseSerieType.PAU: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("PAU")).ToList();
-                case DataBaseSerieType.PAZ: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("PAZ")).ToList();
-                case DataBaseSerieType.PU: return sheetPiles.Where(x => x.Type == SheetPileType.U && !IsOldSheetPile(x) && x.Name.StartsWith("PU")).ToList();
+                case DataBaseSerieType.PAL: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("PAL")).ToList();
+                case DataBaseSerieType.PAU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("PAU")).ToList();
+                case DataBaseSerieType.PAZ: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("PAZ")).ToList();
+                case DataBaseSerieType.PU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("PU")).ToList();
 
-                case DataBaseSerieType.OldSheetPileWithHzm: return GetSheetPileWithHzm(sheetPiles);
+                case DataBaseSerieType.HZM_AZ: return GetSheetPileWithHzm(sheetPiles);
             }
         }
 
@@ -671,9 +671,9 @@ namespace Providers.Database.Query
         {
             var serie = _accessManager.GetString(reader, "Serie").Trim();
             if (serie == "Z" || serie == "JaggedZ" || serie == "old Z" || serie == "CAZ-AZ")
-                return SheetPileType.Z;
+                return SheetPileType.ZPile;
             else if (serie == "U" || serie == "JaggedU" || serie == "old U")
-                return SheetPileType.U;
+                return SheetPileType.UPile;
             else return SheetPileType.Null;
         }
 
@@ -780,9 +780,9 @@ namespace Providers.Database.Query
             // column.
             pile.Order = _accessManager.GetInt(reader, "SheetPiles.Order");
             if (pile.Serie == "Z" || pile.Serie == "JaggedZ" || pile.Serie == "old Z" || pile.Serie == "CAZ-AZ")
-                pile.Type = SheetPileType.Z;
+                pile.Type = SheetPileType.ZPile;
             else if (pile.Serie == "U" || pile.Serie == "JaggedU" || pile.Serie == "old U")
-                pile.Type = SheetPileType.U;
+                pile.Type = SheetPileType.UPile;
             else pile.Type = SheetPileType.Null;
             pile.DefaultBa = Length.FromMillimeters(_accessManager.GetDouble(reader, "Default ba")).Meters;
             pile.DefaultTa = Length.FromMillimeters(_accessManager.GetDouble(reader, "Default ta")).Meters;

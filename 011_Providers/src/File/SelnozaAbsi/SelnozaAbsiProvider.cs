@@ -27,7 +27,7 @@ namespace Providers.File.SelnozaAbsi
             try
             {
                 var wizard = new SelnozaAbsiWizard(new SelnozaAbsiReader());
-                if (scenario.CalculationMethod == DraleliaCalculationMethod.EC7)
+                if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
                 {
                     if (soilLayer.Drained)
                     {

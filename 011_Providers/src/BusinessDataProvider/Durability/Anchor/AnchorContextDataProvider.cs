@@ -17,9 +17,9 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             // own.
             AnchorContext instance = new AnchorContext
             {
-                DbType = DataBaseAnchorType.CementedAnchor,
+                DbType = DataBaseAnchorType.ASDO,
                 AnchorFixation = DataHelper.GetInstance<IAnchor>().Get(),
-                LossOfDiameter = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Corrosion).DefaultValueDouble(UnitSystem.Metric),
+                LossOfDiameter = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotalLoss).DefaultValueDouble(UnitSystem.Metric),
                 Kt = Constants.KtValues[0],
                 FrontPlate = DataHelper.GetInstance<IPlate>().Get(),
                 BackPlate = DataHelper.GetInstance<IPlate>().Get(),

@@ -12,10 +12,10 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
     {
         public override IAnchor Get()
         {
-            DataBaseAnchorType dbType = DataBaseAnchorType.CementedAnchor;
+            DataBaseAnchorType dbType = DataBaseAnchorType.ASDO;
             // Indexing [0] throws when the list is empty; the copy keeps the scenario from editing
             // the listed item.
-            return DataHelper.SheetPileProvider.GetAnchorList(dbType, Constants.KtValues[0], true, AnchorCalculationMethod.Eurocode, null)[0].CopyFrom() as IAnchor;
+            return DataHelper.SheetPileProvider.GetAnchorList(dbType, Constants.KtValues[0], true, AnchorCalculationMethod.EC35, null)[0].CopyFrom() as IAnchor;
         }
     }
 }

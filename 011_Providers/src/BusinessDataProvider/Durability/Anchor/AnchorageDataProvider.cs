@@ -23,18 +23,18 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
                 AnchorWallVerification = false,
                 PlateVerification = true,
                 SismicalCheck = false,
-                ZHeadWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZAnchor).DefaultValueDouble(UnitSystem.Metric),
-                ZAnchorWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ZAnchor).DefaultValueDouble(UnitSystem.Metric),
+                ZHeadWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Z).DefaultValueDouble(UnitSystem.Metric),
+                ZAnchorWall = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Z).DefaultValueDouble(UnitSystem.Metric),
                 NumberOfAnchor = 1,
-                ReactionUlsAxialPerUnitLength = DataHelper.SheetPileProvider.GetValidationData(DataValueType.MaxUlsReaction).DefaultValueDouble(UnitSystem.Metric),
-                ReactionSlsAxialPerUnitLength = DataHelper.SheetPileProvider.GetValidationData(DataValueType.MaxSlsReaction).DefaultValueDouble(UnitSystem.Metric),
-                Beta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Beta).DefaultValueDouble(UnitSystem.Metric),
+                ReactionUlsAxialPerUnitLength = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Ruls).DefaultValueDouble(UnitSystem.Metric),
+                ReactionSlsAxialPerUnitLength = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Rsls).DefaultValueDouble(UnitSystem.Metric),
+                Beta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.BetaAnchor).DefaultValueDouble(UnitSystem.Metric),
                 HeadWallParameters = DataHelper.GetInstance<IWallAnchorParameters>().Get(),
                 AnchorWallParameters = DataHelper.GetInstance<IWallAnchorParameters>().Get()
             };
 
             //Eurocode Case "General"
-            instance.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.General;
+            instance.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.Double_Case_C_A_E;
 
             // Only the anchor wall is set to the General Eurocode case; the head wall keeps the
             // Undefined case from its parameter provider.

@@ -16,9 +16,9 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             // Front and back plates come from separate calls, so they are not the same object.
             BoltContext instance = new BoltContext
             {
-                DbType = DataBaseAnchorType.CementedAnchor,
+                DbType = DataBaseAnchorType.ASDO,
                 AnchorFixation = DataHelper.GetInstance<IBolt>().Get(),
-                LossOfDiameter = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Corrosion).DefaultValueDouble(UnitSystem.Metric),
+                LossOfDiameter = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotalLoss).DefaultValueDouble(UnitSystem.Metric),
                 Kt = Constants.KtValues[0],
                 FrontPlate = DataHelper.GetInstance<IPlate>().Get(),
                 BackPlate = DataHelper.GetInstance<IPlate>().Get(),

@@ -11,10 +11,10 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
     {
         public override IBolt Get()
         {
-            DataBaseAnchorType dbType = DataBaseAnchorType.CementedAnchor;
+            DataBaseAnchorType dbType = DataBaseAnchorType.ASDO;
             // Indexing [0] throws when the list is empty; the copy keeps edits away from the
             // listed item.
-            return DataHelper.SheetPileProvider.GetBoltList(dbType, AnchorCalculationMethod.Eurocode, null)[0].CopyFrom() as IBolt;
+            return DataHelper.SheetPileProvider.GetBoltList(dbType, AnchorCalculationMethod.EC35, null)[0].CopyFrom() as IBolt;
         }
     }
 }

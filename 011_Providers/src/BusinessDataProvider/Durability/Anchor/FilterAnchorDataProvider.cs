@@ -15,7 +15,7 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             return new FilterAnchor
             {
                 FilterOnDiameter = false,
-                FilterDiameter = DataHelper.SheetPileProvider.GetValidationData(DataValueType.FilterDiameter).DefaultValueDouble(UnitSystem.Metric),
+                FilterDiameter = DataHelper.SheetPileProvider.GetValidationData(DataValueType.DiameterFilter).DefaultValueDouble(UnitSystem.Metric),
                 FilterOnFy = false,
                 FilterFy = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Fy).DefaultValueDouble(UnitSystem.Metric)
             };

@@ -14,8 +14,8 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             // Dsg and E both take the Nut validation default.
             return new Nut
             {
-                Dsg = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
-                E = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric)
+                Dsg = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
+                E = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

@@ -18,12 +18,12 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
                 SteelGrade = DataHelper.SheetPileProvider.GetPlateSteelGradeList(false)[0],
                 Swivel = DataHelper.GetInstance<ISwivel>().Get(),
                 Nut = DataHelper.GetInstance<INut>().Get(),
-                Ba = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
-                Ha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
-                Da = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
+                Ba = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
+                Ha = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
+                Da = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
                 Ta = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
-                D = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
-                DPrime = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric)
+                D = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
+                DPrime = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric)
             };
         }
     }

@@ -17,10 +17,10 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             {
                 SteelGrade = DataHelper.SheetPileProvider.GetPlateSteelGradeList(false)[0],
                 Tsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
-                Bsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
-                Hsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
-                Dsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
-                Wsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Nut).DefaultValueDouble(UnitSystem.Metric),
+                Bsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
+                Hsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
+                Dsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
+                Wsp = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),
             };
         }
     }

@@ -13,10 +13,10 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             WalingContext instance = new WalingContext
             {
                 CheckWaling = true,
-                Type = WalingType.ISection,
+                Type = WalingType.EuronormSteelWaling,
                 S = 0,
                 SteelGrade = DataHelper.SheetPileProvider.GetWalingSteelGrades()[0],
-                Waling = DataHelper.SheetPileProvider.GetWalings(WalingType.ISection)[0],
+                Waling = DataHelper.SheetPileProvider.GetWalings(WalingType.EuronormSteelWaling)[0],
                 IsSeismic = false
             };
 

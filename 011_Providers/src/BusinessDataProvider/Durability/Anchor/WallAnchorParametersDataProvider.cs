@@ -17,9 +17,9 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
             IWallAnchorParameters instance = new WallAnchorParameters
             {
                 Ks = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Ks).DefaultValueDouble(UnitSystem.Metric),
-                SheetPileCorrosion = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Corrosion).DefaultValueDouble(UnitSystem.Metric),
+                SheetPileCorrosion = DataHelper.SheetPileProvider.GetValidationData(DataValueType.CorrosionTotalLoss).DefaultValueDouble(UnitSystem.Metric),
                 Load = DataHelper.GetInstance<ILoads>().Get(),
-                EurocodeCase = new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Undefined),
+                EurocodeCase = new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case74),
                 EccentricCase = new EccentricAnchorCase(AnchorEccentricCaseType.Undefined),
                 WalingContext = DataHelper.GetInstance<IWalingContext>().Get()
             };

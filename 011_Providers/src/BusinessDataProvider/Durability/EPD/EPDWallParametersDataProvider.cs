@@ -18,7 +18,7 @@ namespace Providers.BusinessDataProvider.Durability.EPD
                 CuttingPilesPerUseType = EPDCuttingPilesPerUseType.Constant,
                 IsRecyclingAndReuse = true,
                 ShowTransport = false,
-                SheetPileType = SheetPileTypeEnum.New,
+                SheetPileType = SheetPileTypeEnum.EcoPlus,
                 RecyclingRate = 100,
                 MinLength = 0,
                 TimesSSpUsed = 1,

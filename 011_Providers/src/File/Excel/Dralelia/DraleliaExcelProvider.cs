@@ -38,7 +38,7 @@ namespace Providers.File.Excel.Dralelia
                     {
                         // Failed load cases are left out, so the sheet count can be lower than the
                         // number of cases.
-                        if (resultCase.Error != DraleliaKernelErrorType.Ok)
+                        if (resultCase.Error != DraleliaKernelErrorType.NoError)
                             continue;
 
                         // Sheet names must be unique and short enough for the XLS format, or sheet

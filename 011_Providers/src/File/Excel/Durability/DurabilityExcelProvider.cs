@@ -55,7 +55,7 @@ namespace Providers.File.Excel.Durability
         private void ReadWall(ISheet wb, IDurabilityScenario scenario, IWall wall, bool isHeadWall)
         {
             double maxZ = double.MinValue;
-            UnitSystem unitSystem = UnitSystem.Si;
+            UnitSystem unitSystem = UnitSystem.Metric;
             // Row 1, column 0 holds the level unit. Any text other than "m" switches the whole
             // sheet to imperial, and an empty cell keeps SI.
             if (wb.GetRow(1)?.GetCell(0) != null && wb.GetRow(1).GetCell(0).ToString() != "m")

@@ -24,8 +24,8 @@ namespace Providers.File.XML.Dralelia
             Item.L = reader.DoubleAttributeValue(ConstantesXML.L);
             // Type and Nature fall back to Unfavorable and Variable, while Side falls back to the
             // extension's default.
-            Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Unfavorable);
-            Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Variable);
+            Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Permanent);
+            Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Unfavorable);
             Item.Side = reader.EnumAttributeValue<SideType>(ConstantesXML.Side);
         }
 

@@ -19,8 +19,8 @@ namespace Providers.File.XML.Dralelia
             Item.Z = reader.DoubleAttributeValue(ConstantesXML.Z);
             Item.Q = reader.DoubleAttributeValue(ConstantesXML.Q);
             // If the attribute is absent, the defaults are Unfavorable and Variable.
-            Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Unfavorable);
-            Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Variable);
+            Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Permanent);
+            Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Unfavorable);
         }
 
         public override void WriteXml(System.Xml.XmlWriter writer)

@@ -39,8 +39,8 @@ namespace Providers.File.XML.Dralelia
       XMLHelper.GetInstance<IWall>(Item.AnchorWall).ReadXml(reader.XPathSelectElement(ConstantesXML.AnchorWall));
       // Absent or unrecognised enum attributes fall back to the default given here, so files
       // without these attributes still load.
-      Item.ProjectType = reader.EnumAttributeValue(ConstantesXML.DraleliaProjectType, DraleliaProjectType.UserDefined);
-      Item.CalculationMethod = reader.EnumAttributeValue(ConstantesXML.CalculationMethod, DraleliaCalculationMethod.EC7);
+      Item.ProjectType = reader.EnumAttributeValue(ConstantesXML.DraleliaProjectType, DraleliaProjectType.CantileverWall);
+      Item.CalculationMethod = reader.EnumAttributeValue(ConstantesXML.CalculationMethod, DraleliaCalculationMethod.Eurocode7);
       XMLHelper.GetInstance<IDraleliaFactors>(Item.Factors).ReadXml(reader.XPathSelectElement(ConstantesXML.DraleliaFactors));
       XMLHelper.GetInstance<IDraleliaFactors>(Item.CustomFactor).ReadXml(reader.XPathSelectElement(ConstantesXML.DraleliaCustomFactor));
       XMLHelper.GetInstance<IAnchorage>(Item.Anchor).ReadXml(reader.XPathSelectElement(ConstantesXML.Anchorage));
@@ -49,7 +49,7 @@ namespace Providers.File.XML.Dralelia
       XMLHelper.GetInstance<IStrut>(Item.Strut).ReadXml(reader.XPathSelectElement(ConstantesXML.Strut));
       XMLHelper.GetInstance<ISeismicConditions>(Item.SeismicConditions).ReadXml(reader.XPathSelectElement(ConstantesXML.SeismicConditions));
       Item.SeismicCalculation = reader.BoolAttributeValue(ConstantesXML.SeismicCalculation);
-      Item.ElevationDefinition = reader.EnumAttributeValue(ConstantesXML.ElevationDefinition, ElevationDefinitionType.Absolute);
+      Item.ElevationDefinition = reader.EnumAttributeValue(ConstantesXML.ElevationDefinition, ElevationDefinitionType.Elevation);
       Item.CalculationStep = reader.DoubleAttributeValue(ConstantesXML.CalculationStep);
       Item.DistanceBetweenWalls = reader.DoubleAttributeValue(ConstantesXML.DistanceBetweenWalls);
       XMLHelper.GetInstance<IDraleliaDrawingCutOption>(Item.DrawingOption).ReadXml(reader.XPathSelectElement(ConstantesXML.DrawingOption));

@@ -20,8 +20,8 @@ namespace Providers.File.XML.Dralelia
             Item.Alpha = reader.DoubleAttributeValue(ConstantesXML.Alpha);
             Item.F = reader.DoubleAttributeValue(ConstantesXML.F);
             // If the attribute is absent, the defaults are Unfavorable and Variable.
-            Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Unfavorable);
-            Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Variable);
+            Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Permanent);
+            Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Unfavorable);
         }
 
         public override void WriteXml(System.Xml.XmlWriter writer)

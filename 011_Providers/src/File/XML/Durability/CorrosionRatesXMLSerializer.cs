@@ -17,8 +17,8 @@ namespace Providers.File.XML.Durability
             // The corrosion rates section is required, so a missing element throws.
             if (reader == null)
                 throw new XmlException();
-            Item.ManualCorrosionEntryType = reader.EnumAttributeValue(ConstantesXML.ManualCorrosionEntryType, ManualCorrosionEntryType.CorrosionValue);
-            Item.CorrosionType = reader.EnumAttributeValue(ConstantesXML.CorrosionEntryType, CorrosionEntryType.Atmospheric);
+            Item.ManualCorrosionEntryType = reader.EnumAttributeValue(ConstantesXML.ManualCorrosionEntryType, ManualCorrosionEntryType.TotalLoss);
+            Item.CorrosionType = reader.EnumAttributeValue(ConstantesXML.CorrosionEntryType, CorrosionEntryType.EC3);
             string tableName = reader.StringAttributeValue(ConstantesXML.CorrosionStandard, string.Empty);
             // When no configured table has the saved name, Table is null and the row surroundings
             // are left unresolved.

@@ -24,7 +24,7 @@ namespace Providers.File.XML.Durability
             // A missing method defaults to OnlyScenario, and a missing sheet pile type defaults to
             // SZ.
             Item.EpdCalculationMethod = reader.EnumAttributeValue(ConstantesXML.EPDCalculationMethod, EpdCalculationMethod.OnlyScenario);
-            Item.SheetPileType = reader.EnumAttributeValue(ConstantesXML.SheetPileType, SheetPileTypeEnum.SZ);
+            Item.SheetPileType = reader.EnumAttributeValue(ConstantesXML.SheetPileType, SheetPileTypeEnum.EcoPlus);
 
             // Transport display and recycling/reuse default to on when the attribute is absent.
             Item.ShowTransport = reader.BoolAttributeValue(ConstantesXML.ShowEPDTransport, true);

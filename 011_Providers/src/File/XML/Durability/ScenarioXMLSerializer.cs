@@ -61,7 +61,7 @@ namespace Providers.File.XML.Durability
 
             // The anchor calculation method is read before the anchorage loop for the same reason:
             // the suggestion step runs against the whole scenario.
-            Item.AnchorCalculationMethod = reader.EnumAttributeValue(ConstantesXML.AnchorCalculationMethod, AnchorCalculationMethod.Retained);
+            Item.AnchorCalculationMethod = reader.EnumAttributeValue(ConstantesXML.AnchorCalculationMethod, AnchorCalculationMethod.EC35);
 
             foreach (var xAnchorage in reader.XPathSelectElements(ConstantesXML.Anchorage))
             {

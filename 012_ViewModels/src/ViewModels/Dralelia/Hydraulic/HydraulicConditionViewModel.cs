@@ -123,7 +123,7 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
             {
                 // The error state is refreshed on every read, so a value made invalid by edits
                 // elsewhere is flagged the next time the view reads it.
-                CheckFieldInError("Zw", _validatable.CheckZw(_modelContainer.Zw), DataValueType.Float);
+                CheckFieldInError("Zw", _validatable.CheckZw(_modelContainer.Zw), DataValueType.ZW);
                 // Shown in meters or feet by the current unit system with two decimals, e.g. 3 m
                 // reads "3.00" in metric and about "9.84" in imperial.
                 return _zw.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
@@ -132,7 +132,7 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
             {
                 // A rejected entry falls back to a NaN length; the check lambda converts to meters
                 // because the validatable works on the stored meter value.
-                _zw = this.SetPropertyNew(value, _zw, Zw, "Zw", DataValueType.Float, Length.FromMeters(double.NaN), x => _validatable.CheckZw(x.Meters));
+                _zw = this.SetPropertyNew(value, _zw, Zw, "Zw", DataValueType.ZW, Length.FromMeters(double.NaN), x => _validatable.CheckZw(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

@@ -106,14 +106,14 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
             {
                 // Z and U getters use _validatable, so SetProjectContext must run before the view
                 // binds them.
-                CheckFieldInError("Z", _validatable.CheckZ(Model.Z), DataValueType.Float);
+                CheckFieldInError("Z", _validatable.CheckZ(Model.Z), DataValueType.Z);
                 return _z.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 // Parse failure falls back to NaN meters; validation uses meters to match the
                 // stored value.
-                _z = this.SetPropertyNew(value, _z, Z, "Z", DataValueType.Float, Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
+                _z = this.SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -130,7 +130,7 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
             {
                 // U error text comes from the language resources, so the message follows the
                 // chosen language.
-                CheckFieldInError("U", _validatable.CheckU(Model.U), DataValueType.Force_Area, LanguageProvider.GetError("PressureUError"));
+                CheckFieldInError("U", _validatable.CheckU(Model.U), DataValueType.PressureU, LanguageProvider.GetError("PressureUError"));
                 // U is stored in kN/m²; only the display is converted to lbf/ft² in imperial.
                 return Model.U.FromKiloNewtonPerm2OrLbfrFt2(UndoRedoViewModel.CurrentSystemUnit, "N2");
             }
@@ -138,7 +138,7 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
             {
                 // Unlike Z, U is stored straight as a double, so the NaN fallback and check work
                 // on the raw stored number.
-                Model.U = this.SetPropertyNew(value, Model.U, U, "U", DataValueType.Force_Area, double.NaN, x => _validatable.CheckU(x), LanguageProvider.GetError("PressureUError"));
+                Model.U = this.SetPropertyNew(value, Model.U, U, "U", DataValueType.PressureU, double.NaN, x => _validatable.CheckU(x), LanguageProvider.GetError("PressureUError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

@@ -106,7 +106,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 
 		public override DataValueType QValueType
 		{
-			get { return DataValueType.BoussinesqLoadQ; }
+			get { return DataValueType.LoadsQ; }
 		}
 
 		private WallDisplayType _wallType
@@ -149,13 +149,13 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 			{
 				// Fails if _validatable is not a BoussinesqLoadsValidatable; SetProjectContext or
 				// SyncWithModel must run first.
-				CheckFieldInError("A", _boussinesqLoadsValidatable.CheckA(Model.A), DataValueType.BoussinesqLoadA, _aError);
+				CheckFieldInError("A", _boussinesqLoadsValidatable.CheckA(Model.A), DataValueType.LoadsA, _aError);
 
 				return _a.FromMetersOrFeet(CurrentSystemUnit);
 			}
 			set
 			{
-				_a = SetPropertyNew(value, _a, () => A, "A", DataValueType.BoussinesqLoadA,
+				_a = SetPropertyNew(value, _a, () => A, "A", DataValueType.LoadsA,
 					UnitsNet.Length.FromMeters(double.NaN), x => _boussinesqLoadsValidatable.CheckA(x.Meters), _aError);
 				Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
 			}
@@ -191,13 +191,13 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 		{
 			get
 			{
-				CheckFieldInError("L", _boussinesqLoadsValidatable.CheckL(Model.L), DataValueType.BoussinesqLoadL, _lError);
+				CheckFieldInError("L", _boussinesqLoadsValidatable.CheckL(Model.L), DataValueType.LoadsL, _lError);
 
 				return _l.FromMetersOrFeet(CurrentSystemUnit);
 			}
 			set
 			{
-				_l = SetPropertyNew(value, _l, () => L, "L", DataValueType.BoussinesqLoadL,
+				_l = SetPropertyNew(value, _l, () => L, "L", DataValueType.LoadsL,
 					UnitsNet.Length.FromMeters(double.NaN), x => _boussinesqLoadsValidatable.CheckL(x.Meters), _lError);
 				Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
 			}

@@ -21,7 +21,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         [InjectionConstructor]
         public CaquotLoadsViewModel(IMessenger messenger) : base(messenger) { }
 
-        public override DataValueType QValueType { get { return DataValueType.Stress; } }
+        public override DataValueType QValueType { get { return DataValueType.LoadsQCaquot; } }
 
         /// <summary>
         /// Points the base class at the side's soil loads, so base validation and reset work on the

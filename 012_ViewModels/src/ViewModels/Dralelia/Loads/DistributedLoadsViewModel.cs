@@ -31,14 +31,14 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // Validation runs inside the getter, so each refresh through Update re-checks the
                 // stored value and updates the error state.
-                CheckFieldInError("Q1", _distributedLoadsValidatable.CheckQ(Model.Q1), DataValueType.Stress, LanguageProvider.GetError("LoadsQ1Error"));
+                CheckFieldInError("Q1", _distributedLoadsValidatable.CheckQ(Model.Q1), DataValueType.DistributedLoadsQ, LanguageProvider.GetError("LoadsQ1Error"));
                 return Model.Q1.FromKiloNewtonPerm2OrLbfrFt2(CurrentSystemUnit);
             }
             set
             {
                 // NaN is passed as the fallback value to SetPropertyNew. Sending
                 // OnDataChangedMessage afterwards lets the parent view model react to the edit.
-                Model.Q1 = SetPropertyNew(value, Model.Q1, Q1, nameof(Q1), DataValueType.Stress, double.NaN, x => _distributedLoadsValidatable.CheckQ(x), LanguageProvider.GetError("LoadsQ1Error"));
+                Model.Q1 = SetPropertyNew(value, Model.Q1, Q1, nameof(Q1), DataValueType.DistributedLoadsQ, double.NaN, x => _distributedLoadsValidatable.CheckQ(x), LanguageProvider.GetError("LoadsQ1Error"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -75,14 +75,14 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         {
             get
             {
-                CheckFieldInError("Z2", _distributedLoadsValidatable.CheckZ2(Model.Z2), DataValueType.Length, _z2Error);
+                CheckFieldInError("Z2", _distributedLoadsValidatable.CheckZ2(Model.Z2), DataValueType.Z, _z2Error);
                 return _z2.FromMetersOrFeet(CurrentSystemUnit);
             }
             set
             {
                 // The check receives x.Meters because CheckZ2 works on the model's meter value,
                 // not the displayed unit.
-                _z2 = SetPropertyNew(value, _z2, Z2, nameof(Z2), DataValueType.Length, Length.FromMeters(double.NaN), x => _distributedLoadsValidatable.CheckZ2(x.Meters), _z2Error);
+                _z2 = SetPropertyNew(value, _z2, Z2, nameof(Z2), DataValueType.Z, Length.FromMeters(double.NaN), x => _distributedLoadsValidatable.CheckZ2(x.Meters), _z2Error);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -91,12 +91,12 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         {
             get
             {
-                CheckFieldInError("Q2", _distributedLoadsValidatable.CheckQ(Model.Q2), DataValueType.Stress, LanguageProvider.GetError("LoadsQ2Error"));
+                CheckFieldInError("Q2", _distributedLoadsValidatable.CheckQ(Model.Q2), DataValueType.DistributedLoadsQ, LanguageProvider.GetError("LoadsQ2Error"));
                 return Model.Q2.FromKiloNewtonPerm2OrLbfrFt2(CurrentSystemUnit);
             }
             set
             {
-                Model.Q2 = SetPropertyNew(value, Model.Q2, Q2, nameof(Q2), DataValueType.Stress, double.NaN, x => _distributedLoadsValidatable.CheckQ(x), LanguageProvider.GetError("LoadsQ2Error"));
+                Model.Q2 = SetPropertyNew(value, Model.Q2, Q2, nameof(Q2), DataValueType.DistributedLoadsQ, double.NaN, x => _distributedLoadsValidatable.CheckQ(x), LanguageProvider.GetError("LoadsQ2Error"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

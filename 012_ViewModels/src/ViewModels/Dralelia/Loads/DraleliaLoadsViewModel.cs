@@ -32,8 +32,8 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// changes which nature a stored index maps to.
         /// </summary>
         public List<LoadsNature> LoadsNatureValue { get; } = new List<LoadsNature> {
-            LoadsNature.Quasi,
-            LoadsNature.Alternate
+            LoadsNature.Favorable,
+            LoadsNature.Unfavorable
         };
 
         /// <summary>
@@ -41,8 +41,8 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// </summary>
         public List<SoilLoadsType> LoadsType { get; } = new List<SoilLoadsType>
         {
-            SoilLoadsType.Frame,
-            SoilLoadsType.Trapezoidal
+            SoilLoadsType.Permanent,
+            SoilLoadsType.Variable
         };
 
         #endregion
@@ -156,7 +156,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // Validation runs on every read, so the error state follows the model after an
                 // undo or a unit switch.
-                CheckFieldInError("Z", _validatable.CheckZ(_loads.Z), DataValueType.Length, _zError);
+                CheckFieldInError("Z", _validatable.CheckZ(_loads.Z), DataValueType.Z, _zError);
                 return _z.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
             set
@@ -164,7 +164,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
                 // NaN is the fallback passed for input that cannot be parsed; the lambda checks
                 // the value in meters, whatever unit was typed.
                 _z = SetPropertyNew(value, _z, Z,
-                    "Z", DataValueType.Length, UnitsNet.Length.FromMeters(double.NaN),
+                    "Z", DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN),
                     x => _validatable.CheckZ(x.Meters), _zError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
                     new OnDataChangedMessage());

@@ -29,7 +29,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // Checked on every read, so Update re-validates F. No custom message is given, so
                 // the default error text applies.
-                CheckFieldInError(nameof(F), _linearLoadsValidatable.CheckF(Model.F), DataValueType.UniformLoad);
+                CheckFieldInError(nameof(F), _linearLoadsValidatable.CheckF(Model.F), DataValueType.LoadsF);
 
                 return Model.F.FromKiloNewtonPerm2OrLbfrFt2(CurrentSystemUnit);
             }
@@ -37,7 +37,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // NaN is the fallback for SetPropertyNew. The data-changed message goes to
                 // IDraleliaViewModel recipients.
-                Model.F = SetPropertyNew(value, Model.F, F, nameof(F), DataValueType.UniformLoad, double.NaN, x => _linearLoadsValidatable.CheckF(x));
+                Model.F = SetPropertyNew(value, Model.F, F, nameof(F), DataValueType.LoadsF, double.NaN, x => _linearLoadsValidatable.CheckF(x));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

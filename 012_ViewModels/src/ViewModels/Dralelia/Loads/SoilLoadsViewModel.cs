@@ -77,7 +77,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         /// <summary>
         /// Virtual so a subclass can report Q in another unit category.
         /// </summary>
-        public virtual DataValueType QValueType => DataValueType.Q;
+        public virtual DataValueType QValueType => DataValueType.LoadsQ;
 
         public string Q
         {

@@ -66,7 +66,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             get
             {
                 CheckFieldInError("Alpha", _wallLoadsValidatable.CheckAlpha(_wallLoads.Alpha),
-                    DataValueType.Alpha,
+                    DataValueType.LoadsAlpha,
                     LanguageProvider.GetError("LoadsAlphaError"));
                 // Alpha has no unit, so it is formatted without conversion.
                 return _wallLoads.Alpha.FromDouble();
@@ -74,7 +74,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             set
             {
                 _wallLoads.Alpha = SetPropertyNew(value, _wallLoads.Alpha, Alpha,
-                    nameof(Alpha), DataValueType.Alpha, double.NaN, x =>
+                    nameof(Alpha), DataValueType.LoadsAlpha, double.NaN, x =>
                         _wallLoadsValidatable.CheckAlpha(x), LanguageProvider.GetError("LoadsAlphaError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());

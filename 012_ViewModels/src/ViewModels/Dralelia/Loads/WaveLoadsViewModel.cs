@@ -92,13 +92,13 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             get
             {
                 CheckFieldInError("ZSeaBed", _validatable.CheckZSeaBed(_wall.WaveLoads.ZSeaBed),
-                    DataValueType.Length, _zSeaBedError);
+                    DataValueType.Z, _zSeaBedError);
                 return _zSeaBed.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 _zSeaBed = SetPropertyNew(value, _zSeaBed, ZSeaBed, nameof(ZSeaBed),
-                    DataValueType.Length, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZSeaBed(x.Meters),
+                    DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZSeaBed(x.Meters),
                     _zSeaBedError);
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
@@ -117,14 +117,14 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             get
             {
                 CheckFieldInError("T", _validatable.CheckT(_wall.WaveLoads.T),
-                    DataValueType.Tp, LanguageProvider.GetError("WaveLoadsTError"));
+                    DataValueType.WaveLoadsT, LanguageProvider.GetError("WaveLoadsTError"));
                 // The period is shown in seconds with no decimals, in both unit systems.
                 return _t.FromSeconds("N0");
             }
             set
             {
                 _t = SetPropertyNew(value, _t, T, nameof(T),
-                    DataValueType.Tp, UnitsNet.Duration.FromSeconds(double.NaN), x => _validatable.CheckT(x.Seconds),
+                    DataValueType.WaveLoadsT, UnitsNet.Duration.FromSeconds(double.NaN), x => _validatable.CheckT(x.Seconds),
                     LanguageProvider.GetError("WaveLoadsTError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
@@ -144,14 +144,14 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // H is validated with CheckT, the same check as the period.
                 CheckFieldInError("H", _validatable.CheckT(_wall.WaveLoads.H),
-                    DataValueType.Hs, LanguageProvider.GetError("WaveLoadsHError"));
+                    DataValueType.WaveLoadsH, LanguageProvider.GetError("WaveLoadsHError"));
                 return _h.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 // The parsed height goes through CheckT in meters.
                 _h = SetPropertyNew(value, _h, H, nameof(H),
-                    DataValueType.Hs, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckT(x.Meters),
+                    DataValueType.WaveLoadsH, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckT(x.Meters),
                     LanguageProvider.GetError("WaveLoadsHError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
@@ -163,14 +163,14 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         {
             get
             {
-                CheckFieldInError("Theta", _validatable.CheckTheta(_wall.WaveLoads.Theta), DataValueType.Theta,
+                CheckFieldInError("Theta", _validatable.CheckTheta(_wall.WaveLoads.Theta), DataValueType.WaveLoadsTheta,
                     LanguageProvider.GetError("WaveLoadsThetaError"));
                 return _wall.WaveLoads.Theta.FromDouble();
             }
             set
             {
                 _wall.WaveLoads.Theta = SetPropertyNew(value, _wall.WaveLoads.Theta, Theta, nameof(Theta),
-                    DataValueType.Theta, double.NaN, x => _validatable.CheckTheta(x),
+                    DataValueType.WaveLoadsTheta, double.NaN, x => _validatable.CheckTheta(x),
                     LanguageProvider.GetError("WaveLoadsThetaError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(

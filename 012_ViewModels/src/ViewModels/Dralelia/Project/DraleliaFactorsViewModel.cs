@@ -120,7 +120,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
             {
                 // Getters re-run validation on every read, so a stored value that became invalid
                 // after another change is flagged again whenever the binding refreshes.
-                CheckFieldInError(nameof(ClassicalSf), _validatable.CheckClassicalSf(_scenarioManager.CurrentScenario.Factors.ClassicalSf), DataValueType.SafetyFactor);
+                CheckFieldInError(nameof(ClassicalSf), _validatable.CheckClassicalSf(_scenarioManager.CurrentScenario.Factors.ClassicalSf), DataValueType.ClassicalSf);
                 // Shown with two decimals; the stored double keeps its full precision.
                 return _scenarioManager.CurrentScenario.Factors.ClassicalSf.FromDouble("N2");
             }
@@ -128,7 +128,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
             {
                 // A value that fails to parse or validate falls back to NaN, which the check then
                 // flags; the notification below is sent whatever the outcome.
-                _scenarioManager.CurrentScenario.Factors.ClassicalSf = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.ClassicalSf, ClassicalSf, nameof(ClassicalSf), DataValueType.SafetyFactor, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.ClassicalSf = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.ClassicalSf, ClassicalSf, nameof(ClassicalSf), DataValueType.ClassicalSf, double.NaN,
                     x => _validatable.CheckClassicalSf(x));
 
                 // Every setter notifies the main screen, even when the entry was rejected, so the
@@ -161,14 +161,14 @@ namespace ViewModels.ViewModels.Dralelia.Project
             {
                 // Validation reads the raw meters from the scenario, matching the meters passed to
                 // CheckDeltaE in the setter.
-                CheckFieldInError(nameof(DeltaE), _scenarioValidatable.CheckDeltaE(_scenarioManager.CurrentScenario.DeltaF), DataValueType.Length);
+                CheckFieldInError(nameof(DeltaE), _scenarioValidatable.CheckDeltaE(_scenarioManager.CurrentScenario.DeltaF), DataValueType.DeltaE);
                 return _deltaE.FromMetersOrFeet(CurrentSystemUnit);
             }
             set
             {
                 // The fallback is a Length of NaN metres, so unparsable text ends up stored as NaN
                 // in DeltaF.
-                _deltaE = SetPropertyNew<Length>(value, _deltaE, DeltaE, nameof(DeltaE), DataValueType.Length, Length.FromMeters(double.NaN),
+                _deltaE = SetPropertyNew<Length>(value, _deltaE, DeltaE, nameof(DeltaE), DataValueType.DeltaE, Length.FromMeters(double.NaN),
                     x => _scenarioValidatable.CheckDeltaE(x.Meters));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -195,13 +195,13 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(PercentageOfF0), _scenarioValidatable.CheckPercentageOfF0(_scenarioManager.CurrentScenario.PercentageOfF0), DataValueType.LengthOrUnitless);
+                CheckFieldInError(nameof(PercentageOfF0), _scenarioValidatable.CheckPercentageOfF0(_scenarioManager.CurrentScenario.PercentageOfF0), DataValueType.PercentageOfF0);
                 return _percentageOfF0.FromDouble("N2");
             }
             set
             {
                 // Unlike the other fields, the fallback here is 20 instead of NaN.
-                _percentageOfF0 = SetPropertyNew<double>(value, _percentageOfF0, PercentageOfF0, nameof(PercentageOfF0), DataValueType.LengthOrUnitless, 20,
+                _percentageOfF0 = SetPropertyNew<double>(value, _percentageOfF0, PercentageOfF0, nameof(PercentageOfF0), DataValueType.PercentageOfF0, 20,
                     x => _scenarioValidatable.CheckPercentageOfF0(x));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -233,12 +233,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaPa), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPaDst), DataValueType.Unitless, LanguageProvider.GetError("GammaPaError"));
+                CheckFieldInError(nameof(GammaPa), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPaDst), DataValueType.GammaFactors, LanguageProvider.GetError("GammaPaError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaPaDst.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaPaDst = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPaDst, GammaPa, nameof(GammaPa), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaPaDst = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPaDst, GammaPa, nameof(GammaPa), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaPaError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -255,12 +255,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaPaStb), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPaStb), DataValueType.Unitless, LanguageProvider.GetError("GammaPaStbError"));
+                CheckFieldInError(nameof(GammaPaStb), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPaStb), DataValueType.GammaFactors, LanguageProvider.GetError("GammaPaStbError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaPaStb.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaPaStb = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPaStb, GammaPaStb, nameof(GammaPaStb), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaPaStb = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPaStb, GammaPaStb, nameof(GammaPaStb), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaPaStbError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -272,12 +272,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaPb), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPb), DataValueType.Unitless, LanguageProvider.GetError("GammaPbError"));
+                CheckFieldInError(nameof(GammaPb), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPb), DataValueType.GammaFactors, LanguageProvider.GetError("GammaPbError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaPb.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaPb = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPb, GammaPb, nameof(GammaPb), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaPb = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPb, GammaPb, nameof(GammaPb), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaPbError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -288,12 +288,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaPwDst), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPwDst), DataValueType.Unitless, LanguageProvider.GetError("GammaPwDstError"));
+                CheckFieldInError(nameof(GammaPwDst), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPwDst), DataValueType.GammaFactors, LanguageProvider.GetError("GammaPwDstError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaPwDst.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaPwDst = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPwDst, GammaPwDst, nameof(GammaPwDst), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaPwDst = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPwDst, GammaPwDst, nameof(GammaPwDst), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaPwDstError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -304,12 +304,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaPwStb), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPwStb), DataValueType.Unitless, LanguageProvider.GetError("GammaPwStbError"));
+                CheckFieldInError(nameof(GammaPwStb), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaPwStb), DataValueType.GammaFactors, LanguageProvider.GetError("GammaPwStbError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaPwStb.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaPwStb = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPwStb, GammaPwStb, nameof(GammaPwStb), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaPwStb = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaPwStb, GammaPwStb, nameof(GammaPwStb), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaPwStbError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -320,12 +320,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaW), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaWallWeight), DataValueType.Unitless, LanguageProvider.GetError("GammaWError"));
+                CheckFieldInError(nameof(GammaW), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaWallWeight), DataValueType.GammaFactors, LanguageProvider.GetError("GammaWError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaWallWeight.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaWallWeight = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaWallWeight, GammaW, nameof(GammaW), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaWallWeight = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaWallWeight, GammaW, nameof(GammaW), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaWError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -338,12 +338,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
             {
                 // Each load group has its own validatable bound to that group's object, so the
                 // favourable and unfavourable checks can differ even though both call CheckGamma.
-                CheckFieldInError(nameof(FavorableSoilGammaG), _soilFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilG), DataValueType.Unitless, LanguageProvider.GetError("SoilGammaGError"));
+                CheckFieldInError(nameof(FavorableSoilGammaG), _soilFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilG), DataValueType.GammaFactors, LanguageProvider.GetError("SoilGammaGError"));
                 return _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilG.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilG, FavorableSoilGammaG, nameof(FavorableSoilGammaG), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilG, FavorableSoilGammaG, nameof(FavorableSoilGammaG), DataValueType.GammaFactors, double.NaN,
                    x => _soilFavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("SoilGammaGError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -354,12 +354,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(UnfavorableSoilGammaG), _soilUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilG), DataValueType.Unitless, LanguageProvider.GetError("SoilGammaGError"));
+                CheckFieldInError(nameof(UnfavorableSoilGammaG), _soilUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilG), DataValueType.GammaFactors, LanguageProvider.GetError("SoilGammaGError"));
                 return _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilG.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilG, UnfavorableSoilGammaG, nameof(UnfavorableSoilGammaG), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilG, UnfavorableSoilGammaG, nameof(UnfavorableSoilGammaG), DataValueType.GammaFactors, double.NaN,
                    x => _soilUnfavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("SoilGammaGError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -370,12 +370,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(FavorableSoilGammaQ), _soilFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilQ), DataValueType.Unitless, LanguageProvider.GetError("SoilGammaQError"));
+                CheckFieldInError(nameof(FavorableSoilGammaQ), _soilFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilQ), DataValueType.GammaFactors, LanguageProvider.GetError("SoilGammaQError"));
                 return _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilQ.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilQ, FavorableSoilGammaQ, nameof(FavorableSoilGammaQ), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableSoilLoads.GammaLoadsSoilQ, FavorableSoilGammaQ, nameof(FavorableSoilGammaQ), DataValueType.GammaFactors, double.NaN,
                    x => _soilFavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("SoilGammaQError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -386,12 +386,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(UnfavorableSoilGammaQ), _soilUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ), DataValueType.Unitless, LanguageProvider.GetError("SoilGammaQError"));
+                CheckFieldInError(nameof(UnfavorableSoilGammaQ), _soilUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ), DataValueType.GammaFactors, LanguageProvider.GetError("SoilGammaQError"));
                 return _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ, UnfavorableSoilGammaQ, nameof(UnfavorableSoilGammaQ), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ, UnfavorableSoilGammaQ, nameof(UnfavorableSoilGammaQ), DataValueType.GammaFactors, double.NaN,
                    x => _soilUnfavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("SoilGammaQError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -406,12 +406,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(FavorableWallGammaG), _wallFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilG), DataValueType.Unitless, LanguageProvider.GetError("WallGammaGError"));
+                CheckFieldInError(nameof(FavorableWallGammaG), _wallFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilG), DataValueType.GammaFactors, LanguageProvider.GetError("WallGammaGError"));
                 return _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilG.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilG, FavorableWallGammaG, nameof(FavorableWallGammaG), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilG, FavorableWallGammaG, nameof(FavorableWallGammaG), DataValueType.GammaFactors, double.NaN,
                    x => _wallFavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("WallGammaGError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -422,12 +422,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(UnfavorableWallGammaG), _wallUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilG), DataValueType.Unitless, LanguageProvider.GetError("WallGammaGError"));
+                CheckFieldInError(nameof(UnfavorableWallGammaG), _wallUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilG), DataValueType.GammaFactors, LanguageProvider.GetError("WallGammaGError"));
                 return _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilG.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilG, UnfavorableWallGammaG, nameof(UnfavorableWallGammaG), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilG = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilG, UnfavorableWallGammaG, nameof(UnfavorableWallGammaG), DataValueType.GammaFactors, double.NaN,
                    x => _wallUnfavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("WallGammaGError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -438,12 +438,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(FavorableWallGammaQ), _wallFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilQ), DataValueType.Unitless, LanguageProvider.GetError("WallGammaQError"));
+                CheckFieldInError(nameof(FavorableWallGammaQ), _wallFavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilQ), DataValueType.GammaFactors, LanguageProvider.GetError("WallGammaQError"));
                 return _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilQ.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilQ, FavorableWallGammaQ, nameof(FavorableWallGammaQ), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.FavorableWallLoads.GammaLoadsSoilQ, FavorableWallGammaQ, nameof(FavorableWallGammaQ), DataValueType.GammaFactors, double.NaN,
                    x => _wallFavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("WallGammaQError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -454,12 +454,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(UnfavorableWallGammaQ), _wallUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilQ), DataValueType.Unitless, LanguageProvider.GetError("WallGammaQError"));
+                CheckFieldInError(nameof(UnfavorableWallGammaQ), _wallUnfavorableFactorsvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilQ), DataValueType.GammaFactors, LanguageProvider.GetError("WallGammaQError"));
                 return _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilQ.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilQ, UnfavorableWallGammaQ, nameof(UnfavorableWallGammaQ), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilQ = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.UnfavorableWallLoads.GammaLoadsSoilQ, UnfavorableWallGammaQ, nameof(UnfavorableWallGammaQ), DataValueType.GammaFactors, double.NaN,
                    x => _wallUnfavorableFactorsvalidatable.CheckGamma(x), LanguageProvider.GetError("WallGammaQError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -470,12 +470,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(DrainedGammaPhi), _drainedSoilParametersvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Drained.GammaPhi), DataValueType.Unitless, LanguageProvider.GetError("GammaPhiError"));
+                CheckFieldInError(nameof(DrainedGammaPhi), _drainedSoilParametersvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Drained.GammaPhi), DataValueType.GammaFactors, LanguageProvider.GetError("GammaPhiError"));
                 return _scenarioManager.CurrentScenario.Factors.Drained.GammaPhi.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.Drained.GammaPhi = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Drained.GammaPhi, DrainedGammaPhi, nameof(DrainedGammaPhi), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.Drained.GammaPhi = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Drained.GammaPhi, DrainedGammaPhi, nameof(DrainedGammaPhi), DataValueType.GammaFactors, double.NaN,
                    x => _drainedSoilParametersvalidatable.CheckGamma(x), LanguageProvider.GetError("GammaPhiError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -486,12 +486,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(DrainedGammaC), _drainedSoilParametersvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Drained.GammaC), DataValueType.Unitless, LanguageProvider.GetError("GammaCError"));
+                CheckFieldInError(nameof(DrainedGammaC), _drainedSoilParametersvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Drained.GammaC), DataValueType.GammaFactors, LanguageProvider.GetError("GammaCError"));
                 return _scenarioManager.CurrentScenario.Factors.Drained.GammaC.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.Drained.GammaC = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Drained.GammaC, DrainedGammaC, nameof(DrainedGammaC), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.Drained.GammaC = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Drained.GammaC, DrainedGammaC, nameof(DrainedGammaC), DataValueType.GammaFactors, double.NaN,
                    x => _drainedSoilParametersvalidatable.CheckGamma(x), LanguageProvider.GetError("GammaCError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -502,12 +502,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(UndrainedGammaPhi), _undrainedSoilParametersvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Undrained.GammaPhi), DataValueType.Unitless, LanguageProvider.GetError("GammaPhiError"));
+                CheckFieldInError(nameof(UndrainedGammaPhi), _undrainedSoilParametersvalidatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Undrained.GammaPhi), DataValueType.GammaFactors, LanguageProvider.GetError("GammaPhiError"));
                 return _scenarioManager.CurrentScenario.Factors.Undrained.GammaPhi.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.Undrained.GammaPhi = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Undrained.GammaPhi, UndrainedGammaPhi, nameof(UndrainedGammaPhi), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.Undrained.GammaPhi = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Undrained.GammaPhi, UndrainedGammaPhi, nameof(UndrainedGammaPhi), DataValueType.GammaFactors, double.NaN,
                    x => _undrainedSoilParametersvalidatable.CheckGamma(x), LanguageProvider.GetError("GammaPhiError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -520,12 +520,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
             {
                 // This field is checked with the general factors validatable, while the other
                 // three soil strength factors use their drained or undrained validatables.
-                CheckFieldInError(nameof(UndrainedGammaC), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Undrained.GammaC), DataValueType.Unitless, LanguageProvider.GetError("GammaCError"));
+                CheckFieldInError(nameof(UndrainedGammaC), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.Undrained.GammaC), DataValueType.GammaFactors, LanguageProvider.GetError("GammaCError"));
                 return _scenarioManager.CurrentScenario.Factors.Undrained.GammaC.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.Undrained.GammaC = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Undrained.GammaC, UndrainedGammaC, nameof(UndrainedGammaC), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.Undrained.GammaC = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.Undrained.GammaC, UndrainedGammaC, nameof(UndrainedGammaC), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaCError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -536,12 +536,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaAnc), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaAnc), DataValueType.Unitless, LanguageProvider.GetError("GammaAncError"));
+                CheckFieldInError(nameof(GammaAnc), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaAnc), DataValueType.GammaFactors, LanguageProvider.GetError("GammaAncError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaAnc.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaAnc = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaAnc, GammaAnc, nameof(GammaAnc), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaAnc = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaAnc, GammaAnc, nameof(GammaAnc), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaAncError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -552,12 +552,12 @@ namespace ViewModels.ViewModels.Dralelia.Project
         {
             get
             {
-                CheckFieldInError(nameof(GammaKrz), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaKrz), DataValueType.Unitless, LanguageProvider.GetError("GammaKrzError"));
+                CheckFieldInError(nameof(GammaKrz), _validatable.CheckGamma(_scenarioManager.CurrentScenario.Factors.GammaKrz), DataValueType.GammaFactors, LanguageProvider.GetError("GammaKrzError"));
                 return _scenarioManager.CurrentScenario.Factors.GammaKrz.FromDouble("N2");
             }
             set
             {
-                _scenarioManager.CurrentScenario.Factors.GammaKrz = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaKrz, GammaKrz, nameof(GammaKrz), DataValueType.Unitless, double.NaN,
+                _scenarioManager.CurrentScenario.Factors.GammaKrz = SetPropertyNew<double>(value, _scenarioManager.CurrentScenario.Factors.GammaKrz, GammaKrz, nameof(GammaKrz), DataValueType.GammaFactors, double.NaN,
                    x => _validatable.CheckGamma(x), LanguageProvider.GetError("GammaKrzError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());

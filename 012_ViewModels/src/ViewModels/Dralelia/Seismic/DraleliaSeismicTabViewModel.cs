@@ -120,12 +120,12 @@ namespace ViewModels.ViewModels.Dralelia.Seismic
          get
          {
             // The error check runs on each read. The value is shown with two decimals.
-            CheckFieldInError("Kh", _validatable.CheckKh(_scenarioManager.CurrentScenario.SeismicConditions.Kh), DataValueType.Kh, LanguageProvider.GetError("SeismicKhError"));
+            CheckFieldInError("Kh", _validatable.CheckKh(_scenarioManager.CurrentScenario.SeismicConditions.Kh), DataValueType.SeismicKh, LanguageProvider.GetError("SeismicKhError"));
             return _scenarioManager.CurrentScenario.SeismicConditions.Kh.FromDouble("N2");
          }
          set
          {
-            _scenarioManager.CurrentScenario.SeismicConditions.Kh = SetPropertyNew(value, _scenarioManager.CurrentScenario.SeismicConditions.Kh, () => Kh, "Kh", DataValueType.Kh, double.NaN, x => _validatable.CheckKh(x), LanguageProvider.GetError("SeismicKhError"));
+            _scenarioManager.CurrentScenario.SeismicConditions.Kh = SetPropertyNew(value, _scenarioManager.CurrentScenario.SeismicConditions.Kh, () => Kh, "Kh", DataValueType.SeismicKh, double.NaN, x => _validatable.CheckKh(x), LanguageProvider.GetError("SeismicKhError"));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }
@@ -136,12 +136,12 @@ namespace ViewModels.ViewModels.Dralelia.Seismic
       {
          get
          {
-            CheckFieldInError("Kv", _validatable.CheckKv(_scenarioManager.CurrentScenario.SeismicConditions.Kv), DataValueType.Kv, LanguageProvider.GetError("SeismicKvError"));
+            CheckFieldInError("Kv", _validatable.CheckKv(_scenarioManager.CurrentScenario.SeismicConditions.Kv), DataValueType.SeismicKv, LanguageProvider.GetError("SeismicKvError"));
             return _scenarioManager.CurrentScenario.SeismicConditions.Kv.FromDouble("N2");
          }
          set
          {
-            _scenarioManager.CurrentScenario.SeismicConditions.Kv = SetPropertyNew(value, _scenarioManager.CurrentScenario.SeismicConditions.Kv, () => Kv, "Kv", DataValueType.Kv, double.NaN, x => _validatable.CheckKv(x), LanguageProvider.GetError("SeismicKvError"));
+            _scenarioManager.CurrentScenario.SeismicConditions.Kv = SetPropertyNew(value, _scenarioManager.CurrentScenario.SeismicConditions.Kv, () => Kv, "Kv", DataValueType.SeismicKv, double.NaN, x => _validatable.CheckKv(x), LanguageProvider.GetError("SeismicKvError"));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }

@@ -65,7 +65,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
                 // The getter validates the stored value again each time the binding reads it, so
                 // the field's error state follows changes made elsewhere, such as undo or an edit
                 // in another tab.
-                CheckFieldInError("Z", _validatable.CheckZ(_scenarioManager.CurrentScenario.AnchorTieRod.ZAnchorWall), DataValueType.LengthPositive);
+                CheckFieldInError("Z", _validatable.CheckZ(_scenarioManager.CurrentScenario.AnchorTieRod.ZAnchorWall), DataValueType.Z);
                 // The value is shown in meters or feet according to the current unit system, with
                 // two decimals in both cases.
                 return _z.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
@@ -74,7 +74,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // SetPropertyNew gets a NaN length as the fallback value and checks input against
                 // the validator in meters, whichever unit the user typed in.
-                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.LengthPositive, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
+                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -88,12 +88,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // Alpha is stored in the model's Beta field and has no unit, so it is validated
                 // and formatted as a plain double without conversion.
-                CheckFieldInError("Alpha", _validatable.CheckAlpha(_scenarioManager.CurrentScenario.AnchorTieRod.Beta), DataValueType.Double, LanguageProvider.GetError("StrutAlphaError"));
+                CheckFieldInError("Alpha", _validatable.CheckAlpha(_scenarioManager.CurrentScenario.AnchorTieRod.Beta), DataValueType.StrutAlpha, LanguageProvider.GetError("StrutAlphaError"));
                 return _scenarioManager.CurrentScenario.AnchorTieRod.Beta.FromDouble();
             }
             set
             {
-                _scenarioManager.CurrentScenario.AnchorTieRod.Beta = SetPropertyNew(value, _scenarioManager.CurrentScenario.AnchorTieRod.Beta, Alpha, "Alpha", DataValueType.Double, double.NaN, x => _validatable.CheckAlpha(x), LanguageProvider.GetError("StrutAlphaError"));
+                _scenarioManager.CurrentScenario.AnchorTieRod.Beta = SetPropertyNew(value, _scenarioManager.CurrentScenario.AnchorTieRod.Beta, Alpha, "Alpha", DataValueType.StrutAlpha, double.NaN, x => _validatable.CheckAlpha(x), LanguageProvider.GetError("StrutAlphaError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -131,14 +131,14 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                CheckFieldInError("FtSer", _validatable.CheckFtSer(_scenarioManager.CurrentScenario.AnchorTieRod.ReactionSlsAxialPerUnitLength), DataValueType.ForcePositive, FtSerError);
+                CheckFieldInError("FtSer", _validatable.CheckFtSer(_scenarioManager.CurrentScenario.AnchorTieRod.ReactionSlsAxialPerUnitLength), DataValueType.Rsls, FtSerError);
                 return _ftSer.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 // FtSerError is evaluated here as the setter runs, so the message reflects the
                 // value of FEd at the moment of the edit.
-                _ftSer = SetPropertyNew(value, _ftSer, FtSer, "FtSer", DataValueType.ForcePositive, UnitsNet.Force.FromKilonewtons(double.NaN), x => _validatable.CheckFtSer(x.Kilonewtons), FtSerError);
+                _ftSer = SetPropertyNew(value, _ftSer, FtSer, "FtSer", DataValueType.Rsls, UnitsNet.Force.FromKilonewtons(double.NaN), x => _validatable.CheckFtSer(x.Kilonewtons), FtSerError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -159,12 +159,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                CheckFieldInError("Fed", _validatable.CheckFed(_scenarioManager.CurrentScenario.AnchorTieRod.ReactionUlsAxialPerUnitLength), DataValueType.ForcePositive, LanguageProvider.GetError("FedError"));
+                CheckFieldInError("Fed", _validatable.CheckFed(_scenarioManager.CurrentScenario.AnchorTieRod.ReactionUlsAxialPerUnitLength), DataValueType.Rsls, LanguageProvider.GetError("FedError"));
                 return _fed.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
-                _fed = SetPropertyNew(value, _fed, Fed, "Fed", DataValueType.ForcePositive, UnitsNet.Force.FromKilonewtons(double.NaN), x => _validatable.CheckFed(x.Kilonewtons), LanguageProvider.GetError("FedError"));
+                _fed = SetPropertyNew(value, _fed, Fed, "Fed", DataValueType.Rsls, UnitsNet.Force.FromKilonewtons(double.NaN), x => _validatable.CheckFed(x.Kilonewtons), LanguageProvider.GetError("FedError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

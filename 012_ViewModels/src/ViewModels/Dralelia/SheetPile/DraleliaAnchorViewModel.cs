@@ -62,14 +62,14 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                CheckFieldInError("Z", _validatable.CheckZ1(_scenarioManager.CurrentScenario.Anchor.ZHeadWall), DataValueType.LengthPositive);
+                CheckFieldInError("Z", _validatable.CheckZ1(_scenarioManager.CurrentScenario.Anchor.ZHeadWall), DataValueType.Z);
                 return _z.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 // CheckZ1 is given meters because the wrapped length is converted before
                 // validation, whatever unit the input was typed in.
-                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.LengthPositive, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZ1(x.Meters));
+                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZ1(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -81,12 +81,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                CheckFieldInError("Alpha", _validatable.CheckAlpha(_scenarioManager.CurrentScenario.Anchor.Beta), DataValueType.Double, LanguageProvider.GetError("StrutAlphaError"));
+                CheckFieldInError("Alpha", _validatable.CheckAlpha(_scenarioManager.CurrentScenario.Anchor.Beta), DataValueType.StrutAlpha, LanguageProvider.GetError("StrutAlphaError"));
                 return _scenarioManager.CurrentScenario.Anchor.Beta.FromDouble();
             }
             set
             {
-                _scenarioManager.CurrentScenario.Anchor.Beta = SetPropertyNew(value, _scenarioManager.CurrentScenario.Anchor.Beta, Alpha, "Alpha", DataValueType.Double, double.NaN, x => _validatable.CheckAlpha(x), LanguageProvider.GetError("StrutAlphaError"));
+                _scenarioManager.CurrentScenario.Anchor.Beta = SetPropertyNew(value, _scenarioManager.CurrentScenario.Anchor.Beta, Alpha, "Alpha", DataValueType.StrutAlpha, double.NaN, x => _validatable.CheckAlpha(x), LanguageProvider.GetError("StrutAlphaError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -109,12 +109,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // LFree is declared as a plain Length rather than LengthPositive, so its range is
                 // enforced only by CheckLFree and the error text that goes with it.
-                CheckFieldInError("LFree", _validatable.CheckLFree(_scenarioManager.CurrentScenario.Anchor.LFree), DataValueType.Length, LanguageProvider.GetError("LFreeError"));
+                CheckFieldInError("LFree", _validatable.CheckLFree(_scenarioManager.CurrentScenario.Anchor.LFree), DataValueType.AnchorLFree, LanguageProvider.GetError("LFreeError"));
                 return _lFree.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
-                _lFree = SetPropertyNew(value, _lFree, LFree, "LFree", DataValueType.Length, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckLFree(x.Meters), LanguageProvider.GetError("LFreeError"));
+                _lFree = SetPropertyNew(value, _lFree, LFree, "LFree", DataValueType.AnchorLFree, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckLFree(x.Meters), LanguageProvider.GetError("LFreeError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -137,12 +137,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // LEmbedded has its own value type, so its parsing rules may differ from those of
                 // the other length fields.
-                CheckFieldInError("LEmbedded", _validatable.CheckLEmbedded(_scenarioManager.CurrentScenario.Anchor.LEmbedded), DataValueType.LengthEmbedded, LanguageProvider.GetError("LEmbeddedError"));
+                CheckFieldInError("LEmbedded", _validatable.CheckLEmbedded(_scenarioManager.CurrentScenario.Anchor.LEmbedded), DataValueType.AnchorLEmbedded, LanguageProvider.GetError("LEmbeddedError"));
                 return _lEmbedded.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
-                _lEmbedded = SetPropertyNew(value, _lEmbedded, LEmbedded, "LEmbedded", DataValueType.LengthEmbedded, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckLEmbedded(x.Meters), LanguageProvider.GetError("LEmbeddedError"));
+                _lEmbedded = SetPropertyNew(value, _lEmbedded, LEmbedded, "LEmbedded", DataValueType.AnchorLEmbedded, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckLEmbedded(x.Meters), LanguageProvider.GetError("LEmbeddedError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

@@ -137,7 +137,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // Validation runs on every read so the error state follows the current model
                 // value, for instance after undo or a scenario change.
-                CheckFieldInError("ZTop", _geometryValidatable.CheckZtop(_wall.Geometry.ZTopSheetPile), DataValueType.Length);
+                CheckFieldInError("ZTop", _geometryValidatable.CheckZtop(_wall.Geometry.ZTopSheetPile), DataValueType.ZTop);
 
                 // The length is kept in meters in the model and converted to feet for display only
                 // in the imperial system.
@@ -147,7 +147,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // NaN is the value stored when the text cannot be parsed, and the validator
                 // receives the parsed length in meters.
-                _zTop = SetPropertyNew(value, _zTop, ZTop, nameof(ZTop), DataValueType.Length, Length.FromMeters(double.NaN),
+                _zTop = SetPropertyNew(value, _zTop, ZTop, nameof(ZTop), DataValueType.ZTop, Length.FromMeters(double.NaN),
                         x => _geometryValidatable.CheckZtop(x.Meters));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -165,14 +165,14 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             get
             {
                 // Lambda is validated against the percentage range and shown with two decimals.
-                CheckFieldInError("Lambda", _geometryValidatable.CheckLambda(_lambda), DataValueType.PercentageToDisplay, LanguageProvider.GetError("WallLambdaError"));
+                CheckFieldInError("Lambda", _geometryValidatable.CheckLambda(_lambda), DataValueType.WallLambda, LanguageProvider.GetError("WallLambdaError"));
 
                 return _lambda.FromDouble("N2");
             }
             set
             {
                 _lambda = SetPropertyNew(value, _lambda, Lambda, nameof(Lambda),
-                    DataValueType.PercentageToDisplay, double.NaN, x => _geometryValidatable.CheckLambda(x),
+                    DataValueType.WallLambda, double.NaN, x => _geometryValidatable.CheckLambda(x),
                     LanguageProvider.GetError("WallLambdaError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -207,13 +207,13 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                CheckFieldInError("BetaD", _betaFactorsValidatable.CheckBetaD(_betaD), DataValueType.NonDimensional, LanguageProvider.GetError("BetaDError"));
+                CheckFieldInError("BetaD", _betaFactorsValidatable.CheckBetaD(_betaD), DataValueType.BetaD, LanguageProvider.GetError("BetaDError"));
 
                 return _betaD.FromDouble("N2");
             }
             set
             {
-                _betaD = SetPropertyNew(value, _betaD, BetaD, nameof(BetaD), DataValueType.NonDimensional,
+                _betaD = SetPropertyNew(value, _betaD, BetaD, nameof(BetaD), DataValueType.BetaD,
                     double.NaN, x => _betaFactorsValidatable.CheckBetaD(x), LanguageProvider.GetError("BetaDError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -423,7 +423,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
         {
             get
             {
-                CheckFieldInError("HzmAzRatio", _geometryValidatable.CheckHzmAzRatio(_hzmAzRatio), DataValueType.Percentage,
+                CheckFieldInError("HzmAzRatio", _geometryValidatable.CheckHzmAzRatio(_hzmAzRatio), DataValueType.HzmAzRatio,
                                                  LanguageProvider.GetError("HzmAzRatioError"));
 
                 return _hzmAzRatio.FromDouble("N2");
@@ -431,7 +431,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             set
             {
                 _hzmAzRatio = SetPropertyNew(value, _hzmAzRatio, HzmAzRatio, nameof(HzmAzRatio),
-                    DataValueType.Percentage, double.NaN, x => _geometryValidatable.CheckHzmAzRatio(x),
+                    DataValueType.HzmAzRatio, double.NaN, x => _geometryValidatable.CheckHzmAzRatio(x),
                     LanguageProvider.GetError("HzmAzRatioError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());

@@ -45,14 +45,14 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
          {
             // The error state is refreshed on every read, so raising PropertyChanged for Alpha
             // also re-runs the angle check.
-            CheckFieldInError("Alpha", _validatable.CheckAlpha(_scenarioManager.CurrentScenario.Strut.Alpha), DataValueType.Angle, LanguageProvider.GetError("StrutAlphaError"));
+            CheckFieldInError("Alpha", _validatable.CheckAlpha(_scenarioManager.CurrentScenario.Strut.Alpha), DataValueType.StrutAlpha, LanguageProvider.GetError("StrutAlphaError"));
             return _scenarioManager.CurrentScenario.Strut.Alpha.FromDouble("N2");
          }
          set
          {
             // The value returned by SetPropertyNew is written back to the model. NaN is passed as
             // the fallback value for this field.
-            _scenarioManager.CurrentScenario.Strut.Alpha = SetPropertyNew(value, _scenarioManager.CurrentScenario.Strut.Alpha, () => Alpha, "Alpha", DataValueType.Angle, double.NaN, x => _validatable.CheckAlpha(x), LanguageProvider.GetError("StrutAlphaError"));
+            _scenarioManager.CurrentScenario.Strut.Alpha = SetPropertyNew(value, _scenarioManager.CurrentScenario.Strut.Alpha, () => Alpha, "Alpha", DataValueType.StrutAlpha, double.NaN, x => _validatable.CheckAlpha(x), LanguageProvider.GetError("StrutAlphaError"));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }
@@ -70,12 +70,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
       {
          get
          {
-            CheckFieldInError("Z", _validatable.CheckZ(_scenarioManager.CurrentScenario.Strut.Z), DataValueType.Depth, null);
+            CheckFieldInError("Z", _validatable.CheckZ(_scenarioManager.CurrentScenario.Strut.Z), DataValueType.Z, null);
             return _z.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
          }
          set
          {
-            _z = SetPropertyNew(value, _z, () => Z, "Z", DataValueType.Depth, Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
+            _z = SetPropertyNew(value, _z, () => Z, "Z", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }

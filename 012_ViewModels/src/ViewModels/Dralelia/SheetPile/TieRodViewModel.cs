@@ -55,12 +55,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
          {
             // The check runs on every read, so Update() also refreshes the error display. Depth
             // fields pass no custom message.
-            CheckFieldInError("Z1", _validatable.CheckZ1(_scenarioManager.CurrentScenario.TieRods.ZHeadWall), DataValueType.Depth, null);
+            CheckFieldInError("Z1", _validatable.CheckZ1(_scenarioManager.CurrentScenario.TieRods.ZHeadWall), DataValueType.Z, null);
             return _z1.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
          }
          set
          {
-            _z1 = SetPropertyNew(value, _z1, () => Z1, "Z1", DataValueType.Depth, Length.FromMeters(double.NaN), x => _validatable.CheckZ1(x.Meters));
+            _z1 = SetPropertyNew(value, _z1, () => Z1, "Z1", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ1(x.Meters));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }
@@ -74,12 +74,12 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
       {
          get
          {
-            CheckFieldInError("Z2", _validatable.CheckZ2(_scenarioManager.CurrentScenario.TieRods.ZAnchorWall), DataValueType.Depth, null);
+            CheckFieldInError("Z2", _validatable.CheckZ2(_scenarioManager.CurrentScenario.TieRods.ZAnchorWall), DataValueType.Z, null);
             return _z2.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
          }
          set
          {
-            _z2 = SetPropertyNew(value, _z2, () => Z2, "Z2", DataValueType.Depth, Length.FromMeters(double.NaN), x => _validatable.CheckZ2(x.Meters));
+            _z2 = SetPropertyNew(value, _z2, () => Z2, "Z2", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ2(x.Meters));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }

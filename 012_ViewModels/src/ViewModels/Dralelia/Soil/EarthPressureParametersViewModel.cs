@@ -74,13 +74,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 // The getter also records the error state, so each binding refresh re-runs
                 // validation; the same field maps to a passive or active data type depending on
                 // _isPassive.
-                CheckFieldInError("DeltaPhi", _validatable.CheckDeltaPhi(_earthPressureParameters.DeltaPhi), _isPassive ? DataValueType.PassiveDeltaPhi : DataValueType.ActiveDeltaPhi, Common.Language.LanguageProvider.GetError("SoilDeltaPhiError"));
+                CheckFieldInError("DeltaPhi", _validatable.CheckDeltaPhi(_earthPressureParameters.DeltaPhi), _isPassive ? DataValueType.DeltaPPhi : DataValueType.DeltaPhi, Common.Language.LanguageProvider.GetError("SoilDeltaPhiError"));
                 return _earthPressureParameters.DeltaPhi.FromDouble("F3");
             }
             set
             {
                 // Do the Set Property. If well done, send message for DataHasChanged to refresh scenario
-                _earthPressureParameters.DeltaPhi = SetPropertyNew(value, _earthPressureParameters.DeltaPhi, DeltaPhi, "DeltaPhi", _isPassive ? DataValueType.PassiveDeltaPhi : DataValueType.ActiveDeltaPhi, Double.NaN,
+                _earthPressureParameters.DeltaPhi = SetPropertyNew(value, _earthPressureParameters.DeltaPhi, DeltaPhi, "DeltaPhi", _isPassive ? DataValueType.DeltaPPhi : DataValueType.DeltaPhi, Double.NaN,
                     x => _validatable.CheckDeltaPhi(x), LanguageProvider.GetError("SoilDeltaPhiError"));
                 // Sent after the model is assigned, so listeners refreshing the scenario read the
                 // new value; it is sent even when SetPropertyNew rejects the input.

@@ -332,14 +332,14 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             get
             {
-                CheckFieldInError("Z0", _validatable.CheckZ0(_groundLevel.Z0), DataValueType.NGLZ0, _z0Error);
+                CheckFieldInError("Z0", _validatable.CheckZ0(_groundLevel.Z0), DataValueType.Z, _z0Error);
                 return (_z0).FromMetersOrFeet(CurrentSystemUnit,"N2","F2");
             }
             set
             {
                 // NaN metres is the fallback handed to SetPropertyNew; the validator receives the
                 // value in metres whatever unit is shown.
-                _z0 = SetPropertyNew(value, _z0, Z0, "Z0", DataValueType.NGLZ0, Length.FromMeters(Double.NaN),
+                _z0 = SetPropertyNew(value, _z0, Z0, "Z0", DataValueType.Z, Length.FromMeters(Double.NaN),
                     x => _validatable.CheckZ0(x.Meters), _z0Error);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -371,12 +371,12 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             get
             {
                 // Z1 reuses the NGLZ0 data type, so both fields share one error category.
-                CheckFieldInError("Z1", _validatable.CheckZ1(_groundLevel.Z1), DataValueType.NGLZ0, _z1Error);
+                CheckFieldInError("Z1", _validatable.CheckZ1(_groundLevel.Z1), DataValueType.Z, _z1Error);
                 return (_z1).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2") ;
             }
             set
             {
-                _z1 = SetPropertyNew(value, _z1, Z1, "Z1", DataValueType.NGLZ0, Length.FromMeters(Double.NaN),
+                _z1 = SetPropertyNew(value, _z1, Z1, "Z1", DataValueType.Z, Length.FromMeters(Double.NaN),
                     x => _validatable.CheckZ1(x.Meters), _z1Error);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -422,12 +422,12 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             get
             {
-                CheckFieldInError("A", _validatable.CheckA(_groundLevel.A), DataValueType.NGLA, _aError);
+                CheckFieldInError("A", _validatable.CheckA(_groundLevel.A), DataValueType.NglA, _aError);
                 return (_a).FromMetersOrFeet(CurrentSystemUnit,"N2", "F2");
             }
             set
             {
-                _a = SetPropertyNew(value, _a, A, "A", DataValueType.NGLA, Length.FromMeters(Double.NaN),
+                _a = SetPropertyNew(value, _a, A, "A", DataValueType.NglA, Length.FromMeters(Double.NaN),
                     x => _validatable.CheckA(x.Meters), _aError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -472,12 +472,12 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             get
             {
-                CheckFieldInError("B", _validatable.CheckB(_groundLevel.B), DataValueType.NGLB, BError);
+                CheckFieldInError("B", _validatable.CheckB(_groundLevel.B), DataValueType.NglB, BError);
                 return (_b).FromMetersOrFeet(CurrentSystemUnit,"N2", "F2");
             }
             set
             {
-                _b = SetPropertyNew(value, _b, B, "B", DataValueType.NGLB, Length.FromMeters(Double.NaN),
+                _b = SetPropertyNew(value, _b, B, "B", DataValueType.NglB, Length.FromMeters(Double.NaN),
                     x => _validatable.CheckB(x.Meters), BError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -509,13 +509,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             get
             {
-                CheckFieldInError("Beta", _validatable.CheckBeta(_groundLevel.Beta), DataValueType.NGLBeta, _betaError);
+                CheckFieldInError("Beta", _validatable.CheckBeta(_groundLevel.Beta), DataValueType.NglBeta, _betaError);
                 return _groundLevel.Beta.FromDouble("N2");
 
             }
             set
             {
-                _groundLevel.Beta = SetPropertyNew(value, _groundLevel.Beta, Beta, "Beta", DataValueType.NGLBeta, Double.NaN,
+                _groundLevel.Beta = SetPropertyNew(value, _groundLevel.Beta, Beta, "Beta", DataValueType.NglBeta, Double.NaN,
                     x => _validatable.CheckBeta(x), _betaError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -546,12 +546,12 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         {
             get
             {
-                CheckFieldInError("DeltaA", _validatable.CheckDeltaA(_groundLevel.DeltaA), DataValueType.NGLDeltaA, LanguageProvider.GetError("NGLDeltaAError"));
+                CheckFieldInError("DeltaA", _validatable.CheckDeltaA(_groundLevel.DeltaA), DataValueType.NglDeltaA, LanguageProvider.GetError("NGLDeltaAError"));
                 return (_detlaA).FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
             set
             {
-                _detlaA = SetPropertyNew(value, _detlaA, DeltaA, "DeltaA", DataValueType.NGLDeltaA, Length.FromMeters(Double.NaN),
+                _detlaA = SetPropertyNew(value, _detlaA, DeltaA, "DeltaA", DataValueType.NglDeltaA, Length.FromMeters(Double.NaN),
                     x => _validatable.CheckDeltaA(x.Meters), Common.Language.LanguageProvider.GetError("NGLDeltaAError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }

@@ -207,7 +207,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 CheckFieldInError(
                     nameof(ZTop),
                     _validatable.CheckZTop(Model.ZTop),
-                    DataValueType._19);
+                    DataValueType.Z);
                 return _zTop.FromMetersOrFeet(CurrentSystemUnit);
             }
             set
@@ -220,7 +220,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: _zTop,
                     lastReceivedValue: ZTop,
                     propertyName: nameof(ZTop),
-                    valueType: DataValueType._19,
+                    valueType: DataValueType.Z,
                     defaultValueSent: Length.FromMeters(double.NaN),
                     checkMethod: x => _validatable.CheckZTop(x.Meters));
                 // Sent after every set call, including rejected or unchanged input, so listeners
@@ -238,7 +238,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 CheckFieldInError(
                     nameof(Gamma),
                     _validatable.CheckGamma(Model.Gamma),
-                    DataValueType._83,
+                    DataValueType.SoilGamma,
                     LanguageProvider.GetError("SoilGammaError"));
                 return Model.Gamma.FromKiloNewtonM3OrLbfFt3(CurrentSystemUnit);
             }
@@ -249,7 +249,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: Model.Gamma,
                     lastReceivedValue: Gamma,
                     propertyName: nameof(Gamma),
-                    valueType: DataValueType._83,
+                    valueType: DataValueType.SoilGamma,
                     defaultValueSent: double.NaN,
                     checkMethod: x => _validatable.CheckGamma(x),
                     errorMessage: LanguageProvider.GetError("SoilGammaError"));
@@ -264,7 +264,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 CheckFieldInError(
                     nameof(GammaD),
                     _validatable.CheckGammaD(Model.GammaDry),
-                    DataValueType._84,
+                    DataValueType.SoilGammaD,
                     LanguageProvider.GetError("SoilGammaDError"));
                 return Model.GammaDry.FromKiloNewtonM3OrLbfFt3(CurrentSystemUnit);
             }
@@ -275,7 +275,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: Model.GammaDry,
                     lastReceivedValue: GammaD,
                     propertyName: nameof(GammaD),
-                    valueType: DataValueType._84,
+                    valueType: DataValueType.SoilGammaD,
                     defaultValueSent: double.NaN,
                     checkMethod: x => _validatable.CheckGammaD(x),
                     errorMessage: LanguageProvider.GetError("SoilGammaDError"));
@@ -290,7 +290,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 CheckFieldInError(
                     nameof(GammaPrime),
                     _validatable.CheckGammaPrime(Model.GammaPrime),
-                    DataValueType._85,
+                    DataValueType.SoilGammaPrime,
                     LanguageProvider.GetError("SoilGammaPrimeError"));
                 return Model.GammaPrime.FromKiloNewtonM3OrLbfFt3(CurrentSystemUnit);
             }
@@ -301,7 +301,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: Model.GammaPrime,
                     lastReceivedValue: GammaPrime,
                     propertyName: nameof(GammaPrime),
-                    valueType: DataValueType._85,
+                    valueType: DataValueType.SoilGammaPrime,
                     defaultValueSent: double.NaN,
                     checkMethod: x => _validatable.CheckGammaPrime(x),
                     errorMessage: LanguageProvider.GetError("SoilGammaPrimeError"));
@@ -353,7 +353,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             {
                 CheckFieldInError(nameof(PhiK),
                     _validatable.CheckPhiK(_phiK),
-                    DataValueType._86,
+                    DataValueType.SoilPhi,
                     LanguageProvider.GetError("SoilPhiError"));
                 return _phiK.FromDouble(format: "N2");
             }
@@ -364,7 +364,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: _phiK,
                     lastReceivedValue: PhiK,
                     propertyName: nameof(PhiK),
-                    valueType: DataValueType._86,
+                    valueType: DataValueType.SoilPhi,
                     defaultValueSent: double.NaN,
                     checkMethod: x => _validatable.CheckPhiK(x),
                     errorMessage: LanguageProvider.GetError("SoilPhiError"));
@@ -379,7 +379,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 CheckFieldInError(
                     nameof(CK),
                     _validatable.CheckC(Model.CK),
-                    DataValueType._87,
+                    DataValueType.SoilC,
                     LanguageProvider.GetError("SoilCError"));
                 return Model.CK.FromKiloNewtonPerm2OrLbfrFt2(CurrentSystemUnit);
             }
@@ -390,7 +390,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: Model.CK,
                     lastReceivedValue: CK,
                     propertyName: nameof(CK),
-                    valueType: DataValueType._87,
+                    valueType: DataValueType.SoilC,
                     defaultValueSent: double.NaN,
                     checkMethod: x => _validatable.CheckC(x),
                     errorMessage: LanguageProvider.GetError("SoilCError"));
@@ -436,7 +436,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 CheckFieldInError(
                     nameof(HRefTop),
                     _validatable.CheckHRefTop(Model.HRefTop),
-                    DataValueType._88,
+                    DataValueType.SoilHRefTop,
                     _hrefTopError);
                 return _hRefTop.FromMetersOrFeet(CurrentSystemUnit);
             }
@@ -447,7 +447,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: _hRefTop,
                     lastReceivedValue: HRefTop,
                     propertyName: nameof(HRefTop),
-                    valueType: DataValueType._88,
+                    valueType: DataValueType.SoilHRefTop,
                     defaultValueSent: Length.FromMeters(double.NaN),
                     checkMethod: x => _validatable.CheckHRefTop(x.Meters),
                     errorMessage: _hrefTopError);
@@ -476,7 +476,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 CheckFieldInError(
                     nameof(HRefBottom),
                     _validatable.CheckHBottom(Model.HRefBottom),
-                    DataValueType._89,
+                    DataValueType.SoilHRefBottom,
                     _hrefBottomError);
                 return _hRefBottom.FromMetersOrFeet(CurrentSystemUnit);
             }
@@ -487,7 +487,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     field: _hRefBottom,
                     lastReceivedValue: HRefBottom,
                     propertyName: nameof(HRefBottom),
-                    valueType: DataValueType._89,
+                    valueType: DataValueType.SoilHRefBottom,
                     defaultValueSent: Length.FromMeters(double.NaN),
                     checkMethod: x => _validatable.CheckHBottom(x.Meters),
                     errorMessage: _hrefBottomError);

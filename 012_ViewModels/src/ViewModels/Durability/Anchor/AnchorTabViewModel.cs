@@ -531,7 +531,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 // to the unit system.
                 CheckFieldInError(nameof(ZTopAnchorWall), _zTopAnchorWall,
                     x => x.ToMetersOrFeet(CurrentSystemUnit, 2, int.MaxValue),
-                    x => x.IsNaN(), DataValueType.Level);
+                    x => x.IsNaN(), DataValueType.Z);
                 return _zTopAnchorWall.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
 
@@ -542,7 +542,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                         value,
                         _zTopAnchorWall, ZTopAnchorWall,
                         nameof(ZTopAnchorWall),
-                        DataValueType.Level,
+                        DataValueType.Z,
                         Length.FromMeters(double.NaN),
                         x => x.ToMetersOrFeet(CurrentSystemUnit, 2, int.MaxValue),
                         x => x.IsNaN());
@@ -577,7 +577,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
             {
                 CheckFieldInError(nameof(ZTopMainWall), _zTopMainWall,
                     x => x.ToMetersOrFeet(CurrentSystemUnit, 2, int.MaxValue),
-                    x => x.IsNaN(), DataValueType.Level);
+                    x => x.IsNaN(), DataValueType.Z);
                 return _zTopMainWall.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
 
@@ -587,7 +587,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                         value,
                         _zTopMainWall, ZTopMainWall,
                         nameof(ZTopMainWall),
-                        DataValueType.Level,
+                        DataValueType.Z,
                         Length.FromMeters(double.NaN),
                         x => x.ToMetersOrFeet(CurrentSystemUnit, 2, int.MaxValue),
                         x => x.IsNaN());
@@ -766,10 +766,10 @@ namespace ViewModels.ViewModels.Durability.Anchor
                     var eurocodeCase = SelectedAnchor?.HeadWaling?.AnchorParameters?.EurocodeCase;
                     if (eurocodeCase != null)
                     {
-                        return eurocodeCase.Case == EnumEurocodeAnchoringCase.EC_CASE_E_1_d ||
-                            eurocodeCase.Case == EnumEurocodeAnchoringCase.EC_CASE_E_4_d ||
-                            eurocodeCase.Case == EnumEurocodeAnchoringCase.EC_CASE_E_4_u ||
-                            eurocodeCase.Case == EnumEurocodeAnchoringCase.EC_CASE_TA_T;
+                        return eurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E ||
+                            eurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_D_A_E ||
+                            eurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_E_A_E ||
+                            eurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_F_A_E;
                     }
                 }
 
@@ -812,11 +812,11 @@ namespace ViewModels.ViewModels.Durability.Anchor
                     && !SelectedAnchor.HasBolt)
                     )
                     && SelectedAnchor?.AnchorageResults?.AnchorResult?.EurocodeAnchorFixationResult != null
-                    && !(SelectedAnchor?.AnchorageResults?.AnchorResult?.EurocodeAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Failed))
+                    && !(SelectedAnchor?.AnchorageResults?.AnchorResult?.EurocodeAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Nan))
                 ||
                 (SelectedAnchor?.AnchorFixationType == EccentricDetailsDisplayType.Bolt
                     && SelectedAnchor?.AnchorageResults?.BoltResult?.EurocodeAnchorFixationResult != null
-                    && !(SelectedAnchor?.AnchorageResults?.BoltResult?.EurocodeAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Failed)))
+                    && !(SelectedAnchor?.AnchorageResults?.BoltResult?.EurocodeAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Nan)))
                 {
                     return true;
                 }
@@ -838,11 +838,11 @@ namespace ViewModels.ViewModels.Durability.Anchor
                     && !SelectedAnchor.HasBolt)
                     )
                     && SelectedAnchor?.AnchorageResults?.AnchorResult?.AsdAnchorFixationResult != null
-                    && !(SelectedAnchor?.AnchorageResults?.AnchorResult?.AsdAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Failed))
+                    && !(SelectedAnchor?.AnchorageResults?.AnchorResult?.AsdAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Nan))
                 ||
                 (SelectedAnchor?.AnchorFixationType == EccentricDetailsDisplayType.Bolt
                     && SelectedAnchor?.AnchorageResults?.BoltResult?.AsdAnchorFixationResult != null
-                    && !(SelectedAnchor?.AnchorageResults?.BoltResult?.AsdAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Failed)))
+                    && !(SelectedAnchor?.AnchorageResults?.BoltResult?.AsdAnchorFixationResult?.ResultsComputationType == ResultsComputationType.Nan)))
                 {
                     return true;
                 }
@@ -1216,7 +1216,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
         /// </summary>
         void AssignResults()
         {
-            GlobalResult = ResultsComputationType.Correct;
+            GlobalResult = ResultsComputationType.Admissible;
 
             if (_anchorageResults != null && _anchorageResults.Count > 0)
             {
@@ -1238,15 +1238,15 @@ namespace ViewModels.ViewModels.Durability.Anchor
                             // Once a level has failed, no more anchors are checked for this
                             // result. The outer loop still goes on to the remaining results, so a
                             // later result can still set Corrected over Failed.
-                            if (item.AnchorageResults.ResultsComputationType == ResultsComputationType.Failed)
+                            if (item.AnchorageResults.ResultsComputationType == ResultsComputationType.Nan)
                             {
-                                GlobalResult = ResultsComputationType.Failed;
+                                GlobalResult = ResultsComputationType.Nan;
                                 break;
                             }
-                            else if (item.AnchorageResults.ResultsComputationType == ResultsComputationType.Corrected &&
-                                            GlobalResult != ResultsComputationType.Failed)
+                            else if (item.AnchorageResults.ResultsComputationType == ResultsComputationType.NotAdmissible &&
+                                            GlobalResult != ResultsComputationType.Nan)
                             {
-                                GlobalResult = ResultsComputationType.Corrected;
+                                GlobalResult = ResultsComputationType.NotAdmissible;
                             }
 
                             break;
@@ -1258,7 +1258,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
             // The foot note is raised only when results that were correct before have become
             // incorrect after a sheet pile section change on either wall. For this reason the flag
             // is read before it is overwritten below.
-            if (GlobalResult != ResultsComputationType.Correct
+            if (GlobalResult != ResultsComputationType.Admissible
                     && _scenarioManager.CurrentScenario.AreAnchorResultsOk == true
                         && (_scenarioManager.CurrentScenario.HeadWall.MainPicker.HasSSPChanged
                             || _scenarioManager.CurrentScenario.AnchorWall.MainPicker.HasSSPChanged))
@@ -1266,7 +1266,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                 Messenger.Send(new FootNoteMessage("ChangedSheetPileAnchorIncorrect", FootNoteType.SafetyFactorMinorProfiles));
             }
 
-            _scenarioManager.CurrentScenario.AreAnchorResultsOk = GlobalResult == ResultsComputationType.Correct;
+            _scenarioManager.CurrentScenario.AreAnchorResultsOk = GlobalResult == ResultsComputationType.Admissible;
 
             // Load results are used only in the eccentric method.
             if (_loadResults != null && _loadResults.Count > 0 && _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric)
@@ -1284,12 +1284,12 @@ namespace ViewModels.ViewModels.Durability.Anchor
 
                             // An invalid load lowers a Correct outcome to Corrected and never
                             // overrides Failed.
-                            if (HeadWallItems.Loads.ItemList[i].AnchorLoadResult.Valid || GlobalResult == ResultsComputationType.Failed)
+                            if (HeadWallItems.Loads.ItemList[i].AnchorLoadResult.Valid || GlobalResult == ResultsComputationType.Nan)
                             {
                                 break;
                             }
 
-                            GlobalResult = ResultsComputationType.Corrected;
+                            GlobalResult = ResultsComputationType.NotAdmissible;
                             break;
                         }
                     }
@@ -1309,11 +1309,11 @@ namespace ViewModels.ViewModels.Durability.Anchor
         {
             get
             {
-                if (GlobalResult == ResultsComputationType.Failed)
+                if (GlobalResult == ResultsComputationType.Nan)
                 {
                     return LanguageProvider.Get("IncorrectData");
                 }
-                else if (GlobalResult == ResultsComputationType.Corrected)
+                else if (GlobalResult == ResultsComputationType.NotAdmissible)
                 {
                     return LanguageProvider.Get("AnchorIncorrectSelected");
                 }

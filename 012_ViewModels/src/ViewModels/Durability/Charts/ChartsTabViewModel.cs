@@ -158,7 +158,7 @@ namespace ViewModels.ViewModels.Durability.Charts
 
             switch (DisplayType)
             {
-                case ChartDisplayPropertyType.Wpl:
+                case ChartDisplayPropertyType.Wx:
 
                     var title = string.Empty;
                     if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Imperial)
@@ -350,7 +350,7 @@ namespace ViewModels.ViewModels.Durability.Charts
                         return "McRd";
                     case ChartDisplayPropertyType.MvRd:
                         return "MvRd";
-                    case ChartDisplayPropertyType.Wpl:
+                    case ChartDisplayPropertyType.Wx:
                         return "Wpl";
                 }
 
@@ -423,7 +423,7 @@ namespace ViewModels.ViewModels.Durability.Charts
         }
         public bool IsMVRdSelected => DisplayType == ChartDisplayPropertyType.MvRd;
 
-        public bool IsWxSelected => DisplayType == ChartDisplayPropertyType.Wpl;
+        public bool IsWxSelected => DisplayType == ChartDisplayPropertyType.Wx;
 
         /// <summary>
         /// At least one of Wel and Wpl always stays shown. Turning off the last one switches the
@@ -533,7 +533,7 @@ namespace ViewModels.ViewModels.Durability.Charts
         {
             get
             {
-                CheckFieldInError(nameof(Corrosion), _corrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.Corrosion, null);
+                CheckFieldInError(nameof(Corrosion), _corrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotalLoss, null);
                 return _corrosion.FromMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit, "N2", "N0");
             }
             set
@@ -541,7 +541,7 @@ namespace ViewModels.ViewModels.Durability.Charts
                 // Invalid or empty input is stored as NaN first so the field error is recorded.
                 // The value is then replaced by zero, so the MvRd curve is always computed with a
                 // usable corrosion.
-                _corrosion = SetProperty(value, _corrosion, Corrosion, nameof(Corrosion), DataValueType.Corrosion,
+                _corrosion = SetProperty(value, _corrosion, Corrosion, nameof(Corrosion), DataValueType.CorrosionTotalLoss,
                             UnitsNet.Length.FromMillimeters(double.NaN),
                             x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
                 if (double.IsNaN(_corrosion.Millimeters))
@@ -771,14 +771,14 @@ namespace ViewModels.ViewModels.Durability.Charts
             {
                 if (double.IsNaN(Gamma0) || double.IsNaN(BetaB) || CalculationMethod == CalculationMethod.ASD)
                 {
-                    DisplayType = ChartDisplayPropertyType.Wpl;
+                    DisplayType = ChartDisplayPropertyType.Wx;
                 }
             }
             else if (DisplayType == ChartDisplayPropertyType.BMC)
             {
                 if (double.IsNaN(Fs) || CalculationMethod == CalculationMethod.EC3)
                 {
-                    DisplayType = ChartDisplayPropertyType.Wpl;
+                    DisplayType = ChartDisplayPropertyType.Wx;
                 }
             }
 

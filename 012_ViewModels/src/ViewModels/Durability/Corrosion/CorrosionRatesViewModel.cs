@@ -238,7 +238,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion
         }
 
         public bool IsCorrosionInManualmode { get { return CorrosionEntryType == CorrosionEntryType.Manual; } }
-        public bool IsManualCorrosionEntryTotalLossMode { get { return CorrosionEntryType == CorrosionEntryType.Manual && ManualCorrosionEntryType == ManualCorrosionEntryType.RemainingThickness; } }
+        public bool IsManualCorrosionEntryTotalLossMode { get { return CorrosionEntryType == CorrosionEntryType.Manual && ManualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss; } }
         public bool IsManualCorrosionEntryRatesLossMode { get { return CorrosionEntryType == CorrosionEntryType.Manual && ManualCorrosionEntryType == ManualCorrosionEntryType.CorrosionRate; } }
         /// <summary>
         /// True only when the grade has at least one impediment ratio.

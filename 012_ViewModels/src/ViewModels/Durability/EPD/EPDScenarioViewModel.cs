@@ -137,7 +137,7 @@ namespace ViewModels.ViewModels.Durability.EPD
 
         public bool IsValid => Scenario.Errors.Count == 0;
         public string CalculationTypeStr => LanguageProvider.Get(CalculationType.ToString());
-        public bool IsCalculationTypePerProject => CalculationType == EPDCalculationType.PerProject;
+        public bool IsCalculationTypePerProject => CalculationType == EPDCalculationType.Project;
 
         public EPDCalculationType CalculationType
         {

@@ -51,7 +51,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                     _distance,
                     x => x.ToMKilometersOrMiles(CurrentSystemUnit),
                     x => x.IsNaN(),
-                    Common.Enums.DataValueType.PositiveAndZero,
+                    Common.Enums.DataValueType.DistanceTransport,
                     LanguageProvider.GetError("DistanceTransportError"));
                 return _distance.FromKiloMetersOrMiles(CurrentSystemUnit, "N0", "N0");
             }
@@ -61,7 +61,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 // Input that can't be parsed is stored as NaN, which the check then reports with
                 // the transport-distance error.
                 _distance = SetProperty(value, _distance, Distance, nameof(Distance),
-                           Common.Enums.DataValueType.PositiveAndZero,
+                           Common.Enums.DataValueType.DistanceTransport,
                            UnitsNet.Length.FromKilometers(double.NaN),
                            x => x.ToMKilometersOrMiles(CurrentSystemUnit),
                            x => x.IsNaN(), LanguageProvider.GetError("DistanceTransportError"));

@@ -200,7 +200,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 // Eco Sheet Pile Plus is offered only for Psx or Az sections whose name does not
                 // contain "GU". A missing section gives false.
-                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.Psx ||
+                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.ZPile ||
                     _wall?.MainPicker?.SheetSection?.Type == SheetPileType.ZPile)
                     return !(_wall?.MainPicker?.SheetSection?.Name ?? string.Empty).Contains("GU");
 
@@ -354,14 +354,14 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                CheckFieldInError(nameof(InitialLength), CheckInitialLength(_initialLength) == false, DataValueType.ApparentInitialLength, InitialLengthErrorMessage);
+                CheckFieldInError(nameof(InitialLength), CheckInitialLength(_initialLength) == false, DataValueType.InitialLength, InitialLengthErrorMessage);
                 return _initialLength.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 _initialLength = SetProperty(value, _initialLength,
                     this.InitialLength, nameof(this.InitialLength),
-                    DataValueType.ApparentInitialLength,
+                    DataValueType.InitialLength,
                     Length.FromMeters(Double.NaN), (x) => x.ToMetersOrFeet(CurrentSystemUnit),
                     x => CheckInitialLength(x),
                     InitialLengthErrorMessage);
@@ -414,14 +414,14 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                CheckFieldInError(nameof(MinLength), CheckMinLength(_minLength) == false, DataValueType.ApparentMinLength, MinLengthErrorMessage);
+                CheckFieldInError(nameof(MinLength), CheckMinLength(_minLength) == false, DataValueType.MinLength, MinLengthErrorMessage);
                 return _minLength.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 _minLength = SetProperty(value, _minLength,
                     this.MinLength, nameof(this.MinLength),
-                    DataValueType.ApparentMinLength,
+                    DataValueType.MinLength,
                     Length.FromMeters(Double.NaN), (x) => x.ToMetersOrFeet(CurrentSystemUnit),
                     x => CheckMinLength(x),
                     MinLengthErrorMessage);
@@ -460,14 +460,14 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                CheckFieldInError(nameof(RecyclingRate), CheckRecyclingRate(WallParameters.RecyclingRate) == false, DataValueType.RecyclingRateSSP, LanguageProvider.GetError("RecyclingRateError"));
+                CheckFieldInError(nameof(RecyclingRate), CheckRecyclingRate(WallParameters.RecyclingRate) == false, DataValueType.RecyclingRate, LanguageProvider.GetError("RecyclingRateError"));
                 return WallParameters.RecyclingRate.FromDouble("N2", "");
             }
             set
             {
                 WallParameters.RecyclingRate = SetProperty(value, WallParameters.RecyclingRate,
                     this.RecyclingRate, nameof(this.RecyclingRate),
-                    DataValueType.RecyclingRateSSP,
+                    DataValueType.RecyclingRate,
                     Double.NaN, (x) => x.ToDouble(),
                     x => CheckRecyclingRate(x), LanguageProvider.GetError("RecyclingRateError"));
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
@@ -482,14 +482,14 @@ namespace ViewModels.ViewModels.Durability.EPD
         {
             get
             {
-                CheckFieldInError(nameof(Reuse), !WallParameters.IsRecyclingAndReuse || !double.IsNaN(WallParameters.Reuse), DataValueType.ReuseSSP, LanguageProvider.GetError("ReuseError"));
+                CheckFieldInError(nameof(Reuse), !WallParameters.IsRecyclingAndReuse || !double.IsNaN(WallParameters.Reuse), DataValueType.Reuse, LanguageProvider.GetError("ReuseError"));
                 return WallParameters.Reuse.FromDouble("N2", "");
             }
             set
             {
                 WallParameters.Reuse = SetProperty(value, WallParameters.Reuse,
                     this.Reuse, nameof(this.Reuse),
-                    DataValueType.ReuseSSP,
+                    DataValueType.Reuse,
                     double.NaN, (x) => x.ToDouble(),
                     x => double.IsNaN(x) && !WallParameters.IsRecyclingAndReuse, LanguageProvider.GetError("ReuseError"));
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
@@ -516,7 +516,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 // Recycle and RecyclingRate both read and write WallParameters.RecyclingRate. They
                 // differ only in their validation and in their DataValueType key.
-                CheckFieldInError(nameof(Recycle), CheckRecycle(WallParameters.RecyclingRate) == false, DataValueType.RecycleSSP, 
+                CheckFieldInError(nameof(Recycle), CheckRecycle(WallParameters.RecyclingRate) == false, DataValueType.Recycle, 
                     string.Format(LanguageProvider.GetError("RecycleError"), (100 - WallParameters.Reuse).ToString()));
                 return WallParameters.RecyclingRate.FromDouble("N2", "");
             }
@@ -524,7 +524,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 WallParameters.RecyclingRate = SetProperty(value, WallParameters.RecyclingRate,
                     this.Recycle, nameof(this.Recycle),
-                    DataValueType.RecycleSSP,
+                    DataValueType.Recycle,
                     Double.NaN, (x) => x.ToDouble(),
                     x => CheckRecycle(x), string.Format(LanguageProvider.GetError("RecycleError"), (100 - WallParameters.Reuse).ToString()));
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
@@ -536,8 +536,8 @@ namespace ViewModels.ViewModels.Durability.EPD
             get
             {
                 return string.Format(LanguageProvider.GetError("TimesSSpUsedError"),
-                    _provider.GetValidationData(DataValueType.TimesSSPUsed).MinValue(UnitSystem.Metric),
-                    _provider.GetValidationData(DataValueType.TimesSSPUsed).MaxValue(UnitSystem.Metric));
+                    _provider.GetValidationData(DataValueType.TimesSSpUsed).MinValue(UnitSystem.Metric),
+                    _provider.GetValidationData(DataValueType.TimesSSpUsed).MaxValue(UnitSystem.Metric));
             }
         }
         bool CheckTimesSSPUsed(int x)
@@ -558,7 +558,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 // When the result reports a cutting error, the message describes that error
                 // instead of the min–max range.
-                CheckFieldInError(nameof(TimesSSpUsed), !CheckTimesSSPUsed(WallParameters.TimesSSpUsed), DataValueType.TimesSSPUsed, GetCuttingErrorMessage(TimesSSpUsedErrorMessage));
+                CheckFieldInError(nameof(TimesSSpUsed), !CheckTimesSSPUsed(WallParameters.TimesSSpUsed), DataValueType.TimesSSpUsed, GetCuttingErrorMessage(TimesSSpUsedErrorMessage));
 
                 return WallParameters.TimesSSpUsed.FromInt("");
             }
@@ -566,7 +566,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 WallParameters.TimesSSpUsed = SetProperty(value, WallParameters.TimesSSpUsed,
                     this.TimesSSpUsed, nameof(this.TimesSSpUsed),
-                    DataValueType.TimesSSPUsed,
+                    DataValueType.TimesSSpUsed,
                     int.MaxValue, (x) => x.ToInt(),
                     x => CheckTimesSSPUsed(x), GetCuttingErrorMessage(TimesSSpUsedErrorMessage));
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());

@@ -44,9 +44,9 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// </summary>
         private List<DisplayDrawingCutType> _displayDrawingCutTypesEC35 = new()
         {
-            DisplayDrawingCutType.Nomenclature,
-            DisplayDrawingCutType.Shear,
-            DisplayDrawingCutType.Velocity,
+            DisplayDrawingCutType.MEd,
+            DisplayDrawingCutType.VEd,
+            DisplayDrawingCutType.NEd,
         };
 
         /// <summary>
@@ -54,8 +54,8 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// </summary>
         private List<DisplayDrawingCutType> _displayDrawingCutTypesASD = new()
         {
-            DisplayDrawingCutType.Required,
-            DisplayDrawingCutType.Permissible,
+            DisplayDrawingCutType.M,
+            DisplayDrawingCutType.N,
         };
 
         #endregion
@@ -661,15 +661,15 @@ namespace ViewModels.ViewModels.Durability.Shared
                     // internal force is plotted.
                     switch (_selectedDrawingCutType)
                     {
-                        case DisplayDrawingCutType.Nomenclature:
-                        case DisplayDrawingCutType.Required:
+                        case DisplayDrawingCutType.MEd:
+                        case DisplayDrawingCutType.M:
                             xSpecific = load.MEd * 1000d;
                             break;
-                        case DisplayDrawingCutType.Velocity:
-                        case DisplayDrawingCutType.Permissible:
+                        case DisplayDrawingCutType.NEd:
+                        case DisplayDrawingCutType.N:
                             xSpecific = load.NEd * 1000d;
                             break;
-                        case DisplayDrawingCutType.Shear:
+                        case DisplayDrawingCutType.VEd:
                             xSpecific = load.VEd * 1000d;
                             break;
                         // No cut type selected means no load curve, and loads already added are

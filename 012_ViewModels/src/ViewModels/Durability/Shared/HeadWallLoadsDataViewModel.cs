@@ -87,14 +87,14 @@ namespace ViewModels.ViewModels.Durability.Shared
                 // field.
                 CheckFieldInError("Corrosion", _corrosion,
                     x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(),
-                    DataValueType.CorrosionHeadWall, default);
+                    DataValueType.CorrosionTotalLoss, default);
                 return _corrosion.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 // Entered in millimetres or mils depending on the current unit system; NaN is the
                 // fallback when the text cannot be parsed, which then trips the IsNaN check.
-                _corrosion = SetProperty(value, _corrosion, Corrosion, "Corrosion", DataValueType.CorrosionHeadWall,
+                _corrosion = SetProperty(value, _corrosion, Corrosion, "Corrosion", DataValueType.CorrosionTotalLoss,
                     Length.FromMillimeters(double.NaN),
                      x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN()
                     );

@@ -117,14 +117,14 @@ namespace ViewModels.ViewModels.Durability.Shared
                 // Z is in error when unparsable or above the top of the sheet pile, so a load
                 // cannot be placed above the wall.
                 CheckFieldInError("Z", _z, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > _zTop,
-                    DataValueType.ZLoads, LanguageProvider.GetError("ZLoadsError"));
+                    DataValueType.Z, LanguageProvider.GetError("ZLoadsError"));
                 return _z.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 // Order matters: the model is written first, then the binding is refreshed, then
                 // the durability view is told to recompute.
-                _z = SetProperty(value, _z, Z, "Z", DataValueType.ZLoads, Length.FromMeters(double.NaN),
+                _z = SetProperty(value, _z, Z, "Z", DataValueType.Z, Length.FromMeters(double.NaN),
                      x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > _zTop,
                      LanguageProvider.GetError("ZLoadsError"));
                 RaisePropertyChanged("Z");
@@ -164,12 +164,12 @@ namespace ViewModels.ViewModels.Durability.Shared
             get
             {
                 // Millimetres shown with no decimals, inches with two.
-                CheckFieldInError("E", _e, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 0, 2), x => x.IsNaN(), DataValueType.E, LanguageProvider.GetError("DeflectionEError"));
+                CheckFieldInError("E", _e, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 0, 2), x => x.IsNaN(), DataValueType.DeflectionE, LanguageProvider.GetError("DeflectionEError"));
                 return _e.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "N2");
             }
             set
             {
-                _e = SetProperty(value, _e, E, "E", DataValueType.E, Length.FromMillimeters(double.NaN),
+                _e = SetProperty(value, _e, E, "E", DataValueType.DeflectionE, Length.FromMillimeters(double.NaN),
                      x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 0, 2), x => x.IsNaN(),
                      LanguageProvider.GetError("DeflectionEError"));
                 RaisePropertyChanged("E");

@@ -68,7 +68,7 @@ namespace ViewModels.ViewModels.Durability.Shared
                 // plain assignment.
                 if (value != null && !IsAnchorMode
                     && (_wall.MainPicker?.SheetSection == null || _wall.MainPicker?.SheetSection.Type == SheetPileType.UPile)
-                    && value.Type == SheetPileType.Flat 
+                    && value.Type == SheetPileType.ZPile 
                     && _wall == _scenarioManager.CurrentScenario.HeadWall)
                 {
                     bool sendNotif = false;
@@ -79,7 +79,7 @@ namespace ViewModels.ViewModels.Durability.Shared
                         // Anchors whose Eurocode case rejects U piles are given the swivel present
                         // or swivel absent case to match their swivel flag, and the user is told
                         // once.
-                        if (!par.EurocodeCase.AcceptUPile) { sendNotif = true; if (par.EurocodeCase.IsSwivelPresent) par.EurocodeCase.Case = EnumEurocodeAnchoringCase.SwivelPresent; else par.EurocodeCase.Case = EnumEurocodeAnchoringCase.SwivelAbsent; }
+                        if (!par.EurocodeCase.AcceptUPile) { sendNotif = true; if (par.EurocodeCase.IsSwivelPresent) par.EurocodeCase.Case = EnumEurocodeAnchoringCase.Case74_Swivel; else par.EurocodeCase.Case = EnumEurocodeAnchoringCase.Case74; }
                     });
                     // The notice is sent only if at least one anchoring case was changed.
                     if (sendNotif) Messenger.Send(new global::ViewModels.Messages.Shared.FootNoteMessage("AnchorModeChangeEurocodeCase", FootNoteType.Info));

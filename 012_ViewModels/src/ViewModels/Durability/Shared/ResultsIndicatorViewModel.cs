@@ -20,7 +20,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// Starts as IncorrectData, so nothing numeric is shown until a result arrives.
         /// </summary>
         public ResultsComputationType ResultsComputationType { get; set; }
-            = ResultsComputationType.IncorrectData;
+            = ResultsComputationType.Nan;
 
         private double _value;
 
@@ -75,7 +75,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         {
             get
             {
-                if (ResultsComputationType == ResultsComputationType.IncorrectData)
+                if (ResultsComputationType == ResultsComputationType.Nan)
                 {
                     return LanguageProvider.Get("IncorrectData");
                 }
@@ -84,7 +84,7 @@ namespace ViewModels.ViewModels.Durability.Shared
                 var text = (_calculationMethod == CalculationMethod.EC3 ? "Uf" : "Sf") + " = " + _value.ToString("F2") + Environment.NewLine;
                 // Every status other than SheetPileIncorrect and IncorrectData reports the
                 // selected sheet pile as correct.
-                if (ResultsComputationType == ResultsComputationType.SheetPileIncorrect)
+                if (ResultsComputationType == ResultsComputationType.NotAdmissible)
                 {
                     text += LanguageProvider.Get("SheetPileIncorrectSelected");
                 }

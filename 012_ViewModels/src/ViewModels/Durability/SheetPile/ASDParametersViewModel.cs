@@ -48,16 +48,16 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         {
             get
             {
-                CheckFieldInError("Fs", FS, x => x.ToDouble(), x => double.IsNaN(x), DataValueType.Factor, LanguageProvider.GetError("SfError"));
+                CheckFieldInError("Fs", FS, x => x.ToDouble(), x => double.IsNaN(x), DataValueType.Sf, LanguageProvider.GetError("SfError"));
                 return FS.FromDouble("N2");
             }
 
             set
             {
-                FS = SetProperty(value, FS, Fs, "Fs", DataValueType.Factor, double.NaN, x => x.ToDouble(), x => double.IsNaN(x), LanguageProvider.GetError("SfError"));
+                FS = SetProperty(value, FS, Fs, "Fs", DataValueType.Sf, double.NaN, x => x.ToDouble(), x => double.IsNaN(x), LanguageProvider.GetError("SfError"));
                 // The lower bound for FsMax comes from Fs, so FsMax is checked again whenever Fs
                 // changes.
-                CheckFieldInError("FsMax", FSMax, x => x < _fsMaxMin || double.IsNaN(x), _fsMaxMin.ToString("F2") + " ≤ Sf max ≤ " + _provider.GetValidationData(DataValueType.FactorMax).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit).ToString("F2"));
+                CheckFieldInError("FsMax", FSMax, x => x < _fsMaxMin || double.IsNaN(x), _fsMaxMin.ToString("F2") + " ≤ Sf max ≤ " + _provider.GetValidationData(DataValueType.SfMax).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit).ToString("F2"));
                 RaisePropertyChanged("Fs");
                 RaisePropertyChanged("FsMax");
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
@@ -93,12 +93,12 @@ namespace ViewModels.ViewModels.Durability.SheetPile
             {
                 // The message shows the current range, for example "1.65 ≤ Sf max ≤ " followed by
                 // the provider maximum.
-                CheckFieldInError("FsMax", FSMax, x => x.ToDouble(), x => CheckFsMax(x), DataValueType.FactorMax, _fsMaxMin.ToString("F2") + " ≤ Sf max ≤ " + _provider.GetValidationData(DataValueType.FactorMax).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit).ToString("F2"));
+                CheckFieldInError("FsMax", FSMax, x => x.ToDouble(), x => CheckFsMax(x), DataValueType.SfMax, _fsMaxMin.ToString("F2") + " ≤ Sf max ≤ " + _provider.GetValidationData(DataValueType.SfMax).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit).ToString("F2"));
                 return FSMax.FromDouble("N2");
             }
             set
             {
-                FSMax = SetProperty(value, FSMax, FsMax, "FsMax", DataValueType.FactorMax, double.NaN, x => x.ToDouble(), x => CheckFsMax(x), _fsMaxMin.ToString("F2") + " ≤ Sf max ≤ " + _provider.GetValidationData(DataValueType.FactorMax).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit).ToString("F2"));
+                FSMax = SetProperty(value, FSMax, FsMax, "FsMax", DataValueType.SfMax, double.NaN, x => x.ToDouble(), x => CheckFsMax(x), _fsMaxMin.ToString("F2") + " ≤ Sf max ≤ " + _provider.GetValidationData(DataValueType.SfMax).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit).ToString("F2"));
                 RaisePropertyChanged("FsMax");
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }

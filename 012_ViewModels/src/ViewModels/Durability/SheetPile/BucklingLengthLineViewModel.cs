@@ -131,13 +131,13 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			{
 				CheckFieldInError(nameof(ZTop), _zTop,
 					x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN(),
-					DataValueType.GenericPositiveLengthValue);
+					DataValueType.ZTop);
 				return _zTop.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
 			}
 			set
 			{
 				_zTop = SetProperty(value, _zTop, ZTop,
-					nameof(ZTop), DataValueType.GenericPositiveLengthValue, Length.FromMeters(double.NaN),
+					nameof(ZTop), DataValueType.ZTop, Length.FromMeters(double.NaN),
 					x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN());
 				RaisePropertyChanged(nameof(ZTop));
 				// The ZBottom error depends on ZTop, so both must be raised when either one
@@ -162,13 +162,13 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			{
 				CheckFieldInError(nameof(ZBottom), _zBottom,
 					x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || _zTop <= x,
-					DataValueType.GenericPositiveLengthValue);
+					DataValueType.ZTop);
 				return _zBottom.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
 			}
 			set
 			{
 				_zBottom = SetProperty(value, _zBottom, ZBottom, nameof(ZBottom),
-					DataValueType.GenericPositiveLengthValue, Length.FromMeters(double.NaN),
+					DataValueType.ZTop, Length.FromMeters(double.NaN),
 					x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || _zTop <= x);
 				RaisePropertyChanged(nameof(ZTop));
 				RaisePropertyChanged(nameof(ZBottom));

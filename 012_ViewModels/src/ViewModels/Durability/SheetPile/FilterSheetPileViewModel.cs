@@ -180,13 +180,13 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			{
 				CheckFieldInError(nameof(FilterLy), _filterLy,
 					x => x.ToCentimeters4OrInches4ByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
-					x => x.IsNaN(), DataValueType.FilterLyWallMin, LanguageProvider.GetError("IMinError"));
+					x => x.IsNaN(), DataValueType.IMin, LanguageProvider.GetError("IMinError"));
 				return _filterLy.FromCentimeters4OrInches4ByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N0", "N1");
 			}
 			set
 			{
 				// An invalid entry becomes NaN and is flagged with the minimum-inertia error.
-				_filterLy = SetProperty(value, _filterLy, FilterLy, nameof(FilterLy), DataValueType.FilterLyWallMin,
+				_filterLy = SetProperty(value, _filterLy, FilterLy, nameof(FilterLy), DataValueType.IMin,
 					AreaMomentOfInertia.FromCentimetersToTheFourth(double.NaN),
 					x => x.ToCentimeters4OrInches4ByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(),
 					LanguageProvider.Get("IMinError"));
@@ -216,12 +216,12 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			{
 				CheckFieldInError(nameof(FilterTw), _filterTw,
 					x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3), x => x.IsNaN(),
-					DataValueType.FilterTwWallMin, LanguageProvider.GetError("TwMinError"));
+					DataValueType.TwMin, LanguageProvider.GetError("TwMinError"));
 				return _filterTw.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "N3");
 			}
 			set
 			{
-				_filterTw = SetProperty(value, _filterTw, FilterTw, nameof(FilterTw), DataValueType.FilterTwWallMin,
+				_filterTw = SetProperty(value, _filterTw, FilterTw, nameof(FilterTw), DataValueType.TwMin,
 					Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3),
 					x => x.IsNaN(), LanguageProvider.Get("TwMinError"));
 
@@ -249,13 +249,13 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			{
 				CheckFieldInError(nameof(FilterTf), _filterTf,
 					x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3), x => x.IsNaN(),
-					DataValueType.FilterTfWallMin, LanguageProvider.GetError("TfMinError"));
+					DataValueType.TfMin, LanguageProvider.GetError("TfMinError"));
 				return _filterTf.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "N3");
 			}
 			set
 			{
 				_filterTf = SetProperty(value, _filterTf, FilterTf,
-					nameof(FilterTf), DataValueType.FilterTfWallMin, Length.FromMillimeters(double.NaN),
+					nameof(FilterTf), DataValueType.TfMin, Length.FromMillimeters(double.NaN),
 					x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3), x => x.IsNaN(),
 					LanguageProvider.Get("TfMinError"));
 

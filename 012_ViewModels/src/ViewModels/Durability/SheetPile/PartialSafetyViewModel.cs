@@ -156,7 +156,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.Gamma0,
                     x => x.ToDouble(),
                     double.IsNaN,
-                    DataValueType.Ym0,
+                    DataValueType.GammaM0,
                     LanguageProvider.GetError("GammaM0Error"));
 
                 // Shown with two decimals, e.g. 1.1 displays as "1.10".
@@ -173,7 +173,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.Gamma0,
                     YM0,
                     nameof(YM0),
-                    DataValueType.Ym0,
+                    DataValueType.GammaM0,
                     double.NaN,
                     x => x.ToDouble(),
                     double.IsNaN,
@@ -208,7 +208,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.Gamma1,
                     x => x.ToDouble(),
                     double.IsNaN,
-                    DataValueType.Ym1,
+                    DataValueType.GammaM1,
                     LanguageProvider.GetError("GammaM1Error"));
 
                 return
@@ -222,7 +222,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.Gamma1,
                     YM1,
                     nameof(YM1),
-                    DataValueType.Ym1,
+                    DataValueType.GammaM1,
                     double.NaN,
                     x => x.ToDouble(),
                     double.IsNaN,
@@ -254,7 +254,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.Gamma2,
                     x => x.ToDouble(),
                     double.IsNaN,
-                    DataValueType.Ym2,
+                    DataValueType.GammaM2,
                     null);
 
                 return
@@ -268,7 +268,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.Gamma2,
                     YM2,
                     nameof(YM2),
-                    DataValueType.Ym2,
+                    DataValueType.GammaM2,
                     double.NaN,
                     x => x.ToDouble(),
                     double.IsNaN,
@@ -301,7 +301,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.GammaMtser,
                     x => x.ToDouble(),
                     double.IsNaN,
-                    DataValueType.YmSer,
+                    DataValueType.GammaMtSer,
                     null);
 
                 return
@@ -315,7 +315,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor.GammaMtser,
                     YMTSer,
                     nameof(YMTSer),
-                    DataValueType.YmSer,
+                    DataValueType.GammaMtSer,
                     double.NaN,
                     x => x.ToDouble(),
                     double.IsNaN,

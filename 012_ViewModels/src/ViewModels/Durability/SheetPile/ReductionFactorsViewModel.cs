@@ -86,7 +86,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
             {
                 // Printed only for plastic sections under the EC3 method; no
                 // section means not printed.
-                return IsVisible && _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.Plastic;
+                return IsVisible && _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.UPile;
             }
         }
 
@@ -112,7 +112,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
             {
                 // Steel sections always report 1.00, whatever BetaB holds; without a section the
                 // stored value is used.
-                return _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.Steel ? "1.00" : BetaB;
+                return _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.ZPile ? "1.00" : BetaB;
             }
         }
 
@@ -166,7 +166,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
             get
             {
                 // Steel sections always report 1.00 for BetaD as well.
-                return _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.Steel ? "1.00" : BetaD;
+                return _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.ZPile ? "1.00" : BetaD;
             }
         }
 
@@ -274,7 +274,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         /// <summary>
         /// With no section chosen, the type is reported as steel.
         /// </summary>
-        public SheetPileType SheetPileType => _wall.MainPicker.SheetSection != null ? _wall.MainPicker.SheetSection.Type : SheetPileType.Steel;
+        public SheetPileType SheetPileType => _wall.MainPicker.SheetSection != null ? _wall.MainPicker.SheetSection.Type : SheetPileType.ZPile;
 
         /// <summary> Gets or sets the standard selected index. </summary>
         public int _betaStandardSelectedIndex { get; set; }

@@ -74,13 +74,13 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 		{
 			get
 			{
-				CheckFieldInError(nameof(Duration), _scenarioManager.CurrentScenario.ServiceLife, x => x.ToInt(), x => CheckDuration(x), DataValueType.Integer, LanguageProvider.GetError("ServiceLifeError"));
+				CheckFieldInError(nameof(Duration), _scenarioManager.CurrentScenario.ServiceLife, x => x.ToInt(), x => CheckDuration(x), DataValueType.ServiceLife, LanguageProvider.GetError("ServiceLifeError"));
 				return _scenarioManager.CurrentScenario.ServiceLife.FromInt();
 			}
 			set
 			{
 				_scenarioManager.CurrentScenario.ServiceLife = SetProperty(value, _scenarioManager.CurrentScenario.ServiceLife, Duration, nameof(Duration),
-					DataValueType.Integer, int.MaxValue, x => x.ToInt(), x => CheckDuration(x), string.Format(LanguageProvider.GetError("ServiceLifeError"), _maxServiceLife));
+					DataValueType.ServiceLife, int.MaxValue, x => x.ToInt(), x => CheckDuration(x), string.Format(LanguageProvider.GetError("ServiceLifeError"), _maxServiceLife));
 				RaisePropertyChanged(nameof(Duration));
 				_selectedDurationIndex = -1;
 

@@ -121,7 +121,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                 }
                 // The level is checked against the other side's level, so the front field can go
                 // into or out of error when only the back level changes.
-                CheckFieldInError("ZWFront", ZWFront_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => CheckZW(x, ZWBack_internal), DataValueType.WaterLevel, errorMessage);
+                CheckFieldInError("ZWFront", ZWFront_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => CheckZW(x, ZWBack_internal), DataValueType.ZW, errorMessage);
                 return ZWFront_internal.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
             }
 
@@ -136,7 +136,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                 }
                 // The check is the same as in the getter. An empty or unparsable entry falls back
                 // to NaN.
-                ZWFront_internal = SetProperty(value, ZWFront_internal, ZWFront, "ZWFront", DataValueType.WaterLevel, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
+                ZWFront_internal = SetProperty(value, ZWFront_internal, ZWFront, "ZWFront", DataValueType.ZW, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                                x => CheckZW(x, ZWBack_internal), errorMessage);
 
                 RaisePropertyChanged("ZWFront");
@@ -172,7 +172,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     string.Format(LanguageProvider.GetError("WaterPressureError"), _provider.GetValidationData(DataValueType.WaterPressure).MinValue(UndoRedoViewModel.CurrentSystemUnit),
                                   _provider.GetValidationData(DataValueType.WaterPressure).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
                 }
-                CheckFieldInError("ZWBack", ZWBack_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => CheckZW(x, ZWFront_internal), DataValueType.WaterLevel, errorMessage);
+                CheckFieldInError("ZWBack", ZWBack_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => CheckZW(x, ZWFront_internal), DataValueType.ZW, errorMessage);
                 return ZWBack_internal.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
             }
             set
@@ -185,7 +185,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                                   _provider.GetValidationData(DataValueType.WaterPressure).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
                 }
                 // The NaN fallback is built from millimetres here, but NaN is NaN in any unit.
-                ZWBack_internal = SetProperty(value, ZWBack_internal, ZWBack, "ZWBack", DataValueType.WaterLevel, Length.FromMillimeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
+                ZWBack_internal = SetProperty(value, ZWBack_internal, ZWBack, "ZWBack", DataValueType.ZW, Length.FromMillimeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                               x => CheckZW(x, ZWFront_internal), errorMessage);
 
                 RaisePropertyChanged("ZWBack");
@@ -287,7 +287,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         {
             get
             {
-                CheckFieldInError("ZTopSheetPile", ZTopSheetPile_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.ZTopSheetPile);
+                CheckFieldInError("ZTopSheetPile", ZTopSheetPile_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.ZTop);
                 // The water level errors depend on the top level, so they are checked again every
                 // time the top is read.
                 CheckFieldZW();
@@ -296,7 +296,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
             set
             {
-                ZTopSheetPile_internal = SetProperty(value, ZTopSheetPile_internal, ZTopSheetPile, "ZTopSheetPile", DataValueType.ZTopSheetPile, Length.FromMeters(double.NaN),
+                ZTopSheetPile_internal = SetProperty(value, ZTopSheetPile_internal, ZTopSheetPile, "ZTopSheetPile", DataValueType.ZTop, Length.FromMeters(double.NaN),
                                                      x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN());
 
                 RaisePropertyChanged("ZTopSheetPile");

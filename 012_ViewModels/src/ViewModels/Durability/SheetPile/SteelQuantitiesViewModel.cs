@@ -48,13 +48,13 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 		{
 			get
 			{
-				CheckFieldInError(nameof(WLength), _wLength, x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), DataValueType.WLength, LanguageProvider.GetError("WallLengthError"));
+				CheckFieldInError(nameof(WLength), _wLength, x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), DataValueType.WallLength, LanguageProvider.GetError("WallLengthError"));
 				return _wLength.FromMetersOrFeet(CurrentSystemUnit, "N1", "N1");
 			}
 			set
 			{
 				_wLength = SetProperty(value, _wLength, WLength, nameof(WLength),
-					DataValueType.WLength, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("WallLengthError"));
+					DataValueType.WallLength, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("WallLengthError"));
 				RaisePropertyChanged(nameof(WLength));
 
 				if (IsCommon)

@@ -301,9 +301,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             // when a swivel is present, C otherwise.
             if((_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35 && Anchorage.HeadWallParameters.EurocodeCase.IsSwivelPresent)
                || (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.Eccentric && Anchorage.HeadWallParameters.EccentricCase.IsSwivelPresent))
-                Anchorage.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.D;
+                Anchorage.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.Double_Case_D_A_E;
             else
-                Anchorage.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.C;
+                Anchorage.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.Double_Case_C_A_E;
 
             // Reapplies the N values saved before the copy, so editing an anchor keeps its N.
             if (!CreationMode)
@@ -444,7 +444,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 // the top of the head wall sheet pile. It is displayed in meters or feet, rounded
                 // to 2 decimals.
                 CheckFieldInError(nameof(ZAnchorWall), _zAnchorWall, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2),
-                    x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile), DataValueType.Length, null);
+                    x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile), DataValueType.Z, null);
                     
                 return _zAnchorWall.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
             }
@@ -454,7 +454,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 // Unparseable input is stored as NaN, so the error check above still applies to
                 // it.
                 _zAnchorWall = SetProperty(value, _zAnchorWall,
-                    ZAnchorWall, nameof(ZAnchorWall), DataValueType.Length, Length.FromMeters(double.NaN),
+                    ZAnchorWall, nameof(ZAnchorWall), DataValueType.Z, Length.FromMeters(double.NaN),
                         x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2),
                         x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile), null);
                     

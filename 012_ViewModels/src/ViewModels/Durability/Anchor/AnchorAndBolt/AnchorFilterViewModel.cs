@@ -70,13 +70,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             {
                 // Text is parsed as millimeters or inches by the current unit system; unparsable
                 // input gives a NaN length, which is flagged with the DFilterError message.
-                _filterDiameter = SetProperty(value, _filterDiameter, FilterDiameter, nameof(FilterDiameter), DataValueType.FilterDiameter, Length.FromMillimeters(double.NaN), (string x) => x.ToMillimetersOrInches(CurrentSystemUnit, 2, 3), (Length x) => x.IsNaN(), LanguageProvider.GetError("DFilterError"));
+                _filterDiameter = SetProperty(value, _filterDiameter, FilterDiameter, nameof(FilterDiameter), DataValueType.DiameterFilter, Length.FromMillimeters(double.NaN), (string x) => x.ToMillimetersOrInches(CurrentSystemUnit, 2, 3), (Length x) => x.IsNaN(), LanguageProvider.GetError("DFilterError"));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
 
             }
             get
             {
-                CheckFieldInError(nameof(FilterDiameter), _filterDiameter, (string x) => x.ToMillimetersOrInches(CurrentSystemUnit, 2, 3), (Length x) => x.IsNaN(), DataValueType.FilterDiameter, LanguageProvider.GetError("DFilterError"));
+                CheckFieldInError(nameof(FilterDiameter), _filterDiameter, (string x) => x.ToMillimetersOrInches(CurrentSystemUnit, 2, 3), (Length x) => x.IsNaN(), DataValueType.DiameterFilter, LanguageProvider.GetError("DFilterError"));
                 // Shown with two decimals in metric and three in imperial, e.g. 0.0635 m reads
                 // "63.50" mm or "2.500" in.
                 return _filterDiameter.FromMillimetersOrInches(CurrentSystemUnit, "N2", "N3");

@@ -221,7 +221,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                     _deltaD,
                     x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3),
                     x => x.IsNaN(),
-                    DataValueType.CorrosionTotal,
+                    DataValueType.CorrosionTotalLoss,
                     LanguageProvider.GetError("CorrosionTotalError"));
 
                 return _deltaD.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "N3"); 
@@ -230,7 +230,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             {
                 // An unparsable entry is stored as NaN meters, which ShowReducedValues treats as
                 // no corrosion.
-                _deltaD = this.SetProperty(value, _deltaD, DeltaD, nameof(DeltaD), DataValueType.CorrosionTotal,
+                _deltaD = this.SetProperty(value, _deltaD, DeltaD, nameof(DeltaD), DataValueType.CorrosionTotalLoss,
                     UnitsNet.Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3), x => x.IsNaN(),
                     LanguageProvider.GetError("CorrosionTotalError"));
 

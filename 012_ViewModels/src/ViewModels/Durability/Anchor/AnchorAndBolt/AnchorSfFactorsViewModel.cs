@@ -55,7 +55,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 // Validation runs inside the getter, so the error state is refreshed whenever the
                 // binding reads the value; a NaN value is treated as an error.
                 CheckFieldInError(nameof(SfAsdoShaft), _sfAsdoShaft, x => x.ToDouble(), x => double.IsNaN(x),
-                    DataValueType.AnchorSfAsdoShaft, LanguageProvider.GetError("SfError"));
+                    DataValueType.SfAsdoShaft, LanguageProvider.GetError("SfError"));
                 // Shown with two decimals, so 1.2345 is displayed as "1.23" while the full value
                 // stays stored.
                 return _sfAsdoShaft.FromDouble("N2");
@@ -64,7 +64,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             {
                 // Text that does not parse is stored as NaN, and the getter then flags that as an
                 // error.
-                _sfAsdoShaft = SetProperty(value, _sfAsdoShaft, SfAsdoShaft, nameof(SfAsdoShaft), DataValueType.Double,
+                _sfAsdoShaft = SetProperty(value, _sfAsdoShaft, SfAsdoShaft, nameof(SfAsdoShaft), DataValueType.SfAsdoShaft,
                     double.NaN, x => x.ToDouble(), x => double.IsNaN(x), LanguageProvider.GetError("SfError"));
                 // Notifies the durability view model after every set, even when the text did not
                 // parse.
@@ -89,12 +89,12 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             get
             {
                 CheckFieldInError(nameof(SfAsdoThread), _sfAsdoThread, x => x.ToDouble(), x => double.IsNaN(x),
-                    DataValueType.AnchorSfAsdoThread, LanguageProvider.GetError("SfError"));
+                    DataValueType.SfAsdoThread, LanguageProvider.GetError("SfError"));
                 return _sfAsdoThread.FromDouble("N2");
             }
             set
             {
-                _sfAsdoThread = SetProperty(value, _sfAsdoThread, SfAsdoThread, nameof(SfAsdoThread), DataValueType.Double,
+                _sfAsdoThread = SetProperty(value, _sfAsdoThread, SfAsdoThread, nameof(SfAsdoThread), DataValueType.SfAsdoThread,
                     double.NaN, x => x.ToDouble(), x => double.IsNaN(x), LanguageProvider.GetError("SfError"));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
@@ -117,12 +117,12 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             get
             {
                 CheckFieldInError(nameof(SfTorrevanNetArea), _sfTorrevanNetArea, x => x.ToDouble(), x => double.IsNaN(x),
-                    DataValueType.AnchorSfTorrevanNetArea, LanguageProvider.GetError("SfError"));
+                    DataValueType.SfTorrevanNetArea, LanguageProvider.GetError("SfError"));
                 return _sfTorrevanNetArea.FromDouble("N2");
             }
             set
             {
-                _sfTorrevanNetArea = SetProperty(value, _sfTorrevanNetArea, SfTorrevanNetArea, nameof(SfTorrevanNetArea), DataValueType.Double,
+                _sfTorrevanNetArea = SetProperty(value, _sfTorrevanNetArea, SfTorrevanNetArea, nameof(SfTorrevanNetArea), DataValueType.SfTorrevanNetArea,
                     double.NaN, x => x.ToDouble(), x => double.IsNaN(x), LanguageProvider.GetError("SfError"));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }

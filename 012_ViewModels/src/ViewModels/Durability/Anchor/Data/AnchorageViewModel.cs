@@ -295,7 +295,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             {
                 // Validation flags the altitude when it is NaN or when it lies above the head
                 // wall's top-of-sheet-pile level. The message inserts that top level in metres.
-                this.CheckFieldInError(nameof(ZAnchorMainWall), _zAnchorMainWall, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile), DataValueType.Altitude, string.Format("ZAnchorHeadWallError".GetError(), _scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile));
+                this.CheckFieldInError(nameof(ZAnchorMainWall), _zAnchorMainWall, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile), DataValueType.Z, string.Format("ZAnchorHeadWallError".GetError(), _scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile));
 
                 return _zAnchorMainWall.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
             }
@@ -308,7 +308,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             _zAnchorMainWall,
                                             ZAnchorMainWall,
                                             nameof(ZAnchorMainWall),
-                                            DataValueType.Altitude,
+                                            DataValueType.Z,
                                             Length.FromMeters(double.NaN),
                                             x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile),
@@ -336,7 +336,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 // The bound here is the anchor wall's top-of-sheet-pile level, not the head
                 // wall's. The scenario's AnchorWall geometry must therefore exist whenever this
                 // field is read.
-                this.CheckFieldInError(nameof(ZAnchorWall), _zAnchorWall, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.AnchorWall.Geometry.ZTopSheetPile), DataValueType.Altitude, string.Format("ZAnchorAnchorWallError".GetError(), _scenarioManager.CurrentScenario.AnchorWall.Geometry.ZTopSheetPile));
+                this.CheckFieldInError(nameof(ZAnchorWall), _zAnchorWall, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.AnchorWall.Geometry.ZTopSheetPile), DataValueType.Z, string.Format("ZAnchorAnchorWallError".GetError(), _scenarioManager.CurrentScenario.AnchorWall.Geometry.ZTopSheetPile));
 
                 return _zAnchorWall.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit);
             }
@@ -346,7 +346,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             _zAnchorWall,
                                             ZAnchorWall,
                                             nameof(ZAnchorWall),
-                                            DataValueType.Altitude,
+                                            DataValueType.Z,
                                             Length.FromMeters(double.NaN),
                                             x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.AnchorWall.Geometry.ZTopSheetPile),
@@ -392,7 +392,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 // int.MaxValue is the marker for a count that could not be parsed. The setter
                 // stores that same value on bad input, so the field shows as in error until a
                 // valid integer is entered.
-                this.CheckFieldInError(nameof(N), correctValue, x => x.ToInt(), x => x == int.MaxValue, DataValueType.Integer, "AnchorNError".GetError());
+                this.CheckFieldInError(nameof(N), correctValue, x => x.ToInt(), x => x == int.MaxValue, DataValueType.NAnchor, "AnchorNError".GetError());
 
                 return correctValue.FromInt();
             }
@@ -404,12 +404,12 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 // text "1" is affected.
                 if (value == "1")
                 {
-                    if (AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.TT1
-                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.DW1
-                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.C1
-                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.TASW1
-                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.AWC1
-                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.AWB1)
+                    if (AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case74
+                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case75b
+                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case75b_Swivel
+                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case74_Swivel
+                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E
+                        || AnchorLevel?.HeadWallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Double_Case_D_A_E)
                     {
                         value = "2";
                     }
@@ -424,7 +424,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N,
                                             N,
                                             nameof(N),
-                                            DataValueType.Integer,
+                                            DataValueType.NAnchor,
                                             int.MaxValue,
                                             x => x.ToInt(),
                                             x => x == int.MaxValue,
@@ -436,7 +436,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).N,
                                             N,
                                             nameof(N),
-                                            DataValueType.Integer,
+                                            DataValueType.NAnchor,
                                             int.MaxValue,
                                             x => x.ToInt(),
                                             x => x == int.MaxValue,
@@ -462,7 +462,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         {
             get
             {
-                this.CheckFieldInError(nameof(Ruls), _ruls, x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.AxialStrutRuls, "FedError".GetError());
+                this.CheckFieldInError(nameof(Ruls), _ruls, x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.Ruls, "FedError".GetError());
 
                 return _ruls.FromKNewtonsOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N0", "N1");
             }
@@ -472,7 +472,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             _ruls,
                                             Ruls,
                                             nameof(Ruls),
-                                            DataValueType.AxialStrutRuls,
+                                            DataValueType.Ruls,
                                             Force.FromKilonewtons(double.NaN),
                                             x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN(),
@@ -495,7 +495,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         {
             get
             {
-                this.CheckFieldInError(nameof(Rsls), _rsls, x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.AxialStrutRsls, "FtserError".GetError());
+                this.CheckFieldInError(nameof(Rsls), _rsls, x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.Rsls, "FtserError".GetError());
 
                 return _rsls.FromKNewtonsOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N0", "N1");
             }
@@ -505,7 +505,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             _rsls,
                                             Rsls,
                                             nameof(Rsls),
-                                            DataValueType.AxialStrutRsls,
+                                            DataValueType.Rsls,
                                             Force.FromKilonewtons(double.NaN),
                                             x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN(),
@@ -519,7 +519,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         {
             get
             {
-                this.CheckFieldInError(nameof(Beta), AnchorLevel.Beta, x => x.ToDouble(), x => double.IsNaN(x), DataValueType.BetaCoefficient, "BetaError".GetError());
+                this.CheckFieldInError(nameof(Beta), AnchorLevel.Beta, x => x.ToDouble(), x => double.IsNaN(x), DataValueType.BetaAnchor, "BetaError".GetError());
 
                 return AnchorLevel.Beta.FromDouble("N2");
             }
@@ -529,7 +529,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             AnchorLevel.Beta,
                                             Beta,
                                             nameof(Beta),
-                                            DataValueType.BetaCoefficient,
+                                            DataValueType.BetaAnchor,
                                             double.NaN,
                                             x => x.ToDouble(),
                                             x => double.IsNaN(x),
@@ -624,7 +624,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             AnchorLevel.HeadWallParameters.Ks,
                                             Ks,
                                             nameof(Ks),
-                                            DataValueType.Stiffness,
+                                            DataValueType.Ks,
                                             double.NaN,
                                             x => x.ToMegaNewtonM3OrKipsFt3(UndoRedoViewModel.CurrentSystemUnit),
                                             x => double.IsNaN(x),
@@ -649,7 +649,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             AnchorLevel.AnchorWallParameters.Ks,
                                             AnchorKs,
                                             nameof(AnchorKs),
-                                            DataValueType.Stiffness,
+                                            DataValueType.Ks,
                                             double.NaN,
                                             x => x.ToMegaNewtonM3OrKipsFt3(UndoRedoViewModel.CurrentSystemUnit),
                                             x => double.IsNaN(x));
@@ -706,13 +706,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         {
             get
             {
-                this.CheckFieldInError(nameof(HeadWallSheetPileCorrosion), _headWallSheetPileCorrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.Corrosion, "CorrosionTotalError".GetError());
+                this.CheckFieldInError(nameof(HeadWallSheetPileCorrosion), _headWallSheetPileCorrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotalLoss, "CorrosionTotalError".GetError());
 
                 return _headWallSheetPileCorrosion.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
-                _headWallSheetPileCorrosion = SetProperty(value, _headWallSheetPileCorrosion, HeadWallSheetPileCorrosion, nameof(HeadWallSheetPileCorrosion), DataValueType.Corrosion, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
+                _headWallSheetPileCorrosion = SetProperty(value, _headWallSheetPileCorrosion, HeadWallSheetPileCorrosion, nameof(HeadWallSheetPileCorrosion), DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
 
                 RaisePropertyChanged(() => HeadWallSheetPileCorrosion);
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
@@ -729,13 +729,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         {
             get
             {
-                this.CheckFieldInError(nameof(AnchorWallSheetPileCorrosion), _anchorWallSheetPileCorrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.Corrosion, "CorrosionTotalError".GetError());
+                this.CheckFieldInError(nameof(AnchorWallSheetPileCorrosion), _anchorWallSheetPileCorrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotalLoss, "CorrosionTotalError".GetError());
 
                 return _anchorWallSheetPileCorrosion.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
-                _anchorWallSheetPileCorrosion = SetProperty(value, _anchorWallSheetPileCorrosion, AnchorWallSheetPileCorrosion, nameof(AnchorWallSheetPileCorrosion), DataValueType.Corrosion, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
+                _anchorWallSheetPileCorrosion = SetProperty(value, _anchorWallSheetPileCorrosion, AnchorWallSheetPileCorrosion, nameof(AnchorWallSheetPileCorrosion), DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
 
 
                 RaisePropertyChanged(() => AnchorWallSheetPileCorrosion);

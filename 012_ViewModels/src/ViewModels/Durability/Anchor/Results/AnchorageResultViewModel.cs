@@ -99,33 +99,33 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                if (_anchorageCheck == null) return ResultsComputationType.No;
-                if (TotalErrors != null && !TotalErrors.IsNullOrWhiteSpace()) return ResultsComputationType.No;
+                if (_anchorageCheck == null) return ResultsComputationType.Nan;
+                if (TotalErrors != null && !TotalErrors.IsNullOrWhiteSpace()) return ResultsComputationType.Nan;
                 // Uses the current scenario, so SetProjectContext must have run before this is
                 // read.
                 if (_anchorage.PlateVerification && _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3)
                 {
                     if (HeadWallWalingResultNeeded)
                     {
-                        if (HeadWallWalingResult == null || HeadWallWalingResult.ResultsComputationType == ResultsComputationType.No)
-                            return ResultsComputationType.No;
+                        if (HeadWallWalingResult == null || HeadWallWalingResult.ResultsComputationType == ResultsComputationType.Nan)
+                            return ResultsComputationType.Nan;
                     }
 
                     if (AnchorWallWalingResultNeeded)
                     {
-                        if (AnchorWallWalingResult == null || AnchorWallWalingResult.ResultsComputationType == ResultsComputationType.No)
-                            return ResultsComputationType.No;
+                        if (AnchorWallWalingResult == null || AnchorWallWalingResult.ResultsComputationType == ResultsComputationType.Nan)
+                            return ResultsComputationType.Nan;
                     }
                 }
 
                 // Outside the EC7 branch a needed waling result is read without a null check, so
                 // it must exist whenever its check is needed.
-                if (HeadWallWalingResultNeeded && HeadWallWalingResult.ResultsComputationType == ResultsComputationType.NotValid ||
-                    AnchorWallWalingResultNeeded && AnchorWallWalingResult.ResultsComputationType == ResultsComputationType.NotValid)
-                    return ResultsComputationType.NotValid;
+                if (HeadWallWalingResultNeeded && HeadWallWalingResult.ResultsComputationType == ResultsComputationType.NotAdmissible ||
+                    AnchorWallWalingResultNeeded && AnchorWallWalingResult.ResultsComputationType == ResultsComputationType.NotAdmissible)
+                    return ResultsComputationType.NotAdmissible;
 
-                if (!AnchorResult.TotalValid || BoltNeeded && !BoltResult.TotalValid) return ResultsComputationType.NotValid;
-                return ResultsComputationType.OK;
+                if (!AnchorResult.TotalValid || BoltNeeded && !BoltResult.TotalValid) return ResultsComputationType.NotAdmissible;
+                return ResultsComputationType.Admissible;
             }
         }
 
@@ -136,20 +136,20 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                if (_anchorageCheck == null) return ResultsComputationType.No;
-                if (Errors != null && !Errors.IsNullOrWhiteSpace()) return ResultsComputationType.No;
-                if (!AnchorResult.Valid || BoltNeeded && !BoltResult.Valid) return ResultsComputationType.NotValid;
-                return ResultsComputationType.OK;
+                if (_anchorageCheck == null) return ResultsComputationType.Nan;
+                if (Errors != null && !Errors.IsNullOrWhiteSpace()) return ResultsComputationType.Nan;
+                if (!AnchorResult.Valid || BoltNeeded && !BoltResult.Valid) return ResultsComputationType.NotAdmissible;
+                return ResultsComputationType.Admissible;
             }
         }
 
-        public bool Valid => Errors.IsNullOrEmpty() && ResultsComputationType == ResultsComputationType.OK;
+        public bool Valid => Errors.IsNullOrEmpty() && ResultsComputationType == ResultsComputationType.Admissible;
 
-        public bool TotalValid => TotalErrors.IsNullOrEmpty() && TotalResultsComputationType == ResultsComputationType.OK;
+        public bool TotalValid => TotalErrors.IsNullOrEmpty() && TotalResultsComputationType == ResultsComputationType.Admissible;
 
-        public bool TotalHasErrors => TotalResultsComputationType == ResultsComputationType.No;
+        public bool TotalHasErrors => TotalResultsComputationType == ResultsComputationType.Nan;
 
-        public bool HasErrors => ResultsComputationType == ResultsComputationType.No;
+        public bool HasErrors => ResultsComputationType == ResultsComputationType.Nan;
 
 
         public override void SetProjectContext(IScenarioManager<IDurabilityScenario> project)

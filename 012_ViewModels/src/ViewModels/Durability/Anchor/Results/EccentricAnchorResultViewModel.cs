@@ -53,15 +53,15 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 // A null result counts as incomplete, before Valid is consulted.
                 if (Errors != null && !Errors.IsNullOrEmpty() || _result == null)
                 {
-                    return ResultsComputationType.InCompleteResults;
+                    return ResultsComputationType.Nan;
                 }
 
                 if (!Valid)
                 {
-                    return ResultsComputationType.InsufisantResults;
+                    return ResultsComputationType.NotAdmissible;
                 }
 
-                return ResultsComputationType.SufisantResults;
+                return ResultsComputationType.Admissible;
             }
         }
 

@@ -64,15 +64,15 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 // a Eurocode check". Either case makes the results incomplete.
                 if (Errors != null && !Errors.IsNullOrEmpty() || _ec35Result == null)
                 {
-                    return ResultsComputationType.InCompleteResults;
+                    return ResultsComputationType.Nan;
                 }
 
                 if (!_ec35Result.Valid)
                 {
-                    return ResultsComputationType.InsufisantResults;
+                    return ResultsComputationType.NotAdmissible;
                 }
 
-                return ResultsComputationType.SufisantResults;
+                return ResultsComputationType.Admissible;
             }
         }
         
@@ -93,7 +93,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// When this is true, _ec35Result may be null. Every property that reads _ec35Result must
         /// test this first so the short-circuit skips the read.
         /// </summary>
-        private bool HasErrors => ResultsComputationType == ResultsComputationType.InCompleteResults;
+        private bool HasErrors => ResultsComputationType == ResultsComputationType.Nan;
 
         /// <summary>
         /// A NaN factor is shown as 0 rather than "NaN", the same as when there are errors.
@@ -181,7 +181,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// <summary>
         /// Only a sufficient verdict counts as valid. Incomplete results are never valid.
         /// </summary>
-        public override bool Valid => ResultsComputationType == ResultsComputationType.SufisantResults;
+        public override bool Valid => ResultsComputationType == ResultsComputationType.Admissible;
 
         public override void Update()
         {

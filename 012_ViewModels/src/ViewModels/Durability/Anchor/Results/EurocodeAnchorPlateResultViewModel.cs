@@ -44,7 +44,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             {
                 // Builds a throwaway Case 74a Z-pile swivel check, so the designer has data to
                 // bind to. It is never reached at run time.
-                Result = new Case74AnchorSwivelZpileEurocodePlateCheck(new DurabilityScenario(), new SheetSection() { Type = SheetPileType.ZPile }, new Anchorage(), new WallAnchorParameters() { EurocodeCase = new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case74a) }, new AnchorContext(), new Plate(true) { SteelGrade = new PlateSteelGrade() }, new GammaFactors());
+                Result = new Case74AnchorSwivelZpileEurocodePlateCheck(new DurabilityScenario(), new SheetSection() { Type = SheetPileType.ZPile }, new Anchorage(), new WallAnchorParameters() { EurocodeCase = new EurocodeAnchorCase(EnumEurocodeAnchoringCase.Case74) }, new AnchorContext(), new Plate(true) { SteelGrade = new PlateSteelGrade() }, new GammaFactors());
             }
         }
 
@@ -98,7 +98,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             get
             {
                 var result = Result;
-                if (result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74a && IsBolt)
+                if (result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74 && IsBolt)
                 {
                     if (_isBackPlate == true)
                     {
@@ -183,12 +183,12 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 {
                     return false;
                 }
-                if (Result?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76a)
+                if (Result?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76)
                 {
                     return false;
                 }
                 if ((Result?.SheetSection?.Type == SheetPileType.ZPile || Result?.SheetSection?.Type == SheetPileType.UPile) && 
-                    (_wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76a || _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case75a || _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case75b)
+                    (_wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 || _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case75a || _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case75b)
                     )
                 {
                     return false;
@@ -225,7 +225,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 {
                     return false;
                 }
-                return IsBolt == false && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.GennesisSinglePile;
+                return IsBolt == false && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_C_A_E;
             }
         }
 
@@ -237,7 +237,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 {
                     return false;
                 }
-                return IsBolt == false && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.GennesisDoublePile;
+                return IsBolt == false && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_D_A_E;
             }
         }
 
@@ -252,7 +252,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.GennesisSinglePile || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.GennesisDoublePile || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.SheffieldSingleHole || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.SheffieldDoubleHole);
+                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_C_A_E || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_D_A_E || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_E_A_E || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_F_A_E);
             }
         }
 
@@ -295,12 +295,12 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74a
-                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74b
+                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74
+                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74_Swivel
                                           || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a
-                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75aBis
+                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a_Swivel
                                           || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b
-                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75bBis);
+                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b_Swivel);
             }
         }
 
@@ -317,8 +317,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76a
-                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76b);
+                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76
+                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76_Swivel);
             }
         }
 
@@ -326,7 +326,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74a || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74b);
+                return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74 || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74_Swivel);
             }
         }
 
@@ -340,7 +340,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                return Result != null && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74a && IsBolt == false && IsZPile == false;
+                return Result != null && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74 && IsBolt == false && IsZPile == false;
             }
         }
 
@@ -348,7 +348,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                return Result != null && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74b && IsBolt == false && IsZPile == false;
+                return Result != null && Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74_Swivel && IsBolt == false && IsZPile == false;
             }
         }
 
@@ -361,9 +361,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get {
                 return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a
-                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75aBis
+                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a_Swivel
                                           || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b
-                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75bBis);
+                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b_Swivel);
             }
         }
 
@@ -372,7 +372,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             get
             {
                 return Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b
-                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75bBis);
+                                          || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b_Swivel);
             }
         }
 
@@ -455,7 +455,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             {
                 // Result?.SheetSection.Type is not null-safe past Result. A null SheetSection
                 // throws here instead of falling through.
-                if (Result?.SheetSection.Type == SheetPileType.ZPile && Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.GennesisSinglePile && IsBolt == false)
+                if (Result?.SheetSection.Type == SheetPileType.ZPile && Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_C_A_E && IsBolt == false)
                 {
                     return Length.FromMeters(Result.SheetSection.Bc).FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "F0", "F2");
                 }
@@ -467,7 +467,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                if (Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75bBis))
+                if (Result != null && (Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || Result.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b_Swivel))
                 {
                     return "";
                 }
@@ -481,7 +481,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                if (Result?.SheetSection.Type == SheetPileType.ZPile && Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.GennesisSinglePile && IsBolt == false)
+                if (Result?.SheetSection.Type == SheetPileType.ZPile && Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Double_Case_C_A_E && IsBolt == false)
                 {
                     return "bc";
                 }
@@ -525,7 +525,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// null _isFrontPlate falls back to Result.C.
         /// </summary>
         public string C { get {
-                if (Result?.SheetSection.Type == SheetPileType.ZPile && (Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74a || Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a))
+                if (Result?.SheetSection.Type == SheetPileType.ZPile && (Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case74 || Result?.EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75a))
                 {
                     if ((IsBolt == false || (IsBolt && _isFrontPlate.HasValue && _isFrontPlate.Value)))
                     {

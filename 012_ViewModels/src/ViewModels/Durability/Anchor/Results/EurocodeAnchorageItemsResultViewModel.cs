@@ -44,7 +44,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
             // The eccentric girder cases, with no bolt, show the plate with the eccentric layout.
             // The cast gives a null result when the plate check is of another type.
-            if (!isBolt && _wallParameters.EurocodeCase.Case is EnumEurocodeAnchoringCase.EccentricGirder_6_6_3 or EnumEurocodeAnchoringCase.EccentricGirder_6_6_4)
+            if (!isBolt && _wallParameters.EurocodeCase.Case is EnumEurocodeAnchoringCase.Double_Case_E_A_E or EnumEurocodeAnchoringCase.Double_Case_F_A_E)
             {
                 PlateCheck = new EccentricAnchorPlateResultViewModelAtEurocode(Messenger, result?.PlateCheck as EccentricPlateAnchorCheckWithEurocodeData);
             }
@@ -158,9 +158,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 // Errors come first: an error message, or a missing result, reports Error before
                 // Valid is read. That also keeps Valid from being read on a null result.
                 if (Errors != null && !Errors.IsNullOrEmpty() || _eurocodeResult == null)
-                    return ResultsComputationType.Error;
+                    return ResultsComputationType.Nan;
 
-                return Valid ? ResultsComputationType.YesOk : ResultsComputationType.NoNotOk;
+                return Valid ? ResultsComputationType.Admissible : ResultsComputationType.NotAdmissible;
             }
         }
 

@@ -49,8 +49,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
                 if (Result == null)
                     return false;
 
-                return Result.WallAnchorParameters.EurocodeCase.Case != Business.Durability.Anchor.EnumEurocodeAnchoringCase.THREE_MIDDLE_WALINGS &&
-                       Result.WallAnchorParameters.EurocodeCase.Case != Business.Durability.Anchor.EnumEurocodeAnchoringCase.DOUBLE_WALING;
+                return Result.WallAnchorParameters.EurocodeCase.Case != Business.Durability.Anchor.EnumEurocodeAnchoringCase.Double_Case_E_A_E &&
+                       Result.WallAnchorParameters.EurocodeCase.Case != Business.Durability.Anchor.EnumEurocodeAnchoringCase.Double_Case_F_A_E;
             }
         }
 

@@ -77,9 +77,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             {
                 // Any error text takes precedence over the validity flag, so a result that has
                 // errors reports No, not NotValid.
-                if (_result == null || !Errors.IsNullOrEmpty()) return ResultsComputationType.No;
-                if (!_result.Valid) return ResultsComputationType.NotValid;
-                return ResultsComputationType.OK;
+                if (_result == null || !Errors.IsNullOrEmpty()) return ResultsComputationType.Nan;
+                if (!_result.Valid) return ResultsComputationType.NotAdmissible;
+                return ResultsComputationType.Admissible;
             }
         }
 

@@ -94,12 +94,12 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 // NaN is only flagged as an error while BetaB is enabled, so a disabled field
                 // never shows an error.
-                CheckFieldInError(nameof(BetaB), BetaB_Internal, x => x.ToDouble(), x => Double.IsNaN(x) && IsBetaBEnabled, DataValueType.NoUnit, LanguageProvider.GetError("BetaBError"));
+                CheckFieldInError(nameof(BetaB), BetaB_Internal, x => x.ToDouble(), x => Double.IsNaN(x) && IsBetaBEnabled, DataValueType.BetaB, LanguageProvider.GetError("BetaBError"));
                 return BetaB_Internal.FromDouble();
             }
             set
             {
-                BetaB_Internal = SetProperty(value, BetaB_Internal, BetaB, nameof(BetaB), DataValueType.NoUnit, Double.NaN, x => x.ToDouble(), x => Double.IsNaN(x), LanguageProvider.GetError("BetaBError"));
+                BetaB_Internal = SetProperty(value, BetaB_Internal, BetaB, nameof(BetaB), DataValueType.BetaB, Double.NaN, x => x.ToDouble(), x => Double.IsNaN(x), LanguageProvider.GetError("BetaBError"));
                 RaisePropertyChanged(nameof(BetaB));
                 // Tells the durability view models that anchor data changed so dependent results
                 // are recalculated.

@@ -95,11 +95,11 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 // Ta is only reset for a LARSSEN section under CASE76 with a bolt; the two checks
                 // differ only in _isBackPlate, so together they cover both plate sides. In every
                 // other case Ta keeps its current value.
-                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && !_isBackPlate)
+                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && !_isBackPlate)
                 {
                     Plate.Ta = _minValueTa.Meters;
                 }
-                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && _isBackPlate)
+                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && _isBackPlate)
                 {
                     Plate.Ta = _minValueTa.Meters;
                 }
@@ -126,7 +126,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 if (IsAnchorCalculationMethodEc35)
                 {
-                    return _wall?.MainPicker?.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.LARSSEN;
+                    return _wall?.MainPicker?.SheetSection != null && _wall.MainPicker.SheetSection.Type == SheetPileType.UPile;
                 }
 
                 return false;
@@ -482,7 +482,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 // Ta validation maximum and the grade's MaxTa as its upper bound.
                 if (IsPlateEurocode)
                 {
-                    if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && !_isBackPlate)
+                    if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && !_isBackPlate)
                     {
                         if (_minValueTa > _maxValueTa)
                         {
@@ -492,7 +492,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                         return string.Format(LanguageProvider.GetError("PlateTaError"), Math.Round(_minValueTa.Millimeters), Math.Round(_maxValueTa.Millimeters));
                     }
 
-                    if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && _isBackPlate)
+                    if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && _isBackPlate)
                     {
                         if (_minValueTa > _maxValueTa)
                         {
@@ -505,7 +505,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                     // The maximum is in SI millimetres, while SuggestedPlate.Ta is in metres,
                     // hence the factor of 1000 below. For example, a suggested Ta of 0.03 m is 30
                     // mm, which is then compared with the maximum.
-                    double max = _provider.GetValidationData(DataValueType.plateTa).MaxValueDouble(UnitSystem.Metric);
+                    double max = _provider.GetValidationData(DataValueType.PlateT).MaxValueDouble(UnitSystem.Metric);
 
                     if (Plate.SuggestedPlate.Ta * 1000 > Utils.NoNaNMin(max, Plate?.SteelGrade?.MaxTa))
                     {
@@ -548,7 +548,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 return true;
             }
 
-            if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && !_isBackPlate)
+            if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && !_isBackPlate)
             {
                 if (IsPlateEurocode && length < _minValueTa)
                 {
@@ -558,7 +558,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 return false;
             }
 
-            if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && _isBackPlate)
+            if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && _isBackPlate)
             {
                 if (IsPlateEurocode && length < _minValueTa)
                 {
@@ -601,13 +601,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && !_isBackPlate)
+                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && !_isBackPlate)
                 {
                     CheckFieldInError(nameof(Ta), _ta, CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
                     return _ta.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "F2");
                 }
 
-                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && _isBackPlate)
+                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && _isBackPlate)
                 {
                     CheckFieldInError(nameof(Ta), _ta, CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
                     return _ta.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "F2");
@@ -615,18 +615,18 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
                 // Outside the LARSSEN/CASE76 bolt cases, the range comes from the plateTa
                 // validation data instead of the calculator.
-                CheckFieldInError(nameof(Ta), _ta, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, DataValueType.plateTa, _taErrorMessage);
+                CheckFieldInError(nameof(Ta), _ta, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, DataValueType.PlateT, _taErrorMessage);
                 return _ta.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "F2");
             }
 
             set
             {
-                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && !_isBackPlate)
+                if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && !_isBackPlate)
                 {
                     _ta = SetProperty(value, _ta, Ta, nameof(Ta), Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
                     Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
                 }
-                else if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.LARSSEN && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.CASE76 && _isBolt && _isBackPlate)
+                else if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && _isBackPlate)
                 {
                     _ta = SetProperty(value, _ta, Ta, nameof(Ta), Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
                     Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
@@ -635,7 +635,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 {
                     // This overload takes its bounds from the plateTa validation data rather than
                     // from the calculator's minimum and maximum.
-                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), DataValueType.plateTa, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _taErrorMessage);
+                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), DataValueType.PlateT, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _taErrorMessage);
                     Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
                 }
             }
@@ -643,7 +643,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
 
 
-        private string _dErrorMessage => string.Format(LanguageProvider.GetError("PlateDError"), Plate.SuggestedPlate.D.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.plateD).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
+        private string _dErrorMessage => string.Format(LanguageProvider.GetError("PlateDError"), Plate.SuggestedPlate.D.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Plate).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
 
         private Length _d
         {
@@ -657,13 +657,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 // D has to be at least the suggested D. Its upper bound comes from the plateD
                 // validation data, which is also used for Da, DPrime and E.
-                CheckFieldInError(nameof(D), _d, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.D), DataValueType.plateD, _dErrorMessage);
+                CheckFieldInError(nameof(D), _d, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.D), DataValueType.Plate, _dErrorMessage);
                 return _d.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "F2");
             }
 
             set
             {
-                _d = SetProperty(value, _d, D, nameof(D), DataValueType.plateD, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.D), _dErrorMessage);
+                _d = SetProperty(value, _d, D, nameof(D), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.D), _dErrorMessage);
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
         }
@@ -674,7 +674,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 string min = Plate.SuggestedPlate.Da.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
                 // The maximum comes from the plateD data, the same as for D.
-                string max = _provider.GetValidationData(DataValueType.plateD).MaxValue(UndoRedoViewModel.CurrentSystemUnit);
+                string max = _provider.GetValidationData(DataValueType.Plate).MaxValue(UndoRedoViewModel.CurrentSystemUnit);
                 min = Math.Round(Convert.ToDecimal(min)).ToString();
                 max = Math.Round(Convert.ToDecimal(max)).ToString();
 
@@ -692,14 +692,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                CheckFieldInError(nameof(Da), _da, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Da), DataValueType.plateD, _daErrorMessage);
+                CheckFieldInError(nameof(Da), _da, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Da), DataValueType.Plate, _daErrorMessage);
 
                 return _da.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "F2");
             }
 
             set
             {
-                _da = SetProperty(value, _da, Da, nameof(Da), DataValueType.plateD, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Da), _daErrorMessage);
+                _da = SetProperty(value, _da, Da, nameof(Da), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Da), _daErrorMessage);
                 // Raised again after the set so the view shows the normalised, formatted value.
                 RaisePropertyChanged(nameof(Da));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
@@ -708,7 +708,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
 
 
-        private string _dPrimeErrorMessage => string.Format(LanguageProvider.GetError("PlateDPrimeError"), Plate.SuggestedPlate.DPrime.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.plateD).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
+        private string _dPrimeErrorMessage => string.Format(LanguageProvider.GetError("PlateDPrimeError"), Plate.SuggestedPlate.DPrime.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Plate).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
 
         private Length _dPrime
         {
@@ -720,13 +720,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                CheckFieldInError(nameof(DPrime), _dPrime, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.DPrime), DataValueType.plateD, _dPrimeErrorMessage);
+                CheckFieldInError(nameof(DPrime), _dPrime, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.DPrime), DataValueType.Plate, _dPrimeErrorMessage);
                 return _dPrime.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "F2");
             }
 
             set
             {
-                _dPrime = SetProperty(value, _dPrime, DPrime, nameof(DPrime), DataValueType.plateD, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.DPrime), _dPrimeErrorMessage);
+                _dPrime = SetProperty(value, _dPrime, DPrime, nameof(DPrime), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.DPrime), _dPrimeErrorMessage);
                 RaisePropertyChanged(nameof(DPrime));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
@@ -734,7 +734,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
 
 
-        private string _EErrorMessage => string.Format(LanguageProvider.GetError("PlateEError"), Plate.SuggestedPlate.E.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.plateD).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
+        private string _EErrorMessage => string.Format(LanguageProvider.GetError("PlateEError"), Plate.SuggestedPlate.E.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Plate).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
 
         private Length _e
         {
@@ -746,13 +746,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                CheckFieldInError(nameof(E), _e, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.E), DataValueType.plateD, _EErrorMessage);
+                CheckFieldInError(nameof(E), _e, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.E), DataValueType.Plate, _EErrorMessage);
                 return _e.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N0", "F2");
             }
 
             set
             {
-                _e = SetProperty(value, _e, E, nameof(E), DataValueType.plateD, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.E), _EErrorMessage);
+                _e = SetProperty(value, _e, E, nameof(E), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.E), _EErrorMessage);
                 RaisePropertyChanged(nameof(E));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }

@@ -108,7 +108,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 if (_e.IsNaN() || !HasSwivel)
                 {
                     return string.Format(LanguageProvider.GetError("NutDSGError"), Plate.SuggestedPlate.Nut.Dsg.ToStrMillimetersOrInches(CurrentSystemUnit),
-                        _provider.GetValidationData(DataValueType.Length).MaxValue(CurrentSystemUnit));
+                        _provider.GetValidationData(DataValueType.Plate).MaxValue(CurrentSystemUnit));
                 }
                 return string.Format(LanguageProvider.GetError("NutDSGError"), Plate.SuggestedPlate.Nut.Dsg.ToStrMillimetersOrInches(CurrentSystemUnit),
                     Plate.Nut.E.ToStrMillimetersOrInches(CurrentSystemUnit));
@@ -151,14 +151,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                CheckFieldInError(nameof(Dsg), _dsg, x => x.ToMillimetersOrInches(CurrentSystemUnit), CheckDsg, DataValueType.Length, _dsgErrorMessage);
+                CheckFieldInError(nameof(Dsg), _dsg, x => x.ToMillimetersOrInches(CurrentSystemUnit), CheckDsg, DataValueType.Plate, _dsgErrorMessage);
 
                 return _dsg.FromMillimetersOrInches(CurrentSystemUnit);
             }
 
             set
             {
-                _dsg = SetProperty(value, _dsg, Dsg, nameof(Dsg), DataValueType.Length, Length.FromMeters(Double.NaN), 
+                _dsg = SetProperty(value, _dsg, Dsg, nameof(Dsg), DataValueType.Plate, Length.FromMeters(Double.NaN), 
                     x => x.ToMillimetersOrInches(CurrentSystemUnit), CheckDsg, _dsgErrorMessage);
 
                 RaisePropertyChanged(nameof(Dsg));
@@ -178,7 +178,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         private string _eErrorMessage
         {
             get { return string.Format(LanguageProvider.GetError("NutEError"), Plate.SuggestedPlate.Nut.E.ToStrMillimetersOrInches(CurrentSystemUnit),
-                _provider.GetValidationData(DataValueType.Length).MaxValue(CurrentSystemUnit)); }
+                _provider.GetValidationData(DataValueType.Plate).MaxValue(CurrentSystemUnit)); }
         }
 
         /// <summary>
@@ -195,14 +195,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             get
             {
                 // E is in error when it is NaN or smaller than the suggested nut's E.
-                CheckFieldInError(nameof(E), _e, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < UnitsNet.Length.FromMeters(Plate.SuggestedPlate.Nut.E), DataValueType.Length, _eErrorMessage);
+                CheckFieldInError(nameof(E), _e, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < UnitsNet.Length.FromMeters(Plate.SuggestedPlate.Nut.E), DataValueType.Plate, _eErrorMessage);
 
                 return _e.FromMillimetersOrInches(CurrentSystemUnit);
             }
 
             set
             {
-                _e = SetProperty(value, _e, E, nameof(E), DataValueType.Length, Length.FromMeters(Double.NaN),
+                _e = SetProperty(value, _e, E, nameof(E), DataValueType.Plate, Length.FromMeters(Double.NaN),
                     x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < UnitsNet.Length.FromMeters(Plate.SuggestedPlate.Nut.E), _eErrorMessage);
 
                 // Dsg is not re-raised here, so a Dsg error that depends on E shows only after the

@@ -123,7 +123,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         /// The first placeholder is the suggested minimum Bsp. The second is the maximum from the
         /// Swivel_Lmin validation data in the current unit system.
         /// </summary>
-        private string _bspErrorMessage => string.Format(LanguageProvider.GetError("SwivelBspError"), Plate.SuggestedPlate.Swivel.Bsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Swivel_Lmin).MaxValue(CurrentSystemUnit));
+        private string _bspErrorMessage => string.Format(LanguageProvider.GetError("SwivelBspError"), Plate.SuggestedPlate.Swivel.Bsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Plate).MaxValue(CurrentSystemUnit));
 
         /// <summary>
         /// The model stores lengths in metres as double; the string properties convert to mm or
@@ -144,7 +144,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 // The getter re-runs validation on every read, so the error state follows changes
                 // to the suggested plate or unit system. A value fails when NaN or below the
                 // suggested minimum.
-                CheckFieldInError("Bsp", _bsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Bsp), DataValueType.Swivel_Lmin, _bspErrorMessage);
+                CheckFieldInError("Bsp", _bsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Bsp), DataValueType.Plate, _bspErrorMessage);
 
                 return _bsp.FromMillimetersOrInches(CurrentSystemUnit, "N0", "F2");
             }
@@ -152,13 +152,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 // A failed parse falls back to NaN metres, which the predicate then reports as an
                 // error rather than keeping the old value.
-                _bsp = SetProperty(value, _bsp, Bsp, "Bsp", DataValueType.Swivel_Lmin, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Bsp), _bspErrorMessage);
+                _bsp = SetProperty(value, _bsp, Bsp, "Bsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Bsp), _bspErrorMessage);
                 RaisePropertyChanged(nameof(Bsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
         }
 
-        private string _hspErrorMessage => string.Format(LanguageProvider.GetError("SwivelHspError"), Plate.SuggestedPlate.Swivel.Hsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Swivel_Lmin).MaxValue(CurrentSystemUnit));
+        private string _hspErrorMessage => string.Format(LanguageProvider.GetError("SwivelHspError"), Plate.SuggestedPlate.Swivel.Hsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Plate).MaxValue(CurrentSystemUnit));
 
         private Length _hsp
         {
@@ -172,13 +172,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                CheckFieldInError("Hsp", _hsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Hsp), DataValueType.Swivel_Lmin, _hspErrorMessage);
+                CheckFieldInError("Hsp", _hsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Hsp), DataValueType.Plate, _hspErrorMessage);
 
                 return _hsp.FromMillimetersOrInches(CurrentSystemUnit, "N0", "F2");
             }
             set
             {
-                _hsp = SetProperty(value, _hsp, Hsp, "Hsp", DataValueType.Swivel_Lmin, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Hsp), _hspErrorMessage);
+                _hsp = SetProperty(value, _hsp, Hsp, "Hsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Hsp), _hspErrorMessage);
                 RaisePropertyChanged(nameof(Hsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
@@ -190,7 +190,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         /// becomes 0.04 m, shown as 40.00 mm. This reads Plate.Swivel, not Swivel, and throws when
         /// that grade is null.
         /// </summary>
-        private string _tspErrorMessage => string.Format(LanguageProvider.GetError("SwivelTspError"), Plate.SuggestedPlate.Swivel.Tsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), (Utils.NoNaNMin(_provider.GetValidationData(DataValueType.Swivel_Twall).MaxValueDouble(CurrentSystemUnit), Plate.Swivel.SteelGrade.MaxTa) / 1000).ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"));
+        private string _tspErrorMessage => string.Format(LanguageProvider.GetError("SwivelTspError"), Plate.SuggestedPlate.Swivel.Tsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), (Utils.NoNaNMin(_provider.GetValidationData(DataValueType.PlateT).MaxValueDouble(CurrentSystemUnit), Plate.Swivel.SteelGrade.MaxTa) / 1000).ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"));
 
         private Length _tsp
         {
@@ -220,13 +220,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                CheckFieldInError("Tsp", _tsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckTsp(x), DataValueType.Swivel_Twall, _tspErrorMessage);
+                CheckFieldInError("Tsp", _tsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckTsp(x), DataValueType.PlateT, _tspErrorMessage);
 
                 return _tsp.FromMillimetersOrInches(CurrentSystemUnit, "N0", "F2");
             }
             set
             {
-                _tsp = SetProperty(value, _tsp, Tsp, "Tsp", DataValueType.Swivel_Twall, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckTsp(x), _tspErrorMessage);
+                _tsp = SetProperty(value, _tsp, Tsp, "Tsp", DataValueType.PlateT, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckTsp(x), _tspErrorMessage);
                 RaisePropertyChanged(nameof(Tsp));
                 // Fy is raised as well; the yield strength shown may depend on thickness through
                 // the grade.
@@ -262,7 +262,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 if (double.IsNaN(Plate.Nut.Dsg) && double.IsNaN(Plate.Nut.E))
                 {
                     return string.Format(LanguageProvider.GetError("SwivelDspError"), Plate.SuggestedPlate.Swivel.Dsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"),
-                        _provider.GetValidationData(DataValueType.Swivel_Lmin).MaxValue(CurrentSystemUnit));
+                        _provider.GetValidationData(DataValueType.Plate).MaxValue(CurrentSystemUnit));
                 }
                 return string.Format(LanguageProvider.GetError("SwivelDspError"), Plate.SuggestedPlate.Swivel.Dsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"),
                        Utils.NoNaNMin(Plate.Nut.Dsg, Plate.Nut.E).ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"));
@@ -283,19 +283,19 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 // Dsp is validated against Swivel_Lmin range data even though its upper bound
                 // comes from the nut.
-                CheckFieldInError("Dsp", _dsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckDsp(x), DataValueType.Swivel_Lmin, _dspErrorMessage);
+                CheckFieldInError("Dsp", _dsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckDsp(x), DataValueType.Plate, _dspErrorMessage);
 
                 return _dsp.FromMillimetersOrInches(CurrentSystemUnit, "N0", "F2");
             }
             set
             {
-                _dsp = SetProperty(value, _dsp, Dsp, "Dsp", DataValueType.Swivel_Lmin, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckDsp(x), _dspErrorMessage);
+                _dsp = SetProperty(value, _dsp, Dsp, "Dsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckDsp(x), _dspErrorMessage);
                 RaisePropertyChanged(nameof(Dsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
         }
 
-        private string _wspErrorMessage => string.Format(LanguageProvider.GetError("SwivelWspError"), Plate.SuggestedPlate.Swivel.Wsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Swivel_Lmin).MaxValue(CurrentSystemUnit));
+        private string _wspErrorMessage => string.Format(LanguageProvider.GetError("SwivelWspError"), Plate.SuggestedPlate.Swivel.Wsp.ToStrMillimetersOrInches(CurrentSystemUnit, "N2", "F2"), _provider.GetValidationData(DataValueType.Plate).MaxValue(CurrentSystemUnit));
 
         private Length _wsp
         {
@@ -309,13 +309,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
         {
             get
             {
-                CheckFieldInError("Wsp", _wsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Wsp), DataValueType.Swivel_Lmin, _wspErrorMessage);
+                CheckFieldInError("Wsp", _wsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Wsp), DataValueType.Plate, _wspErrorMessage);
 
                 return _wsp.FromMillimetersOrInches(CurrentSystemUnit, "N0", "F2");
             }
             set
             {
-                _wsp = SetProperty(value, _wsp, Wsp, "Wsp", DataValueType.Swivel_Lmin, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Wsp), _wspErrorMessage);
+                _wsp = SetProperty(value, _wsp, Wsp, "Wsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Wsp), _wspErrorMessage);
                 RaisePropertyChanged(nameof(Wsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }

@@ -256,8 +256,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 // turn this on.
                 return _scenarioManager.CurrentScenario.AnchorCalculationMethod ==
                        AnchorCalculationMethod.EC35 &&
-                       (AnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.FiveF ||
-                       AnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.OneB);
+                       (AnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76 ||
+                       AnchorParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76_Swivel);
             }
         }
 
@@ -333,7 +333,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 CheckFieldInError("S", _s,
                     l => l.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit),
                     l => l.IsNaN() || l < UnitsNet.Length.FromMeters(_waling.SMin) || l > UnitsNet.Length.FromMeters(_waling.SMax),
-                    DataValueType.S,
+                    DataValueType.Spacing,
                     _sErrorMessage
                     );
 
@@ -344,7 +344,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 // SetProperty parses the text in the current unit system and falls back to NaN
                 // when it cannot be parsed, which then fails the range check.
                 _s = SetProperty(value, _s, S, "S",
-                    DataValueType.S, UnitsNet.Length.FromMeters(double.NaN),
+                    DataValueType.Spacing, UnitsNet.Length.FromMeters(double.NaN),
                     l => l.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit),
                     l => l.IsNaN() || l < UnitsNet.Length.FromMeters(_waling.SMin) || l > UnitsNet.Length.FromMeters(_waling.SMax),
                     _sErrorMessage
@@ -452,13 +452,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             get
             {
                 // Only NaN is treated as invalid; zero and negative factors are accepted.
-                CheckFieldInError("Sf", _sf, x => x.ToDouble(), x => double.IsNaN(x), DataValueType.GenericDouble, LanguageProvider.GetError("SfError"));
+                CheckFieldInError("Sf", _sf, x => x.ToDouble(), x => double.IsNaN(x), DataValueType.WalingFS, LanguageProvider.GetError("SfError"));
                 // Shown with two decimals, so 1.5 displays as 1.50.
                 return _sf.FromDouble("N2", "");
             }
             set
             {
-                _sf = SetProperty(value, _sf, Sf, "Sf", DataValueType.GenericDouble, double.NaN, x => x.ToDouble(),
+                _sf = SetProperty(value, _sf, Sf, "Sf", DataValueType.WalingFS, double.NaN, x => x.ToDouble(),
                     x => double.IsNaN(x), LanguageProvider.GetError("SfError"));
 
                 RaisePropertyChanged(() => Sf);

@@ -216,7 +216,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 // the same field.
                 if(_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss ||  _corrosionEntryType == CorrosionEntryType.EC3)
                 {
-                    CheckFieldInError("CorrosionValueFront", _corrosionValueFrontTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotal, LanguageProvider.GetError("CorrosionTotalError"));
+                    CheckFieldInError("CorrosionValueFront", _corrosionValueFrontTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotalLoss, LanguageProvider.GetError("CorrosionTotalError"));
                     // Total loss is shown with 2 decimals in metric and none in imperial. Rates
                     // below get 3 and 2, because a rate per year is a much smaller figure.
                     return _corrosionValueFrontTotal.FromMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit, "N2", "N0");
@@ -233,7 +233,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 {
                     // Text that does not parse becomes NaN, which the IsNaN check then reports
                     // with the total-loss message.
-                    _corrosionValueFrontTotal = SetProperty(value, _corrosionValueFrontTotal, CorrosionValueFront, "CorrosionValueFront", DataValueType.CorrosionTotal, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
+                    _corrosionValueFrontTotal = SetProperty(value, _corrosionValueFrontTotal, CorrosionValueFront, "CorrosionValueFront", DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
                 }
                 else
                 {
@@ -426,7 +426,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 // total-loss mode, otherwise the rate.
                 if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.EC3)
                 {
-                    CheckFieldInError("CorrosionValueBack", _corrosionValueBackTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotal, LanguageProvider.GetError("CorrosionTotalError"));
+                    CheckFieldInError("CorrosionValueBack", _corrosionValueBackTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), DataValueType.CorrosionTotalLoss, LanguageProvider.GetError("CorrosionTotalError"));
                     return _corrosionValueBackTotal.FromMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit, "N2", "N0");
                 }
                 else
@@ -440,7 +440,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.EC3)
                 {
                     // Unparsed text becomes NaN, which the error check then flags.
-                    _corrosionValueBackTotal = SetProperty(value, _corrosionValueBackTotal, CorrosionValueBack, "CorrosionValueBack", DataValueType.CorrosionTotal, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
+                    _corrosionValueBackTotal = SetProperty(value, _corrosionValueBackTotal, CorrosionValueBack, "CorrosionValueBack", DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
                 }
                 else
                 {
@@ -555,13 +555,13 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             {
                 // An elevation is in error when it does not parse or when it lies above the top of
                 // the sheet pile. For example, with ZTop at 0.00 m, an entry of 0.50 is rejected.
-                CheckFieldInError("Z", _z, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > ZTop, DataValueType.ZCorrosion, LanguageProvider.GetError("ZCorrosionError"));
+                CheckFieldInError("Z", _z, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > ZTop, DataValueType.Z, LanguageProvider.GetError("ZCorrosionError"));
                 return _z.FromMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
             }
             set
             {
                 // Parse failures fall back to NaN so that the same check flags them.
-                _z = SetProperty(value, _z, Z, "Z", DataValueType.ZCorrosion, Length.FromMillimeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > ZTop, LanguageProvider.GetError("ZCorrosionError"));
+                _z = SetProperty(value, _z, Z, "Z", DataValueType.Z, Length.FromMillimeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > ZTop, LanguageProvider.GetError("ZCorrosionError"));
                 RaisePropertyChanged("Z");
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }
@@ -580,7 +580,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
         #region Protection
         private string GetProtectionMessage(int value)
         {
-            var validationData = GetValidationData(DataValueType.ProtectionCorrosion);
+            var validationData = GetValidationData(DataValueType.Protection);
             var min = validationData.MinValue(UndoRedoViewModel.CurrentSystemUnit);
             var max = validationData.MaxValue(UndoRedoViewModel.CurrentSystemUnit);
             // This builds a message of the form "min ≤ value Years ≤ max", with the bounds in the
@@ -594,14 +594,14 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             get
             {
                 // int.MaxValue marks text that did not parse, and negative years are rejected.
-                CheckFieldInError("ProtectionFront", Model.ProtectionFront, x => x.ToInt(), x => x == int.MaxValue || x < 0, DataValueType.ProtectionCorrosion, GetProtectionMessage(Model.ProtectionFront));
+                CheckFieldInError("ProtectionFront", Model.ProtectionFront, x => x.ToInt(), x => x == int.MaxValue || x < 0, DataValueType.Protection, GetProtectionMessage(Model.ProtectionFront));
                 return Model.ProtectionFront.FromInt();
             }
             set
             {
                 // Text that does not parse is stored as int.MaxValue, which the check above then
                 // reports.
-                Model.ProtectionFront = SetProperty(value, Model.ProtectionFront, ProtectionFront, "ProtectionFront", DataValueType.ProtectionCorrosion, int.MaxValue, x => x.ToInt(), x => x == int.MaxValue || x < 0, GetProtectionMessage(Model.ProtectionFront));
+                Model.ProtectionFront = SetProperty(value, Model.ProtectionFront, ProtectionFront, "ProtectionFront", DataValueType.Protection, int.MaxValue, x => x.ToInt(), x => x == int.MaxValue || x < 0, GetProtectionMessage(Model.ProtectionFront));
                 RaisePropertyChanged("ProtectionFront");
                 // Protection years change the computed loss, so the value and the total are
                 // refreshed.
@@ -616,13 +616,13 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
         {
             get
             {
-                CheckFieldInError("ProtectionBack", Model.ProtectionBack, x => x.ToInt(), x => x == int.MaxValue || x < 0, DataValueType.ProtectionCorrosion, GetProtectionMessage(Model.ProtectionBack));
+                CheckFieldInError("ProtectionBack", Model.ProtectionBack, x => x.ToInt(), x => x == int.MaxValue || x < 0, DataValueType.Protection, GetProtectionMessage(Model.ProtectionBack));
                 return Model.ProtectionBack.FromInt();
             }
             set
             {
                 // This uses the same int.MaxValue fallback as the front side.
-                Model.ProtectionBack = SetProperty(value, Model.ProtectionBack, ProtectionBack, "ProtectionBack", DataValueType.ProtectionCorrosion, int.MaxValue, x => x.ToInt(), x => x == int.MaxValue || x < 0, GetProtectionMessage(Model.ProtectionBack));
+                Model.ProtectionBack = SetProperty(value, Model.ProtectionBack, ProtectionBack, "ProtectionBack", DataValueType.Protection, int.MaxValue, x => x.ToInt(), x => x == int.MaxValue || x < 0, GetProtectionMessage(Model.ProtectionBack));
                 RaisePropertyChanged("ProtectionBack");
                 // Back protection years likewise change the back value and total.
                 RaisePropertyChanged("CorrosionValueBack");

@@ -98,7 +98,7 @@ namespace ViewModels.ViewModels.Durability.Shared.Print
                                             TfIni = 112.1,
                                             Tw = 113,
                                             TwIni = 113.1,
-                                            Type = SheetPileType.S,
+                                            Type = SheetPileType.UPile,
                                             Wel = 114,
                                             WelIni = 114.1,
                                             Wpl = 115,

@@ -115,19 +115,19 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                 return;
             }
 
-            IsAnchorValid = ResultsComputationType.Correct;
+            IsAnchorValid = ResultsComputationType.Admissible;
             foreach (var anchorage in scenario.Anchors)
             {
                 var check = _anchorCalculationProvider.ComputeAnchorage(scenario, anchorage, out bool isOk);
                 if (!isOk || check == null)
                 {
-                    IsAnchorValid = ResultsComputationType.NotPossible;
+                    IsAnchorValid = ResultsComputationType.Nan;
                     return;
                 }
 
                 if (!check.Valid)
                 {
-                    IsAnchorValid = ResultsComputationType.Failed;
+                    IsAnchorValid = ResultsComputationType.NotAdmissible;
                 }
             }
         }
@@ -137,12 +137,12 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
             List<string> messages;
 
             // Starts as successful; each failure path below overwrites it before returning.
-            resultType = ResultsComputationType.Successful;
+            resultType = ResultsComputationType.Admissible;
 
             if (!_calculationProvider
                 .IsCalculationPossible(scenario, wall, UndoRedoViewModel.CurrentSystemUnit, out messages))
             {
-                resultType = ResultsComputationType.NotPossible;
+                resultType = ResultsComputationType.Nan;
                 return;
             }
 
@@ -153,7 +153,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
             // returned.
             if (messages.Count > 0)
             {
-                resultType = ResultsComputationType.NotPossible;
+                resultType = ResultsComputationType.Nan;
                 return;
             }
 
@@ -164,7 +164,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
             if (scenario.CalculationMethod == CalculationMethod.EC3)
                 res = double.MinValue;
 
-            resultType = ResultsComputationType.Successful;
+            resultType = ResultsComputationType.Admissible;
 
             foreach (var result in results)
             {
@@ -180,7 +180,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                     // One invalid result marks the whole wall as error, while its factor still
                     // takes part in the extreme.
                     if (!result.Valid)
-                        resultType = ResultsComputationType.Error;
+                        resultType = ResultsComputationType.NotAdmissible;
                 }
             }
         }

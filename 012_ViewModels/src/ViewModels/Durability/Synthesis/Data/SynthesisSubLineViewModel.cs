@@ -91,7 +91,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                 // makes the row invalid.
                 if (HeadWallLine.MassSteelWeight.Equals(UnitsNet.Mass.Zero, 0.00001, ComparisonType.Absolute) || IsAnchorWallPresent && AnchorWallLine.MassSteelWeight.Equals(UnitsNet.Mass.Zero, 0.00001, ComparisonType.Absolute))
                     return false;
-                if (HeadWallLine.Result == ResultsComputationType.Error || (IsAnchorWallPresent && AnchorWallLine.Result == ResultsComputationType.Error))
+                if (HeadWallLine.Result == ResultsComputationType.NotAdmissible || (IsAnchorWallPresent && AnchorWallLine.Result == ResultsComputationType.NotAdmissible))
                     return false;
                 return true;
             }

@@ -71,7 +71,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
         public string Sf { get { return _scenario.CalculationMethod == CalculationMethod.ASD ? Res.ToString("F2") : "-"; } }
         public string Uf { get { return _scenario.CalculationMethod == CalculationMethod.EC3 ? Res.ToString("F2") : "-"; } }
 
-        public bool IsValid { get { return Result == ResultsComputationType.Successful; } }
+        public bool IsValid { get { return Result == ResultsComputationType.Admissible; } }
 
         private Length _lSSP
         {
