@@ -76,7 +76,7 @@ namespace Business.Dralelia
             {
                 // A single-layer, non-seismic wall gets one dedicated kγ message without depth.
                 // Every other case names the side and the layer's top depth.
-                if (_wall.SoilLayer == SoiLayerType.ONE_SOIL_LAYER && !_isSeismic)
+                if (_wall.SoilLayer == SoiLayerType.LayerBehindGuideSpace && !_isSeismic)
                     errors.Add(LanguageProvider.GetError("SelnozaAbsiKGammaError"));
                 else
                     errors.Add(string.Format(LanguageProvider.GetError("SoilLayerGlobalError"), ("kγ"),

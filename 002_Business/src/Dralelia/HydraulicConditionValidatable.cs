@@ -45,7 +45,7 @@ namespace Business.Dralelia
         public bool CheckZw(double toCheck, List<string> errors = null)
         {
             // Zw is required only for the Full condition type.
-            if (Item.Condition != HydraulicConditionType.Full)
+            if (Item.Condition != HydraulicConditionType.Phreatic)
                 return true;
 
             var res = CheckField(DataValueType.Z, toCheck);

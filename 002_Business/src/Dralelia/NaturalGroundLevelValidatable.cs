@@ -156,7 +156,7 @@ namespace Business.Dralelia
 
             // The ±limit bound applies only when the wall's soil layer is the front layer;
             // otherwise only the field range is checked.
-            if (_wall.SoilLayer == SoiLayerType.Frontlayer)
+            if (_wall.SoilLayer == SoiLayerType.LayerInGuideSpace)
                 if (toCheck > limit || toCheck < -limit)
                     res = false;
 

@@ -35,7 +35,7 @@ namespace Business.Dralelia
         public bool CheckZ(double toCheck, List<string> errors = null)
         {
             // Pressure points are used only under the Semi condition, so other conditions pass.
-            if (_condition.Condition != HydraulicConditionType.Semi)
+            if (_condition.Condition != HydraulicConditionType.HydrogeologicalCondition)
                 return true;
 
             var res = CheckField(DataValueType.Z, toCheck);
@@ -48,7 +48,7 @@ namespace Business.Dralelia
 
         public bool CheckU(double toCheck, List<string> errors = null)
         {
-            if (_condition.Condition != HydraulicConditionType.Semi)
+            if (_condition.Condition != HydraulicConditionType.HydrogeologicalCondition)
                 return true;
 
             var res = CheckField(DataValueType.PressureU, toCheck);

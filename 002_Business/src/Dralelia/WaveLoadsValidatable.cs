@@ -37,11 +37,11 @@ namespace Business.Dralelia
 			}
 			bool valid = CheckField(DataValueType.Z, toCheck);
 			// With standard water levels, the sea bed may not lie above the front water level Zw.
-			if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.StandardWaterLevels && toCheck > _wall.FrontSideProperties.HydraulicCondition.Zw)
+			if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Phreatic && toCheck > _wall.FrontSideProperties.HydraulicCondition.Zw)
 			{
 				valid = false;
 			}
-			else if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Pressures && _wall.FrontSideProperties.HydraulicCondition.Pressures.Count > 0)
+			else if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.HydrogeologicalCondition && _wall.FrontSideProperties.HydraulicCondition.Pressures.Count > 0)
 			{
 				// With pressures, the sea bed may not lie above the highest pressure point. An
 				// empty pressure list leaves only the range check.

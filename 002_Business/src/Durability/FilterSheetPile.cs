@@ -72,13 +72,13 @@ namespace Business.Durability {
             // An enabled filter whose value is NaN is left out, so a field that was never filled
             // in does not filter.
             if (IsLyEnabled && !double.IsNaN(Ly)) {
-                retVal.Add(new Pair<SheetPileFilterType, double>(SheetPileFilterType.Ly, Ly));
+                retVal.Add(new Pair<SheetPileFilterType, double>(SheetPileFilterType.IthresholdValue, Ly));
             }
             if (IsTwEnabled && !double.IsNaN(Tw)) {
-                retVal.Add(new Pair<SheetPileFilterType, double>(SheetPileFilterType.Tw, Tw));
+                retVal.Add(new Pair<SheetPileFilterType, double>(SheetPileFilterType.ThresholdWebThickness, Tw));
             }
             if (IsTfEnabled && !double.IsNaN(Tf)) {
-                retVal.Add(new Pair<SheetPileFilterType, double>(SheetPileFilterType.Tf, Tf));
+                retVal.Add(new Pair<SheetPileFilterType, double>(SheetPileFilterType.ThresholdFlangeThickness, Tf));
             }
             return retVal;
         }

@@ -6,10 +6,6 @@ namespace Common.Enums
     public enum DraleliaCalculationMethod
     {
         ClassicalMethod,
-        Eurocode7,
-        BwK,
-        BorumsMethod,
-        Englobed,
-        Kranz
+        Eurocode7
     }
 }

@@ -10,17 +10,6 @@ namespace Common.Enums
         A1M2R1,
         A2M1R1,
         Custom,
-        NationalAnnex,
-        CPT,
-        FacteurImportantEnCoupure,
-        Generiques,
-        DraleliaPiles,
-        CWA,
-        DTU,
-        Undefined,
-        EurocodeDest,
-        Eurocodes21,
-        Eurocodes22,
-        Eurocodes3
+        NationalAnnex
     }
 }

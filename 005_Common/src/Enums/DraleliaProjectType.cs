@@ -11,15 +11,10 @@ namespace Common.Enums
         AnchorWall,
         HeadWallAndAnchorWall,
         TieRod,
-        Bulkhead,
-        Quay_Wharf,
         Combiwall,
         ContiguousBoreholePile,
         DiaphragmWall,
         WheelingPile,
-        Embankment,
-        FormSune,
-        Pipe,
         SecantPile
     }
 }

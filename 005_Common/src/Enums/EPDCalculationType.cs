@@ -8,13 +8,6 @@ namespace Common.Enums
         Project,
 
         PerTonne,
-        Detailed,
-        Default,
-        EPD_2000,
-        ManufacturingProcess,
-        None,
-        Simplified,
-        WithRetainedLength,
-        ApparentLife
+        None
     }
 }

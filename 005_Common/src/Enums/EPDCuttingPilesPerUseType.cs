@@ -7,8 +7,6 @@ namespace Common.Enums
         /// </summary>
         Length,
 
-        Percentage,
-        Constant,
-        CutPilesByScenario
+        Percentage
     }
 }

@@ -7,8 +7,6 @@ namespace Common.Enums
         /// </summary>
         Free,
 
-        Fixed,
-        Far,
-        Granular
+        Fixed
     }
 }

@@ -6,13 +6,7 @@ namespace Common.Enums
     public enum EpdCalculationMethod
     {
         BusinessPractices,
-        Businesspractice,
-        Cost,
-        Ifd,
-        Numberofcycles,
-        OnlyScenario,
         ReuseAndRecycle,
-        TimeOfUse,
-        UDP
+        TimeOfUse
     }
 }

@@ -7,11 +7,6 @@ namespace Common.Enums
     {
         Behavior,
         Description,
-        Error,
-        Info,
-        Ponderation,
-        RuntimeUpdate,
-        SafetyFactorMinorProfiles,
         Warning
     }
 }

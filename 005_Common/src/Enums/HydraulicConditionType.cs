@@ -5,21 +5,7 @@ namespace Common.Enums
     /// </summary>
     public enum HydraulicConditionType
     {
-        Complex,
-        Custom,
-        Full,
         HydrogeologicalCondition,
-        Level,
-        Linear,
-        NoConditions,
-        Phreatic,
-        Piezometric,
-        Pressures,
-        SeepageMethod,
-        Semi,
-        Simple,
-        StandardWaterLevels,
-        Trapezoidal,
-        Zw
+        Phreatic
     }
 }

@@ -10,10 +10,6 @@ namespace Common.Enums
         ShiftSheet2,
         ShiftSheet3,
         ShiftSheet4,
-        ShiftSheet5,
-        All,
-        OnlyAz,
-        OnlyHz,
-        Prefered
+        ShiftSheet5
     }
 }

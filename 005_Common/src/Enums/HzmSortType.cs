@@ -8,10 +8,6 @@ namespace Common.Enums
         Size,
         Width,
         Weight,
-        Stiffness,
-        None,
-        Wx,
-        HZM,
-        HzmMaxProducts
+        Stiffness
     }
 }

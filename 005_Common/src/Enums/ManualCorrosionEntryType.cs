@@ -6,9 +6,6 @@ namespace Common.Enums
     public enum ManualCorrosionEntryType
     {
         TotalLoss,
-        CorrosionRate,
-        Average,
-        Back,
-        Both
+        CorrosionRate
     }
 }

@@ -8,9 +8,6 @@ namespace Common.Enums
         Horizontal,
         Inclined,
         Berm,
-        Embankment,
-        Varying,
-        VaryingInterpolated,
-        FrontSideNegative
+        Embankment
     }
 }

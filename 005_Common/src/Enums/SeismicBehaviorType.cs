@@ -7,7 +7,6 @@ namespace Common.Enums
     {
         NonOperational,
         Undrained,
-        Drained,
-        Open
+        Drained
     }
 }

@@ -6,8 +6,6 @@ namespace Common.Enums
     public enum SeismicCalculationMethod
     {
         LancellottaMonobe,
-        Monobe,
-        Westergaard,
-        Wood
+        Monobe
     }
 }

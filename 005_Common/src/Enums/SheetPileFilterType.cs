@@ -7,10 +7,7 @@ namespace Common.Enums
     {
         GoodSheetPiles,
         IthresholdValue,
-        Ly,
-        Tf,
         ThresholdFlangeThickness,
-        ThresholdWebThickness,
-        Tw
+        ThresholdWebThickness
     }
 }

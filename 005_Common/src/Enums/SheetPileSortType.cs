@@ -5,18 +5,9 @@ namespace Common.Enums
     /// </summary>
     public enum SheetPileSortType
     {
-        AgDescending,
         ByWeightPerSquareMeterDecreasing,
         ByWeightPerUnitsProfile,
         ByWeightPerUnitsSurfaceAreaStrip,
-        Default,
-        EIDescending,
-        None,
-        Section,
-        Stiffness,
-        UnitWeight,
-        WY,
-        Weight,
-        WeightAscending
+        Default
     }
 }

@@ -5,13 +5,7 @@ namespace Common.Enums
     /// </summary>
     public enum SoiLayerType
     {
-        AboveWater,
-        Frontlayer,
         LayerBehindGuideSpace,
-        LayerInGuideSpace,
-        Loose,
-        ONE_SOIL_LAYER,
-        Retained,
-        SelnozaAbsi
+        LayerInGuideSpace
     }
 }

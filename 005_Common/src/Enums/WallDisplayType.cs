@@ -7,9 +7,6 @@ namespace Common.Enums
     {
         HeadWall,
         AnchorWall,
-        Both,
-        Active,
-        None,
-        Profile
+        Both
     }
 }

@@ -74,7 +74,7 @@ namespace Providers.BusinessIntegrityRules
                 scenario.TieRods.Beta = scenario.TieRodAngle;
             }
 
-            if (scenario.CalculationMethod == DraleliaCalculationMethod.Englobed)
+            if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
             {
                 // With the Englobed method, the head wall has no earth support.
                 scenario.HeadWall.EarthSupport = EarthSupportType.Free;
@@ -255,7 +255,7 @@ namespace Providers.BusinessIntegrityRules
         {
             if (sideWallProperties.Soil.SoilLayers != null)
             {
-                if (sideWallProperties.Soil.GroundLevel.Type == NGLType.Varying || sideWallProperties.Soil.GroundLevel.Type == NGLType.VaryingInterpolated)
+                if (sideWallProperties.Soil.GroundLevel.Type == NGLType.Inclined || sideWallProperties.Soil.GroundLevel.Type == NGLType.Embankment)
                 {
                     // For a varying ground level, the Caquot load sits at the lower of Z0 and Z1.
                     // Example: Z0=2 and Z1=-1 give -1.

@@ -470,7 +470,7 @@ namespace Providers.Calculation
             // the simplified calculation, the wall's own steel mass divided by 1000 is used
             // instead.
             var mult = system == UnitSystem.Metric ? 1 : Mass.FromShortTons(1).Tonnes;
-            if (scenario.CalculationType == EPDCalculationType.Simplified)
+            if (scenario.CalculationType == EPDCalculationType.Project)
             {
                 mult = wallParameters.EpdCalculationMethod == EpdCalculationMethod.BusinessPractices
                     ? wall.TotalSteelQuantityCalculated(realWallParameters.InitialLength)/1000

@@ -496,7 +496,7 @@ namespace ViewModels.Shared
 
         private void RefreshMessagee()
         {
-            Messenger.Send(new FootNoteMessage("", FootNoteType.RuntimeUpdate));
+            Messenger.Send(new FootNoteMessage("", FootNoteType.Behavior));
         }
 
         protected void ClearUndoRedo()

@@ -52,7 +52,7 @@ namespace Views.Drawing.Dralelia
                 scenario,
                 scenario.HeadWall,
                 item,
-                WallDisplayType.None,
+                WallDisplayType.Both,
                 zMin,
                 zMax,
                 xMin,

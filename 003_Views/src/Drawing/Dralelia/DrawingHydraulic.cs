@@ -75,7 +75,7 @@ namespace Views.Drawing.Dralelia
                 // Only the seepage method anchors at the water level, capped at _zMax so a level
                 // below the drawing stays within it; pressure profiles use absolute positions from
                 // Y 0.
-                if (Item.Condition == HydraulicConditionType.SeepageMethod)
+                if (Item.Condition == HydraulicConditionType.Phreatic)
                 {
                     if (Item.Zw < _zMax)
                     {
@@ -118,7 +118,7 @@ namespace Views.Drawing.Dralelia
                 return;
             }
 
-            if (Item.Condition == HydraulicConditionType.SeepageMethod)
+            if (Item.Condition == HydraulicConditionType.Phreatic)
             {
                 // The flag passed as false is forwarded unchanged to the validator.
                 if (!new HydraulicConditionValidatable(Item, _scenario, _wall, _side, _provider, false).InternalValidated())

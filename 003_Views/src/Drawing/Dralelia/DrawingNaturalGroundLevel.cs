@@ -109,7 +109,7 @@ namespace Views.Drawing.Dralelia
 
             // DeltaA is used only with the BwK method and only on the front side. The per-shape
             // methods repeat the same check before they draw the dashed line.
-            if (_scenario.CalculationMethod == DraleliaCalculationMethod.BwK && _side == SideType.FrontSide)
+            if (_scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 && _side == SideType.FrontSide)
             {
                 conversionItem = _conversionProvider.Get(DataValueType.NglDeltaA) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter
                 text = conversionItem.FromString(conversionItem.ToSystem(Item.DeltaA), _unitSystem);
@@ -137,7 +137,7 @@ namespace Views.Drawing.Dralelia
 
             _shapes.Add(polyline);
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.Eurocode7 || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();
@@ -181,7 +181,7 @@ namespace Views.Drawing.Dralelia
             polyline.ThicknessOnSelection = 4;
             _shapes.Add(polyline);
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.Eurocode7 || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();
@@ -230,7 +230,7 @@ namespace Views.Drawing.Dralelia
 
             AddEmbankmentAndBermTooltips();
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.Eurocode7 || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();
@@ -256,7 +256,7 @@ namespace Views.Drawing.Dralelia
             // Outside FormSune, or when the embankment ends before the midpoint between the walls,
             // or when only one wall is drawn, the full profile is drawn. Otherwise it is cut off
             // at the midpoint so the profiles of the two walls do not overlap.
-            if (_scenario.ProjectType != DraleliaProjectType.FormSune
+            if (_scenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall
                 || Item.B <= _scenario.DistanceBetweenWalls / 2
                 || !_drawAllWalls)
             {
@@ -301,7 +301,7 @@ namespace Views.Drawing.Dralelia
 
             AddEmbankmentAndBermTooltips();
 
-            if (_scenario.CalculationMethod != DraleliaCalculationMethod.BwK || _side == SideType.BackSide)
+            if (_scenario.CalculationMethod != DraleliaCalculationMethod.Eurocode7 || _side == SideType.BackSide)
                 return;
 
             var polyline2 = new ReactivePath();

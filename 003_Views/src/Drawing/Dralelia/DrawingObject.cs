@@ -82,7 +82,7 @@ namespace Views.Drawing.Dralelia
         public virtual double X {
             get {
                 double xPosition = 0.0;
-                if (_scenario.ProjectType == DraleliaProjectType.Embankment && _wallType == WallDisplayType.Profile && _drawAllWalls)
+                if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && _wallType == WallDisplayType.AnchorWall && _drawAllWalls)
                 {
                     // In an embankment profile showing every wall, this element is placed at the
                     // second wall, offset by the spacing between walls.

@@ -32,7 +32,7 @@ namespace Views.Drawing.Dralelia
         /// </summary>
         public DrawingSeismicConditions(IDraleliaScenario scenario, ISeismicConditions item, 
             double zMin, double zMax, double xMin, double xMax, Canvas container, UnitSystem unitSystem, bool drawAllWalls)
-            : base(scenario, null, item, WallDisplayType.Active, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
+            : base(scenario, null, item, WallDisplayType.Both, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
         {
         }
 

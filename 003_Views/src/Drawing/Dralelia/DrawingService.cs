@@ -403,7 +403,7 @@ namespace Views.Drawing.Dralelia
             //anchored blocks
             if (_scenario.ProjectType == DraleliaProjectType.AnchorWall)
             {
-                if (_scenario.AnchorWall.EarthSupport == EarthSupportType.Granular)
+                if (_scenario.AnchorWall.EarthSupport == EarthSupportType.Fixed)
                 {
                     _drawingObjects.Add(new DrawingAnchorAnchorWall(_scenario, _scenario.AnchorTieRod, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, true, combinationType != CombinationType.Sls));
 
@@ -419,7 +419,7 @@ namespace Views.Drawing.Dralelia
             }
             else if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
-                if (_scenario.AnchorWall.EarthSupport == EarthSupportType.Granular)
+                if (_scenario.AnchorWall.EarthSupport == EarthSupportType.Fixed)
                 {
                     _drawingObjects.Add(new DrawingAnchorHeadWallAndAnchorWall(_scenario, _scenario.TieRods, _zMin, _zMax, _xMin, _xMax, _container, UnitSystem, false, true, DrawingAnchorMode.Right));
 
@@ -871,11 +871,11 @@ namespace Views.Drawing.Dralelia
         void DrawHydraulic(IWall wall, WallDisplayType wallDisplayType, ISideWallProperties sideWall, SideType sideType, bool drawAllWalls)
         {
             //check for it
-            if (_zMin > sideWall.HydraulicCondition.Zw && sideWall.HydraulicCondition.Condition == HydraulicConditionType.Linear)
+            if (_zMin > sideWall.HydraulicCondition.Zw && sideWall.HydraulicCondition.Condition == HydraulicConditionType.Phreatic)
             {
                 return;
             }
-            if (sideWall.HydraulicCondition.Condition == HydraulicConditionType.Trapezoidal && (sideWall.HydraulicCondition.Pressures.Count == 0 || (_zMin > sideWall.HydraulicCondition.Pressures.Min(x => x.Z))))
+            if (sideWall.HydraulicCondition.Condition == HydraulicConditionType.HydrogeologicalCondition && (sideWall.HydraulicCondition.Pressures.Count == 0 || (_zMin > sideWall.HydraulicCondition.Pressures.Min(x => x.Z))))
             {
                 return;
             }
@@ -1075,7 +1075,7 @@ namespace Views.Drawing.Dralelia
                         GetWallDimension(_scenario.AnchorWall, WallDisplayType.AnchorWall, combinationType, out _zMin, out _zMax, out _xMin, out _xMax, drawAllWalls);
 
                         //SLS drawing, viewing the top of the sheet pile, Borum method 1
-                        if (_scenario.CalculationMethod == DraleliaCalculationMethod.BorumsMethod && combinationType == CombinationType.Sls)
+                        if (_scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 && combinationType == CombinationType.Sls)
                         {
                             if (!double.IsNaN(_zAnchorWallTopSls))
                             {
@@ -1135,7 +1135,7 @@ namespace Views.Drawing.Dralelia
                 xMax = Utils.NoNaNMax(xMax, wall.BackSideProperties.Soil.GroundLevel.B);
 
             }
-            if (wall.FrontSideProperties.Soil.GroundLevel.Type == NGLType.FrontSideNegative)
+            if (wall.FrontSideProperties.Soil.GroundLevel.Type == NGLType.Berm)
             {
                 xMin = Utils.NoNaNMin(xMin, -wall.FrontSideProperties.Soil.GroundLevel.B);
                 zMinSoil = Utils.NoNaNMin(zMinSoil, wall.FrontSideProperties.Soil.GroundLevel.Z1);
@@ -1152,7 +1152,7 @@ namespace Views.Drawing.Dralelia
             zMin = Utils.NoNaNMin(zMin, zMinSoil);
 
             //dimensions of hydraulic
-            if (wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Linear)
+            if (wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Phreatic)
             {
                 if (drawAllWalls)
                 {
@@ -1170,7 +1170,7 @@ namespace Views.Drawing.Dralelia
                 xMin = Utils.NoNaNMin(xMin, -wall.FrontSideProperties.HydraulicCondition.Pressures.NoNaNMax(x => x.U / _scenario.DrawingOption.LoadsHydraulicRatio));
             }
 
-            if (wall.BackSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Linear)
+            if (wall.BackSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Phreatic)
             {
                 if (drawAllWalls)
                 {

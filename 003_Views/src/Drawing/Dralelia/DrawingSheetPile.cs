@@ -102,7 +102,7 @@ namespace Views.Drawing.Dralelia
                 // In a pipe project where all walls are drawn and only one wall is displayed, the
                 // pile is shifted by the distance between walls. In every other case it sits at x
                 // = 0.
-                if (_drawAllWalls && _scenario.ProjectType == DraleliaProjectType.Pipe && _wallType != WallDisplayType.Both)
+                if (_drawAllWalls && _scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && _wallType != WallDisplayType.Both)
                 {
                     return GetPositionFromX(_scenario.DistanceBetweenWalls);
                 }

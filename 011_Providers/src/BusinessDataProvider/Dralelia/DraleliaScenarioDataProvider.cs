@@ -30,7 +30,7 @@ namespace Providers.BusinessDataProvider.Dralelia
             // The as cast yields null unless the IDraleliaFactors mapping is
             // DraleliaFactorsDataProvider, and the next line would then throw.
             var provider = DataHelper.GetInstance<IDraleliaFactors>() as DraleliaFactorsDataProvider;
-            provider.FactorsType = DraleliaFactorsApproachType.CWA;
+            provider.FactorsType = DraleliaFactorsApproachType.NationalAnnex;
             scenario.Factors = provider.Get();
             // A fresh provider is fetched so the Custom set does not reuse the FactorsType that
             // was set for CWA.

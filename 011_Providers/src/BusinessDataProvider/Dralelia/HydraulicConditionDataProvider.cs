@@ -17,7 +17,7 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new HydraulicCondition
             {
-                Condition = HydraulicConditionType.NoConditions,
+                Condition = HydraulicConditionType.Phreatic,
                 Zw = -10,
                 Pressures = { DataHelper.GetInstance<IPressure>().Get() }
             };

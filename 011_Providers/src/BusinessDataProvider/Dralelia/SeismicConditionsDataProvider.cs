@@ -18,7 +18,7 @@ namespace Providers.BusinessDataProvider.Dralelia
         {
             return new SeismicConditions
             {
-                CalculationMethod = SeismicCalculationMethod.Westergaard,
+                CalculationMethod = SeismicCalculationMethod.Monobe,
                 Kh = DataHelper.SheetPileProvider.GetValidationData(DataValueType.SeismicKh).DefaultValueDouble(UnitSystem.Metric),
                 Kv = DataHelper.SheetPileProvider.GetValidationData(DataValueType.SeismicKv).DefaultValueDouble(UnitSystem.Metric),
                 InertialForceWallEquilibrium = true

@@ -19,10 +19,10 @@ namespace Providers.BusinessDataProvider.Durability
             // Reads the grade from the section, so SheetSection has to be set first, as the
             // initializer does.
             instance.SteelGrade = instance.SheetSection.Grade;
-            instance.SheetPileSort = SheetPileSortType.Weight;
+            instance.SheetPileSort = SheetPileSortType.ByWeightPerUnitsSurfaceAreaStrip;
             instance.HzmAzCombination = DataHelper.GetInstance<IHzmAzCombination>().Get();
-            instance.HzmSort = HzmSortType.HZM;
-            instance.HzmSolution = HzmSolutionType.Prefered;
+            instance.HzmSort = HzmSortType.Size;
+            instance.HzmSolution = HzmSolutionType.KingPile;
 
             return instance;
         }

@@ -20,7 +20,7 @@ namespace Providers.BusinessDataProvider.Shared
             // First() need at least one item.
             DataBaseSerieType serie = DataHelper.SheetPileProvider.GetSheetPileTypes()[0];
             ISheetSection sectionProfil = DataHelper.SheetPileProvider.GetSheetPiles(serie, null, SheetPileSortType.Default).First();
-            return DataHelper.SheetPileProvider.GetHzmAzCombinations(HzmSortType.HzmMaxProducts, sectionProfil, HzmSolutionType.All).First();
+            return DataHelper.SheetPileProvider.GetHzmAzCombinations(HzmSortType.Size, sectionProfil, HzmSolutionType.KingPile).First();
         }
     }
 }

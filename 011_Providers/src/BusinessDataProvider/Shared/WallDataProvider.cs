@@ -34,7 +34,7 @@ namespace Providers.BusinessDataProvider.Shared
                 WeldedZPiles = false,
                 FilterActivated = true,
                 EarthSupport = EarthSupportType.Free,
-                SoilLayer = SoiLayerType.Retained,
+                SoilLayer = SoiLayerType.LayerInGuideSpace,
                 FrontSideProperties = DataHelper.GetInstance<ISideWallProperties>().Get(),
                 BackSideProperties = DataHelper.GetInstance<ISideWallProperties>().Get()
             };

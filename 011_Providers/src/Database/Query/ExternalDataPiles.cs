@@ -48,10 +48,10 @@ namespace Providers.Database.Query
         private List<DraleliaFactorsApproachType> AvailableEurocodeFactors = new List<DraleliaFactorsApproachType>()
         {
             DraleliaFactorsApproachType.NationalAnnex,
-            DraleliaFactorsApproachType.CPT,
-            DraleliaFactorsApproachType.FacteurImportantEnCoupure,
-            DraleliaFactorsApproachType.Generiques,
-            DraleliaFactorsApproachType.DraleliaPiles
+            DraleliaFactorsApproachType.A2M1R1,
+            DraleliaFactorsApproachType.Custom,
+            DraleliaFactorsApproachType.A1M2R1,
+            DraleliaFactorsApproachType.A1M1R1
         };
 
         #endregion

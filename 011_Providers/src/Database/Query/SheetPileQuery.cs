@@ -228,10 +228,10 @@ namespace Providers.Database.Query
             switch (sort)
             {
                 default:
-                case HzmSortType.None: return listReturned;
+                case HzmSortType.Size: return listReturned;
                 case HzmSortType.Stiffness: return listReturned.OrderBy(x => x.Iy).ToList();
                 case HzmSortType.Weight: return listReturned.OrderBy(x => x.Mass).ToList();
-                case HzmSortType.Wx: return listReturned.OrderBy(x => x.Wx).ToList();
+                case HzmSortType.Width: return listReturned.OrderBy(x => x.Wx).ToList();
             }
         }
 

@@ -639,7 +639,7 @@ namespace ViewModels.ViewModels.Durability
             // messages, but only when the calculation is not possible.
             if (!isCalculationPossible && _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.ClassIni == 4 && !_wall.ReduceFyForClass3)
             {
-                Messenger.Send(new FootNoteMessage("IncorrectClass4", FootNoteType.Error));
+                Messenger.Send(new FootNoteMessage("IncorrectClass4", FootNoteType.Warning));
             }
 
             // In anchor mode the durability errors are not shown. ComputeCalculation runs even
@@ -944,7 +944,7 @@ namespace ViewModels.ViewModels.Durability
         protected override void ChangeUnitSystem(UnitSystem system)
         {
             base.ChangeUnitSystem(system);
-            Messenger.Send(new FootNoteMessage("ChangeUnitSystemMessage", FootNoteType.Error));
+            Messenger.Send(new FootNoteMessage("ChangeUnitSystemMessage", FootNoteType.Warning));
         }
 
         protected override void Print(Window parent)

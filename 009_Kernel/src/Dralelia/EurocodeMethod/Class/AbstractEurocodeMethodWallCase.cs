@@ -355,7 +355,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             // zero.
             kranzInputParameters.GTal = kranzInputParameters.HTal > 0 ? embService.GetTotalDeltaVerticalStress() / kranzInputParameters.HTal : 1.0;
 
-            var zWater = sideWallProperties.HydraulicCondition.Condition == HydraulicConditionType.Level ? sideWallProperties.HydraulicCondition.Zw :
+            var zWater = sideWallProperties.HydraulicCondition.Condition == HydraulicConditionType.Phreatic ? sideWallProperties.HydraulicCondition.Zw :
               (sideWallProperties.HydraulicCondition.Pressures.Count > 0 ? sideWallProperties.HydraulicCondition.Pressures[0].Z : Wall.Geometry.ZTopSheetPile - 1000);
 
             // ---------- KRANZ SOIL LAYERS

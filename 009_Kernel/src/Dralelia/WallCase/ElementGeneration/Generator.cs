@@ -172,10 +172,10 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
 
             switch (_wall.FrontSideProperties.HydraulicCondition.Condition)
             {
-                case HydraulicConditionType.Simple:
+                case HydraulicConditionType.Phreatic:
                     preList.Add(_wall.FrontSideProperties.HydraulicCondition.Zw);
                     break;
-                case HydraulicConditionType.Complex:
+                case HydraulicConditionType.HydrogeologicalCondition:
                     for (int i = 0; i < _wall.FrontSideProperties.HydraulicCondition.Pressures.Count; i++)
                     {
                         preList.Add(_wall.FrontSideProperties.HydraulicCondition.Pressures[i].Z);
@@ -185,10 +185,10 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
 
             switch (_wall.BackSideProperties.HydraulicCondition.Condition)
             {
-                case HydraulicConditionType.Simple:
+                case HydraulicConditionType.Phreatic:
                     preList.Add(_wall.BackSideProperties.HydraulicCondition.Zw);
                     break;
-                case HydraulicConditionType.Complex:
+                case HydraulicConditionType.HydrogeologicalCondition:
                     for (int i = 0; i < _wall.BackSideProperties.HydraulicCondition.Pressures.Count; i++)
                     {
                         preList.Add(_wall.BackSideProperties.HydraulicCondition.Pressures[i].Z);

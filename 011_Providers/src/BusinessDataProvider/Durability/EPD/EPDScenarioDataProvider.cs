@@ -15,8 +15,8 @@ namespace Providers.BusinessDataProvider.Durability.EPD
             return new EPDScenario
             {
                 AreWallParametersCommon = true,
-                CalculationType = EPDCalculationType.EPD_2000,
-                RetainedCalculationType = EPDCalculationType.EPD_2000,
+                CalculationType = EPDCalculationType.PerTonne,
+                RetainedCalculationType = EPDCalculationType.PerTonne,
                 IsCompared = true,
                 IsRetained = false,
                 HeadWallParameters = DataHelper.GetInstance<IEPDWallParameters>().Get(),

@@ -15,7 +15,7 @@ namespace Providers.BusinessDataProvider.Durability.EPD
             // start at zero.
             return new EPDWallParameters
             {
-                CuttingPilesPerUseType = EPDCuttingPilesPerUseType.Constant,
+                CuttingPilesPerUseType = EPDCuttingPilesPerUseType.Length,
                 IsRecyclingAndReuse = true,
                 ShowTransport = false,
                 SheetPileType = SheetPileTypeEnum.EcoPlus,

@@ -19,7 +19,7 @@ namespace Providers.File.XML.Dralelia
             if (reader == null) throw new System.Xml.XmlException();
 
             // If the attribute is absent, the default is EurocodeDest.
-            Item.FactorsType = reader.EnumAttributeValue(ConstantesXML.FactorsType, DraleliaFactorsApproachType.EurocodeDest);
+            Item.FactorsType = reader.EnumAttributeValue(ConstantesXML.FactorsType, DraleliaFactorsApproachType.NationalAnnex);
 
             // The XML names differ from the property names: FS is ClassicalSf, GammaPa is
             // GammaPaDst and GammaW is GammaWallWeight. Both directions must keep the same

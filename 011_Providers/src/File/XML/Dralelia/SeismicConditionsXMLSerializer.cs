@@ -24,7 +24,7 @@ namespace Providers.File.XML.Dralelia
       Item.Kv = reader.DoubleAttributeValue(ConstantesXML.Kv);
       Item.InertialForceWallEquilibrium = reader.BoolAttributeValue(ConstantesXML.InertialForceWallEquilibrium);
       // Files without a seismic calculation method attribute load as Wood.
-      Item.CalculationMethod = reader.EnumAttributeValue(ConstantesXML.CalculationMethod, Common.Enums.SeismicCalculationMethod.Wood);
+      Item.CalculationMethod = reader.EnumAttributeValue(ConstantesXML.CalculationMethod, Common.Enums.SeismicCalculationMethod.Monobe);
     }
 
     public override void WriteXml(XmlWriter writer)

@@ -18,8 +18,8 @@ namespace Providers.File.XML.Durability
                 return;
             // Both calculation types default to WithRetainedLength, and Number defaults to 1 when
             // the attribute is absent.
-            Item.CalculationType = reader.EnumAttributeValue(ConstantesXML.EPDCalculationType, EPDCalculationType.WithRetainedLength);
-            Item.RetainedCalculationType = reader.EnumAttributeValue(ConstantesXML.EPDRetainedCalculationType, EPDCalculationType.WithRetainedLength);
+            Item.CalculationType = reader.EnumAttributeValue(ConstantesXML.EPDCalculationType, EPDCalculationType.PerTonne);
+            Item.RetainedCalculationType = reader.EnumAttributeValue(ConstantesXML.EPDRetainedCalculationType, EPDCalculationType.PerTonne);
             Item.Number = reader.IntAttributeValue(ConstantesXML.EPDScenarioNumber, 1);
             Item.IsCompared = reader.BoolAttributeValue(ConstantesXML.EPDIsCompared, false);
             Item.IsRetained = reader.BoolAttributeValue(ConstantesXML.EPDIsRetained, false);

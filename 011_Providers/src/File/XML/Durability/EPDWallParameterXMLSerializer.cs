@@ -23,7 +23,7 @@ namespace Providers.File.XML.Durability
             Item.TimesSSpUsed = reader.IntAttributeValue(ConstantesXML.TimesSSpUsed, 1);
             // A missing method defaults to OnlyScenario, and a missing sheet pile type defaults to
             // SZ.
-            Item.EpdCalculationMethod = reader.EnumAttributeValue(ConstantesXML.EPDCalculationMethod, EpdCalculationMethod.OnlyScenario);
+            Item.EpdCalculationMethod = reader.EnumAttributeValue(ConstantesXML.EPDCalculationMethod, EpdCalculationMethod.BusinessPractices);
             Item.SheetPileType = reader.EnumAttributeValue(ConstantesXML.SheetPileType, SheetPileTypeEnum.EcoPlus);
 
             // Transport display and recycling/reuse default to on when the attribute is absent.
@@ -31,7 +31,7 @@ namespace Providers.File.XML.Durability
             Item.IsRecyclingAndReuse = reader.BoolAttributeValue(ConstantesXML.IsRecyclingAndReuse, true);
             // The cutting mode defaults to CutPilesByScenario. A missing cutting length or
             // percentage becomes NaN.
-            Item.CuttingPilesPerUseType = reader.EnumAttributeValue(ConstantesXML.CuttingPilesPerUseType, EPDCuttingPilesPerUseType.CutPilesByScenario);
+            Item.CuttingPilesPerUseType = reader.EnumAttributeValue(ConstantesXML.CuttingPilesPerUseType, EPDCuttingPilesPerUseType.Length);
             Item.CuttingLength = reader.DoubleAttributeValue(ConstantesXML.CuttingLength, double.NaN);
             Item.CuttingPercentage = reader.DoubleAttributeValue(ConstantesXML.CuttingPercentage, double.NaN);
             Item.MinLength = reader.DoubleAttributeValue(ConstantesXML.MinLength, double.NaN);

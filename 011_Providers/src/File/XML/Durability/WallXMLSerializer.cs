@@ -54,7 +54,7 @@ namespace Providers.File.XML.Durability
             // SoilLayer and EarthSupport are written as enum names by WriteXml, so renaming an
             // enum member breaks files saved under the old name.
             Item.SoilLayer = reader.EnumAttributeValue(ConstantesXML.SoilLayer, SoiLayerType.LayerInGuideSpace);
-            Item.EarthSupport = reader.EnumAttributeValue(ConstantesXML.EarthSupport, EarthSupportType.Far);
+            Item.EarthSupport = reader.EnumAttributeValue(ConstantesXML.EarthSupport, EarthSupportType.Free);
             XMLHelper.GetInstance<Business.Dralelia.Interface.ISideWallProperties>(Item.FrontSideProperties).ReadXml(reader.XPathSelectElement(ConstantesXML.FrontSideGeometry));
             XMLHelper.GetInstance<Business.Dralelia.Interface.ISideWallProperties>(Item.BackSideProperties).ReadXml(reader.XPathSelectElement(ConstantesXML.BackSideGeometry));
             XMLHelper.GetInstance<Business.Dralelia.Interface.IWaveLoads>(Item.WaveLoads).ReadXml(reader.XPathSelectElement(ConstantesXML.WaveLoads));

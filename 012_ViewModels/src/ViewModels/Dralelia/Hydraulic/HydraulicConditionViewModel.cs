@@ -66,7 +66,7 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
         /// </returns>
         public bool IsConditionCustom
         {
-            get { return _modelContainer.Condition == HydraulicConditionType.Custom; }
+            get { return _modelContainer.Condition == HydraulicConditionType.HydrogeologicalCondition; }
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
                 var zw = double.NaN;
                 // Piezometric uses Zw directly; otherwise the highest pressure point stands in as
                 // the water level.
-                if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Piezometric) zw = _wall.FrontSideProperties.HydraulicCondition.Zw;
+                if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Phreatic) zw = _wall.FrontSideProperties.HydraulicCondition.Zw;
                 else if (_wall.FrontSideProperties.HydraulicCondition.Pressures.Count > 0) zw = _wall.FrontSideProperties.HydraulicCondition.Pressures.Max(x => x.Z);
 
                 return string.Format(LanguageProvider.GetError("WaveLoadsZSeaBedError"),

@@ -569,8 +569,8 @@ namespace ViewModels.ViewModels.Dralelia.Project
         /// <summary>
         /// Anchor factor is hidden when the factors approach is Undefined or DTU.
         /// </summary>
-        public bool ShowGammaAnc => _scenarioManager.CurrentScenario.Factors.FactorsType != DraleliaFactorsApproachType.Undefined &&
-            _scenarioManager.CurrentScenario.Factors.FactorsType != DraleliaFactorsApproachType.DTU;
+        public bool ShowGammaAnc => _scenarioManager.CurrentScenario.Factors.FactorsType != DraleliaFactorsApproachType.A1M1R1 &&
+            _scenarioManager.CurrentScenario.Factors.FactorsType != DraleliaFactorsApproachType.A2M1R1;
 
         public bool CanChangeFactors => _scenarioManager.CurrentScenario.Factors.CanChangeFactors;
 

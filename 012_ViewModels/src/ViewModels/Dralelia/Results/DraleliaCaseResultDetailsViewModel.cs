@@ -480,9 +480,9 @@ namespace ViewModels.ViewModels.Dralelia.Results
             {
                 // Trefk is shown only for these three Eurocode factor approaches. Every other
                 // factor type hides it, although Trefk is still formatted.
-                return _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.Eurocodes21 ||
-                    _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.Eurocodes22 ||
-                    _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.Eurocodes3;
+                return _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M1R1 ||
+                    _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A1M2R1 ||
+                    _scenarioManager.CurrentScenario.Factors.FactorsType == DraleliaFactorsApproachType.A2M1R1;
             }
         }
         public bool KranzCheck

@@ -1042,7 +1042,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
             var sideProperty = sideType == SideType.FrontSide
                 ? wall.FrontSideProperties
                 : wall.BackSideProperties;
-            if (sideProperty.HydraulicCondition.Condition == HydraulicConditionType.Zw)
+            if (sideProperty.HydraulicCondition.Condition == HydraulicConditionType.Phreatic)
                 return sideProperty.HydraulicCondition.Zw > caseResult.GetZBottom();
 
             return sideProperty.HydraulicCondition.Pressures.Max(x => x.Z) > caseResult.GetZBottom();

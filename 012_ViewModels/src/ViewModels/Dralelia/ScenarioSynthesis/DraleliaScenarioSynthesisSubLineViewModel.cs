@@ -138,8 +138,8 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
                 // The Kranz check applies only to the Kranz method on bulkhead or quay/wharf
                 // projects. Otherwise it stays hidden even when the result holds a Kranz value.
                 return _model != null && !_model.HasError && 
-                    _scenario.CalculationMethod == DraleliaCalculationMethod.Kranz &&
-                    (_scenario.ProjectType == DraleliaProjectType.Bulkhead || _scenario.ProjectType == DraleliaProjectType.Quay_Wharf);
+                    _scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 &&
+                    (_scenario.ProjectType == DraleliaProjectType.AnchoredWall || _scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall);
             }
         }
         public bool IsKranzOk

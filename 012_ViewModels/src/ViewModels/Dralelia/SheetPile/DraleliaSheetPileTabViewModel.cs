@@ -44,10 +44,10 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
 
         private List<SheetPileSortType> _sortList { get; set; } = new List<SheetPileSortType>()
               {
-            SheetPileSortType.Section,
-            SheetPileSortType.WY,
-            SheetPileSortType.UnitWeight,
-            SheetPileSortType.Stiffness
+            SheetPileSortType.Default,
+            SheetPileSortType.ByWeightPerUnitsProfile,
+            SheetPileSortType.ByWeightPerUnitsSurfaceAreaStrip,
+            SheetPileSortType.ByWeightPerSquareMeterDecreasing
               };
 
         /// <summary>
@@ -377,8 +377,8 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
 
                 //2)HZM, and there is sheet pile part (for combi HZM).
                 if (SelectedSheetPileType == DataBaseSerieType.HZM_AZ &&
-                    SelectedHzmSolution != HzmSolutionType.OnlyHz &&
-                    SelectedHzmSolution != HzmSolutionType.OnlyAz)
+                    SelectedHzmSolution != HzmSolutionType.KingPile &&
+                    SelectedHzmSolution != HzmSolutionType.Shaft)
                 {
                     return true;
                 }

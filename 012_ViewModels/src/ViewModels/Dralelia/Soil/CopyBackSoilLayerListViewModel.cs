@@ -71,7 +71,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// <summary>
         /// Uses the dialog's pending soil type; SoilDatabase must be set before this is read.
         /// </summary>
-        public override bool IsSelnozaAbsi => SoilDatabase.SoilType == SoiLayerType.SelnozaAbsi;
+        public override bool IsSelnozaAbsi => SoilDatabase.SoilType == SoiLayerType.LayerInGuideSpace;
 
         public override string SideName => LanguageProvider.Get("Back");
 

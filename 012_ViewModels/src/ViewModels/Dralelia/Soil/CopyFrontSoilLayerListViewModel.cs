@@ -66,7 +66,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// Follows the dialog's pending soil type, not the wall's; SoilDatabase must be set before
         /// this is read.
         /// </summary>
-        public override bool IsSelnozaAbsi => SoilDatabase.SoilType == SoiLayerType.SelnozaAbsi;
+        public override bool IsSelnozaAbsi => SoilDatabase.SoilType == SoiLayerType.LayerInGuideSpace;
 
        
         public ISoil CopySoil

@@ -34,7 +34,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             get
             {
                 // Characteristics can only be edited when the dialog's type is Loose.
-                return _soilDatabase.SoilType == SoiLayerType.Loose;
+                return _soilDatabase.SoilType == SoiLayerType.LayerBehindGuideSpace;
             }
         }
 

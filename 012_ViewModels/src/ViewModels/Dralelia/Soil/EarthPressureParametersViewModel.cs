@@ -103,7 +103,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             {
                 // Zero counts as missing here as well as NaN, and the flag only applies to a layer
                 // above water outside the seismic case.
-                return (Double.IsNaN(_earthPressureParameters.KGamma) || _earthPressureParameters.KGamma == 0) && _wall.SoilLayer == SoiLayerType.AboveWater && _isSeismic == false;
+                return (Double.IsNaN(_earthPressureParameters.KGamma) || _earthPressureParameters.KGamma == 0) && _wall.SoilLayer == SoiLayerType.LayerInGuideSpace && _isSeismic == false;
             }
         }
 

@@ -495,7 +495,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         private string _betaError
         {
             get {
-                if (_wall.SoilLayer == SoiLayerType.AboveWater)
+                if (_wall.SoilLayer == SoiLayerType.LayerInGuideSpace)
                 {
                     // Above water the message states the range as plus or minus the validator's
                     // maximum; otherwise the unformatted text is used.

@@ -341,7 +341,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             {
                 // In SelnozaAbsi mode each copied layer is filled by the provider before the list
                 // refreshes, so the tables show the filled values.
-                if (SoilType == SoiLayerType.SelnozaAbsi && FrontSoilLayerList.CopySoil?.SoilLayers != null)
+                if (SoilType == SoiLayerType.LayerInGuideSpace && FrontSoilLayerList.CopySoil?.SoilLayers != null)
                 {
                     foreach (var item in FrontSoilLayerList.CopySoil.SoilLayers)
                     {
@@ -353,7 +353,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
 
             if (BackSoilLayerList != null)
             {
-                if (SoilType == SoiLayerType.SelnozaAbsi && BackSoilLayerList.CopySoil?.SoilLayers != null)
+                if (SoilType == SoiLayerType.LayerInGuideSpace && BackSoilLayerList.CopySoil?.SoilLayers != null)
                 {
                     foreach (var item in BackSoilLayerList.CopySoil.SoilLayers)
                     {

@@ -42,7 +42,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// By default follows the wall's soil type; the copy lists override this to use the
         /// dialog's pending type.
         /// </summary>
-        public virtual bool IsSelnozaAbsi => _wall.SoilLayer == SoiLayerType.SelnozaAbsi;
+        public virtual bool IsSelnozaAbsi => _wall.SoilLayer == SoiLayerType.LayerInGuideSpace;
 
         /// <summary>
         /// Plain auto-property with no change notification; the import and export commands read it

@@ -30,7 +30,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         private SoilLayerValidatable _validatable;
         public List<SeismicBehaviorType> BehaviorTypes { get; } = new List<SeismicBehaviorType>
         {
-            SeismicBehaviorType.Open,
+            SeismicBehaviorType.NonOperational,
             SeismicBehaviorType.Undrained,
             SeismicBehaviorType.Drained,
         };
@@ -129,10 +129,10 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         public ISoilLayer Model { get; }
 
         /// <summary>
-        /// Characteristics can only be edited while the wall's layer mode is SoiLayerType.ONE_SOIL_LAYER;
+        /// Characteristics can only be edited while the wall's layer mode is SoiLayerType.LayerBehindGuideSpace;
         /// Update re-raises this because the mode lives on the wall, not the layer.
         /// </summary>
-        public virtual bool AreCharacteristicsEditable => _wall.SoilLayer == SoiLayerType.ONE_SOIL_LAYER;
+        public virtual bool AreCharacteristicsEditable => _wall.SoilLayer == SoiLayerType.LayerBehindGuideSpace;
 
         public bool IsHorizontal => _soil.GroundLevel.Type == NGLType.Horizontal;
 
@@ -501,7 +501,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
 
         public string BehaviorTypeName => LanguageProvider.Get("SeismicBehaviorType_" + Model.SeismicBehaviour);
 
-        public bool IsOpen => Model.SeismicBehaviour == SeismicBehaviorType.Open;
+        public bool IsOpen => Model.SeismicBehaviour == SeismicBehaviorType.NonOperational;
 
         /// <summary>
         /// Maps the model enum to a position in BehaviorTypes. An enum value missing from the list

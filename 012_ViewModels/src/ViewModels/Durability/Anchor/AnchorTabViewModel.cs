@@ -1263,7 +1263,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                         && (_scenarioManager.CurrentScenario.HeadWall.MainPicker.HasSSPChanged
                             || _scenarioManager.CurrentScenario.AnchorWall.MainPicker.HasSSPChanged))
             {
-                Messenger.Send(new FootNoteMessage("ChangedSheetPileAnchorIncorrect", FootNoteType.SafetyFactorMinorProfiles));
+                Messenger.Send(new FootNoteMessage("ChangedSheetPileAnchorIncorrect", FootNoteType.Warning));
             }
 
             _scenarioManager.CurrentScenario.AreAnchorResultsOk = GlobalResult == ResultsComputationType.Admissible;

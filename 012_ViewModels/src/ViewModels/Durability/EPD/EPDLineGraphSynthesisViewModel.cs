@@ -111,7 +111,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 // Total per use is added only for a non-Ifd method with recycling and reuse on, so
                 // this series can hold fewer columns than the others.
-                if (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.Ifd && EpdScenario.HeadWallParameters.IsRecyclingAndReuse && ShowTotalPerUse)
+                if (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle && EpdScenario.HeadWallParameters.IsRecyclingAndReuse && ShowTotalPerUse)
                     seriesHeadWall.Values.Add(HeadWallLine.Line?.TotalPerUse * conversionFactor);
                 if (ShowTotal)
                     seriesHeadWall.Values.Add(HeadWallLine.Line?.Total * conversionFactor);
@@ -119,7 +119,7 @@ namespace ViewModels.ViewModels.Durability.EPD
 
             if (AnchorWallLine.Line != null)
             {
-                if (EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.Ifd && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse && ShowTotalPerUse)
+                if (EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse && ShowTotalPerUse)
                     seriesAnchorWall.Values.Add(AnchorWallLine.Line?.TotalPerUse * conversionFactor);
                 if (ShowTotal)
                     seriesAnchorWall.Values.Add(AnchorWallLine.Line?.Total * conversionFactor);
@@ -142,7 +142,7 @@ namespace ViewModels.ViewModels.Durability.EPD
             MinYValue = Double.PositiveInfinity;
             MaxYValue = Double.NegativeInfinity;
 
-            SetMinAndMax(HeadWallLine, EpdScenario.HeadWallParameters.IsRecyclingAndReuse, (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.Ifd));
+            SetMinAndMax(HeadWallLine, EpdScenario.HeadWallParameters.IsRecyclingAndReuse, (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle));
 
             if (HeadWallLine.Line != null)
                 SeriesCollection.Add(seriesHeadWall);
@@ -153,12 +153,12 @@ namespace ViewModels.ViewModels.Durability.EPD
                     SeriesCollection.Add(seriesAnchorWall);
                 // The non-Ifd check for the anchor wall reads the head wall's method, not the
                 // anchor wall's.
-                SetMinAndMax(AnchorWallLine, EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse, (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.Ifd));
+                SetMinAndMax(AnchorWallLine, EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse, (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle));
 
                 if (HeadWallLine.Line != null && AnchorWallLine.Line != null)
                 {
                     SeriesCollection.Add(seriesHeadWallAndAnchorWall);
-                    SetMinAndMax(SumWallLine, (EpdScenario.HeadWallParameters.IsRecyclingAndReuse || EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse), (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.Ifd && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.Ifd));
+                    SetMinAndMax(SumWallLine, (EpdScenario.HeadWallParameters.IsRecyclingAndReuse || EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse), (EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle));
                 }
             }
 

@@ -80,13 +80,13 @@ namespace ViewModels.ViewModels.Durability.EPD
             {
                 // Expected uses above 1 is required, since a single use would make the per-use
                 // total equal the total.
-                bool onlyHeadWallSoluce = _scenarioManager.CurrentScenario.SumEPDC3AndD && EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.Ifd  && EpdScenario.HeadWallParameters.IsRecyclingAndReuse && EpdScenario.HeadWallParameters.ExpectedTimesSSPAreUsed > 1;
+                bool onlyHeadWallSoluce = _scenarioManager.CurrentScenario.SumEPDC3AndD && EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle  && EpdScenario.HeadWallParameters.IsRecyclingAndReuse && EpdScenario.HeadWallParameters.ExpectedTimesSSPAreUsed > 1;
                 if (onlyHeadWallSoluce && _scenarioManager.CurrentScenario.CalculateEPDHeadWall && (!_scenarioManager.CurrentScenario.IsAnchorWallPresent || !_scenarioManager.CurrentScenario.CalculateEPDAnchorWall))
                     return true;
 
                 // Expected uses are read from RealAnchorWallParameters here, while the method and
                 // the recycling flag come from AnchorWallParameters for the current scenario.
-                bool onlyAnchorWallSoluce = _scenarioManager.CurrentScenario.SumEPDC3AndD && _scenarioManager.CurrentScenario.IsAnchorWallPresent && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.Ifd && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse && EpdScenario.RealAnchorWallParameters.ExpectedTimesSSPAreUsed > 1;
+                bool onlyAnchorWallSoluce = _scenarioManager.CurrentScenario.SumEPDC3AndD && _scenarioManager.CurrentScenario.IsAnchorWallPresent && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse && EpdScenario.RealAnchorWallParameters.ExpectedTimesSSPAreUsed > 1;
                 if (onlyAnchorWallSoluce && _scenarioManager.CurrentScenario.CalculateEPDAnchorWall && !_scenarioManager.CurrentScenario.CalculateEPDHeadWall)
                     return true;
 

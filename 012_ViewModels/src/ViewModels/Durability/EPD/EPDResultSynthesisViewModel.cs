@@ -86,7 +86,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                // enabled and more than one expected use of the piles.
                var headWallTotalPerUse =
                     _scenarioManager.CurrentScenario.SumEPDC3AndD
-                    && EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.UDP
+                    && EpdScenario.HeadWallParameters.EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle
                     && EpdScenario.HeadWallParameters.IsRecyclingAndReuse
                     && EpdScenario.HeadWallParameters.ExpectedTimesSSPAreUsed > 1
                     && _scenarioManager.CurrentScenario.CalculateEPDHeadWall;
@@ -107,7 +107,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 // RealAnchorWallParameters for the use count.
                 var anchorWallTotalPerUse = _scenarioManager.CurrentScenario.SumEPDC3AndD
                                                && _scenarioManager.CurrentScenario.IsAnchorWallPresent
-                                               && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.UDP
+                                               && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod != EpdCalculationMethod.ReuseAndRecycle
                                                && EpdScenario.AnchorWallParameters(_scenarioManager.CurrentScenario).IsRecyclingAndReuse
                                                && EpdScenario.RealAnchorWallParameters.ExpectedTimesSSPAreUsed > 1
                                                && _scenarioManager.CurrentScenario.CalculateEPDAnchorWall;

@@ -284,11 +284,11 @@ namespace ViewModels.ViewModels.Durability.EPD
                     return false;
                 // Scenarios with calculation errors are left out of the count.
                 var scenarios = Scenarios.Where(x => x.Scenario.Errors.Count == 0).ToList();
-                IEnumerable<IEPDScenarioViewModel> existingScenarios = scenarios.Where(x => x.CalculationType == EPDCalculationType.ManufacturingProcess);
+                IEnumerable<IEPDScenarioViewModel> existingScenarios = scenarios.Where(x => x.CalculationType == EPDCalculationType.Project);
                 // Comparison needs at least two error-free scenarios of the same calculation type.
                 // For example, one ManufacturingProcess scenario and one Default scenario give
                 // false.
-                if ((existingScenarios.Count() > 1) || (scenarios.Where(x => x.CalculationType == EPDCalculationType.Default).Count() > 1))
+                if ((existingScenarios.Count() > 1) || (scenarios.Where(x => x.CalculationType == EPDCalculationType.PerTonne).Count() > 1))
                     return true;
                 return false;
             }

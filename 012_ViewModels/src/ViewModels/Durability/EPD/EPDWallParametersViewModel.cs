@@ -44,7 +44,7 @@ namespace ViewModels.ViewModels.Durability.EPD
         #region Public  properties
          
 
-        public ObservableCollection<EpdCalculationMethod> EpdCalculationMethods { get; set; } = new ObservableCollection<EpdCalculationMethod> { EpdCalculationMethod.Businesspractice, EpdCalculationMethod.Numberofcycles, EpdCalculationMethod.ReuseAndRecycle };
+        public ObservableCollection<EpdCalculationMethod> EpdCalculationMethods { get; set; } = new ObservableCollection<EpdCalculationMethod> { EpdCalculationMethod.BusinessPractices, EpdCalculationMethod.TimeOfUse, EpdCalculationMethod.ReuseAndRecycle };
 
         #endregion
 
@@ -719,9 +719,9 @@ namespace ViewModels.ViewModels.Durability.EPD
                 str += _wall.MainPicker.SheetSection.Name + " - ";
 
                 Mass steelQuantities = CurrentSystemUnit == UnitSystem.Metric ? Mass.FromTonnes(1) : Mass.FromShortTons(1);
-                if (EpdScenario.CalculationType == EPDCalculationType.ApparentLife)
+                if (EpdScenario.CalculationType == EPDCalculationType.Project)
                 {
-                    if (WallParameters.EpdCalculationMethod == EpdCalculationMethod.Numberofcycles)
+                    if (WallParameters.EpdCalculationMethod == EpdCalculationMethod.TimeOfUse)
                         steelQuantities = Mass.FromKilograms(_wall.TotalSteelQuantityCalculated(RealWallParameters.InitialLength));
                     else
                         steelQuantities = Mass.FromKilograms(_wall.TotalSteelQuantity);
@@ -731,9 +731,9 @@ namespace ViewModels.ViewModels.Durability.EPD
 
                 if(WallParameters.IsRecyclingAndReuse)
                 {
-                    if (WallParameters.EpdCalculationMethod == EpdCalculationMethod.Businesspractice)
+                    if (WallParameters.EpdCalculationMethod == EpdCalculationMethod.BusinessPractices)
                         str += " - " + LanguageProvider.Get("TimesSSPAreUsed") + " : " + TimesSSpUsed;
-                    else if (WallParameters.EpdCalculationMethod == EpdCalculationMethod.Numberofcycles && WallResult != null)
+                    else if (WallParameters.EpdCalculationMethod == EpdCalculationMethod.TimeOfUse && WallResult != null)
                         str += " - " + LanguageProvider.Get("TimesSSPAreUsed") + " : " + WallResult.TimesSSpUsed;
                 }
 
@@ -747,7 +747,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 // True when the selected method is Numberofcycles, despite this property's name;
                 // IsNumberOfCycles below checks Businesspractice. Views bind to these names as
                 // they stand.
-                return _epdCalculationMethodSelectedIndex != -1 && EpdCalculationMethods[_epdCalculationMethodSelectedIndex] == EpdCalculationMethod.Numberofcycles;
+                return _epdCalculationMethodSelectedIndex != -1 && EpdCalculationMethods[_epdCalculationMethodSelectedIndex] == EpdCalculationMethod.TimeOfUse;
             }
         }
         public bool IsNumberOfCycles
@@ -757,7 +757,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 // True when the selected method is Businesspractice. -1 means the stored method is
                 // not in EpdCalculationMethods, and it is checked first so the indexer is never
                 // read at -1.
-                return _epdCalculationMethodSelectedIndex != -1 && EpdCalculationMethods[_epdCalculationMethodSelectedIndex] == EpdCalculationMethod.Businesspractice;
+                return _epdCalculationMethodSelectedIndex != -1 && EpdCalculationMethods[_epdCalculationMethodSelectedIndex] == EpdCalculationMethod.BusinessPractices;
             }
         }
         public bool IsReuseRecycle

@@ -563,7 +563,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             CorrosionsBack = new ChartControl.Data.Series(xBack.ToArray(), zBack.ToArray());
             CorrosionsFront = new ChartControl.Data.Series(xFront.ToArray(), zFront.ToArray());
             // Manual back-only entry shows corrosion without the protection series.
-            if (_corrosion.CorrosionType == CorrosionEntryType.Manual && _corrosion.ManualCorrosionEntryType == ManualCorrosionEntryType.Back)
+            if (_corrosion.CorrosionType == CorrosionEntryType.Manual && _corrosion.ManualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss)
             {
                 ProtectionsBack = null;
                 ProtectionsFront = null;
@@ -752,7 +752,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             }
             // Manual entry of both faces is checked on the entered rates; other modes are checked
             // on the computed totals.
-            if(wall.CorrosionRates.CorrosionType == CorrosionEntryType.Manual && wall.CorrosionRates.ManualCorrosionEntryType == ManualCorrosionEntryType.Both)
+            if(wall.CorrosionRates.CorrosionType == CorrosionEntryType.Manual && wall.CorrosionRates.ManualCorrosionEntryType == ManualCorrosionEntryType.CorrosionRate)
             {
                 return !double.IsNaN(corrosion.CorrosionBackRates) && !double.IsNaN(corrosion.CorrosionFrontRates);
             }

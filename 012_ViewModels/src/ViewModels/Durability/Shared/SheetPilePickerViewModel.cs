@@ -49,10 +49,10 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// </summary>
         private List<SheetPileSortType> _sortList { get; set; } = new List<SheetPileSortType>
         {
-            SheetPileSortType.None,
-            SheetPileSortType.WeightAscending,
-            SheetPileSortType.EIDescending,
-            SheetPileSortType.AgDescending
+            SheetPileSortType.Default,
+            SheetPileSortType.ByWeightPerUnitsSurfaceAreaStrip,
+            SheetPileSortType.ByWeightPerSquareMeterDecreasing,
+            SheetPileSortType.ByWeightPerUnitsProfile
         };
 
         /// <summary>

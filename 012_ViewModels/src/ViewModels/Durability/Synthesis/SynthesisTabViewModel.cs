@@ -83,9 +83,9 @@ namespace ViewModels.ViewModels.Durability.Synthesis
                         return false;
                     // With no anchor wall the anchor test short-circuits to true, so a simplified
                     // scenario alone is enough for such a case.
-                    return x.EPDScenarios.Any(y => y.CalculationType == EPDCalculationType.Simplified
-                        && (y.HeadWallParameters.EpdCalculationMethod == EpdCalculationMethod.Cost
-                        || (!x.IsAnchorWallPresent || y.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod == EpdCalculationMethod.Cost)));
+                    return x.EPDScenarios.Any(y => y.CalculationType == EPDCalculationType.Project
+                        && (y.HeadWallParameters.EpdCalculationMethod == EpdCalculationMethod.TimeOfUse
+                        || (!x.IsAnchorWallPresent || y.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod == EpdCalculationMethod.TimeOfUse)));
                 });
             }
         }

@@ -111,7 +111,7 @@ namespace ViewModels.ViewModels.Durability.Shared.Print
                                     CorrosionRates = new Business.Durability.CorrosionRates()
                                     {
                                         CorrosionType = Common.Enums.CorrosionEntryType.Manual,
-                                        ManualCorrosionEntryType = Common.Enums.ManualCorrosionEntryType.Average,
+                                        ManualCorrosionEntryType = Common.Enums.ManualCorrosionEntryType.TotalLoss,
                                         Corrosions = new System.Collections.Generic.List<Business.Durability.Interface.ICorrosionValue>()
                                         {
                                            new Business.Durability.CorrosionValue()

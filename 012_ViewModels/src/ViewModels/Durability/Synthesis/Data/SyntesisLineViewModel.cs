@@ -74,9 +74,9 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
             // Detailed scenarios never produce rows; a simplified scenario counts only if a wall
             // uses the cost method.
             var calculationTypeIsAsCost = scenario.EPDScenarios.Any(x =>
-                (x.CalculationType != EPDCalculationType.Detailed)
-                && (x.HeadWallParameters.EpdCalculationMethod == EpdCalculationMethod.Cost
-                || (IsAnchorWallPresent && x.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod == EpdCalculationMethod.Cost)));
+                (x.CalculationType != EPDCalculationType.PerTonne)
+                && (x.HeadWallParameters.EpdCalculationMethod == EpdCalculationMethod.TimeOfUse
+                || (IsAnchorWallPresent && x.AnchorWallParameters(_scenarioManager.CurrentScenario).EpdCalculationMethod == EpdCalculationMethod.TimeOfUse)));
 
             // With no such scenario, a single row with no variant represents the plain design.
             if (!calculationTypeIsAsCost)
@@ -92,7 +92,7 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                 // not cost-based.
                 foreach (var epdScenario in scenario.EPDScenarios)
                 {
-                    if (epdScenario.CalculationType != EPDCalculationType.Detailed)
+                    if (epdScenario.CalculationType != EPDCalculationType.PerTonne)
                     {
                         SynthesisSubLineViewModel newLcaLines = new SynthesisSubLineViewModel(Messenger, scenario, epdScenario,
                             _calculationProvider, _ePDCalculationProvider, this);

@@ -80,8 +80,8 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                 // A simplified cost variant that calculates this wall shows its own initial length
                 // instead of the computed one.
                 if ((_epdScenario != null)
-              && (_epdScenario.CalculationType != EPDCalculationType.Detailed)
-              && (GetWallFromScenario(_epdScenario).EpdCalculationMethod == EpdCalculationMethod.Cost)
+              && (_epdScenario.CalculationType != EPDCalculationType.PerTonne)
+              && (GetWallFromScenario(_epdScenario).EpdCalculationMethod == EpdCalculationMethod.TimeOfUse)
               && CalculateWall)
                     return Length.FromMeters(GetWallFromScenario(_epdScenario).InitialLength);
                 return _wall.SteelQuantities == null
@@ -99,8 +99,8 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                 // Same rule as LSSP: a simplified cost variant weighs the wall at the variant's
                 // initial length, otherwise the computed total steel.
                 if ((_epdScenario != null)
-                && (_epdScenario.CalculationType != EPDCalculationType.Detailed)
-                && (GetWallFromScenario(_epdScenario).EpdCalculationMethod == EpdCalculationMethod.Cost)
+                && (_epdScenario.CalculationType != EPDCalculationType.PerTonne)
+                && (GetWallFromScenario(_epdScenario).EpdCalculationMethod == EpdCalculationMethod.TimeOfUse)
                 && CalculateWall)
                     return Mass.FromKilograms(_wall.TotalSteelQuantityCalculated(GetWallFromScenario(_epdScenario).InitialLength));
                 // -1 t marks missing quantities; the row stays valid because only a zero mass
