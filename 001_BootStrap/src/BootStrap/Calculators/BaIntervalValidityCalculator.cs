@@ -34,7 +34,7 @@ namespace BootStrap.Calculators
     /// </summary>
     public double GetMax(EnumEurocodeAnchoringCase? anchoringcase = default(EnumEurocodeAnchoringCase?), SheetPileType? sheetPileType = default(SheetPileType?), ISheetSection sheetSection = default(ISheetSection), double? wallingSpace = default(double?), bool? isBackPlate = default(bool?), double? dsgValue = default(double?), double? taValue = default(double?), double? fyValue = default(double?), double? haValue = default(double?), bool? isBolt = default(bool?))
     {
-      if (sheetPileType == SheetPileType.ZPile && (anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS || anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointFSX) && isBolt == false)
+      if (sheetPileType == SheetPileType.ZPile && (anchoringcase == EnumEurocodeAnchoringCase.Case74 || anchoringcase == EnumEurocodeAnchoringCase.Case75a) && isBolt == false)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         var bfIn = sheetSection.BfIn;
@@ -46,25 +46,25 @@ namespace BootStrap.Calculators
         return (bfIn + (2 * (cPlate / Math.Tan(alphaRadian)))) * 1000;
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSW && isBolt == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel && isBolt == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.BfIn * 1000;
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.RetainingFaceCraft)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
       {
         if (!haValue.HasValue) throw new ArgumentNullException(nameof(haValue));
         return haValue.Value * 1.5;
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.ResultingHeightAnchor && isBolt == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == false)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.Bc * 1000;
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == false)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == false)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.BfIn * 1000;
@@ -72,11 +72,11 @@ namespace BootStrap.Calculators
 
       // Forwards with isBolt = false and isBackPlate = null, so the P / AnchoringPointDS / no-bolt
       // case answers. The result is BfIn * 1000.
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
         isBackPlate = false;
         var section = sheetSection;
-        var anchoringCase = EnumEurocodeAnchoringCase.AnchoringPointDS;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case74;
         var sheetpilewall = SheetPileType.UPile;
         EnumEurocodeAnchoringCase? enumEurocodeAnchoringCase = anchoringCase;
         SheetPileType? sheetPileType1 = sheetpilewall;
@@ -91,19 +91,19 @@ namespace BootStrap.Calculators
         return GetMax(enumEurocodeAnchoringCase, sheetPileType1, isheetsection, nullable1, flag, nullable2, nullable3, nullable4, nullable5, nullable7);
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.Bf * 1000;
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.RetainingFaceCraft)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
       {
         if (!haValue.HasValue) throw new ArgumentNullException(nameof(haValue));
         return haValue.Value * 1.5;
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointFSX)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case75a)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.BfIn * 1000;
@@ -112,11 +112,11 @@ namespace BootStrap.Calculators
       // The maximum is 1.5 times the P / AnchoringLineFSW minimum, (Bf + 2 * R0) * 1000. Example:
       // Bf 0.1 and R0 0.01 give a minimum of 120 and a maximum of 180. No inputs other than the
       // section are passed on.
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSW)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         var section = sheetSection;
-        var anchoringCase = EnumEurocodeAnchoringCase.AnchoringLineFSW;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case74_Swivel;
         var sheetpilewall = SheetPileType.UPile;
         EnumEurocodeAnchoringCase? enumEurocodeAnchoringCase = anchoringCase;
         SheetPileType? sheetPileType1 = sheetpilewall;
@@ -134,9 +134,9 @@ namespace BootStrap.Calculators
 
       // Forwards with isBolt = false and isBackPlate = null, so the Z / ResultingHeightAnchor /
       // no-bolt case answers with Bc * 1000. A null section therefore throws there.
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.ResultingHeightAnchor && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == false)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.ResultingHeightAnchor;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
         var sheetpilewall = SheetPileType.ZPile;
         var section = sheetSection;
         bool? flag = new bool?(false);
@@ -149,7 +149,7 @@ namespace BootStrap.Calculators
         return GetMax(anchoringCase, sheetpilewall, section, nullable1, nullable7, nullable2, nullable3, nullable4, nullable5, flag);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.ResultingHeightAnchor && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.Bc * 1000;
@@ -157,9 +157,9 @@ namespace BootStrap.Calculators
 
       // Passes ResultingHeightAnchor with both flags true, so the answer comes from the Z /
       // ResultingHeightAnchor / bolt / back-plate case: Bc * 1000.
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSX && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == true)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.ResultingHeightAnchor;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
         var sheetpilewall = SheetPileType.ZPile;
         var section = sheetSection;
         bool? flag1 = new bool?(true);
@@ -175,10 +175,10 @@ namespace BootStrap.Calculators
 
       // Forwards with isBolt = false, so the first Z case (the cotangent formula) answers. haValue
       // is not passed on.
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
         var section = sheetSection;
-        Nullable<EnumEurocodeAnchoringCase> anchoringCase = EnumEurocodeAnchoringCase.AnchoringPointDS;
+        Nullable<EnumEurocodeAnchoringCase> anchoringCase = EnumEurocodeAnchoringCase.Case74;
         Nullable<SheetPileType> sheetpilewall = SheetPileType.ZPile;
         ISheetSection isheetsection = section;
         double? nullable1 = new double?();
@@ -190,7 +190,7 @@ namespace BootStrap.Calculators
         return GetMax(anchoringCase, sheetpilewall, isheetsection, nullable1, flag, nullable2, nullable3, nullable4, nullable2, isBolt1);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == true)
       {
         if (!haValue.HasValue) throw new ArgumentNullException(nameof(haValue));
         return haValue.Value * 1.5;
@@ -198,10 +198,10 @@ namespace BootStrap.Calculators
 
       // Passes ResultingHeightAnchor with a bolt and no back plate. That case forwards again to
       // the no-bolt case, so the answer is Bc * 1000 after two calls.
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSX && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == false)
       {
         var section = sheetSection;
-        Nullable<EnumEurocodeAnchoringCase> anchoringCase = EnumEurocodeAnchoringCase.ResultingHeightAnchor;
+        Nullable<EnumEurocodeAnchoringCase> anchoringCase = EnumEurocodeAnchoringCase.Case76;
         Nullable<SheetPileType> sheetpilewall = SheetPileType.ZPile;
         ISheetSection isheetsection = section;
         double? nullable1 = new double?();
@@ -226,7 +226,7 @@ namespace BootStrap.Calculators
     {
       // This case uses only taValue and fyValue, so it does not need a section. The
       // AnchoringPointDS bolt case relies on this by passing a null section.
-      if (sheetPileType == SheetPileType.ZPile && (anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS || anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointFSX) && isBolt == false)
+      if (sheetPileType == SheetPileType.ZPile && (anchoringcase == EnumEurocodeAnchoringCase.Case74 || anchoringcase == EnumEurocodeAnchoringCase.Case75a) && isBolt == false)
       {
         if (!taValue.HasValue) throw new ArgumentNullException(nameof(taValue));
         if (!fyValue.HasValue) throw new ArgumentNullException(nameof(fyValue));
@@ -245,19 +245,19 @@ namespace BootStrap.Calculators
         return Math.Max(first, third);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSW && isBolt == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel && isBolt == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return 0.8 * sheetSection.Bf * 1000;
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSW && isBolt == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel && isBolt == false)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return (sheetSection.Bf + (2 * sheetSection.R0)) * 1000;
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.RetainingFaceCraft)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
       {
         if (!dsgValue.HasValue) throw new ArgumentNullException(nameof(dsgValue));
         if (!taValue.HasValue) throw new ArgumentNullException(nameof(taValue));
@@ -265,13 +265,13 @@ namespace BootStrap.Calculators
         return dsgValue.Value + (2 * taValue.Value);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.ResultingHeightAnchor && isBolt == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == false)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.Bc * 0.8 * 1000;
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == false)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == false)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return 0.8 * sheetSection.Bf * 1000;
@@ -279,11 +279,11 @@ namespace BootStrap.Calculators
 
       // Forwards with isBolt = false, so the P / AnchoringPointDS / no-bolt case answers with 0.8
       // * Bf * 1000. fyValue is passed on but not used there.
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
         isBackPlate = false; var fyvalue = fyValue;
         var section = sheetSection;
-        var anchopingCase = EnumEurocodeAnchoringCase.AnchoringPointDS;
+        var anchopingCase = EnumEurocodeAnchoringCase.Case74;
         var sheetpilewall = SheetPileType.UPile;
         EnumEurocodeAnchoringCase? enumEurocodeAnchoringCase = anchopingCase;
         SheetPileType? sheetPileType1 = sheetpilewall;
@@ -298,36 +298,36 @@ namespace BootStrap.Calculators
         return GetMin(enumEurocodeAnchoringCase, sheetPileType1, isheetsection, nullable1, flag, nullable2, nullable3, nullable4, nullable5, nullable7);
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         var bf = sheetSection.Bf;
         return 0.8 * bf * 1000;
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.RetainingFaceCraft)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
       {
         if (!dsgValue.HasValue) throw new ArgumentNullException(nameof(dsgValue));
         if (!taValue.HasValue) throw new ArgumentNullException(nameof(taValue));
         return dsgValue.Value + (2 * taValue.Value);
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointFSX)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case75a)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return 0.8 * sheetSection.Bf * 1000;
       }
 
-      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSW)
+      if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return (sheetSection.Bf + (2 * sheetSection.R0)) * 1000;
       }
 
       // Forwards with isBolt = false and isBackPlate = null, so the answer is Bc * 0.8 * 1000.
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.ResultingHeightAnchor && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == false)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.ResultingHeightAnchor;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
         var sheetpilewall = SheetPileType.ZPile;
         var fyValue1 = fyValue;
         var section = sheetSection;
@@ -340,7 +340,7 @@ namespace BootStrap.Calculators
         return GetMin(anchoringCase, sheetpilewall, section, nullable1, nullable7, nullable2, nullable3, fyValue1, nullable5, flag);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.ResultingHeightAnchor && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         // Bc * 80 is computed as a double before dividing by 100, so there is no integer
@@ -351,9 +351,9 @@ namespace BootStrap.Calculators
 
       // Passes ResultingHeightAnchor with a bolt and no back plate. That case forwards again to
       // the no-bolt case, giving Bc * 0.8 * 1000.
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSX && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == false)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.ResultingHeightAnchor;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
         var sheetpilewall = SheetPileType.ZPile;
         var section = sheetSection;
         bool? flag1 = new bool?(false);
@@ -367,9 +367,9 @@ namespace BootStrap.Calculators
         return GetMin(anchoringCase, sheetpilewall, section, nullable3, nullable4, nullable5, nullable6, nullable2, nullable9, flag2);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSX && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == true)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.ResultingHeightAnchor;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
         var sheetpilewall = SheetPileType.ZPile;
         var section = sheetSection;
         bool? flag = new bool?(true);
@@ -378,9 +378,9 @@ namespace BootStrap.Calculators
         return GetMin(anchoringCase, sheetpilewall, section, null, flag, null, null, fyValue, null, flag);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.AnchoringPointDS;
+        var anchoringCase = EnumEurocodeAnchoringCase.Case74;
         var sheetpilewall = SheetPileType.ZPile;
         bool? flag = new bool?(false);
         // The section is passed as null on purpose. The no-bolt AnchoringPointDS case needs only
@@ -388,13 +388,13 @@ namespace BootStrap.Calculators
         return GetMin(anchoringCase, sheetpilewall, null, null, null, null, taValue, fyValue, null, flag);
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringPointDS && isBolt == true && isBackPlate == true)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.Bf * 0.8 * 1000;
       }
 
-      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.AnchoringLineFSX && isBolt == false)
+      if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == false)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         return sheetSection.Bc * 1000;

@@ -36,7 +36,7 @@ namespace BootStrap.Calculators
             // The rules below are checked in this order. Z with 42_a and a bolt is handled further
             // down, after the U rules.
             if(sheetPileType == SheetPileType.ZPile && 
-                (anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a || anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a) && 
+                (anchoringcase == EnumEurocodeAnchoringCase.Case74 || anchoringcase == EnumEurocodeAnchoringCase.Case75a) && 
                 isBolt == false)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -44,7 +44,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel && 
                 isBolt == true)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -52,7 +52,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel && 
                 isBolt == false)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -60,7 +60,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
+                anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
             {
                 // A fixed value that does not depend on any input, so nothing is null-checked
                 // here.
@@ -68,7 +68,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case76 && 
                 isBolt == false)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -77,7 +77,7 @@ namespace BootStrap.Calculators
 
             // Only baValue is used here. wallingSpace and isBackPlate do not affect the result.
             if(sheetPileType == SheetPileType.UPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                 isBolt == false)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -85,14 +85,14 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                 isBolt == true && 
                 isBackPlate == false)
             {
                  // Reduces to the U, 42_a, no-bolt rule above, so the result is 1.5 * baValue.
                  // isBackPlate and wallingSpace are not passed because that rule does not read
                  // them.
-                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_42_a, 
+                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case74, 
                                sheetPileType: SheetPileType.UPile, 
                                widthFlangeMm: widthFlangeMm, 
                                baValue: baValue, 
@@ -102,7 +102,7 @@ namespace BootStrap.Calculators
             // A back plate adds a second term that depends on the walling space, and the larger
             // term wins.
             if(sheetPileType == SheetPileType.UPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                 isBolt == true && 
                 isBackPlate == true)
             {
@@ -118,7 +118,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
+                anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
                 if (widthFlangeMm == null) throw new ArgumentNullException("widthFlangeMm");
@@ -129,7 +129,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a)
+                anchoringcase == EnumEurocodeAnchoringCase.Case75a)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
 
@@ -137,7 +137,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a)
+                anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
 
@@ -145,13 +145,13 @@ namespace BootStrap.Calculators
             }
             
             if(sheetPileType == SheetPileType.ZPile &&
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a &&
+                anchoringcase == EnumEurocodeAnchoringCase.Case76 &&
                 isBolt == true &&
                 isBackPlate == false)
             {
                 // Reduces to the Z, 49_a, no-bolt rule above, giving 2.5 * baValue. This call does
                 // not throw if wallingSpace is null, because that rule ignores it.
-                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_49_a,
+                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case76,
                               sheetPileType: SheetPileType.ZPile,
                               wallingSpace: wallingSpace,
                               baValue: baValue,
@@ -159,7 +159,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile &&
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a &&
+                anchoringcase == EnumEurocodeAnchoringCase.Case76 &&
                 isBolt == true &&
                 isBackPlate == true)
             {
@@ -168,13 +168,13 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile &&
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a &&
+                anchoringcase == EnumEurocodeAnchoringCase.Case75b &&
                 isBolt == true &&
                 isBackPlate == false)
             {
                 // Case 43_a with a bolt reuses the 49_a rules. With isBackPlate false, this
                 // reaches the rule that drops the bolt, which ends at 2.5 * baValue.
-                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_49_a,
+                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case76,
                               sheetPileType: SheetPileType.ZPile,
                               wallingSpace: wallingSpace,
                               isBackPlate: false,
@@ -183,12 +183,12 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile &&
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a &&
+                anchoringcase == EnumEurocodeAnchoringCase.Case75b &&
                 isBolt == true &&
                 isBackPlate == true)
             {
                 // Reuses the Z, 49_a, bolt and back plate rule, also 2.5 * baValue.
-                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_49_a,
+                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case76,
                               sheetPileType: SheetPileType.ZPile,
                               wallingSpace: wallingSpace,
                               isBackPlate: true,
@@ -197,14 +197,14 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile &&
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a &&
+               anchoringcase == EnumEurocodeAnchoringCase.Case74 &&
                isBolt == true &&
                isBackPlate == false)
             {
                 // Reduces to the first rule (Z, 42_a or 44_a, no bolt), giving 1.5 * baValue. The
                 // wallingSpace argument is passed as null on purpose, since that rule does not use
                 // it.
-                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Theory_42_a,
+                return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case74,
                               sheetPileType: SheetPileType.ZPile,
                               wallingSpace: null,
                               baValue: baValue,
@@ -212,7 +212,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile &&
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a &&
+                anchoringcase == EnumEurocodeAnchoringCase.Case75b &&
                 isBolt == false)
             {
                 if (baValue == null) throw new ArgumentNullException("baValue");
@@ -236,7 +236,7 @@ namespace BootStrap.Calculators
             // The same shape of rule repeats through GetMin. The two terms must use the same unit,
             // since the result takes their maximum.
             if(sheetPileType == SheetPileType.ZPile && 
-                (anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a || anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a) && 
+                (anchoringcase == EnumEurocodeAnchoringCase.Case74 || anchoringcase == EnumEurocodeAnchoringCase.Case75a) && 
                 isBolt == false)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
@@ -252,7 +252,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel && 
                 isBolt == true)
             {
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
@@ -264,7 +264,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a && 
+                anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel && 
                 isBolt == false)
             {
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
@@ -274,7 +274,7 @@ namespace BootStrap.Calculators
             }
             
             if(sheetPileType == SheetPileType.ZPile && 
-                anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
+                anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
@@ -286,7 +286,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case76 && 
                isBolt == false)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
@@ -299,7 +299,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                isBolt == false)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
@@ -312,14 +312,14 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile &&
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                isBolt == true && 
                isBackPlate == false)
             {
                 // The arguments are positional, in the order anchoringcase, sheetPileType,
                 // wallingSpace, isBackPlate, dsgValue, taValue, isBolt. This reduces to the U,
                 // 42_a, no-bolt rule with isBackPlate null.
-                return GetMin(EnumEurocodeAnchoringCase.Theory_42_a, 
+                return GetMin(EnumEurocodeAnchoringCase.Case74, 
                               SheetPileType.UPile, 
                               wallingSpace, 
                               null, 
@@ -329,7 +329,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                isBolt == true && 
                isBackPlate == true)
             {
@@ -343,7 +343,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_47_a)
+               anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
@@ -355,7 +355,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_44_a)
+               anchoringcase == EnumEurocodeAnchoringCase.Case75a)
             {
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
                 if (taValue == null) throw new ArgumentNullException("taValue");
@@ -364,7 +364,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.UPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_46_a)
+               anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel)
             {
                 if (dsgValue == null) throw new ArgumentNullException("dsgValue");
                 if (taValue == null) throw new ArgumentNullException("taValue");
@@ -373,13 +373,13 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case76 && 
                isBolt == true && 
                isBackPlate == false)
             {
                 // Reduces to the Z, 49_a, no-bolt rule above, the larger of dsgValue + 2 * taValue
                 // and wallingSpace + 60.
-                return GetMin(EnumEurocodeAnchoringCase.Theory_49_a, 
+                return GetMin(EnumEurocodeAnchoringCase.Case76, 
                               SheetPileType.ZPile, 
                               wallingSpace, 
                               null, 
@@ -389,7 +389,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_49_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case76 && 
                isBolt == true && 
                isBackPlate == true)
             {
@@ -403,13 +403,13 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case75b && 
                isBolt == true && 
                isBackPlate == false)
             {
                 // Case 43_a with a bolt reuses the 49_a rules. The third-from-last positional
                 // argument is isBackPlate, and false here reaches the rule that drops the bolt.
-                return GetMin(EnumEurocodeAnchoringCase.Theory_49_a, 
+                return GetMin(EnumEurocodeAnchoringCase.Case76, 
                               SheetPileType.ZPile, 
                               wallingSpace, 
                               false, 
@@ -419,12 +419,12 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case75b && 
                isBolt == true && 
                isBackPlate == true)
             {
                 // Reuses the Z, 49_a, bolt and back plate rule.
-                return GetMin(EnumEurocodeAnchoringCase.Theory_49_a, 
+                return GetMin(EnumEurocodeAnchoringCase.Case76, 
                               SheetPileType.ZPile, 
                               wallingSpace, 
                               true, 
@@ -434,13 +434,13 @@ namespace BootStrap.Calculators
             }
             
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                isBolt == true && 
                isBackPlate == false)
             {
                 // Reduces to the first rule (Z, 42_a or 44_a, no bolt). isBackPlate is passed as
                 // null because that rule does not test it.
-                return GetMin(EnumEurocodeAnchoringCase.Theory_42_a, 
+                return GetMin(EnumEurocodeAnchoringCase.Case74, 
                               SheetPileType.ZPile, 
                               wallingSpace, 
                               null, 
@@ -450,7 +450,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_42_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case74 && 
                isBolt == true && 
                isBackPlate == true)
             {
@@ -469,7 +469,7 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile && 
-               anchoringcase == EnumEurocodeAnchoringCase.Theory_43_a && 
+               anchoringcase == EnumEurocodeAnchoringCase.Case75b && 
                isBolt == false)
             {
                 if (wallingSpace == null) throw new ArgumentNullException("wallingSpace");

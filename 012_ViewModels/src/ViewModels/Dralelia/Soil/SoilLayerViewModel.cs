@@ -216,13 +216,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 // receives the parsed length and validates it in metres, matching the model's
                 // unit.
                 _zTop = SetPropertyNew(
-                    value: value,
-                    field: _zTop,
-                    lastReceivedValue: ZTop,
-                    propertyName: nameof(ZTop),
+                    valueFrom: value,
+                    valueTo: _zTop,
+                    previewValue: ZTop,
+                    valueName: nameof(ZTop),
                     valueType: DataValueType.Z,
-                    defaultValueSent: Length.FromMeters(double.NaN),
-                    checkMethod: x => _validatable.CheckZTop(x.Meters));
+                    nullValue: Length.FromMeters(double.NaN),
+                    isValid: x => _validatable.CheckZTop(x.Meters));
                 // Sent after every set call, including rejected or unchanged input, so listeners
                 // may be notified without a model change.
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -245,13 +245,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             set
             {
                 Model.Gamma = SetPropertyNew(
-                    value: value,
-                    field: Model.Gamma,
-                    lastReceivedValue: Gamma,
-                    propertyName: nameof(Gamma),
+                    valueFrom: value,
+                    valueTo: Model.Gamma,
+                    previewValue: Gamma,
+                    valueName: nameof(Gamma),
                     valueType: DataValueType.SoilGamma,
-                    defaultValueSent: double.NaN,
-                    checkMethod: x => _validatable.CheckGamma(x),
+                    nullValue: double.NaN,
+                    isValid: x => _validatable.CheckGamma(x),
                     errorMessage: LanguageProvider.GetError("SoilGammaError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -271,13 +271,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             set
             {
                 Model.GammaDry = SetPropertyNew(
-                    value: value,
-                    field: Model.GammaDry,
-                    lastReceivedValue: GammaD,
-                    propertyName: nameof(GammaD),
+                    valueFrom: value,
+                    valueTo: Model.GammaDry,
+                    previewValue: GammaD,
+                    valueName: nameof(GammaD),
                     valueType: DataValueType.SoilGammaD,
-                    defaultValueSent: double.NaN,
-                    checkMethod: x => _validatable.CheckGammaD(x),
+                    nullValue: double.NaN,
+                    isValid: x => _validatable.CheckGammaD(x),
                     errorMessage: LanguageProvider.GetError("SoilGammaDError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -297,13 +297,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             set
             {
                 Model.GammaPrime = SetPropertyNew(
-                    value: value,
-                    field: Model.GammaPrime,
-                    lastReceivedValue: GammaPrime,
-                    propertyName: nameof(GammaPrime),
+                    valueFrom: value,
+                    valueTo: Model.GammaPrime,
+                    previewValue: GammaPrime,
+                    valueName: nameof(GammaPrime),
                     valueType: DataValueType.SoilGammaPrime,
-                    defaultValueSent: double.NaN,
-                    checkMethod: x => _validatable.CheckGammaPrime(x),
+                    nullValue: double.NaN,
+                    isValid: x => _validatable.CheckGammaPrime(x),
                     errorMessage: LanguageProvider.GetError("SoilGammaPrimeError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -360,13 +360,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             set
             {
                 _phiK = SetPropertyNew(
-                    value: value,
-                    field: _phiK,
-                    lastReceivedValue: PhiK,
-                    propertyName: nameof(PhiK),
+                    valueFrom: value,
+                    valueTo: _phiK,
+                    previewValue: PhiK,
+                    valueName: nameof(PhiK),
                     valueType: DataValueType.SoilPhi,
-                    defaultValueSent: double.NaN,
-                    checkMethod: x => _validatable.CheckPhiK(x),
+                    nullValue: double.NaN,
+                    isValid: x => _validatable.CheckPhiK(x),
                     errorMessage: LanguageProvider.GetError("SoilPhiError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -386,13 +386,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             set
             {
                 Model.CK = SetPropertyNew(
-                    value: value,
-                    field: Model.CK,
-                    lastReceivedValue: CK,
-                    propertyName: nameof(CK),
+                    valueFrom: value,
+                    valueTo: Model.CK,
+                    previewValue: CK,
+                    valueName: nameof(CK),
                     valueType: DataValueType.SoilC,
-                    defaultValueSent: double.NaN,
-                    checkMethod: x => _validatable.CheckC(x),
+                    nullValue: double.NaN,
+                    isValid: x => _validatable.CheckC(x),
                     errorMessage: LanguageProvider.GetError("SoilCError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -443,13 +443,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             set
             {
                 _hRefTop = SetPropertyNew(
-                    value: value,
-                    field: _hRefTop,
-                    lastReceivedValue: HRefTop,
-                    propertyName: nameof(HRefTop),
+                    valueFrom: value,
+                    valueTo: _hRefTop,
+                    previewValue: HRefTop,
+                    valueName: nameof(HRefTop),
                     valueType: DataValueType.SoilHRefTop,
-                    defaultValueSent: Length.FromMeters(double.NaN),
-                    checkMethod: x => _validatable.CheckHRefTop(x.Meters),
+                    nullValue: Length.FromMeters(double.NaN),
+                    isValid: x => _validatable.CheckHRefTop(x.Meters),
                     errorMessage: _hrefTopError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -483,13 +483,13 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             set
             {
                 _hRefBottom = SetPropertyNew(
-                    value: value,
-                    field: _hRefBottom,
-                    lastReceivedValue: HRefBottom,
-                    propertyName: nameof(HRefBottom),
+                    valueFrom: value,
+                    valueTo: _hRefBottom,
+                    previewValue: HRefBottom,
+                    valueName: nameof(HRefBottom),
                     valueType: DataValueType.SoilHRefBottom,
-                    defaultValueSent: Length.FromMeters(double.NaN),
-                    checkMethod: x => _validatable.CheckHBottom(x.Meters),
+                    nullValue: Length.FromMeters(double.NaN),
+                    isValid: x => _validatable.CheckHBottom(x.Meters),
                     errorMessage: _hrefBottomError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }

@@ -41,7 +41,6 @@ namespace ViewModels.ViewModels.Durability.Anchor
     using System.IO;
     using System.Windows.Media.Imaging;
     using UnitsNet;
-    using Application_.Helpers;
 
     /// <summary>
     /// ViewModel to define anchor tab

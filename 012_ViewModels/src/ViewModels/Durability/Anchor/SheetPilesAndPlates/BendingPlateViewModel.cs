@@ -1,7 +1,6 @@
 namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 {
     using Application_.Calculators;
-    using Application_.Helpers.DryWettiedLogicHelpers;
     using Business.Durability.Anchor;
     using Business.Durability.Interface;
     using Business.Shared.Interface;

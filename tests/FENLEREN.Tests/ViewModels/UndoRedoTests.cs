@@ -1,0 +1,50 @@
+using CommonServiceLocator;
+using ViewModels.ViewModels.Dralelia;
+using ViewModels.ViewModels.Dralelia.Soil;
+using Xunit;
+
+namespace FENLEREN.Tests.ViewModels
+{
+    /// <summary>
+    /// S6: edits made through the container-built view models are undone and redone through the
+    /// module's undo and redo commands.
+    /// </summary>
+    public class UndoRedoTests
+    {
+        private static IDraleliaViewModel NewDralelia()
+        {
+            new TBootStrap.Bootstrap();
+            return ServiceLocator.Current.GetInstance<IDraleliaViewModel>();
+        }
+
+        [Fact]
+        public void S6_EditOfAProjectField_IsUndoneAndRedone()
+        {
+            var dralelia = NewDralelia();
+            var projectTab = dralelia.ProjectTab;
+            var before = projectTab.Description;
+
+            projectTab.Description = "Quay wall, berth 4";
+            dralelia.HandleUndo.Execute(null);
+            Assert.Equal(before, projectTab.Description);
+
+            dralelia.HandleRedo.Execute(null);
+            Assert.Equal("Quay wall, berth 4", projectTab.Description);
+        }
+
+        [Fact]
+        public void S6_AddedSoilLayer_IsUndone()
+        {
+            var dralelia = NewDralelia();
+            var soilTab = (SoilTabViewModel)dralelia.SoilTab;
+            var layers = soilTab.FrontSoilLayerList;
+            var count = layers.ItemList.Count;
+
+            layers.AddLineCommand.Execute(null);
+            Assert.Equal(count + 1, layers.ItemList.Count);
+
+            soilTab.HandleUndo.Execute(null);
+            Assert.Equal(count, layers.ItemList.Count);
+        }
+    }
+}
