@@ -43,7 +43,7 @@ namespace Providers.File.PelviRen
             _anchorWallZWBack = double.NaN;
             _headWallZWFront = double.NaN;
             _headWallZWBack = double.NaN;
-            project = _dataProvider.GetProject<IDurabilityScenario>() as IDurabilityProject;
+            project = _dataProvider.GetProject<IDurabilityScenario>(false) as IDurabilityProject;
 
             Project akreaProject = impl.KreaProjectProvider.LoadsKreaProject(pelviRenFile);
             if (akreaProject == null)

@@ -41,7 +41,7 @@ namespace Providers.File.Excel.Durability
         /// </summary>
         public bool Load(string headWallFileName, string anchorWallFileName, int offset, out IDurabilityProject project)
         {
-            project = _dataProvider.GetProject<IDurabilityScenario>() as IDurabilityProject;
+            project = _dataProvider.GetProject<IDurabilityScenario>(false) as IDurabilityProject;
 
             if (!ReadScenario(headWallFileName, project, true, offset)) return false;
             if (anchorWallFileName != null)

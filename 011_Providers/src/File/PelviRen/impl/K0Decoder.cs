@@ -225,7 +225,7 @@ namespace Providers.File.PelviRen.impl
                 result.Extract(stream);
                 stream.Position = 0;
                 //detection du mode binaire
-                using (var br = new System.IO.BinaryReader(stream))
+                using (var br = new System.IO.BinaryReader(stream, Encoding.Default, true))
                 {
                     var isDouble = _project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran;
                     // Skips the leading 4-byte block, plus a second one for a double project, so
@@ -266,8 +266,8 @@ namespace Providers.File.PelviRen.impl
                 }
                 if (!_estBinaire)
                 {
-                    // The BinaryReader's using block has already run here. Position is reset on
-                    // the same MemoryStream so that the text reader starts from the beginning.
+                    // The BinaryReader left the MemoryStream open. Position is reset on the same
+                    // stream so that the text reader starts from the beginning.
                     stream.Position = 0;
                     using (var sr = new System.IO.StreamReader(stream, Encoding.GetEncoding("Windows-1252")))
                     {
