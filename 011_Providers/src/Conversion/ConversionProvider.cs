@@ -47,7 +47,7 @@ namespace Providers.Conversion
                 this._conversionValues.Add(Common.Enums.DataValueType.ConcreteDepth, ConversionItemFactory.GetConversionDouble());
                 this._conversionValues.Add(Common.Enums.DataValueType.DistanceBetweenAnchors, ConversionItemFactory.GetConversionDouble());
                 this._conversionValues.Add(Common.Enums.DataValueType.ConcreteThickness, ConversionItemFactory.GetConversionMeterOrFeet());
-                this._conversionValues.Add(Common.Enums.DataValueType.PartialFactor, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.GammaFactors, ConversionItemFactory.GetConversionDouble());
                 this._conversionValues.Add(Common.Enums.DataValueType.ClassicalSf, ConversionItemFactory.GetConversionDouble());
                 this._conversionValues.Add(Common.Enums.DataValueType.BearingCapaciteUAnchor, ConversionItemFactory.GetConversionKNewtonOrKips());
                 this._conversionValues.Add(Common.Enums.DataValueType.VerticalComponentOfAnchorPull, ConversionItemFactory.GetConversionKNewtonOrKips());
@@ -112,6 +112,58 @@ namespace Providers.Conversion
                 this._conversionValues.Add(Common.Enums.DataValueType.UnitForceKNewtonPerMeterOrKipPerFootAcc01, ConversionItemFactory.GetConversionKNewtonMOrKipsFtPerMeter("F1"));
                 this._conversionValues.Add(Common.Enums.DataValueType.UnitForceKNewtonPerSquareMeterOrKipPerSquareFootAcc001, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2("F2"));
                 this._conversionValues.Add(Common.Enums.DataValueType.UnitForceKNewtonOrKipAcc01, ConversionItemFactory.GetConversionKNewtonOrKips("F1"));
+                // Dralelia inputs: project, sheet pile, soil layers, ground level and earth
+                // pressure parameters.
+                this._conversionValues.Add(Common.Enums.DataValueType.CalculationStep, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.DistanceBetweenWalls, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.DeltaE, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.Z, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.ZTop, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.AnchorLFree, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.AnchorLEmbedded, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.NglA, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.NglB, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.NglDeltaA, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.SoilHRefTop, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.SoilHRefBottom, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.PercentageOfF0, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.BetaD, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.HzmAzRatio, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.WallLambda, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.StrutAlpha, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.NglBeta, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.SoilPhi, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.DeltaPhi, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.DeltaPPhi, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.KGamma, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.KC, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.KMin, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.SoilGamma, ConversionItemFactory.GetConversionKiloNewtonPerm3OrLbfrFt3());
+                this._conversionValues.Add(Common.Enums.DataValueType.SoilGammaD, ConversionItemFactory.GetConversionKiloNewtonPerm3OrLbfrFt3());
+                this._conversionValues.Add(Common.Enums.DataValueType.SoilGammaPrime, ConversionItemFactory.GetConversionKiloNewtonPerm3OrLbfrFt3());
+                this._conversionValues.Add(Common.Enums.DataValueType.SoilC, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
+                this._conversionValues.Add(Common.Enums.DataValueType.Rsls, ConversionItemFactory.GetConversionKNewtonOrKips());
+                // Dralelia inputs: hydraulic conditions, loads and seismic conditions.
+                this._conversionValues.Add(Common.Enums.DataValueType.ZW, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsA, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsL, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.WaveLoadsH, ConversionItemFactory.GetConversionMeterOrFeet());
+                this._conversionValues.Add(Common.Enums.DataValueType.WaveLoadsT, ConversionItemFactory.GetConversionSeconds());
+                this._conversionValues.Add(Common.Enums.DataValueType.WaveLoadsTheta, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsAlpha, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.SeismicKh, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.SeismicKv, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsF, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsQ, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsQCaquot, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
+                this._conversionValues.Add(Common.Enums.DataValueType.DistributedLoadsQ, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
+                this._conversionValues.Add(Common.Enums.DataValueType.PressureU, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
+                // Dralelia drawing cut options: ratios of the drawing, without unit.
+                this._conversionValues.Add(Common.Enums.DataValueType.FontEnlargement, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsWallRatio, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsSoilRatio, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.LoadsHydraulicRatio, ConversionItemFactory.GetConversionDouble());
+                this._conversionValues.Add(Common.Enums.DataValueType.ArrowGap, ConversionItemFactory.GetConversionDouble());
             }
             // A value type missing from the map above throws KeyNotFoundException here.
             return this._conversionValues[value];

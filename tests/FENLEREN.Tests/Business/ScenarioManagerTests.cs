@@ -5,7 +5,7 @@ using Business.Dralelia.Interface;
 using Business.Durability;
 using Xunit;
 
-namespace FENLEREN.Tests.Business
+namespace FENLEREN.Tests.Parts.Business
 {
     public class ScenarioManagerTests
     {

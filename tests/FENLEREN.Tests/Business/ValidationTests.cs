@@ -3,7 +3,7 @@ using Common.Enums;
 using Common.Language;
 using Xunit;
 
-namespace FENLEREN.Tests.Business
+namespace FENLEREN.Tests.Parts.Business
 {
     public class ValidationTests
     {

@@ -4,7 +4,7 @@ using Common.Enums;
 using Common.Language;
 using Xunit;
 
-namespace FENLEREN.Tests.Common
+namespace FENLEREN.Tests.Parts.Common
 {
     /// <summary>
     /// Texts come from the Resources assembly through the localization stand-in; the language and

@@ -3,7 +3,7 @@ using System.IO;
 using KReaBusinessLibrary;
 using Xunit;
 
-namespace FENLEREN.Tests.KRea
+namespace FENLEREN.Tests.Parts.KRea
 {
     public class OleDbReplacementTests
     {

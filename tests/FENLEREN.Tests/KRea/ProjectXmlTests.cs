@@ -8,7 +8,7 @@ using KReaBusinessLibrary.DonneesInitiales;
 using KReaBusinessLibrary.Localization;
 using Xunit;
 
-namespace FENLEREN.Tests.KRea
+namespace FENLEREN.Tests.Parts.KRea
 {
     public class ProjectXmlTests
     {

@@ -7,7 +7,7 @@ using Common.Enums;
 using Kernel.Dralelia.ClassicalMethod.Class;
 using Xunit;
 
-namespace FENLEREN.Tests.Kernel
+namespace FENLEREN.Tests.Parts.Kernel
 {
     public class ClassicalCantileverWallCaseTests
     {

@@ -3,7 +3,7 @@ using Kernel.Dralelia.EurocodeMethod.Kranz;
 using Kernel.Dralelia.EurocodeMethod.Kranz.Class;
 using Xunit;
 
-namespace FENLEREN.Tests.Kernel
+namespace FENLEREN.Tests.Parts.Kernel
 {
     public class KranzServiceTests
     {

@@ -4,7 +4,7 @@ using Common.Enums;
 using Kernel.Durability.SheetPileEurocode35Method;
 using Xunit;
 
-namespace FENLEREN.Tests.Kernel
+namespace FENLEREN.Tests.Parts.Kernel
 {
     public class SheetPileEurocode35CheckTests
     {

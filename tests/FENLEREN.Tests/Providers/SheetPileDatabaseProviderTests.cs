@@ -10,7 +10,7 @@ using Common.Enums;
 using Providers.Database;
 using Xunit;
 
-namespace FENLEREN.Tests.Providers
+namespace FENLEREN.Tests.Parts.Providers
 {
     /// <summary>
     /// Each query family of the sheet pile database provider answering from the database script

@@ -1,7 +1,7 @@
 using SelnozaAbsiWizardLibrary;
 using Xunit;
 
-namespace FENLEREN.Tests.SelnozaAbsi
+namespace FENLEREN.Tests.Parts.SelnozaAbsi
 {
     /// <summary>
     /// D3: Ka / Kp of a soil layer from the shipped earth pressure coefficient tables (PB\), read

@@ -3,7 +3,7 @@ using ViewModels.ViewModels.Dralelia;
 using ViewModels.ViewModels.Dralelia.Soil;
 using Xunit;
 
-namespace FENLEREN.Tests.ViewModels
+namespace FENLEREN.Tests.Parts.ViewModels
 {
     /// <summary>
     /// S6: edits made through the container-built view models are undone and redone through the

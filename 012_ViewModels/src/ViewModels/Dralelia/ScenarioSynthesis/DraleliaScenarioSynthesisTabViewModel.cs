@@ -100,8 +100,7 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
                     ServiceLocator.Current.GetInstance<IDraleliaBusinessIntegrityRulesProvider>().CheckScenario(copyScenario);
 
                     // An invalid scenario still gets a line, with a null result, so it displays
-                    // "-" and false. The return after queuing it ends DoWork, so later scenarios
-                    // are not processed in this run.
+                    // "-" and false. The later scenarios are processed after it.
                     if (!new DraleliaScenarioValidatable(copyScenario, _provider, true).IsValidated())
                     {
                         if (worker.CancellationPending) { break; }
@@ -115,7 +114,7 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
                            ));
                         }));
 
-                        return;
+                        continue;
                     }
 
                     IDraleliaCalculationProvider calc = ServiceLocator.Current.GetInstance<IDraleliaCalculationProvider>();
