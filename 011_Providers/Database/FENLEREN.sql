@@ -51,6 +51,7 @@ CREATE TABLE [SteelGradeTypes] (
   [Type] INTEGER,
   [Order] INTEGER
 );
+INSERT INTO [SteelGradeTypes] ([Id], [Type], [Order]) VALUES (0, 1, 1);
 INSERT INTO [SteelGradeTypes] ([Id], [Type], [Order]) VALUES (1, 2, 2);
 INSERT INTO [SteelGradeTypes] ([Id], [Type], [Order]) VALUES (2, 3, 3);
 
@@ -593,7 +594,7 @@ INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetr
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('MEd', -10000, 10000, 0, -2248.09, 2248.09, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('NEd', -10000, 10000, 0, -685.218, 685.218, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('VEd', -10000, 10000, 0, -685.218, 685.218, 0);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DeflectionE', 100000, 250000, 210000, 14503.8, 36259.5, 30457.98);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('DeflectionE', 0, 1000, 0, 0, 39.370079, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Fy', 200, 700, 355, 29.0076, 101.5266, 51.48849);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('Z', -1000, 1000, 0, -3280.84, 3280.84, 0);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('ZTop', -1000, 1000, 0, -3280.84, 3280.84, 0);
@@ -659,5 +660,5 @@ INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetr
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('F0Percent', 0, 100, 10, 0, 100, 10);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('FactorGamma', 0, 10, 1, 0, 10, 1);
 INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('FactorGeneral', 0, 10, 1, 0, 10, 1);
-INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaLoads', 0, 10, 1.35, 0, 10, 1.35);
+INSERT INTO [Boundaries] ([VariableName], [MinMetric], [MaxMetric], [InitialMetric], [MinImperial], [MaxImperial], [InitialImperial]) VALUES ('GammaFactors', 0, 10, 1.35, 0, 10, 1.35);
 

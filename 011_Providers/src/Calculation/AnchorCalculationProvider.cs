@@ -364,9 +364,9 @@ namespace Providers.Calculation
         }
 
         /// <summary>
-        /// The eccentric cases offered for selection. Case types C, E, H and J have a bolt as well
-        /// as an anchor, so they are listed with each supported bolt count; the other types have
-        /// anchors only.
+        /// The eccentric cases offered for selection. Case types C, D, E_A_E and F_A_E have a bolt
+        /// as well as an anchor, so they are listed with each supported bolt count; the other types
+        /// have anchors only.
         /// </summary>
         public List<IEccentricAnchorCase> GetEccentricCases()
         {
@@ -375,24 +375,24 @@ namespace Providers.Calculation
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_A) { NumberOfAnchor = 2 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_B) { NumberOfAnchor = 1 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_B) { NumberOfAnchor = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C_A_E) { NumberOfAnchor = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C_A_E) { NumberOfAnchor = 2 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 1, NumberOfBolt = 1 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 1, NumberOfBolt = 2 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 2, NumberOfBolt = 1 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_C) { NumberOfAnchor = 2, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D_A_E) { NumberOfAnchor = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D_A_E) { NumberOfAnchor = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 1, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 1, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 2, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_D) { NumberOfAnchor = 2, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E_A_E) { NumberOfAnchor = 1, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E_A_E) { NumberOfAnchor = 1, NumberOfBolt = 2 });
             res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_F) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_F) { NumberOfAnchor = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 1, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 1, NumberOfBolt = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 2, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_E) { NumberOfAnchor = 2, NumberOfBolt = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.G) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.H) { NumberOfAnchor = 1, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.H) { NumberOfAnchor = 1, NumberOfBolt = 2 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.I) { NumberOfAnchor = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.J) { NumberOfAnchor = 1, NumberOfBolt = 1 });
-            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.J) { NumberOfAnchor = 1, NumberOfBolt = 2 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_F_A_E) { NumberOfAnchor = 1, NumberOfBolt = 1 });
+            res.Add(new EccentricAnchorCase(AnchorEccentricCaseType.CASE_F_A_E) { NumberOfAnchor = 1, NumberOfBolt = 2 });
             return res;
         }
 
@@ -776,14 +776,14 @@ namespace Providers.Calculation
 
             // The calculators work in millimetres and the plate stores metres. For example, S =
             // 0.3 m is passed as 300, and a result of 250 comes back as 0.25 m after dividing by
-            // 1000.
+            // 1000. A value not given (NaN) passes on as NaN.
             double min = _baIntervalValidityCalculator.GetMin(wallParameters.EurocodeCase.Case, sheetSection.Type, sheetSection,
-                                                                UnitsNet.Length.FromMeters(wallParameters.WalingContext.S).Millimeters, false,
-                                                                UnitsNet.Length.FromMeters(plate.Nut.Dsg).Millimeters,
+                                                                wallParameters.WalingContext.S * 1000, false,
+                                                                plate.Nut.Dsg * 1000,
                                                                 plate.Ta * 1000, plate.Fy, plate.Ha * 1000, isBolt) / 1000;
             double hamin = _haIntervalValidityCalculator.GetMin(wallParameters.EurocodeCase.Case, sheetSection.Type,
-                                                                UnitsNet.Length.FromMeters(wallParameters.WalingContext.S).Millimeters, false,
-                                                                UnitsNet.Length.FromMeters(plate.Nut.Dsg).Millimeters, plate.Ta * 1000, isBolt) / 1000;
+                                                                wallParameters.WalingContext.S * 1000, false,
+                                                                plate.Nut.Dsg * 1000, plate.Ta * 1000, isBolt) / 1000;
 
             // By default the minimum thickness is the suggested Ta. Only AZ sections with the
             // HAandBA_I case and a bolt use the calculated minimum.
@@ -792,7 +792,7 @@ namespace Providers.Calculation
             {
                 if (isBolt)
                 {
-                    tamin = _taIntervalValidityCalculator.GetMin(wallParameters.EurocodeCase.Case, sheetSection, false, UnitsNet.Length.FromMeters(plate.Nut.Dsg).Millimeters,
+                    tamin = _taIntervalValidityCalculator.GetMin(wallParameters.EurocodeCase.Case, sheetSection, false, plate.Nut.Dsg * 1000,
                                                                  plate.Da * 1000, plate.D * 1000, isBolt) / 1000;
                 }
             }
@@ -803,7 +803,7 @@ namespace Providers.Calculation
             {
                 if (isBolt)
                 {
-                    tamin = _taIntervalValidityCalculator.GetMin(wallParameters.EurocodeCase.Case, sheetSection, true, UnitsNet.Length.FromMeters(plate.Nut.Dsg).Millimeters,
+                    tamin = _taIntervalValidityCalculator.GetMin(wallParameters.EurocodeCase.Case, sheetSection, true, plate.Nut.Dsg * 1000,
                                                                  plate.Da * 1000, plate.D * 1000, isBolt) / 1000;
                 }
             }

@@ -599,6 +599,8 @@ namespace Providers.Calculation
             {
                 sheetSection.UseWel = wall.UseWel;
             }
+            // Class 1 and 2 sections resist with Wpl, class 3 and 4 (or a wall asking for it) with Wel.
+            sheetSection.ResistantModulusUsed = sheetSection.UseWel || sheetSection.Class > 2 ? EnumResistantModulus.Elastic : EnumResistantModulus.Plastic;
         }
         /// <summary>
         /// Shift W slightly below a rounding boundary

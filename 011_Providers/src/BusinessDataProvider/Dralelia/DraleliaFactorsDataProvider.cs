@@ -17,10 +17,8 @@ namespace Providers.BusinessDataProvider.Dralelia
         public override IDraleliaFactors Get()
         {
             // Find returns null when no set has this FactorsType, and the next line would then
-            // throw.
-            IDraleliaFactors result = DataHelper.SheetPileProvider.GetEurocodeDraleliaFactors().Find(x => x.FactorsType == FactorsType);
-            // This writes ClassicalSf onto the object returned by the provider's list and does not
-            // make a copy first.
+            // throw. Each scenario gets its own copy of the provider's set.
+            IDraleliaFactors result = DataHelper.SheetPileProvider.GetEurocodeDraleliaFactors().Find(x => x.FactorsType == FactorsType).CopyFrom();
             result.ClassicalSf = DataHelper.SheetPileProvider.GetValidationData(DataValueType.ClassicalSf).DefaultValueDouble(UnitSystem.Metric);
             return result;
         }

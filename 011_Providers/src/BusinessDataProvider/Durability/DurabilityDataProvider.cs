@@ -5,7 +5,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Durability
 {
     /// <summary>
-    /// Default durability project, with walls shown for every scenario.
+    /// Default durability project, showing the head wall as loading a project does.
     /// </summary>
     public class DurabilityDataProvider : DataProvider<IScenarioManager<IDurabilityScenario>>
     {
@@ -15,7 +15,7 @@ namespace Providers.BusinessDataProvider.Durability
             // shared across scenarios.
             return new Business.Durability.DurabilityProject
             {
-                WallDisplayType = WallDisplayType.Both,
+                WallDisplayType = WallDisplayType.HeadWall,
                 IsPartialSafetyCommon = true,
                 IsReductionFactorsCommon = true,
                 IsServiceLifeCommon = true,

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Providers.Database.Data
 {
-    public class DbAnchorFixation : AnchorFixation
+    public class DbAnchorFixation : AnchorFixation, IAnchor, IBolt
     {
         /// <summary>
         /// Builds a new DbAnchorFixation, copies the base fields with CopyTo, then copies Kt, which

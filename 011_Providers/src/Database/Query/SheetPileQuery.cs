@@ -510,9 +510,8 @@ namespace Providers.Database.Query
                                 {
                                     gradeType.Translations.Add(lang, _accessManager.GetString(reader, lang));
                                 }
-                                // Adding a duplicate Id throws ArgumentException. That row is then
-                                // skipped by the catch below.
-                                _steelGradeTypes.Add(_accessManager.GetInt(reader, "Id"), gradeType);
+                                // A row with Id 0 gives the grades of no special type their texts.
+                                _steelGradeTypes[_accessManager.GetInt(reader, "Id")] = gradeType;
                             }
                             catch (ArgumentException)
                             {

@@ -130,9 +130,9 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
             }
             set
             {
-                // A rejected entry falls back to a NaN length; the check lambda converts to meters
-                // because the validatable works on the stored meter value.
-                _zw = this.SetPropertyNew(value, _zw, Zw, "Zw", DataValueType.ZW, Length.FromMeters(double.NaN), x => _validatable.CheckZw(x.Meters));
+                // A rejected entry keeps the level as it was (UnitsNet holds no NaN); the check
+                // lambda converts to meters because the validatable works on the stored meter value.
+                _zw = this.SetPropertyNew(value, _zw, Zw, "Zw", DataValueType.ZW, _zw, x => _validatable.CheckZw(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

@@ -111,9 +111,9 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
             }
             set
             {
-                // Parse failure falls back to NaN meters; validation uses meters to match the
+                // A rejected entry keeps the level as it was; validation uses meters to match the
                 // stored value.
-                _z = this.SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
+                _z = this.SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, _z, x => _validatable.CheckZ(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

@@ -156,7 +156,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 			set
 			{
 				_a = SetPropertyNew(value, _a, () => A, "A", DataValueType.LoadsA,
-					UnitsNet.Length.FromMeters(double.NaN), x => _boussinesqLoadsValidatable.CheckA(x.Meters), _aError);
+					_a, x => _boussinesqLoadsValidatable.CheckA(x.Meters), _aError);
 				Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
 			}
 		}
@@ -198,7 +198,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
 			set
 			{
 				_l = SetPropertyNew(value, _l, () => L, "L", DataValueType.LoadsL,
-					UnitsNet.Length.FromMeters(double.NaN), x => _boussinesqLoadsValidatable.CheckL(x.Meters), _lError);
+					_l, x => _boussinesqLoadsValidatable.CheckL(x.Meters), _lError);
 				Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
 			}
 		}

@@ -82,7 +82,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // The check receives x.Meters because CheckZ2 works on the model's meter value,
                 // not the displayed unit.
-                _z2 = SetPropertyNew(value, _z2, Z2, nameof(Z2), DataValueType.Z, Length.FromMeters(double.NaN), x => _distributedLoadsValidatable.CheckZ2(x.Meters), _z2Error);
+                _z2 = SetPropertyNew(value, _z2, Z2, nameof(Z2), DataValueType.Z, _z2, x => _distributedLoadsValidatable.CheckZ2(x.Meters), _z2Error);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

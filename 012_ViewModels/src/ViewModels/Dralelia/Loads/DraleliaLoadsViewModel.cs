@@ -161,10 +161,10 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             }
             set
             {
-                // NaN is the fallback passed for input that cannot be parsed; the lambda checks
-                // the value in meters, whatever unit was typed.
+                // A rejected entry keeps the level as it was; the lambda checks the value in
+                // meters, whatever unit was typed.
                 _z = SetPropertyNew(value, _z, Z,
-                    "Z", DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN),
+                    "Z", DataValueType.Z, _z,
                     x => _validatable.CheckZ(x.Meters), _zError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
                     new OnDataChangedMessage());

@@ -98,7 +98,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             set
             {
                 _zSeaBed = SetPropertyNew(value, _zSeaBed, ZSeaBed, nameof(ZSeaBed),
-                    DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZSeaBed(x.Meters),
+                    DataValueType.Z, _zSeaBed, x => _validatable.CheckZSeaBed(x.Meters),
                     _zSeaBedError);
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
@@ -124,7 +124,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             set
             {
                 _t = SetPropertyNew(value, _t, T, nameof(T),
-                    DataValueType.WaveLoadsT, UnitsNet.Duration.FromSeconds(double.NaN), x => _validatable.CheckT(x.Seconds),
+                    DataValueType.WaveLoadsT, _t, x => _validatable.CheckT(x.Seconds),
                     LanguageProvider.GetError("WaveLoadsTError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
@@ -151,7 +151,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
             {
                 // The parsed height goes through CheckT in meters.
                 _h = SetPropertyNew(value, _h, H, nameof(H),
-                    DataValueType.WaveLoadsH, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckT(x.Meters),
+                    DataValueType.WaveLoadsH, _h, x => _validatable.CheckT(x.Meters),
                     LanguageProvider.GetError("WaveLoadsHError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(

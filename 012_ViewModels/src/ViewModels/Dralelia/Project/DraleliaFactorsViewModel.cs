@@ -166,9 +166,8 @@ namespace ViewModels.ViewModels.Dralelia.Project
             }
             set
             {
-                // The fallback is a Length of NaN metres, so unparsable text ends up stored as NaN
-                // in DeltaF.
-                _deltaE = SetPropertyNew<Length>(value, _deltaE, DeltaE, nameof(DeltaE), DataValueType.DeltaE, Length.FromMeters(double.NaN),
+                // A rejected entry keeps the value as it was (UnitsNet holds no NaN).
+                _deltaE = SetPropertyNew<Length>(value, _deltaE, DeltaE, nameof(DeltaE), DataValueType.DeltaE, _deltaE,
                     x => _scenarioValidatable.CheckDeltaE(x.Meters));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());

@@ -130,7 +130,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
 					// set is assigned.
 					double _sfValue = _scenarioManager.CurrentScenario.Factors.ClassicalSf;
 
-					_scenarioManager.CurrentScenario.Factors = _provider.GetEurocodeDraleliaFactors().Find(x => x.FactorsType == selected);
+					_scenarioManager.CurrentScenario.Factors = _provider.GetEurocodeDraleliaFactors().Find(x => x.FactorsType == selected).CopyFrom();
 					
 					// Keep the same safety factor
 					_scenarioManager.CurrentScenario.Factors.ClassicalSf = _sfValue;
@@ -236,10 +236,10 @@ namespace ViewModels.ViewModels.Dralelia.Project
 			}
 			set
 			{
-				// NaN is what SetPropertyNew is given when the text does not parse; the validator
+				// A rejected entry keeps the value as it was (UnitsNet holds no NaN); the validator
 				// then decides if the value is accepted.
 				_calculationStep = SetPropertyNew(value, _calculationStep, () => CalculationStep, "CalculationStep", DataValueType.CalculationStep,
-					UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckCalculationStep(x.Meters, null), LanguageProvider.GetError("CalculationStepError"));
+					_calculationStep, x => _validatable.CheckCalculationStep(x.Meters, null), LanguageProvider.GetError("CalculationStepError"));
 				Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
 			}
 		}
@@ -280,7 +280,7 @@ namespace ViewModels.ViewModels.Dralelia.Project
 			{
 				_distanceBetweenWalls = SetPropertyNew(value, _distanceBetweenWalls, () => DistanceBetweenWalls,
 					"DistanceBetweenWalls", DataValueType.DistanceBetweenWalls,
-					UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckDistanceBetweenWalls(x.Meters, null),
+					_distanceBetweenWalls, x => _validatable.CheckDistanceBetweenWalls(x.Meters, null),
 					LanguageProvider.GetError("DistanceBetweenWallsError"));
 				Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
 			}

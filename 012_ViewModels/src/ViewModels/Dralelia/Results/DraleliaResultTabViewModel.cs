@@ -230,8 +230,8 @@ namespace ViewModels.ViewModels.Dralelia.Results
             }
             set
             {
-                // NaN is passed as the value used when the text cannot be read as a length.
-                _deltaE = SetPropertyNew(value, _deltaE, DeltaE, "DeltaE", DataValueType.DeltaE, Length.FromMeters(double.NaN), (v) => _scenarioValidatable.CheckDeltaE(v.Meters), LanguageProvider.GetError("DeltaFErrorToDisplay"));
+                // A rejected entry keeps the value as it was (UnitsNet holds no NaN).
+                _deltaE = SetPropertyNew(value, _deltaE, DeltaE, "DeltaE", DataValueType.DeltaE, _deltaE, (v) => _scenarioValidatable.CheckDeltaE(v.Meters), LanguageProvider.GetError("DeltaFErrorToDisplay"));
 
                 // Tells the main view that the data changed, so results can be recalculated.
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());

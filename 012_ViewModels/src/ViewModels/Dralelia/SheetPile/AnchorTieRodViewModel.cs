@@ -72,9 +72,9 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             }
             set
             {
-                // SetPropertyNew gets a NaN length as the fallback value and checks input against
-                // the validator in meters, whichever unit the user typed in.
-                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
+                // A rejected entry keeps the level as it was (UnitsNet holds no NaN); input is checked
+                // against the validator in meters, whichever unit the user typed in.
+                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, _z, x => _validatable.CheckZ(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -138,7 +138,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // FtSerError is evaluated here as the setter runs, so the message reflects the
                 // value of FEd at the moment of the edit.
-                _ftSer = SetPropertyNew(value, _ftSer, FtSer, "FtSer", DataValueType.Rsls, UnitsNet.Force.FromKilonewtons(double.NaN), x => _validatable.CheckFtSer(x.Kilonewtons), FtSerError);
+                _ftSer = SetPropertyNew(value, _ftSer, FtSer, "FtSer", DataValueType.Rsls, _ftSer, x => _validatable.CheckFtSer(x.Kilonewtons), FtSerError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -164,7 +164,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             }
             set
             {
-                _fed = SetPropertyNew(value, _fed, Fed, "Fed", DataValueType.Rsls, UnitsNet.Force.FromKilonewtons(double.NaN), x => _validatable.CheckFed(x.Kilonewtons), LanguageProvider.GetError("FedError"));
+                _fed = SetPropertyNew(value, _fed, Fed, "Fed", DataValueType.Rsls, _fed, x => _validatable.CheckFed(x.Kilonewtons), LanguageProvider.GetError("FedError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

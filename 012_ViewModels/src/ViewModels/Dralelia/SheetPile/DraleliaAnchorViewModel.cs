@@ -69,7 +69,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             {
                 // CheckZ1 is given meters because the wrapped length is converted before
                 // validation, whatever unit the input was typed in.
-                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckZ1(x.Meters));
+                _z = SetPropertyNew(value, _z, Z, "Z", DataValueType.Z, _z, x => _validatable.CheckZ1(x.Meters));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -114,7 +114,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             }
             set
             {
-                _lFree = SetPropertyNew(value, _lFree, LFree, "LFree", DataValueType.AnchorLFree, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckLFree(x.Meters), LanguageProvider.GetError("LFreeError"));
+                _lFree = SetPropertyNew(value, _lFree, LFree, "LFree", DataValueType.AnchorLFree, _lFree, x => _validatable.CheckLFree(x.Meters), LanguageProvider.GetError("LFreeError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }
@@ -142,7 +142,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             }
             set
             {
-                _lEmbedded = SetPropertyNew(value, _lEmbedded, LEmbedded, "LEmbedded", DataValueType.AnchorLEmbedded, UnitsNet.Length.FromMeters(double.NaN), x => _validatable.CheckLEmbedded(x.Meters), LanguageProvider.GetError("LEmbeddedError"));
+                _lEmbedded = SetPropertyNew(value, _lEmbedded, LEmbedded, "LEmbedded", DataValueType.AnchorLEmbedded, _lEmbedded, x => _validatable.CheckLEmbedded(x.Meters), LanguageProvider.GetError("LEmbeddedError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
         }

@@ -145,9 +145,9 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
             }
             set
             {
-                // NaN is the value stored when the text cannot be parsed, and the validator
-                // receives the parsed length in meters.
-                _zTop = SetPropertyNew(value, _zTop, ZTop, nameof(ZTop), DataValueType.ZTop, Length.FromMeters(double.NaN),
+                // A rejected entry keeps the level as it was (UnitsNet holds no NaN), and the
+                // validator receives the parsed length in meters.
+                _zTop = SetPropertyNew(value, _zTop, ZTop, nameof(ZTop), DataValueType.ZTop, _zTop,
                         x => _geometryValidatable.CheckZtop(x.Meters));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());

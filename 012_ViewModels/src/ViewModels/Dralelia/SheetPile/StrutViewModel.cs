@@ -75,7 +75,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
          }
          set
          {
-            _z = SetPropertyNew(value, _z, () => Z, "Z", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ(x.Meters));
+            _z = SetPropertyNew(value, _z, () => Z, "Z", DataValueType.Z, _z, x => _validatable.CheckZ(x.Meters));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }

@@ -60,7 +60,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
          }
          set
          {
-            _z1 = SetPropertyNew(value, _z1, () => Z1, "Z1", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ1(x.Meters));
+            _z1 = SetPropertyNew(value, _z1, () => Z1, "Z1", DataValueType.Z, _z1, x => _validatable.CheckZ1(x.Meters));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }
@@ -79,7 +79,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
          }
          set
          {
-            _z2 = SetPropertyNew(value, _z2, () => Z2, "Z2", DataValueType.Z, Length.FromMeters(double.NaN), x => _validatable.CheckZ2(x.Meters));
+            _z2 = SetPropertyNew(value, _z2, () => Z2, "Z2", DataValueType.Z, _z2, x => _validatable.CheckZ2(x.Meters));
             Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
          }
       }

@@ -337,9 +337,9 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
             set
             {
-                // NaN metres is the fallback handed to SetPropertyNew; the validator receives the
-                // value in metres whatever unit is shown.
-                _z0 = SetPropertyNew(value, _z0, Z0, "Z0", DataValueType.Z, Length.FromMeters(Double.NaN),
+                // A rejected entry keeps the level as it was; the validator receives the value in
+                // metres whatever unit is shown.
+                _z0 = SetPropertyNew(value, _z0, Z0, "Z0", DataValueType.Z, _z0,
                     x => _validatable.CheckZ0(x.Meters), _z0Error);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -376,7 +376,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
             set
             {
-                _z1 = SetPropertyNew(value, _z1, Z1, "Z1", DataValueType.Z, Length.FromMeters(Double.NaN),
+                _z1 = SetPropertyNew(value, _z1, Z1, "Z1", DataValueType.Z, _z1,
                     x => _validatable.CheckZ1(x.Meters), _z1Error);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -427,7 +427,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
             set
             {
-                _a = SetPropertyNew(value, _a, A, "A", DataValueType.NglA, Length.FromMeters(Double.NaN),
+                _a = SetPropertyNew(value, _a, A, "A", DataValueType.NglA, _a,
                     x => _validatable.CheckA(x.Meters), _aError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -477,7 +477,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
             set
             {
-                _b = SetPropertyNew(value, _b, B, "B", DataValueType.NglB, Length.FromMeters(Double.NaN),
+                _b = SetPropertyNew(value, _b, B, "B", DataValueType.NglB, _b,
                     x => _validatable.CheckB(x.Meters), BError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
@@ -551,7 +551,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
             set
             {
-                _detlaA = SetPropertyNew(value, _detlaA, DeltaA, "DeltaA", DataValueType.NglDeltaA, Length.FromMeters(Double.NaN),
+                _detlaA = SetPropertyNew(value, _detlaA, DeltaA, "DeltaA", DataValueType.NglDeltaA, _detlaA,
                     x => _validatable.CheckDeltaA(x.Meters), Common.Language.LanguageProvider.GetError("NGLDeltaAError"));
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }

@@ -212,16 +212,15 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
             set
             {
-                // NaN is the value used when input cannot be taken as a number; checkMethod
-                // receives the parsed length and validates it in metres, matching the model's
-                // unit.
+                // A rejected entry keeps the level as it was; checkMethod receives the parsed
+                // length and validates it in metres, matching the model's unit.
                 _zTop = SetPropertyNew(
                     valueFrom: value,
                     valueTo: _zTop,
                     previewValue: ZTop,
                     valueName: nameof(ZTop),
                     valueType: DataValueType.Z,
-                    nullValue: Length.FromMeters(double.NaN),
+                    nullValue: _zTop,
                     isValid: x => _validatable.CheckZTop(x.Meters));
                 // Sent after every set call, including rejected or unchanged input, so listeners
                 // may be notified without a model change.
@@ -448,7 +447,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     previewValue: HRefTop,
                     valueName: nameof(HRefTop),
                     valueType: DataValueType.SoilHRefTop,
-                    nullValue: Length.FromMeters(double.NaN),
+                    nullValue: _hRefTop,
                     isValid: x => _validatable.CheckHRefTop(x.Meters),
                     errorMessage: _hrefTopError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
@@ -488,7 +487,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                     previewValue: HRefBottom,
                     valueName: nameof(HRefBottom),
                     valueType: DataValueType.SoilHRefBottom,
-                    nullValue: Length.FromMeters(double.NaN),
+                    nullValue: _hRefBottom,
                     isValid: x => _validatable.CheckHBottom(x.Meters),
                     errorMessage: _hrefBottomError);
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());

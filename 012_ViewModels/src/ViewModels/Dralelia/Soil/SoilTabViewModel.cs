@@ -192,8 +192,8 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         public bool ShowCopyFromHeadWall
         {
             // The copy from the head wall is offered only while the wall being edited is the
-            // anchor wall of an anchored project; in any other case the command is hidden.
-            get { return _wall == _scenarioManager.CurrentScenario.AnchorWall &&_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.AnchoredWall; } 
+            // anchor wall of a head wall and anchor wall project; in any other case the command is hidden.
+            get { return _wall == _scenarioManager.CurrentScenario.AnchorWall &&_scenarioManager.CurrentScenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall; } 
         }
 
         /// <summary>

@@ -1,0 +1,225 @@
+using System.Linq;
+using Business.Interfaces;
+using CommonServiceLocator;
+using Common.Enums;
+using GalaSoft.MvvmLight.Messaging;
+using ViewModels.Messages.Shared;
+using ViewModels.ViewModels.Shared;
+using ViewModels.ViewModels.Dralelia;
+using ViewModels.ViewModels.Dralelia.Project;
+using ViewModels.ViewModels.Dralelia.SheetPile;
+using ViewModels.ViewModels.Dralelia.Soil;
+using Business.Dralelia.Interface;
+using Xunit;
+
+namespace FENLEREN.Tests.Jobs
+{
+    /// <summary>
+    /// D1-D4: the Dralelia input tabs (project, sheet pile, soil, soil database), driven through the
+    /// container-built view models.
+    /// </summary>
+    public class DraleliaInputTests
+    {
+        private static IDraleliaViewModel NewDralelia()
+        {
+            new TBootStrap.Bootstrap();
+            return ServiceLocator.Current.GetInstance<IDraleliaViewModel>();
+        }
+
+        [Fact]
+        public void D1_ProjectTab_PicksTypeMethodAndFactorSet_AndEditsFactorsInTheDialog()
+        {
+            var dralelia = NewDralelia();
+            var tab = (DraleliaProjectTabViewModel)dralelia.ProjectTab;
+            var scenario = tab._scenarioManager.CurrentScenario;
+
+            tab.ProjectType = DraleliaProjectType.AnchoredWall;
+            tab.CalculationMethod = DraleliaCalculationMethod.Eurocode7;
+            Assert.True(scenario.HasProjectAnchor);
+            Assert.True(tab.IsFactorsEnabled);
+
+            // A2M1R1 row of Database/FENLEREN.sql: GammaPhi 1.25, GammaQ unfavourable 1.3.
+            tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.A2M1R1);
+            Assert.Equal(DraleliaFactorsApproachType.A2M1R1, scenario.Factors.FactorsType);
+            Assert.Equal(1.25, scenario.Factors.Drained.GammaPhi);
+            Assert.Equal(1.3, scenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ);
+
+            // The partial factors dialog edits the custom set of the scenario.
+            object opened = null;
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => opened = m.ViewModel);
+            tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.Custom);
+            tab.ShowFactorsCommand.Execute(null);
+            var factors = (DraleliaFactorsViewModel)opened;
+            Assert.True(factors.CanChangeFactors);
+            factors.GammaPb = "1.6";
+            Assert.Equal(1.6, scenario.CustomFactor.GammaPb);
+            Assert.Same(scenario.CustomFactor, scenario.Factors);
+        }
+
+        [Fact]
+        public void D1_SafetyFactorOfAScenario_IsKeptWhenAnotherScenarioIsCreated()
+        {
+            var dralelia = NewDralelia();
+            var factors = (DraleliaFactorsViewModel)((DraleliaProjectTabViewModel)dralelia.ProjectTab).Factors;
+            var first = dralelia._scenarioManager.CurrentScenario;
+            factors.ClassicalSf = "2";
+
+            // The user creates a scenario and names it in the dialog.
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m =>
+            {
+                if (m.ViewModel is ScenarioViewModel<IDraleliaViewModel> named)
+                {
+                    named.Description = "Second";
+                    named.ValidateCommand.Execute(null);
+                }
+            });
+            ((DraleliaViewModel)dralelia).CreateScenarioCommand.Execute(null);
+
+            Assert.Equal(2, dralelia._scenarioManager.Scenarios.Count);
+            Assert.Equal(2.0, first.Factors.ClassicalSf);
+            Assert.Equal(1.5, dralelia._scenarioManager.CurrentScenario.Factors.ClassicalSf);
+        }
+
+        [Fact]
+        public void D1_CheckingTheProject_ShowsTheWallOfItsProjectType()
+        {
+            var dralelia = (DraleliaViewModel)NewDralelia();
+            var project = (IDraleliaProject)dralelia._scenarioManager;
+
+            // A cantilever wall has no anchor wall to show.
+            dralelia.BusinessIntegrityRules.CheckProject(project);
+            Assert.Equal(WallDisplayType.HeadWall, project.WallDisplayType);
+
+            // A head wall and anchor wall project keeps the wall the user shows.
+            dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall;
+            dralelia.ChangeToAnchorWall.Execute(null);
+            dralelia.BusinessIntegrityRules.CheckProject(project);
+            Assert.Equal(WallDisplayType.AnchorWall, project.WallDisplayType);
+        }
+
+        [Fact]
+        public void D2_SheetPileTab_PicksSectionAndHzm_AndSetsTheSupports()
+        {
+            var dralelia = NewDralelia();
+            dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall;
+            dralelia.ProjectTab.DistanceBetweenWalls = "20";
+            var tab = (DraleliaSheetPileTabViewModel)dralelia.SheetPileTab;
+            var scenario = tab._scenarioManager.CurrentScenario;
+
+            tab.SelectedSheetPileTypeIndex = tab.SheetPileTypes.IndexOf(DataBaseSerieType.AZ);
+            tab.SelectedSheetPile = tab.SheetPiles[2];
+            Assert.Equal(tab.SheetPiles[2].Name, scenario.HeadWall.MainPicker.SheetSection.Name);
+            Assert.Equal(tab.SheetPiles[2].Name, tab.SectionName);
+
+            // HZM: a king pile combined with the section.
+            tab.SelectedSheetPileTypeIndex = tab.SheetPileTypes.IndexOf(DataBaseSerieType.HZM_AZ);
+            Assert.True(tab.EnableHzmPart);
+            Assert.NotEmpty(tab.HzmProfiles);
+            tab.HZMProfilesSelectedIndex = tab.HzmProfiles.Count - 1;
+            Assert.Equal(tab.HzmProfiles.Last().Name, tab.SectionName);
+
+            // Tie rod from -1 m on the head wall to -4 m on the anchor wall, 20 m apart, both walls
+            // vertical: L = sqrt(20^2 + 3^2) = 20.22 m, alpha = atan(3 / 20) = 8.53 deg.
+            tab.TieRod.Z1 = "-1";
+            tab.TieRod.Z2 = "-4";
+            Assert.Equal(20.224, scenario.TieRodLength, 3);
+            Assert.Equal("8.53", tab.TieRod.Alpha);
+
+            dralelia.ProjectTab.ProjectType = DraleliaProjectType.AnchoredWall;
+            tab.Anchor.Z = "-2";
+            tab.Anchor.Alpha = "15";
+            tab.Strut.Z = "-1.5";
+            Assert.Equal(-2, scenario.Anchor.ZHeadWall);
+            Assert.Equal(15, scenario.Anchor.Beta);
+            Assert.Equal(-1.5, scenario.Strut.Z);
+        }
+
+        [Fact]
+        public void D3_SoilTab_LayersAndGroundLevel_GiveKaKpFromTheTables()
+        {
+            var dralelia = (DraleliaViewModel)NewDralelia();
+            var soilTab = (SoilTabViewModel)dralelia.SoilTab;
+            var wall = soilTab._scenarioManager.CurrentScenario.HeadWall;
+            Assert.Equal(SoiLayerType.LayerInGuideSpace, soilTab.SoilType);
+
+            soilTab.FrontGroundLevel.Z0 = "-3";
+            soilTab.FrontSoilLayerList.AddLineCommand.Execute(null);
+            var layer = (SoilLayerViewModel)soilTab.FrontSoilLayerList.ItemList.Last();
+            layer.ZTop = "-3";
+            layer.Gamma = "18";
+            layer.GammaPrime = "10";
+            layer.PhiK = "30";
+            layer.CK = "0";
+            layer.StaticPassive.DeltaPhi = "-0.667";
+            Assert.Equal(-3, wall.FrontSideProperties.Soil.GroundLevel.Z0);
+            Assert.Equal(30, layer.Model.PhiK);
+
+            // The back side takes the front's layers; it has one already, so the user confirms.
+            soilTab.BackSoilLayerList.AddLineCommand.Execute(null);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => soilTab.DialogResult = DialogResult.Yes);
+            soilTab.ImportFromFrontCommand.Execute(null);
+            Assert.Equal(new[] { 18.0 }, wall.BackSideProperties.Soil.SoilLayers.Select(x => x.Gamma));
+
+            // The calculation asks the tables for the coefficients (classical method: design = characteristic).
+            dralelia.BusinessIntegrityRules.CheckProject((IDraleliaProject)soilTab._scenarioManager);
+            // Coulomb, phi 30, delta = 0.667 x 30 = 20.01 deg, vertical wall, flat ground:
+            // Ka = cos^2 30 / (cos d (1 + sqrt(sin(30+d) sin 30 / cos d))^2) = 0.2973, horizontal x cos d = 0.279.
+            var back = wall.BackSideProperties.Soil.SoilLayers.Single();
+            Assert.Equal(0.279, back.StaticActive.KGamma, 3);
+            Assert.Equal(0.279, back.StaticActiveDesign.KGamma, 3);
+            // Kp = cos^2 30 / (cos d (1 - sqrt(sin(30+d) sin 30 / cos d))^2) = 6.108, horizontal x cos d = 5.739.
+            Assert.Equal(5.739, back.StaticPassive.KGamma, 3);
+            Assert.Equal("0.279", ((SoilLayerViewModel)soilTab.FrontSoilLayerList.ItemList.Last()).StaticActive.KGamma);
+
+            // Head wall and anchor wall: on the anchor wall the user copies the head wall's soils.
+            dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall;
+            dralelia.ChangeToAnchorWall.Execute(null);
+            Assert.True(soilTab.ShowCopyFromHeadWall);
+            soilTab.CopyFromHeadWallCommand.Execute(null);
+            var anchorWall = soilTab._scenarioManager.CurrentScenario.AnchorWall;
+            Assert.Equal(30, anchorWall.FrontSideProperties.Soil.SoilLayers.Single().PhiK);
+            Assert.NotSame(layer.Model, anchorWall.FrontSideProperties.Soil.SoilLayers.Single());
+        }
+
+        [Fact]
+        public void D4_SoilDatabase_ImportsEditsExportsAndSaves()
+        {
+            // Saving writes the SQLite file built beside Database/FENLEREN.sql: the soils are put back after.
+            var dralelia = NewDralelia();
+            var provider = ServiceLocator.Current.GetInstance<ISheetPileProvider>();
+            var before = provider.GetSoilsFromDatabase();
+            try
+            {
+                var soilTab = (SoilTabViewModel)dralelia.SoilTab;
+                var wall = soilTab._scenarioManager.CurrentScenario.HeadWall;
+                ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m =>
+                {
+                    // The user opens the dialog, takes "Silty sand" for the front side, edits
+                    // "Loose sand" in the database, adds a soil of the wall to the database and validates.
+                    var db = (SoilDatabaseViewModel)m.ViewModel;
+                    ((dynamic)db).Load(null); // what the dialog handler does when the window opens
+                    var list = db.DatabaseSoilLayerList.ItemList.Cast<SoilLayerViewModel>().ToList();
+                    db.DatabaseSoilLayerList.SelectedSoilLayer = list.Single(x => x.Name == "Silty sand");
+                    db.ImportFrontCommand.Execute(null);
+                    list.Single(x => x.Name == "Loose sand").PhiK = "31";
+                    var own = (SoilLayerViewModel)db.FrontSoilLayerList.ItemList.Last();
+                    own.Name = "Quay fill";
+                    db.FrontSoilLayerList.SelectedSoilLayer = own;
+                    db.ExportFrontCommand.Execute(null);
+                    db.ValidateCommand.Execute(null);
+                });
+                soilTab.ShowSoilDatabaseCommand.Execute(null);
+
+                Assert.Equal(25, wall.FrontSideProperties.Soil.SoilLayers.Single(x => x.Name == "Quay fill").PhiK);
+                var saved = provider.GetSoilsFromDatabase().SoilLayers;
+                Assert.Equal(31, saved.Single(x => x.Name == "Loose sand").PhiK);
+                Assert.Equal(25, saved.Single(x => x.Name == "Quay fill").PhiK);
+                Assert.Equal(5, saved.Count);
+            }
+            finally
+            {
+                provider.SaveIntoDatabase(before);
+            }
+        }
+    }
+}
