@@ -166,7 +166,7 @@ namespace Business.Shared
 
         public IWaveDescription GetWaveDescription()
         {
-            return new WaveDescription(WaveLoads, Geometry.ZWFront, Geometry.ZTopSheetPile);
+            return new WaveDescription(WaveLoads, FrontSideProperties.HydraulicCondition.Zw, Geometry.ZTopSheetPile);
         }
 
         public void ImportBackSoilFromFront()
