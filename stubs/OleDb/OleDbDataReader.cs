@@ -75,6 +75,24 @@ namespace System.Data.OleDb
                     return i;
                 }
             }
+            // Columns named alike but for case ("E" and "e") both carry their table's name; an
+            // unqualified name then finds the one column whose own name matches it exactly.
+            int match = -1;
+            for (int i = 0; i < _names.Length; i++)
+            {
+                if (_reader.GetName(i) == name)
+                {
+                    if (match >= 0)
+                    {
+                        throw new IndexOutOfRangeException(name);
+                    }
+                    match = i;
+                }
+            }
+            if (match >= 0)
+            {
+                return match;
+            }
             throw new IndexOutOfRangeException(name);
         }
 

@@ -109,7 +109,11 @@ namespace Business.Shared
         /// </summary>
         public void Refresh(ISheetPileProvider provider, IDurabilityCalculationProvider calculationprovider, IWall wall, IDurabilityScenario scenario, IFilterSheetPile filter, UnitSystem unitSystem)
         {
-            SheetPileTypes = provider.GetSheetPileTypes();
+            // The families the caller offers (AZ only for an anchored head wall), else all of them.
+            if (SheetPileTypes == null || SheetPileTypes.Count == 0)
+            {
+                SheetPileTypes = provider.GetSheetPileTypes();
+            }
             if (DataBaseType == null || !SheetPileTypes.Contains(DataBaseType.Value))
             {
                 DataBaseType = SheetPileTypes.Count > 0 ? SheetPileTypes[0] : (DataBaseSerieType?)null;

@@ -13,7 +13,7 @@ using Common.Configuration;
 using Common.Enums;
 using Common.Language;
 using Common.Logging;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using ViewModels.Messages;
@@ -641,9 +641,9 @@ namespace ViewModels.Shared
 
         protected void OpenManual(string manual)
         {
-            // Relative path such as Manuals/<language>/<manual>, resolved from the working
-            // directory.
-            var filename = Path.Combine("Manuals", ConfigurationHandler.GetFullLanguage(), manual);
+            // Manuals/<language>/<manual> under the working directory, given by its full path,
+            // which Mono needs to start it.
+            var filename = Path.GetFullPath(Path.Combine("Manuals", ConfigurationHandler.GetFullLanguage(), manual));
 
             try
             {

@@ -400,6 +400,7 @@ namespace ViewModels.ViewModels
                     Logging.Trace("Loading project file " + DialogFileName);
                     _exportProvider.ReadXML<IProject>(DialogFileName, project);
                     ProjectPath = DialogFileName;
+                    ProjectHasChanged = false;
 
                     DurabilityViewModel.ProjectHasChanged = false;
 

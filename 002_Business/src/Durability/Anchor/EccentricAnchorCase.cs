@@ -14,7 +14,7 @@ namespace Business.Durability.Anchor
             // Carries over the case and the stored anchor count.
             var eac = new EccentricAnchorCase(Case);
             eac.NumberOfAnchor = NumberOfAnchor;
-            N = 1;
+            eac.N = 1;
             
             return eac;
         }

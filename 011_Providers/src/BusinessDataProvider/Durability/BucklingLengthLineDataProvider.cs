@@ -8,7 +8,8 @@ using Business.Durability.Interface;
 namespace Providers.BusinessDataProvider.Durability
 {
     /// <summary>
-    /// Line 1 starts with zero buckling length and NaN levels, so its extent stays unset.
+    /// Line 1 starts with zero buckling length and both levels at 0, an empty extent (UnitsNet
+    /// holds no NaN, so the levels can't be left unset).
     /// </summary>
     public class BucklingLengthLineDataProvider : DataProvider<IBucklingLengthLine>
     {
@@ -18,8 +19,8 @@ namespace Providers.BusinessDataProvider.Durability
             {
                 Number = 1,
                 BucklingLength = 0,
-                ZTop = double.NaN,
-                ZBottom = double.NaN
+                ZTop = 0,
+                ZBottom = 0
             };
         }
     }

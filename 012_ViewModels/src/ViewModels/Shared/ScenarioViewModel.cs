@@ -6,7 +6,7 @@ namespace ViewModels.ViewModels.Shared
     using Business.Shared;
     using Common.Enums;
     using Common.Language;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using GalaSoft.MvvmLight.Messaging;
     using Messages;
     using Messages.Shared;

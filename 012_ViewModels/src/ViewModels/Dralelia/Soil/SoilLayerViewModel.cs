@@ -420,7 +420,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// layer's level at that moment.
         /// </summary>
         private string _hrefTopError =>
-            string.Format(LanguageProvider.GetError("HRefTopError"), Length.FromMeters(_validatable.HNextSoil).FromMetersOrFeet(CurrentSystemUnit));
+            string.Format(LanguageProvider.GetError("HRefTopError"), double.IsNaN(_validatable.HNextSoil) ? "" : Length.FromMeters(_validatable.HNextSoil).FromMetersOrFeet(CurrentSystemUnit));
 
         private Length _hRefTop
         {

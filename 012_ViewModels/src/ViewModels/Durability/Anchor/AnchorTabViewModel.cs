@@ -536,13 +536,13 @@ namespace ViewModels.ViewModels.Durability.Anchor
 
             set
             {
-                // Unparseable input becomes a NaN length, which then shows as an error.
+                // A rejected entry keeps the level as it was (UnitsNet holds no NaN).
                 _zTopAnchorWall = SetProperty(
                         value,
                         _zTopAnchorWall, ZTopAnchorWall,
                         nameof(ZTopAnchorWall),
                         DataValueType.Z,
-                        Length.FromMeters(double.NaN),
+                        _zTopAnchorWall,
                         x => x.ToMetersOrFeet(CurrentSystemUnit, 2, int.MaxValue),
                         x => x.IsNaN());
 
@@ -587,7 +587,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                         _zTopMainWall, ZTopMainWall,
                         nameof(ZTopMainWall),
                         DataValueType.Z,
-                        Length.FromMeters(double.NaN),
+                        _zTopMainWall,
                         x => x.ToMetersOrFeet(CurrentSystemUnit, 2, int.MaxValue),
                         x => x.IsNaN());
 

@@ -79,10 +79,10 @@ namespace ViewModels.ViewModels.Durability.EPD
                                     txt2 = "EPD_EcoSheetPile_EN_23.pdf";
                                 else if (((SheetPileTypeEnum)value) == SheetPileTypeEnum.EcoPlus)
                                     txt2 = "EPD_EcoSheetPile_Plus_EN_23.pdf";
-                                // The path is relative, so it resolves against the process working
-                                // directory. A missing file or viewer throws, and the catch only
-                                // traces the message.
-                                Process.Start(System.IO.Path.Combine("EPD", txt2));
+                                // EPD/<document> under the process working directory, given by its
+                                // full path, which Mono needs. A missing file or viewer throws, and
+                                // the catch only traces the message.
+                                Process.Start(System.IO.Path.GetFullPath(System.IO.Path.Combine("EPD", txt2)));
                             }
                             catch (Exception ex)
                             {

@@ -58,11 +58,11 @@ namespace ViewModels.ViewModels.Durability.EPD
 
             set
             {
-                // Input that can't be parsed is stored as NaN, which the check then reports with
-                // the transport-distance error.
+                // A rejected entry keeps the distance as it was (UnitsNet holds no NaN); the check
+                // reports it with the transport-distance error.
                 _distance = SetProperty(value, _distance, Distance, nameof(Distance),
                            Common.Enums.DataValueType.DistanceTransport,
-                           UnitsNet.Length.FromKilometers(double.NaN),
+                           _distance,
                            x => x.ToMKilometersOrMiles(CurrentSystemUnit),
                            x => x.IsNaN(), LanguageProvider.GetError("DistanceTransportError"));
                 RaisePropertyChanged("Distance");

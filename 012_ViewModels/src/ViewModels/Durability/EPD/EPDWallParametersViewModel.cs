@@ -362,7 +362,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 _initialLength = SetProperty(value, _initialLength,
                     this.InitialLength, nameof(this.InitialLength),
                     DataValueType.InitialLength,
-                    Length.FromMeters(Double.NaN), (x) => x.ToMetersOrFeet(CurrentSystemUnit),
+                    _initialLength, (x) => x.ToMetersOrFeet(CurrentSystemUnit),
                     x => CheckInitialLength(x),
                     InitialLengthErrorMessage);
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
@@ -422,7 +422,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 _minLength = SetProperty(value, _minLength,
                     this.MinLength, nameof(this.MinLength),
                     DataValueType.MinLength,
-                    Length.FromMeters(Double.NaN), (x) => x.ToMetersOrFeet(CurrentSystemUnit),
+                    _minLength, (x) => x.ToMetersOrFeet(CurrentSystemUnit),
                     x => CheckMinLength(x),
                     MinLengthErrorMessage);
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
@@ -642,7 +642,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                 _cuttingLength = SetProperty(value, _cuttingLength,
                     this.CuttingLength, nameof(this.CuttingLength),
                     DataValueType.CuttingLength,
-                    Length.FromMeters(Double.NaN), (x) => x.ToMetersOrFeet(CurrentSystemUnit),
+                    _cuttingLength, (x) => x.ToMetersOrFeet(CurrentSystemUnit),
                     x => CheckCuttingLength(x), GetCuttingLengthErrorMessage());
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }

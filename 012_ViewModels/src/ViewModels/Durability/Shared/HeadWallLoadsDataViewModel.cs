@@ -92,10 +92,10 @@ namespace ViewModels.ViewModels.Durability.Shared
             }
             set
             {
-                // Entered in millimetres or mils depending on the current unit system; NaN is the
-                // fallback when the text cannot be parsed, which then trips the IsNaN check.
+                // Entered in millimetres or mils depending on the current unit system; an entry in
+                // error keeps the corrosion as it was (UnitsNet holds no NaN).
                 _corrosion = SetProperty(value, _corrosion, Corrosion, "Corrosion", DataValueType.CorrosionTotalLoss,
-                    Length.FromMillimeters(double.NaN),
+                    _corrosion,
                      x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN()
                     );
                 RaisePropertyChanged("Corrosion");

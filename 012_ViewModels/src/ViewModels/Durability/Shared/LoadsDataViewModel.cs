@@ -124,7 +124,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             {
                 // Order matters: the model is written first, then the binding is refreshed, then
                 // the durability view is told to recompute.
-                _z = SetProperty(value, _z, Z, "Z", DataValueType.Z, Length.FromMeters(double.NaN),
+                _z = SetProperty(value, _z, Z, "Z", DataValueType.Z, _z,
                      x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > _zTop,
                      LanguageProvider.GetError("ZLoadsError"));
                 RaisePropertyChanged("Z");
@@ -169,7 +169,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             }
             set
             {
-                _e = SetProperty(value, _e, E, "E", DataValueType.DeflectionE, Length.FromMillimeters(double.NaN),
+                _e = SetProperty(value, _e, E, "E", DataValueType.DeflectionE, _e,
                      x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 0, 2), x => x.IsNaN(),
                      LanguageProvider.GetError("DeflectionEError"));
                 RaisePropertyChanged("E");
@@ -202,7 +202,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             }
             set
             {
-                _nEd = SetProperty(value, _nEd, NEd, "NEd", DataValueType.NEd, Force.FromKilonewtons(double.NaN),
+                _nEd = SetProperty(value, _nEd, NEd, "NEd", DataValueType.NEd, _nEd,
                      x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(),
                      LanguageProvider.GetError("NEdError"));
                 RaisePropertyChanged("NEd");
@@ -235,7 +235,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             }
             set
             {
-                _mEd = SetProperty(value, _mEd, MEd, "MEd", DataValueType.MEd, Force.FromKilonewtons(double.NaN),
+                _mEd = SetProperty(value, _mEd, MEd, "MEd", DataValueType.MEd, _mEd,
                      x => x.ToKNewtonOrKips(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(),
                      LanguageProvider.GetError("MEdError"));
                 RaisePropertyChanged("MEd");
@@ -265,7 +265,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             }
             set
             {
-                _vEd = SetProperty(value, _vEd, VEd, "VEd", DataValueType.VEd, Force.FromKilonewtons(double.NaN),
+                _vEd = SetProperty(value, _vEd, VEd, "VEd", DataValueType.VEd, _vEd,
                      x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(),
                      LanguageProvider.GetError("VEdError"));
                 RaisePropertyChanged("VEd");
@@ -331,7 +331,7 @@ namespace ViewModels.ViewModels.Durability.Shared
             set
             {
                 // Also refreshes WarningBucklingLength, whose value depends on this field.
-                _bucklingLength = SetProperty(value, _bucklingLength, BucklingLength, "BucklingLength", DataValueType.BucklingLength, Length.FromMeters(double.NaN),
+                _bucklingLength = SetProperty(value, _bucklingLength, BucklingLength, "BucklingLength", DataValueType.BucklingLength, _bucklingLength,
                      x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => CheckBucklingLength(x),
                      LanguageProvider.GetError("BucklingLengthError"));
                 RaisePropertyChanged("BucklingLength");

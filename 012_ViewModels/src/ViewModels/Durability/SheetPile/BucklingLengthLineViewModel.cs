@@ -107,9 +107,9 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			}
 			set
 			{
-				// An empty or invalid entry falls back to NaN, which CanSynchronize then rejects.
+				// An invalid entry keeps the length as it was (UnitsNet holds no NaN).
 				_bucklingLength = SetProperty(value, _bucklingLength, BucklingLength,
-					nameof(BucklingLength), DataValueType.BucklingLength, Length.FromMeters(double.NaN),
+					nameof(BucklingLength), DataValueType.BucklingLength, _bucklingLength,
 					x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN());
 				RaisePropertyChanged(nameof(BucklingLength));
 			}
@@ -137,7 +137,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			set
 			{
 				_zTop = SetProperty(value, _zTop, ZTop,
-					nameof(ZTop), DataValueType.ZTop, Length.FromMeters(double.NaN),
+					nameof(ZTop), DataValueType.ZTop, _zTop,
 					x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN());
 				RaisePropertyChanged(nameof(ZTop));
 				// The ZBottom error depends on ZTop, so both must be raised when either one
@@ -168,7 +168,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			set
 			{
 				_zBottom = SetProperty(value, _zBottom, ZBottom, nameof(ZBottom),
-					DataValueType.ZTop, Length.FromMeters(double.NaN),
+					DataValueType.ZTop, _zBottom,
 					x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || _zTop <= x);
 				RaisePropertyChanged(nameof(ZTop));
 				RaisePropertyChanged(nameof(ZBottom));

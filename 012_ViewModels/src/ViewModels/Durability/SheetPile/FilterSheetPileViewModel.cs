@@ -185,9 +185,9 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			}
 			set
 			{
-				// An invalid entry becomes NaN and is flagged with the minimum-inertia error.
+				// An invalid entry is flagged with the minimum-inertia error and keeps the filter as it was.
 				_filterLy = SetProperty(value, _filterLy, FilterLy, nameof(FilterLy), DataValueType.IMin,
-					AreaMomentOfInertia.FromCentimetersToTheFourth(double.NaN),
+					_filterLy,
 					x => x.ToCentimeters4OrInches4ByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(),
 					LanguageProvider.Get("IMinError"));
 
@@ -222,7 +222,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			set
 			{
 				_filterTw = SetProperty(value, _filterTw, FilterTw, nameof(FilterTw), DataValueType.TwMin,
-					Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3),
+					_filterTw, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3),
 					x => x.IsNaN(), LanguageProvider.Get("TwMinError"));
 
 				RaisePropertyChanged(nameof(FilterTw));
@@ -255,7 +255,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			set
 			{
 				_filterTf = SetProperty(value, _filterTf, FilterTf,
-					nameof(FilterTf), DataValueType.TfMin, Length.FromMillimeters(double.NaN),
+					nameof(FilterTf), DataValueType.TfMin, _filterTf,
 					x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3), x => x.IsNaN(),
 					LanguageProvider.Get("TfMinError"));
 

@@ -134,9 +134,9 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     string.Format(LanguageProvider.GetError("WaterPressureError"), _provider.GetValidationData(DataValueType.WaterPressure).MinValue(UndoRedoViewModel.CurrentSystemUnit),
                                   _provider.GetValidationData(DataValueType.WaterPressure).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
                 }
-                // The check is the same as in the getter. An empty or unparsable entry falls back
-                // to NaN.
-                ZWFront_internal = SetProperty(value, ZWFront_internal, ZWFront, "ZWFront", DataValueType.ZW, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
+                // The check is the same as in the getter. An entry in error keeps the level as it
+                // was (UnitsNet holds no NaN).
+                ZWFront_internal = SetProperty(value, ZWFront_internal, ZWFront, "ZWFront", DataValueType.ZW, ZWFront_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                                x => CheckZW(x, ZWBack_internal), errorMessage);
 
                 RaisePropertyChanged("ZWFront");
@@ -184,8 +184,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                     string.Format(LanguageProvider.GetError("WaterPressureError"), _provider.GetValidationData(DataValueType.WaterPressure).MinValue(UndoRedoViewModel.CurrentSystemUnit),
                                   _provider.GetValidationData(DataValueType.WaterPressure).MaxValue(UndoRedoViewModel.CurrentSystemUnit));
                 }
-                // The NaN fallback is built from millimetres here, but NaN is NaN in any unit.
-                ZWBack_internal = SetProperty(value, ZWBack_internal, ZWBack, "ZWBack", DataValueType.ZW, Length.FromMillimeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
+                ZWBack_internal = SetProperty(value, ZWBack_internal, ZWBack, "ZWBack", DataValueType.ZW, ZWBack_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                               x => CheckZW(x, ZWFront_internal), errorMessage);
 
                 RaisePropertyChanged("ZWBack");
@@ -258,7 +257,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
             set
             {
-                L_internal = SetProperty(value, L_internal, L, "L", DataValueType.BucklingLength, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
+                L_internal = SetProperty(value, L_internal, L, "L", DataValueType.BucklingLength, L_internal, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                          x => CheckBucklingLength(x), LanguageProvider.GetError("BucklingLengthError"));
                 RaisePropertyChanged("L");
                 // WarningBucklingLength depends on L, so it is raised again here.
@@ -296,7 +295,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
             set
             {
-                ZTopSheetPile_internal = SetProperty(value, ZTopSheetPile_internal, ZTopSheetPile, "ZTopSheetPile", DataValueType.ZTop, Length.FromMeters(double.NaN),
+                ZTopSheetPile_internal = SetProperty(value, ZTopSheetPile_internal, ZTopSheetPile, "ZTopSheetPile", DataValueType.ZTop, ZTopSheetPile_internal,
                                                      x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN());
 
                 RaisePropertyChanged("ZTopSheetPile");

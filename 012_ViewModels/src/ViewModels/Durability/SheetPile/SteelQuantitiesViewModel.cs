@@ -54,7 +54,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			set
 			{
 				_wLength = SetProperty(value, _wLength, WLength, nameof(WLength),
-					DataValueType.WallLength, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("WallLengthError"));
+					DataValueType.WallLength, _wLength, x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("WallLengthError"));
 				RaisePropertyChanged(nameof(WLength));
 
 				if (IsCommon)
@@ -103,7 +103,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 			set
 			{
 				_sspLength = SetProperty(value, _sspLength, SSPLength, nameof(SSPLength),
-					DataValueType.SSPLength, Length.FromMeters(double.NaN), x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("SSPLengthError"));
+					DataValueType.SSPLength, _sspLength, x => x.ToMetersOrFeet(CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("SSPLengthError"));
 				RaisePropertyChanged(nameof(SSPLength));
 				RaisePropertyChanged(nameof(WarningSSp));
 

@@ -90,10 +90,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
                 if (ConfigurationHandler.DurabilityIsAnchorMode)
                     return returnValues;
                 
-                // When there is no sheet section, or its type is anything but Null, only cases
-                // accepting a U pile remain. Only a Null section type keeps the full filtered
-                // list.
-                if (_scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection == null || _scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection?.Type != SheetPileType.Null)
+                // When there is no sheet section, or its type is anything but Z, only cases
+                // accepting a U pile remain. Only a Z section keeps the full filtered list.
+                if (_scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection == null || _scenarioManager.CurrentScenario.HeadWall.MainPicker?.SheetSection?.Type != SheetPileType.ZPile)
                     returnValues.RemoveAll(x => !x.AcceptUPile);
 
                 return returnValues;
@@ -280,9 +279,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             if (EccentricCasesSelected?.AnchorCase != null)
                 Anchorage.HeadWallParameters.EccentricCase = (EccentricCasesSelected?.AnchorCase as IEccentricAnchorCase).CopyFrom();
 
-            // Always copied, even under the eccentric method. EurocodeCasesSelected may then be
-            // null, and the copy goes through the cast.
-            Anchorage.HeadWallParameters.EurocodeCase = (EurocodeCasesSelected?.AnchorCase as IEurocodeAnchorCase).CopyFrom();
+            // Copied whenever one is selected, even under the eccentric method. Under that method
+            // EurocodeCasesSelected may be null, and the level keeps its Eurocode case.
+            Anchorage.HeadWallParameters.EurocodeCase = (EurocodeCasesSelected?.AnchorCase as IEurocodeAnchorCase)?.CopyFrom() ?? Anchorage.HeadWallParameters.EurocodeCase;
 
             // Under the eccentric method the anchor count comes from the dialog's own selector, and the bolt
             // count comes from the chosen eccentric case. Under Eurocode both follow from the
@@ -451,10 +450,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 
             set
             {
-                // Unparseable input is stored as NaN, so the error check above still applies to
-                // it.
+                // A rejected entry keeps the elevation as it was (UnitsNet holds no NaN).
                 _zAnchorWall = SetProperty(value, _zAnchorWall,
-                    ZAnchorWall, nameof(ZAnchorWall), DataValueType.Z, Length.FromMeters(double.NaN),
+                    ZAnchorWall, nameof(ZAnchorWall), DataValueType.Z, _zAnchorWall,
                         x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2),
                         x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile), null);
                     

@@ -68,9 +68,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         {
             set
             {
-                // Text is parsed as millimeters or inches by the current unit system; unparsable
-                // input gives a NaN length, which is flagged with the DFilterError message.
-                _filterDiameter = SetProperty(value, _filterDiameter, FilterDiameter, nameof(FilterDiameter), DataValueType.DiameterFilter, Length.FromMillimeters(double.NaN), (string x) => x.ToMillimetersOrInches(CurrentSystemUnit, 2, 3), (Length x) => x.IsNaN(), LanguageProvider.GetError("DFilterError"));
+                // Text is parsed as millimeters or inches by the current unit system; a rejected
+                // entry keeps the diameter as it was and is flagged with the DFilterError message.
+                _filterDiameter = SetProperty(value, _filterDiameter, FilterDiameter, nameof(FilterDiameter), DataValueType.DiameterFilter, _filterDiameter, (string x) => x.ToMillimetersOrInches(CurrentSystemUnit, 2, 3), (Length x) => x.IsNaN(), LanguageProvider.GetError("DFilterError"));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
 
             }
@@ -109,8 +109,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         {
             set
             {
-                // Input is read as kN or kips; a NaN force marks the entry as invalid.
-                _fyFilter = SetProperty(value, _fyFilter, FyFilter, nameof(FyFilter), DataValueType.FyFilter, Force.FromKilonewtons(double.NaN), (string x) => x.ToKNewtonOrKips(CurrentSystemUnit), (Force x) => x.IsNaN(), LanguageProvider.GetError("FyFilterError"));
+                // Input is read as kN or kips; a rejected entry keeps the force as it was.
+                _fyFilter = SetProperty(value, _fyFilter, FyFilter, nameof(FyFilter), DataValueType.FyFilter, _fyFilter, (string x) => x.ToKNewtonOrKips(CurrentSystemUnit), (Force x) => x.IsNaN(), LanguageProvider.GetError("FyFilterError"));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
 
             }

@@ -228,10 +228,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             }
             set
             {
-                // An unparsable entry is stored as NaN meters, which ShowReducedValues treats as
-                // no corrosion.
+                // A rejected entry keeps the loss as it was (UnitsNet holds no NaN).
                 _deltaD = this.SetProperty(value, _deltaD, DeltaD, nameof(DeltaD), DataValueType.CorrosionTotalLoss,
-                    UnitsNet.Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3), x => x.IsNaN(),
+                    _deltaD, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, 2, 3), x => x.IsNaN(),
                     LanguageProvider.GetError("CorrosionTotalError"));
 
 

@@ -301,15 +301,15 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             }
             set
             {
-                // On unparsable input the NaN fallback is stored, which the getter then reports as
-                // an error. The same upper bound as the getter applies here, so both paths agree
+                // A rejected entry keeps the altitude as it was (UnitsNet holds no NaN). The same
+                // upper bound as the getter applies here, so both paths agree
                 // on what is invalid.
                 _zAnchorMainWall = SetProperty(value,
                                             _zAnchorMainWall,
                                             ZAnchorMainWall,
                                             nameof(ZAnchorMainWall),
                                             DataValueType.Z,
-                                            Length.FromMeters(double.NaN),
+                                            _zAnchorMainWall,
                                             x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile),
                                             string.Format("ZAnchorHeadWallError".GetError(), _scenarioManager.CurrentScenario.HeadWall.Geometry.ZTopSheetPile));
@@ -347,7 +347,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             ZAnchorWall,
                                             nameof(ZAnchorWall),
                                             DataValueType.Z,
-                                            Length.FromMeters(double.NaN),
+                                            _zAnchorWall,
                                             x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN() || x > Length.FromMeters(_scenarioManager.CurrentScenario.AnchorWall.Geometry.ZTopSheetPile),
                                             string.Format("ZAnchorAnchorWallError".GetError(), _scenarioManager.CurrentScenario.AnchorWall.Geometry.ZTopSheetPile));
@@ -473,7 +473,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             Ruls,
                                             nameof(Ruls),
                                             DataValueType.Ruls,
-                                            Force.FromKilonewtons(double.NaN),
+                                            _ruls,
                                             x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN(),
                                             "FedError".GetError());
@@ -506,7 +506,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                                             Rsls,
                                             nameof(Rsls),
                                             DataValueType.Rsls,
-                                            Force.FromKilonewtons(double.NaN),
+                                            _rsls,
                                             x => x.ToKNewtonOrKipsByMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit),
                                             x => x.IsNaN(),
                                              "FtserError".GetError());
@@ -712,7 +712,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             }
             set
             {
-                _headWallSheetPileCorrosion = SetProperty(value, _headWallSheetPileCorrosion, HeadWallSheetPileCorrosion, nameof(HeadWallSheetPileCorrosion), DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
+                _headWallSheetPileCorrosion = SetProperty(value, _headWallSheetPileCorrosion, HeadWallSheetPileCorrosion, nameof(HeadWallSheetPileCorrosion), DataValueType.CorrosionTotalLoss, _headWallSheetPileCorrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
 
                 RaisePropertyChanged(() => HeadWallSheetPileCorrosion);
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
@@ -735,7 +735,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
             }
             set
             {
-                _anchorWallSheetPileCorrosion = SetProperty(value, _anchorWallSheetPileCorrosion, AnchorWallSheetPileCorrosion, nameof(AnchorWallSheetPileCorrosion), DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
+                _anchorWallSheetPileCorrosion = SetProperty(value, _anchorWallSheetPileCorrosion, AnchorWallSheetPileCorrosion, nameof(AnchorWallSheetPileCorrosion), DataValueType.CorrosionTotalLoss, _anchorWallSheetPileCorrosion, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), "CorrosionTotalError".GetError());
 
 
                 RaisePropertyChanged(() => AnchorWallSheetPileCorrosion);

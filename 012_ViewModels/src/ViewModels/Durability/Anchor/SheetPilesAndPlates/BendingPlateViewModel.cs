@@ -347,9 +347,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                // Input that cannot be parsed becomes NaN, which CheckBa then reports as an error.
+                // A rejected entry keeps Ba as it was (UnitsNet holds no NaN).
                 // The anchor data message is sent even when the value was rejected.
-                _ba = SetProperty(value, _ba, Ba, nameof(Ba), Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckBa, _minValueBa, _maxValueBa, _baErrorMessage);
+                _ba = SetProperty(value, _ba, Ba, nameof(Ba), _ba, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckBa, _minValueBa, _maxValueBa, _baErrorMessage);
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
         }
@@ -465,7 +465,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                _ha = SetProperty(value, _ha, Ha, nameof(Ha), Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckHa, _minValueHa, _maxValueHa, _haErrorMessage);
+                _ha = SetProperty(value, _ha, Ha, nameof(Ha), _ha, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckHa, _minValueHa, _maxValueHa, _haErrorMessage);
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
         }
@@ -622,19 +622,19 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && !_isBackPlate)
                 {
-                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
+                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), _ta, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
                     Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
                 }
                 else if (_wall?.MainPicker?.SheetSection?.Type == SheetPileType.UPile && _wallParameters?.EurocodeCase?.Case == EnumEurocodeAnchoringCase.Case76 && _isBolt && _isBackPlate)
                 {
-                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
+                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), _ta, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _minValueTa, _maxValueTa, _taErrorMessage);
                     Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
                 }
                 else
                 {
                     // This overload takes its bounds from the plateTa validation data rather than
                     // from the calculator's minimum and maximum.
-                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), DataValueType.PlateT, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _taErrorMessage);
+                    _ta = SetProperty(value, _ta, Ta, nameof(Ta), DataValueType.PlateT, _ta, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), CheckTa, _taErrorMessage);
                     Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
                 }
             }
@@ -662,7 +662,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                _d = SetProperty(value, _d, D, nameof(D), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.D), _dErrorMessage);
+                _d = SetProperty(value, _d, D, nameof(D), DataValueType.Plate, _d, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.D), _dErrorMessage);
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
         }
@@ -698,7 +698,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                _da = SetProperty(value, _da, Da, nameof(Da), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Da), _daErrorMessage);
+                _da = SetProperty(value, _da, Da, nameof(Da), DataValueType.Plate, _da, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Da), _daErrorMessage);
                 // Raised again after the set so the view shows the normalised, formatted value.
                 RaisePropertyChanged(nameof(Da));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
@@ -725,7 +725,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                _dPrime = SetProperty(value, _dPrime, DPrime, nameof(DPrime), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.DPrime), _dPrimeErrorMessage);
+                _dPrime = SetProperty(value, _dPrime, DPrime, nameof(DPrime), DataValueType.Plate, _dPrime, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.DPrime), _dPrimeErrorMessage);
                 RaisePropertyChanged(nameof(DPrime));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
@@ -751,7 +751,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                _e = SetProperty(value, _e, E, nameof(E), DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.E), _EErrorMessage);
+                _e = SetProperty(value, _e, E, nameof(E), DataValueType.Plate, _e, x => x.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.E), _EErrorMessage);
                 RaisePropertyChanged(nameof(E));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }

@@ -158,7 +158,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                _dsg = SetProperty(value, _dsg, Dsg, nameof(Dsg), DataValueType.Plate, Length.FromMeters(Double.NaN), 
+                _dsg = SetProperty(value, _dsg, Dsg, nameof(Dsg), DataValueType.Plate, _dsg, 
                     x => x.ToMillimetersOrInches(CurrentSystemUnit), CheckDsg, _dsgErrorMessage);
 
                 RaisePropertyChanged(nameof(Dsg));
@@ -202,7 +202,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
             set
             {
-                _e = SetProperty(value, _e, E, nameof(E), DataValueType.Plate, Length.FromMeters(Double.NaN),
+                _e = SetProperty(value, _e, E, nameof(E), DataValueType.Plate, _e,
                     x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < UnitsNet.Length.FromMeters(Plate.SuggestedPlate.Nut.E), _eErrorMessage);
 
                 // Dsg is not re-raised here, so a Dsg error that depends on E shows only after the

@@ -150,9 +150,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             }
             set
             {
-                // A failed parse falls back to NaN metres, which the predicate then reports as an
-                // error rather than keeping the old value.
-                _bsp = SetProperty(value, _bsp, Bsp, "Bsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Bsp), _bspErrorMessage);
+                // A rejected entry keeps the old value (UnitsNet holds no NaN).
+                _bsp = SetProperty(value, _bsp, Bsp, "Bsp", DataValueType.Plate, _bsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Bsp), _bspErrorMessage);
                 RaisePropertyChanged(nameof(Bsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
@@ -178,7 +177,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             }
             set
             {
-                _hsp = SetProperty(value, _hsp, Hsp, "Hsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Hsp), _hspErrorMessage);
+                _hsp = SetProperty(value, _hsp, Hsp, "Hsp", DataValueType.Plate, _hsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Hsp), _hspErrorMessage);
                 RaisePropertyChanged(nameof(Hsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
@@ -226,7 +225,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             }
             set
             {
-                _tsp = SetProperty(value, _tsp, Tsp, "Tsp", DataValueType.PlateT, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckTsp(x), _tspErrorMessage);
+                _tsp = SetProperty(value, _tsp, Tsp, "Tsp", DataValueType.PlateT, _tsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckTsp(x), _tspErrorMessage);
                 RaisePropertyChanged(nameof(Tsp));
                 // Fy is raised as well; the yield strength shown may depend on thickness through
                 // the grade.
@@ -289,7 +288,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             }
             set
             {
-                _dsp = SetProperty(value, _dsp, Dsp, "Dsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckDsp(x), _dspErrorMessage);
+                _dsp = SetProperty(value, _dsp, Dsp, "Dsp", DataValueType.Plate, _dsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => CheckDsp(x), _dspErrorMessage);
                 RaisePropertyChanged(nameof(Dsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }
@@ -315,7 +314,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             }
             set
             {
-                _wsp = SetProperty(value, _wsp, Wsp, "Wsp", DataValueType.Plate, Length.FromMeters(double.NaN), x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Wsp), _wspErrorMessage);
+                _wsp = SetProperty(value, _wsp, Wsp, "Wsp", DataValueType.Plate, _wsp, x => x.ToMillimetersOrInches(CurrentSystemUnit), x => x.IsNaN() || x < Length.FromMeters(Plate.SuggestedPlate.Swivel.Wsp), _wspErrorMessage);
                 RaisePropertyChanged(nameof(Wsp));
                 Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
             }

@@ -341,10 +341,10 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             }
             set
             {
-                // SetProperty parses the text in the current unit system and falls back to NaN
-                // when it cannot be parsed, which then fails the range check.
+                // SetProperty parses the text in the current unit system; a rejected entry keeps
+                // S as it was (UnitsNet holds no NaN).
                 _s = SetProperty(value, _s, S, "S",
-                    DataValueType.Spacing, UnitsNet.Length.FromMeters(double.NaN),
+                    DataValueType.Spacing, _s,
                     l => l.ToMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit),
                     l => l.IsNaN() || l < UnitsNet.Length.FromMeters(_waling.SMin) || l > UnitsNet.Length.FromMeters(_waling.SMax),
                     _sErrorMessage

@@ -233,12 +233,12 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 {
                     // Text that does not parse becomes NaN, which the IsNaN check then reports
                     // with the total-loss message.
-                    _corrosionValueFrontTotal = SetProperty(value, _corrosionValueFrontTotal, CorrosionValueFront, "CorrosionValueFront", DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
+                    _corrosionValueFrontTotal = SetProperty(value, _corrosionValueFrontTotal, CorrosionValueFront, "CorrosionValueFront", DataValueType.CorrosionTotalLoss, _corrosionValueFrontTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
                 }
                 else
                 {
                     // Unparsed text likewise becomes NaN and is reported with the rate message.
-                    _corrosionValueFrontRates = SetProperty(value, _corrosionValueFrontRates, CorrosionValueFront, "CorrosionValueFront", DataValueType.CorrosionRates, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionRatesError"));
+                    _corrosionValueFrontRates = SetProperty(value, _corrosionValueFrontRates, CorrosionValueFront, "CorrosionValueFront", DataValueType.CorrosionRates, _corrosionValueFrontRates, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionRatesError"));
                 }
                 RaisePropertyChanged("CorrosionValueFront");
                 // The total depends on this value, so it is refreshed along with the field.
@@ -440,11 +440,11 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
                 if (_corrosionEntryType == CorrosionEntryType.Manual && _manualCorrosionEntryType == ManualCorrosionEntryType.TotalLoss || _corrosionEntryType == CorrosionEntryType.EC3)
                 {
                     // Unparsed text becomes NaN, which the error check then flags.
-                    _corrosionValueBackTotal = SetProperty(value, _corrosionValueBackTotal, CorrosionValueBack, "CorrosionValueBack", DataValueType.CorrosionTotalLoss, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
+                    _corrosionValueBackTotal = SetProperty(value, _corrosionValueBackTotal, CorrosionValueBack, "CorrosionValueBack", DataValueType.CorrosionTotalLoss, _corrosionValueBackTotal, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
                 }
                 else
                 {
-                    _corrosionValueBackRates = SetProperty(value, _corrosionValueBackRates, CorrosionValueBack, "CorrosionValueBack", DataValueType.CorrosionRates, Length.FromMillimeters(double.NaN), x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionRatesError"));
+                    _corrosionValueBackRates = SetProperty(value, _corrosionValueBackRates, CorrosionValueBack, "CorrosionValueBack", DataValueType.CorrosionRates, _corrosionValueBackRates, x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionRatesError"));
                 }
                 RaisePropertyChanged("CorrosionValueBack");
                 RaisePropertyChanged("TotalCorrosionValueBack");
@@ -561,7 +561,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             set
             {
                 // Parse failures fall back to NaN so that the same check flags them.
-                _z = SetProperty(value, _z, Z, "Z", DataValueType.Z, Length.FromMillimeters(double.NaN), x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > ZTop, LanguageProvider.GetError("ZCorrosionError"));
+                _z = SetProperty(value, _z, Z, "Z", DataValueType.Z, _z, x => x.ToMetersOrFeet(UndoRedoViewModel.CurrentSystemUnit, 2, int.MaxValue), x => x.IsNaN() || x > ZTop, LanguageProvider.GetError("ZCorrosionError"));
                 RaisePropertyChanged("Z");
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }

@@ -1,0 +1,160 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using Business.Durability.Anchor;
+using Common.Enums;
+using CommonServiceLocator;
+using GalaSoft.MvvmLight.Messaging;
+using ViewModels.Messages.Shared;
+using ViewModels.Shared;
+using ViewModels.ViewModels.Durability;
+using ViewModels.ViewModels.Durability.Anchor;
+using ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt;
+using ViewModels.ViewModels.Durability.Anchor.Data;
+using ViewModels.ViewModels.Durability.EPD;
+using Xunit;
+
+namespace FENLEREN.Tests.Jobs
+{
+    /// <summary>
+    /// U8: anchor levels and their checks; U10: EPD scenarios and their results.
+    /// </summary>
+    public class AnchorAndEpdTests
+    {
+        private static IDurabilityViewModel NewDurability()
+        {
+            new TBootStrap.Bootstrap();
+            return ServiceLocator.Current.GetInstance<IDurabilityViewModel>();
+        }
+
+        /// <summary>
+        /// Answers the anchor creation wizard as the user does: keeps the proposed level, picks the case.
+        /// </summary>
+        private void AnswerWizard(Action<AnchorCreationWizardViewModel> pickCase)
+        {
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m =>
+            {
+                if (!(m.ViewModel is AnchorCreationWizardViewModel wizard))
+                    return;
+                // What the dialog window does on opening (Load takes the WPF window, here none).
+                typeof(IHandleWindow).GetMethod("Load").Invoke(wizard, new object[] { null });
+                pickCase(wizard);
+                wizard.ValidateCommand.Execute(null);
+            });
+        }
+
+        /// <summary>
+        /// Does what the user does, then waits until the module's background calculation has run
+        /// and refreshed the tabs (its completion raises IsCalculationFinished last).
+        /// </summary>
+        private static void UserDoesAndWaits(IDurabilityViewModel durability, Action userAction)
+        {
+            var refreshed = new ManualResetEventSlim();
+            PropertyChangedEventHandler onChanged = (o, e) => { if (e.PropertyName == "IsCalculationFinished") refreshed.Set(); };
+            ((INotifyPropertyChanged)durability).PropertyChanged += onChanged;
+            userAction();
+            refreshed.Wait(5000);
+            ((INotifyPropertyChanged)durability).PropertyChanged -= onChanged;
+        }
+
+        /// <summary>
+        /// Adds a level through the wizard and types its ULS and SLS reactions (kN/m); each entry
+        /// recalculates the anchor checks in the background worker.
+        /// </summary>
+        private static IAnchorageViewModel AddLevel(IDurabilityViewModel durability, string ruls, string rsls)
+        {
+            var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
+            UserDoesAndWaits(durability, () => tab.AddLineCommand.Execute(null));
+            var level = tab.Anchors.Single();
+            UserDoesAndWaits(durability, () => level.Ruls = ruls);
+            UserDoesAndWaits(durability, () => level.Rsls = rsls);
+            return level;
+        }
+
+        [Fact]
+        public void U8_EurocodeAnchorLevel_IsCheckedOnTheAnchorTab()
+        {
+            var durability = NewDurability();
+            var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
+            AnswerWizard(w =>
+            {
+                w.WalingPresentSelected = false;
+                w.EurocodeCasesSelected = w.FilteredEurocodeCases.Single(c => c.EurocodeAnchorCase.Case == EnumEurocodeAnchoringCase.Case75a);
+            });
+
+            var level = AddLevel(durability, "200", "150");
+
+            // Per anchor (no waling, so N = 1): 200 kN/m x 1.4 m (AZ 18-700 double pile) = 280 kN <= FtRd 305 kN
+            // (kt 0.6 x fua 660 MPa x corroded thread area / 1.25).
+            var fixation = level.AnchorageResults.AnchorResult.EurocodeAnchorFixationResult;
+            Assert.Equal(new[] { "280", "305" }, new[] { fixation.RUls, fixation.FtRd });
+            Assert.Equal(ResultsComputationType.Admissible, level.AnchorageResults.TotalResultsComputationType);
+            Assert.Equal(ResultsComputationType.Admissible, tab.GlobalResult);
+        }
+
+        [Fact]
+        public void U8_EccentricAnchorLevel_IsCheckedWithTheHeadWallLoads()
+        {
+            var durability = NewDurability();
+            var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
+            tab.AnchorCalculationMethod = AnchorCalculationMethod.Eccentric;
+            AnswerWizard(w => w.EccentricCasesSelected = w.FilteredEccentricCases.Single(c => c.EccentricAnchorCase.Case == AnchorEccentricCaseType.CASE_C_A_E));
+
+            var level = AddLevel(durability, "100", "75");
+
+            // Per anchor: 100 kN/m x (N = 1 x 1.4 m) = 140 kN <= FtRd 0.6 x 660 MPa x 1121 mm2 / 1.25 = 355 kN;
+            // the plates and the head wall's load pass too.
+            Assert.Equal("355", level.AnchorageResults.AnchorResult.EurocodeAnchorFixationResult.FtRd);
+            Assert.Equal("140", level.AnchorageResults.AnchorResult.EurocodeAnchorFixationResult.RUls);
+            Assert.Equal(ResultsComputationType.Admissible, level.AnchorageResults.TotalResultsComputationType);
+            Assert.True(tab.HeadWallItems.Loads.ItemList.Single().AnchorLoadResult.Valid);
+        }
+
+        [Fact]
+        public void U8_WizardOnAZSection_OffersTheCasesThatRefuseUPiles()
+        {
+            var durability = NewDurability();
+            var wizard = (AnchorCreationWizardViewModel)durability.AnchorTabViewModel.AnchorCreationWizard;
+            typeof(IHandleWindow).GetMethod("Load").Invoke(wizard, new object[] { null });
+
+            wizard.WalingPresentSelected = true;
+            wizard.SwivelPresentSelected = false;
+
+            // The default AZ 18-700 is a Z pile: Case 76 (no U piles) is offered beside the others.
+            Assert.Equal(new[] { EnumEurocodeAnchoringCase.Case74, EnumEurocodeAnchoringCase.Case76, EnumEurocodeAnchoringCase.Double_Case_C_A_E, EnumEurocodeAnchoringCase.Double_Case_E_A_E },
+                wizard.FilteredEurocodeCases.Select(c => c.EurocodeAnchorCase.Case).ToArray());
+        }
+
+        [Fact]
+        public void U10_EpdScenarios_GiveResultsPerWallAndTheirComparison()
+        {
+            var durability = NewDurability();
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.Yes);
+            var epd = (EPDTabViewModel)durability.EPDTabViewModel;
+            ((DurabilityViewModel)durability).SwitchToEPD.Execute(null);
+            int count = epd.Scenarios.Count;
+            UserDoesAndWaits(durability, () => epd.AddScenarioCommand.Execute(null));
+            UserDoesAndWaits(durability, () => epd.AddScenarioCommand.Execute(null));
+            UserDoesAndWaits(durability, () => epd.DeleteScenarioCommand.Execute(count + 2));
+            Assert.Equal(count + 1, epd.Scenarios.Count);
+
+            // Scenario 1, head wall: the sheet piles are used 4 times, 80 % of the rest is recycled.
+            var wall = (EPDWallParametersViewModel)epd.Scenarios[0].HeadWallParameters;
+            UserDoesAndWaits(durability, () => wall.EpdCalculationMethodSelectedIndex = 1);
+            UserDoesAndWaits(durability, () => wall.TimesSSpUsed = "4");
+            UserDoesAndWaits(durability, () => wall.RecyclingRate = "80");
+            UserDoesAndWaits(durability, () => epd.Scenarios[0].IsCompared = true);
+
+            // Reuse (4 - 1) / 4 = 75 %, recycled 25 % x 0.8 = 20 %, landfill 5 %.
+            var result = wall.WallResult.WallResult;
+            Assert.Equal(new[] { 75.0, 20.0, 5.0 }, new[] { result.Reuse, result.Recycle, result.LandFill });
+            // Graph and table compare the compared scenarios; scenario 1's column starts with its A1-A3.
+            var compared = epd.Scenarios.Count(x => x.IsCompared);
+            var series = ((EPDGraphComparisonViewModel)epd.GraphComparison).SeriesCollection;
+            Assert.Equal(compared, series.Count);
+            Assert.Equal(compared, epd.TableComparison.Model.Count);
+            Assert.Equal(result.Lines.First().A1_A3, (double)series.Single(x => x.Title.EndsWith(" 1")).Values[0]);
+        }
+    }
+}

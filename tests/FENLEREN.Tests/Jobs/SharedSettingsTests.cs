@@ -1,0 +1,220 @@
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Common;
+using Common.Configuration;
+using Common.Enums;
+using Common.Language;
+using CommonServiceLocator;
+using GalaSoft.MvvmLight.Messaging;
+using ViewModels.Messages.Shared;
+using ViewModels.Shared;
+using ViewModels.ViewModels;
+using ViewModels.ViewModels.Dralelia;
+using ViewModels.ViewModels.Dralelia.Shared;
+using ViewModels.ViewModels.Dralelia.Soil;
+using ViewModels.ViewModels.Durability;
+using ViewModels.ViewModels.Durability.Shared.Print;
+using ViewModels.ViewModels.Shared;
+using Xunit;
+
+namespace FENLEREN.Tests.Jobs
+{
+    /// <summary>
+    /// S6-S11: undo / redo, language, unit system, about window, documents and print, reached from
+    /// the home window that the program's start builds.
+    /// </summary>
+    public class SharedSettingsTests
+    {
+        private static HomeViewModel Start()
+        {
+            return new TBootStrap.Bootstrap().HomeViewModel;
+        }
+
+        /// <summary>
+        /// What the program's dialog handler does on opening a window: gives it to its view model
+        /// (Load takes a WPF window, which the tests don't reference).
+        /// </summary>
+        private static void Load(IHandleWindow viewModel)
+        {
+            typeof(IHandleWindow).GetMethod("Load").Invoke(viewModel, new object[] { null });
+        }
+
+        private static DurabilityViewModel StartDurability()
+        {
+            return (DurabilityViewModel)Start().MainViewmodel.DurabilityViewModel;
+        }
+
+        [Fact]
+        public void S6_DurabilityEdit_IsUndoneAndRedone()
+        {
+            var durability = StartDurability();
+            var partialSafety = durability.SheetPileTabViewModel.PartialSafety;
+            var before = partialSafety.YM0;
+
+            partialSafety.YM0 = "1.1";
+            Assert.Equal("1.10", partialSafety.YM0);
+
+            durability.HandleUndo.Execute(null);
+            Assert.Equal(before, partialSafety.YM0);
+            durability.HandleRedo.Execute(null);
+            Assert.Equal("1.10", partialSafety.YM0);
+        }
+
+        [Fact]
+        public void S7_ChangeLanguage_ShowsTheTextsOfTheChosenLanguageAndKeepsIt()
+        {
+            var home = Start();
+            var durability = (DurabilityViewModel)home.MainViewmodel.DurabilityViewModel;
+            try
+            {
+                home.SelectedLanguageIndex = home.Languages.FindIndex(x => x.First == "Français");
+                Assert.Equal("Créer un scénario", durability.ScenarioViewModel.Title);
+                Assert.Equal("fr-FR", ConfigurationHandler.GetLanguage());
+
+                durability.ChangeLanguageCommand.Execute(durability.Languages.Single(x => x.Name == "English"));
+                Assert.Equal("Create scenario", durability.ScenarioViewModel.Title);
+                Assert.Equal("en-US", ConfigurationHandler.GetLanguage());
+                Assert.Equal("en-US", durability.Languages.Single(x => x.IsCurrent).Code);
+            }
+            finally
+            {
+                LanguageProvider.ChangeLanguage("en-US");
+            }
+        }
+
+        [Fact]
+        public void S8_ChangeUnitSystem_ShowsLengthsInFeetAndKeepsIt()
+        {
+            var durability = StartDurability();
+            var geometry = durability.SheetPileTabViewModel.SheetPileGeometry;
+            try
+            {
+                geometry.ZTopSheetPile = "10";
+
+                durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial);
+
+                // 10 m / 0.3048 m/ft = 32.81 ft.
+                Assert.Equal("32.81", geometry.ZTopSheetPile);
+                Assert.False(durability.IsMetric);
+                Assert.Equal(UnitSystem.Imperial, ConfigurationHandler.GetUnitSystem());
+            }
+            finally
+            {
+                durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric);
+            }
+        }
+
+        [Fact]
+        public void S9_AboutWindow_ShowsTheConfiguredVersions()
+        {
+            var durability = StartDurability();
+            OnOpenDialogMessage opened = null;
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => opened = x);
+
+            durability.ShowAboutWindowCommand.Execute(null);
+
+            var about = Assert.IsType<AboutWindowViewModel>(opened.ViewModel);
+            Assert.Equal(ConfigurationManager.AppSettings["DurabilityVersion"], about.DurabilityVersion);
+            Assert.Equal(ConfigurationManager.AppSettings["DraleliaVersion"], about.DraleliaVersion);
+            Assert.Equal("About", about.Title);
+        }
+
+        [Fact]
+        public void S10_ManualsExamplesAndEPDDocuments_AreInTheFoldersTheCommandsOpen()
+        {
+            Start();
+            // OpenManual and ShowEPDDocument start a viewer on these full paths under the working
+            // folder; the test reads the same paths instead of opening a viewer.
+            var manuals = new[] { Constants.DurabilityUserManual, Constants.DurabilityTechnicalManual, Constants.DurabilityExamples,
+                                  Constants.DraleliaUserManual, Constants.DraleliaTechnicalManual, Constants.DraleliaExamples };
+            foreach (var language in ConfigurationHandler.Languages)
+            {
+                foreach (var manual in manuals)
+                {
+                    Assert.True(File.Exists(Path.GetFullPath(Path.Combine("Manuals", language.First, manual))), language.First + "/" + manual);
+                }
+            }
+
+            foreach (var document in new[] { Constants.SteelSheetPilesDocument, Constants.EPDEcoSheetPileDocument, Constants.EPDEcoSheetPilePlusDocument })
+            {
+                Assert.True(File.Exists(Path.GetFullPath(Path.Combine("EPD", document))), document);
+            }
+        }
+
+        [Fact]
+        public void S11_DurabilityPrint_HandsTheResultsOfTheProjectToThePrint()
+        {
+            var durability = StartDurability();
+            durability.OnLoadedCommand.Execute(null);
+            ((dynamic)durability.SheetPileTabViewModel.Loads).ItemList[0].MEd = "300";
+            durability.SheetPileTabViewModel.PartialSafety.YM0 = "1.1";
+            OnOpenDialogMessage opened = null;
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); });
+
+            durability.PrintCommand.Execute(null);
+
+            var print = Assert.IsType<DurabilityPrintViewModel>(opened.ViewModel);
+            var printed = (DurabilityViewModel)print.HeadWallPrintHandler.DurabilityViewModelToPrint;
+            Assert.NotSame(durability, printed);
+            Assert.True(SpinWait.SpinUntil(() => printed.IsCalculationFinished, 60000));
+            // AZ 18-700 S 240 GP: Mc,Rd = Wpl fy / gammaM0 = 2135 cm3/m x 240 MPa / 1.1 = 465.8 kNm/m
+            var result = printed.ResultsTabViewModel.LoadResults.Single();
+            Assert.Equal("466", result.McRd);
+
+            print.HeadWallPrintHandler.PrintsDetailedResults = false;
+            Assert.False(result.IsToPrint);
+        }
+
+        [Fact]
+        public void S11_DraleliaPrintWizard_RecalculatesEveryScenarioForThePrint()
+        {
+            var dralelia = (DraleliaViewModel)Start().MainViewmodel.DraleliaViewModel;
+            OnOpenDialogMessage opened = null;
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); });
+
+            // A new project has no soil: its scenario can't be printed.
+            dralelia.PrintCommand.Execute(null);
+            var wizard = Assert.IsType<DraleliaPrintWizardViewModel>(opened.ViewModel);
+            var scenario = (DraleliaPrintScenarioHandlerViewModel)Assert.Single(wizard.Scenarios);
+            Assert.True(wizard.CalculationFinished);
+            Assert.False(scenario.Print);
+            Assert.Equal("Invalid scenario to print.", scenario.PrintingNote);
+
+            dralelia.ProjectTab.CalculationMethod = DraleliaCalculationMethod.ClassicalMethod;
+            var soil = (SoilTabViewModel)dralelia.SoilTab;
+            soil.SoilType = SoiLayerType.LayerBehindGuideSpace;
+            soil.BackGroundLevel.Z0 = "0";
+            soil.FrontGroundLevel.Z0 = "-4";
+            Sand(soil.BackSoilLayerList, "0");
+            Sand(soil.FrontSoilLayerList, "-4");
+            dralelia.PrintCommand.Execute(null);
+            scenario = (DraleliaPrintScenarioHandlerViewModel)Assert.Single(wizard.Scenarios);
+            Assert.True(SpinWait.SpinUntil(() => wizard.CalculationFinished, 120000));
+            Assert.True(scenario.Print);
+
+            // The print shows what the module computes on screen for the same input.
+            using (var done = new ManualResetEventSlim())
+            {
+                dralelia.LaunchCalculation(done.Set);
+                Assert.True(done.Wait(120000));
+            }
+            Assert.Equal(dralelia.ResultTab.DraleliaResult.Results.Select(x => x.Error + " " + x.GlobalEquilibriumResults.F0),
+                         scenario.HeadWallDraleliaViewModelToPrint.ResultTab.DraleliaResult.Results.Select(x => x.Error + " " + x.GlobalEquilibriumResults.F0));
+        }
+
+        private static void Sand(ISoilLayerListViewModel list, string zTop)
+        {
+            list.AddLineCommand.Execute(null);
+            var layer = list.ItemList.Last();
+            layer.ZTop = zTop;
+            layer.Gamma = "18";
+            layer.GammaPrime = "10";
+            layer.PhiK = "30";
+            layer.CK = "0";
+            layer.StaticActive.KGamma = "0.333";
+            layer.StaticPassive.KGamma = "3";
+        }
+    }
+}
