@@ -175,14 +175,14 @@ namespace FENLEREN.Tests.Jobs
                     {
                         dralelia.ProjectTab.DistanceBetweenWalls = "15";
                         dralelia.SwitchToSheetPile.Execute(null);
-                        sheetPile.TieRod.Z1 = "-1"; sheetPile.TieRod.Z2 = "-2";
+                        // Horizontal tie near the top: the anchor wall (top 0, sand from 0 on both sides) must reach
+                        // below its tie level, and its shear already closes about 0.7 m down under the SLS pull.
+                        sheetPile.TieRod.Z1 = "-0.5"; sheetPile.TieRod.Z2 = "-0.5";
                     }
                     Calculate(dralelia);
                     Assert.False(dralelia.FootNotesViewModel.HasErrors, $"{method} {type}: {dralelia.FootNotesViewModel.CalculationErrors}");
                     var results = dralelia.ResultTab.DraleliaResult.Results;
-                    // Open: under Eurocode the anchor wall of this combined project stops with
-                    // DraleliaWrongGout2EquilibriumImproved (counter-reaction just below 0); see the report.
-                    Assert.All(results.Where(r => !(method == DraleliaCalculationMethod.Eurocode7 && type == DraleliaProjectType.HeadWallAndAnchorWall && r.WallType == WallDisplayType.AnchorWall)), r => Assert.True(r.Error == DraleliaKernelErrorType.NoError, $"{method} {type} {r.WallType} {r.Combination}: {r.Error}"));
+                    Assert.All(results, r => Assert.True(r.Error == DraleliaKernelErrorType.NoError, $"{method} {type} {r.WallType} {r.Combination}: {r.Error}"));
                     // Eurocode checks the anchorage of an anchored head wall with Kranz (External/n/Kranz.exe).
                     if (method == DraleliaCalculationMethod.Eurocode7 && type == DraleliaProjectType.AnchoredWall)
                         Assert.Contains(results, r => r.Combination == CombinationType.Uls && r.KranzResults.CalculationDone && r.KranzResults.Tdsbk > 0);
