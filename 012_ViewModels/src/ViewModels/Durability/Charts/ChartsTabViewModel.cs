@@ -538,11 +538,10 @@ namespace ViewModels.ViewModels.Durability.Charts
             }
             set
             {
-                // Invalid or empty input is stored as NaN first so the field error is recorded.
-                // The value is then replaced by zero, so the MvRd curve is always computed with a
-                // usable corrosion.
+                // Invalid or empty input is stored as zero (UnitsNet holds no NaN), so the MvRd
+                // curve is always computed with a usable corrosion.
                 _corrosion = SetProperty(value, _corrosion, Corrosion, nameof(Corrosion), DataValueType.CorrosionTotalLoss,
-                            UnitsNet.Length.FromMillimeters(double.NaN),
+                            UnitsNet.Length.Zero,
                             x => x.ToMillimetersOrMils(UndoRedoViewModel.CurrentSystemUnit), x => x.IsNaN(), LanguageProvider.GetError("CorrosionTotalError"));
                 if (double.IsNaN(_corrosion.Millimeters))
                 {
