@@ -1,7 +1,5 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
-using System.Threading;
 using Business.Durability.Anchor;
 using Common.Enums;
 using CommonServiceLocator;
@@ -22,9 +20,11 @@ namespace FENLEREN.Tests.Jobs
     /// </summary>
     public class AnchorAndEpdTests
     {
-        private static IDurabilityViewModel NewDurability()
+        private readonly UiThread _ui = new UiThread();
+
+        private IDurabilityViewModel NewDurability()
         {
-            new TBootStrap.Bootstrap();
+            _ui.Run(() => new TBootStrap.Bootstrap());
             return ServiceLocator.Current.GetInstance<IDurabilityViewModel>();
         }
 
@@ -45,30 +45,16 @@ namespace FENLEREN.Tests.Jobs
         }
 
         /// <summary>
-        /// Does what the user does, then waits until the module's background calculation has run
-        /// and refreshed the tabs (its completion raises IsCalculationFinished last).
-        /// </summary>
-        private static void UserDoesAndWaits(IDurabilityViewModel durability, Action userAction)
-        {
-            var refreshed = new ManualResetEventSlim();
-            PropertyChangedEventHandler onChanged = (o, e) => { if (e.PropertyName == "IsCalculationFinished") refreshed.Set(); };
-            ((INotifyPropertyChanged)durability).PropertyChanged += onChanged;
-            userAction();
-            refreshed.Wait(5000);
-            ((INotifyPropertyChanged)durability).PropertyChanged -= onChanged;
-        }
-
-        /// <summary>
         /// Adds a level through the wizard and types its ULS and SLS reactions (kN/m); each entry
         /// recalculates the anchor checks in the background worker.
         /// </summary>
-        private static IAnchorageViewModel AddLevel(IDurabilityViewModel durability, string ruls, string rsls)
+        private IAnchorageViewModel AddLevel(IDurabilityViewModel durability, string ruls, string rsls)
         {
             var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
-            UserDoesAndWaits(durability, () => tab.AddLineCommand.Execute(null));
+            _ui.Run(() => tab.AddLineCommand.Execute(null));
             var level = tab.Anchors.Single();
-            UserDoesAndWaits(durability, () => level.Ruls = ruls);
-            UserDoesAndWaits(durability, () => level.Rsls = rsls);
+            _ui.Run(() => level.Ruls = ruls);
+            _ui.Run(() => level.Rsls = rsls);
             return level;
         }
 
@@ -98,7 +84,7 @@ namespace FENLEREN.Tests.Jobs
         {
             var durability = NewDurability();
             var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
-            tab.AnchorCalculationMethod = AnchorCalculationMethod.Eccentric;
+            _ui.Run(() => tab.AnchorCalculationMethod = AnchorCalculationMethod.Eccentric);
             AnswerWizard(w => w.EccentricCasesSelected = w.FilteredEccentricCases.Single(c => c.EccentricAnchorCase.Case == AnchorEccentricCaseType.CASE_C_A_E));
 
             var level = AddLevel(durability, "100", "75");
@@ -132,19 +118,19 @@ namespace FENLEREN.Tests.Jobs
             var durability = NewDurability();
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.Yes);
             var epd = (EPDTabViewModel)durability.EPDTabViewModel;
-            ((DurabilityViewModel)durability).SwitchToEPD.Execute(null);
+            _ui.Run(() => ((DurabilityViewModel)durability).SwitchToEPD.Execute(null));
             int count = epd.Scenarios.Count;
-            UserDoesAndWaits(durability, () => epd.AddScenarioCommand.Execute(null));
-            UserDoesAndWaits(durability, () => epd.AddScenarioCommand.Execute(null));
-            UserDoesAndWaits(durability, () => epd.DeleteScenarioCommand.Execute(count + 2));
+            _ui.Run(() => epd.AddScenarioCommand.Execute(null));
+            _ui.Run(() => epd.AddScenarioCommand.Execute(null));
+            _ui.Run(() => epd.DeleteScenarioCommand.Execute(count + 2));
             Assert.Equal(count + 1, epd.Scenarios.Count);
 
             // Scenario 1, head wall: the sheet piles are used 4 times, 80 % of the rest is recycled.
             var wall = (EPDWallParametersViewModel)epd.Scenarios[0].HeadWallParameters;
-            UserDoesAndWaits(durability, () => wall.EpdCalculationMethodSelectedIndex = 1);
-            UserDoesAndWaits(durability, () => wall.TimesSSpUsed = "4");
-            UserDoesAndWaits(durability, () => wall.RecyclingRate = "80");
-            UserDoesAndWaits(durability, () => epd.Scenarios[0].IsCompared = true);
+            _ui.Run(() => wall.EpdCalculationMethodSelectedIndex = 1);
+            _ui.Run(() => wall.TimesSSpUsed = "4");
+            _ui.Run(() => wall.RecyclingRate = "80");
+            _ui.Run(() => epd.Scenarios[0].IsCompared = true);
 
             // Reuse (4 - 1) / 4 = 75 %, recycled 25 % x 0.8 = 20 %, landfill 5 %.
             var result = wall.WallResult.WallResult;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using Business.Dralelia.Interface;
 using Common.Enums;
 using CommonServiceLocator;
@@ -20,58 +19,58 @@ namespace FENLEREN.Tests.Jobs
     /// </summary>
     public class DraleliaCalculationTests
     {
+        private readonly UiThread _ui = new UiThread();
+
         /// <summary>
         /// Cantilever wall, head and back ground at 0, excavation at -4, one sand on both sides
         /// (gamma 18, Ka 0.333, Kp 3.0 entered by hand), no surcharge, no over-length.
         /// </summary>
-        private static DraleliaViewModel Cantilever(DraleliaCalculationMethod method)
+        private DraleliaViewModel Cantilever(DraleliaCalculationMethod method)
         {
-            new TBootStrap.Bootstrap();
-            var dralelia = (DraleliaViewModel)ServiceLocator.Current.GetInstance<IDraleliaViewModel>();
-            dralelia.ProjectTab.CalculationMethod = method;
-            dralelia.SwitchToSoil.Execute(null);
-            var soil = (SoilTabViewModel)dralelia.SoilTab;
-            soil.SoilType = SoiLayerType.LayerBehindGuideSpace;
-            soil.BackGroundLevel.Z0 = "0";
-            soil.FrontGroundLevel.Z0 = "-4";
+            DraleliaViewModel dralelia = null;
+            SoilTabViewModel soil = null;
+            _ui.Run(() => new TBootStrap.Bootstrap(),
+                    () => dralelia = (DraleliaViewModel)ServiceLocator.Current.GetInstance<IDraleliaViewModel>(),
+                    () => dralelia.ProjectTab.CalculationMethod = method,
+                    () => dralelia.SwitchToSoil.Execute(null),
+                    () => soil = (SoilTabViewModel)dralelia.SoilTab,
+                    () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace,
+                    () => soil.BackGroundLevel.Z0 = "0",
+                    () => soil.FrontGroundLevel.Z0 = "-4");
             Sand(soil.BackSoilLayerList, "0");
             Sand(soil.FrontSoilLayerList, "-4");
-            dralelia.SwitchToLoads.Execute(null);
-            ((SoilLoadsViewModel)dralelia.LoadsTab.BackCaquotLoads).Q = "0";
-            ((SoilLoadsViewModel)dralelia.LoadsTab.FrontCaquotLoads).Q = "0";
-            dralelia.SwitchToResult.Execute(null);
-            ((DraleliaResultTabViewModel)dralelia.ResultTab).DeltaE = "0";
+            _ui.Run(() => dralelia.SwitchToLoads.Execute(null),
+                    () => ((SoilLoadsViewModel)dralelia.LoadsTab.BackCaquotLoads).Q = "0",
+                    () => ((SoilLoadsViewModel)dralelia.LoadsTab.FrontCaquotLoads).Q = "0",
+                    () => dralelia.SwitchToResult.Execute(null),
+                    () => ((DraleliaResultTabViewModel)dralelia.ResultTab).DeltaE = "0");
             return dralelia;
         }
 
-        private static void Sand(ISoilLayerListViewModel list, string zTop)
+        private void Sand(ISoilLayerListViewModel list, string zTop)
         {
-            list.AddLineCommand.Execute(null);
+            _ui.Run(() => list.AddLineCommand.Execute(null));
             var layer = list.ItemList.Last();
-            layer.ZTop = zTop;
-            layer.Gamma = "18";
-            layer.GammaPrime = "10";
-            ((SoilLayerViewModel)layer).GammaD = "18";
-            layer.PhiK = "30";
-            layer.CK = "0";
-            layer.StaticActive.KGamma = "0.333";
-            layer.StaticPassive.KGamma = "3";
+            _ui.Run(() => layer.ZTop = zTop,
+                    () => layer.Gamma = "18",
+                    () => layer.GammaPrime = "10",
+                    () => ((SoilLayerViewModel)layer).GammaD = "18",
+                    () => layer.PhiK = "30",
+                    () => layer.CK = "0",
+                    () => layer.StaticActive.KGamma = "0.333",
+                    () => layer.StaticPassive.KGamma = "3");
         }
 
         /// <summary>Runs the calculation and waits for its end.</summary>
-        private static void Calculate(IDraleliaViewModel dralelia)
+        private void Calculate(IDraleliaViewModel dralelia)
         {
-            using (var done = new ManualResetEventSlim())
-            {
-                dralelia.LaunchCalculation(done.Set);
-                Assert.True(done.Wait(TimeSpan.FromMinutes(2)));
-            }
+            _ui.Run(() => dralelia.LaunchCalculation());
         }
 
         /// <summary>The selected case of the results tab, checked free of errors.</summary>
-        private static IDraleliaCaseResult Shown(DraleliaViewModel dralelia)
+        private IDraleliaCaseResult Shown(DraleliaViewModel dralelia)
         {
-            dralelia.SwitchToResult.Execute(null);
+            _ui.Run(() => dralelia.SwitchToResult.Execute(null));
             var selected = dralelia.ResultTab.SelectedResult;
             Assert.False(dralelia.FootNotesViewModel.HasErrors, dralelia.FootNotesViewModel.CalculationErrors);
             Assert.False(selected.IsInError, selected.ErrorToDisplay);
@@ -79,12 +78,12 @@ namespace FENLEREN.Tests.Jobs
         }
 
         /// <summary>The same water level in front (above the excavation) and behind.</summary>
-        private static void Water(DraleliaViewModel dralelia, string zw)
+        private void Water(DraleliaViewModel dralelia, string zw)
         {
-            dralelia.SwitchToHydraulic.Execute(null);
             var hydraulic = (HydraulicTabViewModel)dralelia.HydraulicTab;
-            hydraulic.BackHydraulicCondition.Zw = zw;
-            hydraulic.FrontHydraulicCondition.Zw = zw;
+            _ui.Run(() => dralelia.SwitchToHydraulic.Execute(null),
+                    () => hydraulic.BackHydraulicCondition.Zw = zw,
+                    () => hydraulic.FrontHydraulicCondition.Zw = zw);
         }
 
         private static double MaxMoment(IDraleliaCaseResult result) => result.LevelResults.Max(l => Math.Abs(l.MEd));
@@ -124,8 +123,8 @@ namespace FENLEREN.Tests.Jobs
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.Eurocode7);
             Calculate(dralelia);
-            dralelia.SwitchToResult.Execute(null);
-            dralelia.ResultTab.Combination = CombinationType.Uls;
+            _ui.Run(() => dralelia.SwitchToResult.Execute(null),
+                    () => dralelia.ResultTab.Combination = CombinationType.Uls);
 
             var result = Shown(dralelia);
             Assert.Equal(CombinationType.Uls, result.Combination);
@@ -137,7 +136,7 @@ namespace FENLEREN.Tests.Jobs
         public void D8_InvalidInput_ReachesFootNotesInsteadOfAResult()
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
-            ((SoilTabViewModel)dralelia.SoilTab).FrontSoilLayerList.ItemList[0].PhiK = "x";
+            _ui.Run(() => ((SoilTabViewModel)dralelia.SoilTab).FrontSoilLayerList.ItemList[0].PhiK = "x");
             Calculate(dralelia);
 
             Assert.True(dralelia.FootNotesViewModel.HasErrors);
@@ -151,33 +150,33 @@ namespace FENLEREN.Tests.Jobs
             foreach (var method in new[] { DraleliaCalculationMethod.ClassicalMethod, DraleliaCalculationMethod.Eurocode7 })
             {
                 var dralelia = Cantilever(method);
-                dralelia.SwitchToSheetPile.Execute(null);
                 var sheetPile = (DraleliaSheetPileTabViewModel)dralelia.SheetPileTab;
-                sheetPile.Anchor.Z = "-1"; sheetPile.Anchor.LFree = "10"; sheetPile.Anchor.LEmbedded = "5";
-                sheetPile.Strut.Z = "-1";
-                sheetPile.AnchorTieRod.Z = "-1"; sheetPile.AnchorTieRod.Fed = "50"; sheetPile.AnchorTieRod.FtSer = "40";
+                _ui.Run(() => dralelia.SwitchToSheetPile.Execute(null),
+                        () => sheetPile.Anchor.Z = "-1", () => sheetPile.Anchor.LFree = "10", () => sheetPile.Anchor.LEmbedded = "5",
+                        () => sheetPile.Strut.Z = "-1",
+                        () => sheetPile.AnchorTieRod.Z = "-1", () => sheetPile.AnchorTieRod.Fed = "50", () => sheetPile.AnchorTieRod.FtSer = "40");
                 foreach (var type in new[] { DraleliaProjectType.AnchorWall, DraleliaProjectType.AnchoredWall, DraleliaProjectType.ProppedWall, DraleliaProjectType.HeadWallAndAnchorWall })
                 {
-                    dralelia.SwitchToProject.Execute(null);
-                    dralelia.ProjectTab.ProjectType = type;
+                    _ui.Run(() => dralelia.SwitchToProject.Execute(null),
+                            () => dralelia.ProjectTab.ProjectType = type);
                     if (type == DraleliaProjectType.AnchorWall)
                     {
                         // The anchor wall stands in its own soil, ground at 0 on both sides.
-                        dralelia.SwitchToSoil.Execute(null);
-                        dralelia.ChangeToAnchorWall.Execute(null);
                         var soil = (SoilTabViewModel)dralelia.SoilTab;
-                        soil.SoilType = SoiLayerType.LayerBehindGuideSpace;
+                        _ui.Run(() => dralelia.SwitchToSoil.Execute(null),
+                                () => dralelia.ChangeToAnchorWall.Execute(null),
+                                () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace);
                         Sand(soil.BackSoilLayerList, "0");
                         Sand(soil.FrontSoilLayerList, "0");
-                        dralelia.ChangeToHeadWall.Execute(null);
+                        _ui.Run(() => dralelia.ChangeToHeadWall.Execute(null));
                     }
                     if (type == DraleliaProjectType.HeadWallAndAnchorWall)
                     {
-                        dralelia.ProjectTab.DistanceBetweenWalls = "15";
-                        dralelia.SwitchToSheetPile.Execute(null);
                         // Horizontal tie near the top: the anchor wall (top 0, sand from 0 on both sides) must reach
                         // below its tie level, and its shear already closes about 0.7 m down under the SLS pull.
-                        sheetPile.TieRod.Z1 = "-0.5"; sheetPile.TieRod.Z2 = "-0.5";
+                        _ui.Run(() => dralelia.ProjectTab.DistanceBetweenWalls = "15",
+                                () => dralelia.SwitchToSheetPile.Execute(null),
+                                () => sheetPile.TieRod.Z1 = "-0.5", () => sheetPile.TieRod.Z2 = "-0.5");
                     }
                     Calculate(dralelia);
                     Assert.False(dralelia.FootNotesViewModel.HasErrors, $"{method} {type}: {dralelia.FootNotesViewModel.CalculationErrors}");
@@ -197,8 +196,8 @@ namespace FENLEREN.Tests.Jobs
             Calculate(dralelia);
             var dry = Shown(dralelia);
 
-            dralelia.SwitchToHydraulic.Execute(null);
-            ((HydraulicTabViewModel)dralelia.HydraulicTab).BackHydraulicCondition.Zw = "-2";
+            _ui.Run(() => dralelia.SwitchToHydraulic.Execute(null),
+                    () => ((HydraulicTabViewModel)dralelia.HydraulicTab).BackHydraulicCondition.Zw = "-2");
             Calculate(dralelia);
             var wet = Shown(dralelia);
 
@@ -212,17 +211,17 @@ namespace FENLEREN.Tests.Jobs
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
             var loads = dralelia.LoadsTab;
             Water(dralelia, "-1.5");
-            dralelia.SwitchToLoads.Execute(null);
+            _ui.Run(() => dralelia.SwitchToLoads.Execute(null));
             Calculate(dralelia);
             var moment = WorstMoment(dralelia);
 
             Action[] addLoad =
             {
-                () => { loads.DistributedLoadsList.AddLineCommand.Execute(null); var l = loads.DistributedLoadsList.ItemList.Last(); l.Z = "-1"; l.Q1 = "10"; l.Z2 = "-3"; l.Q2 = "10"; },
-                () => { loads.BoussinesqLoadsList.AddLineCommand.Execute(null); var l = (BoussinesqLoadsViewModel)loads.BoussinesqLoadsList.ItemList.Last(); l.SideSelectedIndex = 1; l.Z = "0"; ((SoilLoadsViewModel)l).Q = "50"; l.A = "1"; l.L = "2"; },
-                () => { loads.LinearLoadsList.AddLineCommand.Execute(null); var l = loads.LinearLoadsList.ItemList.Last(); l.Z = "-1"; l.F = "20"; },
-                () => ((SoilLoadsViewModel)loads.BackCaquotLoads).Q = "20",
-                () => { loads.WaveLoads.ActivateWaveLoads = true; loads.WaveLoads.ZSeaBed = "-4"; loads.WaveLoads.H = "0.5"; loads.WaveLoads.T = "6"; },
+                () => { _ui.Run(() => loads.DistributedLoadsList.AddLineCommand.Execute(null)); var l = loads.DistributedLoadsList.ItemList.Last(); _ui.Run(() => l.Z = "-1", () => l.Q1 = "10", () => l.Z2 = "-3", () => l.Q2 = "10"); },
+                () => { _ui.Run(() => loads.BoussinesqLoadsList.AddLineCommand.Execute(null)); var l = (BoussinesqLoadsViewModel)loads.BoussinesqLoadsList.ItemList.Last(); _ui.Run(() => l.SideSelectedIndex = 1, () => l.Z = "0", () => ((SoilLoadsViewModel)l).Q = "50", () => l.A = "1", () => l.L = "2"); },
+                () => { _ui.Run(() => loads.LinearLoadsList.AddLineCommand.Execute(null)); var l = loads.LinearLoadsList.ItemList.Last(); _ui.Run(() => l.Z = "-1", () => l.F = "20"); },
+                () => _ui.Run(() => ((SoilLoadsViewModel)loads.BackCaquotLoads).Q = "20"),
+                () => _ui.Run(() => loads.WaveLoads.ActivateWaveLoads = true, () => loads.WaveLoads.ZSeaBed = "-4", () => loads.WaveLoads.H = "0.5", () => loads.WaveLoads.T = "6"),
             };
             foreach (var add in addLoad)
             {
@@ -245,10 +244,10 @@ namespace FENLEREN.Tests.Jobs
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
             Water(dralelia, "-1");
-            dralelia.SwitchToProject.Execute(null);
-            dralelia.ProjectTab.IsSeismicCalculation = true;
-            dralelia.SwitchToSeismic.Execute(null);
-            dralelia.SeismicTab.Kh = "0.1";
+            _ui.Run(() => dralelia.SwitchToProject.Execute(null),
+                    () => dralelia.ProjectTab.IsSeismicCalculation = true,
+                    () => dralelia.SwitchToSeismic.Execute(null),
+                    () => dralelia.SeismicTab.Kh = "0.1");
             Calculate(dralelia);
             var seismic = dralelia.ResultTab.DraleliaResult.Results.Single(r => r.ResultCase == DraleliaResultCase.Seismic);
             Assert.True(dralelia.SeismicTab.ActivateFrontSide);
@@ -256,7 +255,7 @@ namespace FENLEREN.Tests.Jobs
             var withWestergaard = WorstMoment(dralelia);
             Assert.True(withWestergaard > MaxMoment(dralelia.ResultTab.DraleliaResult.Results.Single(r => r.ResultCase == DraleliaResultCase.NoWave)) + 1);
 
-            dralelia.SeismicTab.ActivateFrontSide = false;
+            _ui.Run(() => dralelia.SeismicTab.ActivateFrontSide = false);
             Calculate(dralelia);
 
             Assert.True(WorstMoment(dralelia) < withWestergaard - 1);

@@ -20,9 +20,11 @@ namespace FENLEREN.Tests.Jobs
     /// </summary>
     public class DraleliaInputTests
     {
-        private static IDraleliaViewModel NewDralelia()
+        private readonly UiThread _ui = new UiThread();
+
+        private IDraleliaViewModel NewDralelia()
         {
-            new TBootStrap.Bootstrap();
+            _ui.Run(() => new TBootStrap.Bootstrap());
             return ServiceLocator.Current.GetInstance<IDraleliaViewModel>();
         }
 
@@ -33,13 +35,13 @@ namespace FENLEREN.Tests.Jobs
             var tab = (DraleliaProjectTabViewModel)dralelia.ProjectTab;
             var scenario = tab._scenarioManager.CurrentScenario;
 
-            tab.ProjectType = DraleliaProjectType.AnchoredWall;
-            tab.CalculationMethod = DraleliaCalculationMethod.Eurocode7;
+            _ui.Run(() => tab.ProjectType = DraleliaProjectType.AnchoredWall,
+                    () => tab.CalculationMethod = DraleliaCalculationMethod.Eurocode7);
             Assert.True(scenario.HasProjectAnchor);
             Assert.True(tab.IsFactorsEnabled);
 
             // A2M1R1 row of Database/FENLEREN.sql: GammaPhi 1.25, GammaQ unfavourable 1.3.
-            tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.A2M1R1);
+            _ui.Run(() => tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.A2M1R1));
             Assert.Equal(DraleliaFactorsApproachType.A2M1R1, scenario.Factors.FactorsType);
             Assert.Equal(1.25, scenario.Factors.Drained.GammaPhi);
             Assert.Equal(1.3, scenario.Factors.UnfavorableSoilLoads.GammaLoadsSoilQ);
@@ -47,11 +49,11 @@ namespace FENLEREN.Tests.Jobs
             // The partial factors dialog edits the custom set of the scenario.
             object opened = null;
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => opened = m.ViewModel);
-            tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.Custom);
-            tab.ShowFactorsCommand.Execute(null);
+            _ui.Run(() => tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.Custom),
+                    () => tab.ShowFactorsCommand.Execute(null));
             var factors = (DraleliaFactorsViewModel)opened;
             Assert.True(factors.CanChangeFactors);
-            factors.GammaPb = "1.6";
+            _ui.Run(() => factors.GammaPb = "1.6");
             Assert.Equal(1.6, scenario.CustomFactor.GammaPb);
             Assert.Same(scenario.CustomFactor, scenario.Factors);
         }
@@ -62,7 +64,7 @@ namespace FENLEREN.Tests.Jobs
             var dralelia = NewDralelia();
             var factors = (DraleliaFactorsViewModel)((DraleliaProjectTabViewModel)dralelia.ProjectTab).Factors;
             var first = dralelia._scenarioManager.CurrentScenario;
-            factors.ClassicalSf = "2";
+            _ui.Run(() => factors.ClassicalSf = "2");
 
             // The user creates a scenario and names it in the dialog.
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m =>
@@ -73,7 +75,7 @@ namespace FENLEREN.Tests.Jobs
                     named.ValidateCommand.Execute(null);
                 }
             });
-            ((DraleliaViewModel)dralelia).CreateScenarioCommand.Execute(null);
+            _ui.Run(() => ((DraleliaViewModel)dralelia).CreateScenarioCommand.Execute(null));
 
             Assert.Equal(2, dralelia._scenarioManager.Scenarios.Count);
             Assert.Equal(2.0, first.Factors.ClassicalSf);
@@ -91,8 +93,8 @@ namespace FENLEREN.Tests.Jobs
             Assert.Equal(WallDisplayType.HeadWall, project.WallDisplayType);
 
             // A head wall and anchor wall project keeps the wall the user shows.
-            dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall;
-            dralelia.ChangeToAnchorWall.Execute(null);
+            _ui.Run(() => dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall,
+                    () => dralelia.ChangeToAnchorWall.Execute(null));
             dralelia.BusinessIntegrityRules.CheckProject(project);
             Assert.Equal(WallDisplayType.AnchorWall, project.WallDisplayType);
         }
@@ -101,34 +103,31 @@ namespace FENLEREN.Tests.Jobs
         public void D2_SheetPileTab_PicksSectionAndHzm_AndSetsTheSupports()
         {
             var dralelia = NewDralelia();
-            dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall;
-            dralelia.ProjectTab.DistanceBetweenWalls = "20";
+            _ui.Run(() => dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall,
+                    () => dralelia.ProjectTab.DistanceBetweenWalls = "20");
             var tab = (DraleliaSheetPileTabViewModel)dralelia.SheetPileTab;
             var scenario = tab._scenarioManager.CurrentScenario;
 
-            tab.SelectedSheetPileTypeIndex = tab.SheetPileTypes.IndexOf(DataBaseSerieType.AZ);
-            tab.SelectedSheetPile = tab.SheetPiles[2];
+            _ui.Run(() => tab.SelectedSheetPileTypeIndex = tab.SheetPileTypes.IndexOf(DataBaseSerieType.AZ),
+                    () => tab.SelectedSheetPile = tab.SheetPiles[2]);
             Assert.Equal(tab.SheetPiles[2].Name, scenario.HeadWall.MainPicker.SheetSection.Name);
             Assert.Equal(tab.SheetPiles[2].Name, tab.SectionName);
 
             // HZM: a king pile combined with the section.
-            tab.SelectedSheetPileTypeIndex = tab.SheetPileTypes.IndexOf(DataBaseSerieType.HZM_AZ);
+            _ui.Run(() => tab.SelectedSheetPileTypeIndex = tab.SheetPileTypes.IndexOf(DataBaseSerieType.HZM_AZ));
             Assert.True(tab.EnableHzmPart);
             Assert.NotEmpty(tab.HzmProfiles);
-            tab.HZMProfilesSelectedIndex = tab.HzmProfiles.Count - 1;
+            _ui.Run(() => tab.HZMProfilesSelectedIndex = tab.HzmProfiles.Count - 1);
             Assert.Equal(tab.HzmProfiles.Last().Name, tab.SectionName);
 
             // Tie rod from -1 m on the head wall to -4 m on the anchor wall, 20 m apart, both walls
             // vertical: L = sqrt(20^2 + 3^2) = 20.22 m, alpha = atan(3 / 20) = 8.53 deg.
-            tab.TieRod.Z1 = "-1";
-            tab.TieRod.Z2 = "-4";
+            _ui.Run(() => tab.TieRod.Z1 = "-1", () => tab.TieRod.Z2 = "-4");
             Assert.Equal(20.224, scenario.TieRodLength, 3);
             Assert.Equal("8.53", tab.TieRod.Alpha);
 
-            dralelia.ProjectTab.ProjectType = DraleliaProjectType.AnchoredWall;
-            tab.Anchor.Z = "-2";
-            tab.Anchor.Alpha = "15";
-            tab.Strut.Z = "-1.5";
+            _ui.Run(() => dralelia.ProjectTab.ProjectType = DraleliaProjectType.AnchoredWall,
+                    () => tab.Anchor.Z = "-2", () => tab.Anchor.Alpha = "15", () => tab.Strut.Z = "-1.5");
             Assert.Equal(-2, scenario.Anchor.ZHeadWall);
             Assert.Equal(15, scenario.Anchor.Beta);
             Assert.Equal(-1.5, scenario.Strut.Z);
@@ -142,22 +141,18 @@ namespace FENLEREN.Tests.Jobs
             var wall = soilTab._scenarioManager.CurrentScenario.HeadWall;
             Assert.Equal(SoiLayerType.LayerInGuideSpace, soilTab.SoilType);
 
-            soilTab.FrontGroundLevel.Z0 = "-3";
-            soilTab.FrontSoilLayerList.AddLineCommand.Execute(null);
+            _ui.Run(() => soilTab.FrontGroundLevel.Z0 = "-3",
+                    () => soilTab.FrontSoilLayerList.AddLineCommand.Execute(null));
             var layer = (SoilLayerViewModel)soilTab.FrontSoilLayerList.ItemList.Last();
-            layer.ZTop = "-3";
-            layer.Gamma = "18";
-            layer.GammaPrime = "10";
-            layer.PhiK = "30";
-            layer.CK = "0";
-            layer.StaticPassive.DeltaPhi = "-0.667";
+            _ui.Run(() => layer.ZTop = "-3", () => layer.Gamma = "18", () => layer.GammaPrime = "10",
+                    () => layer.PhiK = "30", () => layer.CK = "0", () => layer.StaticPassive.DeltaPhi = "-0.667");
             Assert.Equal(-3, wall.FrontSideProperties.Soil.GroundLevel.Z0);
             Assert.Equal(30, layer.Model.PhiK);
 
             // The back side takes the front's layers; it has one already, so the user confirms.
-            soilTab.BackSoilLayerList.AddLineCommand.Execute(null);
+            _ui.Run(() => soilTab.BackSoilLayerList.AddLineCommand.Execute(null));
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => soilTab.DialogResult = DialogResult.Yes);
-            soilTab.ImportFromFrontCommand.Execute(null);
+            _ui.Run(() => soilTab.ImportFromFrontCommand.Execute(null));
             Assert.Equal(new[] { 18.0 }, wall.BackSideProperties.Soil.SoilLayers.Select(x => x.Gamma));
 
             // The calculation asks the tables for the coefficients (classical method: design = characteristic).
@@ -172,10 +167,10 @@ namespace FENLEREN.Tests.Jobs
             Assert.Equal("0.279", ((SoilLayerViewModel)soilTab.FrontSoilLayerList.ItemList.Last()).StaticActive.KGamma);
 
             // Head wall and anchor wall: on the anchor wall the user copies the head wall's soils.
-            dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall;
-            dralelia.ChangeToAnchorWall.Execute(null);
+            _ui.Run(() => dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall,
+                    () => dralelia.ChangeToAnchorWall.Execute(null));
             Assert.True(soilTab.ShowCopyFromHeadWall);
-            soilTab.CopyFromHeadWallCommand.Execute(null);
+            _ui.Run(() => soilTab.CopyFromHeadWallCommand.Execute(null));
             var anchorWall = soilTab._scenarioManager.CurrentScenario.AnchorWall;
             Assert.Equal(30, anchorWall.FrontSideProperties.Soil.SoilLayers.Single().PhiK);
             Assert.NotSame(layer.Model, anchorWall.FrontSideProperties.Soil.SoilLayers.Single());
@@ -208,7 +203,7 @@ namespace FENLEREN.Tests.Jobs
                     db.ExportFrontCommand.Execute(null);
                     db.ValidateCommand.Execute(null);
                 });
-                soilTab.ShowSoilDatabaseCommand.Execute(null);
+                _ui.Run(() => soilTab.ShowSoilDatabaseCommand.Execute(null));
 
                 Assert.Equal(25, wall.FrontSideProperties.Soil.SoilLayers.Single(x => x.Name == "Quay fill").PhiK);
                 var saved = provider.GetSoilsFromDatabase().SoilLayers;

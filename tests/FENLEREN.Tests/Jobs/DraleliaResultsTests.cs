@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Business.Dralelia.Interface;
 using Business.Interfaces;
 using Common.Enums;
@@ -29,12 +28,13 @@ namespace FENLEREN.Tests.Jobs
     /// </summary>
     public class DraleliaResultsTests
     {
+        private readonly UiThread _ui = new UiThread();
         private IMessenger _messenger;
         private string _fileToPick;
 
         private DraleliaViewModel Calculated()
         {
-            new TBootStrap.Bootstrap();
+            _ui.Run(() => new TBootStrap.Bootstrap());
             _messenger = ServiceLocator.Current.GetInstance<IMessenger>();
             // The user picks the test's file in every file dialog.
             _messenger.Register<OnOpenFileDialogMessage>(this, m =>
@@ -47,11 +47,7 @@ namespace FENLEREN.Tests.Jobs
             scenario.DeltaF = 0;
             Sand(scenario.HeadWall.BackSideProperties.Soil, 0);
             Sand(scenario.HeadWall.FrontSideProperties.Soil, -4);
-            using (var done = new ManualResetEventSlim())
-            {
-                dralelia.LaunchCalculation(done.Set);
-                Assert.True(done.Wait(TimeSpan.FromMinutes(2)));
-            }
+            _ui.Run(() => dralelia.LaunchCalculation());
             Assert.True(dralelia.IsCalculationFinished);
             return dralelia;
         }
@@ -116,7 +112,7 @@ namespace FENLEREN.Tests.Jobs
             var view = Activator.CreateInstance(typeof(DraleliaDrawingCutViewModel).GetMethod("SaveAsPng").GetParameters()[0].ParameterType);
             view.GetType().GetProperty("Width").SetValue(view, 400.0);
             view.GetType().GetProperty("Height").SetValue(view, 300.0);
-            drawingCut.SaveAsPngCommand.Execute(view);
+            _ui.Run(() => drawingCut.SaveAsPngCommand.Execute(view));
 
             // PNG signature, then the IHDR chunk's width and height (big-endian) from byte 16.
             var png = File.ReadAllBytes(_fileToPick);
@@ -132,10 +128,9 @@ namespace FENLEREN.Tests.Jobs
             IDraleliaDrawingCutOptionViewModel opened = null;
             _messenger.Register<OnOpenDialogMessage>(this, m => opened = (IDraleliaDrawingCutOptionViewModel)m.ViewModel);
 
-            ((DraleliaDrawingCutViewModel)dralelia.DrawingCut).ShowOptionsCommand.Execute(null);
+            _ui.Run(() => ((DraleliaDrawingCutViewModel)dralelia.DrawingCut).ShowOptionsCommand.Execute(null));
             var options = (DraleliaDrawingCutOptionViewModel)opened;
-            options.DrawSheetPileName = false;
-            options.FontEnlargement = "1.5";
+            _ui.Run(() => options.DrawSheetPileName = false, () => options.FontEnlargement = "1.5");
 
             Assert.False(dralelia.CurrentScenario.DrawingOption.DrawSheetPileName);
             Assert.Equal(1.5, dralelia.CurrentScenario.DrawingOption.FontEnlargement);
@@ -146,7 +141,7 @@ namespace FENLEREN.Tests.Jobs
         {
             var dralelia = Calculated();
             _fileToPick = TempFile(".xls");
-            dralelia.ExportToExcelCommand.Execute(null);
+            _ui.Run(() => dralelia.ExportToExcelCommand.Execute(null));
 
             var wallCase = dralelia.ResultTab.DraleliaResult.Results.Single();
             var workbook = new HSSFWorkbook(File.OpenRead(_fileToPick));
@@ -191,7 +186,7 @@ namespace FENLEREN.Tests.Jobs
                 Assert.True(wizard.ResultCases.Single().Export);
                 wizard.ValidateCommand.Execute(null);
             });
-            dralelia.ExportToDurabilityCommand.Execute(null);
+            _ui.Run(() => dralelia.ExportToDurabilityCommand.Execute(null));
 
             Assert.Same(main.DurabilityViewModel, main.SelectedViewModel);
             var wallCase = dralelia.ResultTab.DraleliaResult.Results.Single();

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using Common.Enums;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
@@ -31,7 +30,7 @@ namespace FENLEREN.Tests.Jobs
             new TBootStrap.Bootstrap();
             _durability = (DurabilityViewModel)ServiceLocator.Current.GetInstance<IDurabilityViewModel>();
             // What the view's Loaded events do: the module checks and computes, the picker fills its lists.
-            _durability.OnLoadedCommand.Execute(null);
+            Edit(() => _durability.OnLoadedCommand.Execute(null));
             _durability.SheetPileTabViewModel.SheetPilePicker.Update();
         }
 
@@ -41,28 +40,7 @@ namespace FENLEREN.Tests.Jobs
         /// </summary>
         private void Edit(Action edit)
         {
-            var previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(_ui);
-            try
-            {
-                edit();
-                while (_durability.FootNotesViewModel.ShowProgressBar || _ui.Queue.Count > 0)
-                {
-                    Assert.True(_ui.Queue.TryTake(out var work, 10000), "calculation did not finish");
-                    work();
-                }
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(previous);
-            }
-        }
-
-        private sealed class UiThread : SynchronizationContext
-        {
-            public readonly System.Collections.Concurrent.BlockingCollection<Action> Queue = new System.Collections.Concurrent.BlockingCollection<Action>();
-            public override void Post(SendOrPostCallback d, object state) => Queue.Add(() => d(state));
-            public override void Send(SendOrPostCallback d, object state) => d(state);
+            _ui.Run(edit);
         }
 
         private dynamic FirstLoad => ((dynamic)_durability.SheetPileTabViewModel.Loads).ItemList[0];
@@ -128,14 +106,12 @@ namespace FENLEREN.Tests.Jobs
         {
             dynamic wizard = null;
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => wizard = m.ViewModel);
-            _durability.SheetPileTabViewModel.SheetPileGeometry.IsBucklingCommon = false;
-            ((SheetPileGeometryViewModel)_durability.SheetPileTabViewModel.SheetPileGeometry).ShowBucklingLengthWizardCommand.Execute(null);
+            Edit(() => _durability.SheetPileTabViewModel.SheetPileGeometry.IsBucklingCommon = false);
+            Edit(() => ((SheetPileGeometryViewModel)_durability.SheetPileTabViewModel.SheetPileGeometry).ShowBucklingLengthWizardCommand.Execute(null));
             // In the wizard the user adds a range from -5 to 0 with 8 m, then applies it.
-            wizard.AddLineCommand.Execute(null);
+            Edit(() => wizard.AddLineCommand.Execute(null));
             var line = wizard.ItemList[0];
-            line.ZTop = "0";
-            line.ZBottom = "-5";
-            line.BucklingLength = "8";
+            _ui.Run(() => line.ZTop = "0", () => line.ZBottom = "-5", () => line.BucklingLength = "8");
             Edit(() => wizard.SynchronizeAllCommand.Execute(null));
             Assert.Equal(8.ToString("N2"), FirstLoad.BucklingLength);
         }
@@ -155,7 +131,7 @@ namespace FENLEREN.Tests.Jobs
         public void U4_Corrosion_ReducesTheSectionAndRefusesTooMuch()
         {
             EnterMoment("300");
-            _durability.SwitchToCorrosion.Execute(null);
+            Edit(() => _durability.SwitchToCorrosion.Execute(null));
             var rates = (CorrosionRatesViewModel)_durability.CorrosionTabViewModel.CorrosionRates;
             Edit(() => rates.CorrosionEntryType = CorrosionEntryType.Manual);
             Edit(() => rates.ManualCorrosionEntryType = ManualCorrosionEntryType.TotalLoss);
@@ -180,9 +156,9 @@ namespace FENLEREN.Tests.Jobs
         public void U5_Charts_ShowResistanceAgainstCorrosionLoss()
         {
             EnterMoment("300");
-            _durability.SwitchToCharts.Execute(null);
+            Edit(() => _durability.SwitchToCharts.Execute(null));
             var charts = (ChartsTabViewModel)_durability.ChartsTabViewModel;
-            charts.DisplayType = ChartDisplayPropertyType.McRd;
+            Edit(() => charts.DisplayType = ChartDisplayPropertyType.McRd);
             // At 0 mm: Wpl fy / gammaM0 = 2135 x 0.24 = 512.4 kNm/m; the resistance falls as steel is lost
             Assert.Equal(0, charts.Series1.RangeDatas[0]);
             Assert.Equal(512.4, charts.Series1.DomainDatas[0], 1);
@@ -193,7 +169,7 @@ namespace FENLEREN.Tests.Jobs
         public void U6_Summary_ChecksEverySectionAndSteelGrade()
         {
             EnterMoment("300");
-            _durability.SwitchToSummary.Execute(null);
+            Edit(() => _durability.SwitchToSummary.Execute(null));
             var table = ((SummaryTabViewModel)_durability.SummaryTabViewModel).SummaryDataTable;
             Assert.Equal(4, table.Rows.Count);
             var row = table.Rows.Cast<System.Data.DataRow>().Single(r => ((string)r[0]).StartsWith("AZ 18-700"));
@@ -205,7 +181,7 @@ namespace FENLEREN.Tests.Jobs
         public void U7_Synthesis_ListsEveryScenarioWallResult()
         {
             EnterMoment("300");
-            _durability.SwitchToSynthesis.Execute(null);
+            Edit(() => _durability.SwitchToSynthesis.Execute(null));
             var line = ((SynthesisTabViewModel)_durability.SynthesisTabViewModel).Lines.Single();
             Assert.Equal(ResultsComputationType.Admissible, line.HeadWallResult);
             Assert.Equal(300 / 512.4, line.HeadWallRes, 3);

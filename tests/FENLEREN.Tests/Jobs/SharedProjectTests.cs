@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Input;
-using System.Collections.Concurrent;
 using System.Xml.Linq;
 using Business.Shared;
 using Common.Enums;
@@ -58,45 +56,6 @@ namespace FENLEREN.Tests.Jobs
         public void Dispose()
         {
             Directory.Delete(_folder, true);
-        }
-
-        /// <summary>
-        /// Stands in for the WPF dispatcher: the modules' background calculations hand their
-        /// results back to this thread, and each step waits for them as the user would.
-        /// </summary>
-        private sealed class UiThread : SynchronizationContext
-        {
-            private readonly BlockingCollection<Action> _posted = new BlockingCollection<Action>();
-            private int _running;
-
-            public override void Post(SendOrPostCallback d, object state) => _posted.Add(() => d(state));
-            public override void OperationStarted() => Interlocked.Increment(ref _running);
-            public override void OperationCompleted() => Interlocked.Decrement(ref _running);
-            public override SynchronizationContext CreateCopy() => this;
-
-            /// <summary>Does the user's action on this thread, then waits for the calculations it started.</summary>
-            public void Run(Action action)
-            {
-                var previous = Current;
-                SetSynchronizationContext(this);
-                try
-                {
-                    action();
-                    var end = DateTime.Now.AddMinutes(1);
-                    while (Volatile.Read(ref _running) > 0 || _posted.Count > 0)
-                    {
-                        Assert.True(DateTime.Now < end, "calculation did not end");
-                        if (_posted.TryTake(out var completion, 20))
-                        {
-                            completion();
-                        }
-                    }
-                }
-                finally
-                {
-                    SetSynchronizationContext(previous);
-                }
-            }
         }
 
         /// <summary>Runs a command as a click does, then waits for the calculations it started.</summary>

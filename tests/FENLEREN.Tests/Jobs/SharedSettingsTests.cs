@@ -1,7 +1,6 @@
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Common;
 using Common.Configuration;
 using Common.Enums;
@@ -27,9 +26,13 @@ namespace FENLEREN.Tests.Jobs
     /// </summary>
     public class SharedSettingsTests
     {
-        private static HomeViewModel Start()
+        private readonly UiThread _ui = new UiThread();
+
+        private HomeViewModel Start()
         {
-            return new TBootStrap.Bootstrap().HomeViewModel;
+            HomeViewModel home = null;
+            _ui.Run(() => home = new TBootStrap.Bootstrap().HomeViewModel);
+            return home;
         }
 
         /// <summary>
@@ -41,7 +44,7 @@ namespace FENLEREN.Tests.Jobs
             typeof(IHandleWindow).GetMethod("Load").Invoke(viewModel, new object[] { null });
         }
 
-        private static DurabilityViewModel StartDurability()
+        private DurabilityViewModel StartDurability()
         {
             return (DurabilityViewModel)Start().MainViewmodel.DurabilityViewModel;
         }
@@ -53,12 +56,12 @@ namespace FENLEREN.Tests.Jobs
             var partialSafety = durability.SheetPileTabViewModel.PartialSafety;
             var before = partialSafety.YM0;
 
-            partialSafety.YM0 = "1.1";
+            _ui.Run(() => partialSafety.YM0 = "1.1");
             Assert.Equal("1.10", partialSafety.YM0);
 
-            durability.HandleUndo.Execute(null);
+            _ui.Run(() => durability.HandleUndo.Execute(null));
             Assert.Equal(before, partialSafety.YM0);
-            durability.HandleRedo.Execute(null);
+            _ui.Run(() => durability.HandleRedo.Execute(null));
             Assert.Equal("1.10", partialSafety.YM0);
         }
 
@@ -91,9 +94,8 @@ namespace FENLEREN.Tests.Jobs
             var geometry = durability.SheetPileTabViewModel.SheetPileGeometry;
             try
             {
-                geometry.ZTopSheetPile = "10";
-
-                durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial);
+                _ui.Run(() => geometry.ZTopSheetPile = "10",
+                        () => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
 
                 // 10 m / 0.3048 m/ft = 32.81 ft.
                 Assert.Equal("32.81", geometry.ZTopSheetPile);
@@ -102,7 +104,7 @@ namespace FENLEREN.Tests.Jobs
             }
             finally
             {
-                durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric);
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
             }
         }
 
@@ -147,23 +149,23 @@ namespace FENLEREN.Tests.Jobs
         public void S11_DurabilityPrint_HandsTheResultsOfTheProjectToThePrint()
         {
             var durability = StartDurability();
-            durability.OnLoadedCommand.Execute(null);
-            ((dynamic)durability.SheetPileTabViewModel.Loads).ItemList[0].MEd = "300";
-            durability.SheetPileTabViewModel.PartialSafety.YM0 = "1.1";
+            _ui.Run(() => durability.OnLoadedCommand.Execute(null),
+                    () => ((dynamic)durability.SheetPileTabViewModel.Loads).ItemList[0].MEd = "300",
+                    () => durability.SheetPileTabViewModel.PartialSafety.YM0 = "1.1");
             OnOpenDialogMessage opened = null;
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); });
 
-            durability.PrintCommand.Execute(null);
+            _ui.Run(() => durability.PrintCommand.Execute(null));
 
             var print = Assert.IsType<DurabilityPrintViewModel>(opened.ViewModel);
             var printed = (DurabilityViewModel)print.HeadWallPrintHandler.DurabilityViewModelToPrint;
             Assert.NotSame(durability, printed);
-            Assert.True(SpinWait.SpinUntil(() => printed.IsCalculationFinished, 60000));
+            Assert.True(printed.IsCalculationFinished);
             // AZ 18-700 S 240 GP: Mc,Rd = Wpl fy / gammaM0 = 2135 cm3/m x 240 MPa / 1.1 = 465.8 kNm/m
             var result = printed.ResultsTabViewModel.LoadResults.Single();
             Assert.Equal("466", result.McRd);
 
-            print.HeadWallPrintHandler.PrintsDetailedResults = false;
+            _ui.Run(() => print.HeadWallPrintHandler.PrintsDetailedResults = false);
             Assert.False(result.IsToPrint);
         }
 
@@ -175,46 +177,38 @@ namespace FENLEREN.Tests.Jobs
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); });
 
             // A new project has no soil: its scenario can't be printed.
-            dralelia.PrintCommand.Execute(null);
+            _ui.Run(() => dralelia.PrintCommand.Execute(null));
             var wizard = Assert.IsType<DraleliaPrintWizardViewModel>(opened.ViewModel);
             var scenario = (DraleliaPrintScenarioHandlerViewModel)Assert.Single(wizard.Scenarios);
             Assert.True(wizard.CalculationFinished);
             Assert.False(scenario.Print);
             Assert.Equal("Invalid scenario to print.", scenario.PrintingNote);
 
-            dralelia.ProjectTab.CalculationMethod = DraleliaCalculationMethod.ClassicalMethod;
             var soil = (SoilTabViewModel)dralelia.SoilTab;
-            soil.SoilType = SoiLayerType.LayerBehindGuideSpace;
-            soil.BackGroundLevel.Z0 = "0";
-            soil.FrontGroundLevel.Z0 = "-4";
+            _ui.Run(() => dralelia.ProjectTab.CalculationMethod = DraleliaCalculationMethod.ClassicalMethod,
+                    () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace,
+                    () => soil.BackGroundLevel.Z0 = "0",
+                    () => soil.FrontGroundLevel.Z0 = "-4");
             Sand(soil.BackSoilLayerList, "0");
             Sand(soil.FrontSoilLayerList, "-4");
-            dralelia.PrintCommand.Execute(null);
+            _ui.Run(() => dralelia.PrintCommand.Execute(null));
             scenario = (DraleliaPrintScenarioHandlerViewModel)Assert.Single(wizard.Scenarios);
-            Assert.True(SpinWait.SpinUntil(() => wizard.CalculationFinished, 120000));
+            Assert.True(wizard.CalculationFinished);
             Assert.True(scenario.Print);
 
             // The print shows what the module computes on screen for the same input.
-            using (var done = new ManualResetEventSlim())
-            {
-                dralelia.LaunchCalculation(done.Set);
-                Assert.True(done.Wait(120000));
-            }
+            _ui.Run(() => dralelia.LaunchCalculation());
             Assert.Equal(dralelia.ResultTab.DraleliaResult.Results.Select(x => x.Error + " " + x.GlobalEquilibriumResults.F0),
                          scenario.HeadWallDraleliaViewModelToPrint.ResultTab.DraleliaResult.Results.Select(x => x.Error + " " + x.GlobalEquilibriumResults.F0));
         }
 
-        private static void Sand(ISoilLayerListViewModel list, string zTop)
+        private void Sand(ISoilLayerListViewModel list, string zTop)
         {
-            list.AddLineCommand.Execute(null);
+            _ui.Run(() => list.AddLineCommand.Execute(null));
             var layer = list.ItemList.Last();
-            layer.ZTop = zTop;
-            layer.Gamma = "18";
-            layer.GammaPrime = "10";
-            layer.PhiK = "30";
-            layer.CK = "0";
-            layer.StaticActive.KGamma = "0.333";
-            layer.StaticPassive.KGamma = "3";
+            _ui.Run(() => layer.ZTop = zTop, () => layer.Gamma = "18", () => layer.GammaPrime = "10",
+                    () => layer.PhiK = "30", () => layer.CK = "0",
+                    () => layer.StaticActive.KGamma = "0.333", () => layer.StaticPassive.KGamma = "3");
         }
     }
 }
