@@ -158,6 +158,8 @@ namespace Providers.Conversion
                 this._conversionValues.Add(Common.Enums.DataValueType.LoadsQCaquot, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
                 this._conversionValues.Add(Common.Enums.DataValueType.DistributedLoadsQ, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
                 this._conversionValues.Add(Common.Enums.DataValueType.PressureU, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
+                // The drawing cut's water and wave pressures (tooltips).
+                this._conversionValues.Add(Common.Enums.DataValueType.Pressure, ConversionItemFactory.GetConversionKiloNewtonPerm2OrLbfrFt2());
                 // Dralelia drawing cut options: ratios of the drawing, without unit.
                 this._conversionValues.Add(Common.Enums.DataValueType.FontEnlargement, ConversionItemFactory.GetConversionDouble());
                 this._conversionValues.Add(Common.Enums.DataValueType.LoadsWallRatio, ConversionItemFactory.GetConversionDouble());
