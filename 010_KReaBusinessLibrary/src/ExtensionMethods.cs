@@ -16,7 +16,7 @@ namespace KReaBusinessLibrary
         /// </summary>
         public static void Transpose(this Data data, double refValue)
         {
-            if (data == null || data.IsVoid)
+            if (data.IsNullOrVoid())
             {
                 return;
             }

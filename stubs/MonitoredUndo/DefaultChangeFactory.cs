@@ -22,7 +22,7 @@ namespace MonitoredUndo
         public virtual void OnChanging(ISupportsUndo instance, string propertyName, object oldValue, object newValue, string descriptionOfChange)
         {
             var undoRoot = GetRoot(instance);
-            if (undoRoot == null || undoRoot.IsUndoingOrRedoing)
+            if (undoRoot == null)
             {
                 return;
             }
@@ -40,7 +40,7 @@ namespace MonitoredUndo
         public virtual void OnCollectionChanged(ISupportsUndo instance, string propertyName, object collection, NotifyCollectionChangedEventArgs e, string descriptionOfChange)
         {
             var undoRoot = GetRoot(instance);
-            if (undoRoot == null || undoRoot.IsUndoingOrRedoing || !(collection is IList list))
+            if (undoRoot == null || !(collection is IList list))
             {
                 return;
             }

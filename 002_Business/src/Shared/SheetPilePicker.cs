@@ -129,7 +129,8 @@ namespace Business.Shared
 
             var filters = filter != null && (wall == null || wall.FilterActivated) ? filter.GetFilter() : new List<Pair<SheetPileFilterType, double>>();
             var sheetPiles = provider.GetSheetPiles(DataBaseType.Value, filters, SheetPileSort) ?? new List<ISheetSection>();
-            if (filter != null && filter.IsGoodSheetPilesEnabled && scenario != null && calculationprovider != null)
+            var keepsGoodOnly = filter != null && filter.IsGoodSheetPilesEnabled && scenario != null && calculationprovider != null;
+            if (keepsGoodOnly)
             {
                 sheetPiles = calculationprovider.GetValidSheetPiles(scenario, wall, sheetPiles, unitSystem);
             }
@@ -150,7 +151,7 @@ namespace Business.Shared
                 ? provider.GetSteelGrades(unitSystem)
                 : provider.GetSteelGrades(SheetSection, unitSystem);
             steelGrades = steelGrades ?? new List<ISteelGrade>();
-            if (filter != null && filter.IsGoodSheetPilesEnabled && scenario != null && calculationprovider != null && SheetSection != null)
+            if (keepsGoodOnly && SheetSection != null)
             {
                 steelGrades = calculationprovider.GetValidSteelGrade(scenario, unitSystem, wall, steelGrades, SheetSection);
             }

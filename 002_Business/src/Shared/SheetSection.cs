@@ -1,5 +1,6 @@
 using System;
 using Business.Shared.Interface;
+using Common;
 using Common.Enums;
 
 namespace Business.Shared
@@ -14,14 +15,6 @@ namespace Business.Shared
         /// Young's modulus of steel [MPa].
         /// </summary>
         private const double YoungModulus = 210000;
-
-        /// <summary>
-        /// Limits of b/t/epsilon for class 2 and class 3 (EN 1993-5, table 5-1).
-        /// </summary>
-        private const double ZLimitClass2 = 45.49;
-        private const double ZLimitClass3 = 66.49;
-        private const double ULimitClass2 = 37.49;
-        private const double ULimitClass3 = 49.49;
 
         private double _c;
 
@@ -155,9 +148,12 @@ namespace Business.Shared
             return TfIni - Bf / (LimitClass3 * Epsilon);
         }
 
-        private double LimitClass2 { get { return Type == SheetPileType.ZPile ? ZLimitClass2 : ULimitClass2; } }
+        /// <summary>
+        /// Limits of b/t/epsilon for class 2 and class 3 (EN 1993-5, table 5-1).
+        /// </summary>
+        private double LimitClass2 { get { return Type == SheetPileType.ZPile ? Constants.ZCoefClass2 : Constants.UCoefClass2; } }
 
-        private double LimitClass3 { get { return Type == SheetPileType.ZPile ? ZLimitClass3 : ULimitClass3; } }
+        private double LimitClass3 { get { return Type == SheetPileType.ZPile ? Constants.ZFactorClass3 : Constants.UFactorClass3; } }
 
         private int GetClass(double bTEpsilon)
         {

@@ -45,13 +45,13 @@ namespace Views.Printing
         /// <summary>
         /// Adds an image block to the section and returns the image.
         /// </summary>
-        protected Image AddImage(FrameworkElement host = null)
+        protected Image AddImage(Border host = null)
         {
             var image = new Image();
-            if (host is Border border)
+            if (host != null)
             {
-                border.Child = image;
-                this.DocSection.Blocks.Add(new BlockUIContainer(border));
+                host.Child = image;
+                this.DocSection.Blocks.Add(new BlockUIContainer(host));
             }
             else
             {

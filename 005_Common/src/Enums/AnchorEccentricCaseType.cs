@@ -15,10 +15,6 @@ namespace Common.Enums
         CASE_E_A_E =7,
         CASE_F=8,
         CASE_F_A_E=9,
-        G = 10,
-        H = 11,
-        I = 12,
-        J = 13,
         Undefined = 14
     }
 }

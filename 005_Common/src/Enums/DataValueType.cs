@@ -144,7 +144,6 @@ namespace Common.Enums
         ConcreteDepth,
         DistanceBetweenAnchors,
         ConcreteThickness,
-        PartialFactor,
         BearingCapaciteUAnchor,
         VerticalComponentOfAnchorPull,
         UAnchor,

@@ -1,7 +1,5 @@
 using System;
-using System.ComponentModel;
 using System.Globalization;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Common.Enums;
 using Common.Language;
@@ -150,7 +148,7 @@ namespace Common.Extensions
             var value = s.ToDouble();
             if (currentUnitSystem == UnitSystem.Metric)
                 return AreaMomentOfInertia.FromCentimetersToTheFourth(value);
-            return AreaMomentOfInertia.FromInchesToTheFourth(value * 3.28084);
+            return AreaMomentOfInertia.FromInchesToTheFourth(value * Constants.MetersToFeetRatio);
         }
 
         /// <summary>
@@ -195,11 +193,10 @@ namespace Common.Extensions
         /// <exception cref="ArgumentException">No member has this description.</exception>
         public static T GetValueFromDescription<T>(this string description)
         {
-            foreach (var field in typeof(T).GetFields().Where(x => x.IsLiteral))
+            foreach (Enum value in Enum.GetValues(typeof(T)))
             {
-                var attribute = field.GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault() as DescriptionAttribute;
-                if ((attribute != null ? attribute.Description : field.Name) == description)
-                    return (T)field.GetValue(null);
+                if (value.GetDescription() == description)
+                    return (T)(object)value;
             }
             throw new ArgumentException("No " + typeof(T).Name + " has the description " + description, "description");
         }

@@ -14,6 +14,7 @@ namespace FENLEREN.Services
 
     using ViewModels.Messages.Shared;
     using ViewModels.Shared;
+    using Views.Windows;
 
     /// <summary>
     /// Answers the dialog messages the view models send on the messenger: it opens the window of
@@ -116,9 +117,7 @@ namespace FENLEREN.Services
         private void OnConfirmationDialog(OnConfirmationDialogMessage message)
         {
             MessageBoxButton buttons = message.HasCancel ? MessageBoxButton.YesNoCancel : MessageBoxButton.YesNo;
-            MessageBoxResult result = message.Parent != null
-                                          ? MessageBox.Show(message.Parent, message.Message, "FENLEREN", buttons, MessageBoxImage.Question)
-                                          : MessageBox.Show(message.Message, "FENLEREN", buttons, MessageBoxImage.Question);
+            MessageBoxResult result = PopUpWindow.Show(message.Parent, message.Message, "FENLEREN", buttons, MessageBoxImage.Question);
             switch (result)
             {
                 case MessageBoxResult.Yes:
@@ -135,14 +134,7 @@ namespace FENLEREN.Services
 
         private static void Show(BaseDialogMessage message, string caption, MessageBoxImage image)
         {
-            if (message.Parent != null)
-            {
-                MessageBox.Show(message.Parent, message.Message, caption, MessageBoxButton.OK, image);
-            }
-            else
-            {
-                MessageBox.Show(message.Message, caption, MessageBoxButton.OK, image);
-            }
+            PopUpWindow.Show(message.Parent, message.Message, caption, MessageBoxButton.OK, image);
         }
     }
 }

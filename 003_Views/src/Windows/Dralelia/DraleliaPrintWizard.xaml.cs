@@ -558,7 +558,7 @@ namespace Views.Windows.Dralelia
                 zAnchorUls = resultCase.DraleliaCaseResult[0].GetZBottom();
                 // SLS levels are only filled for an anchor-wall case with a ULS combination. The
                 // head SLS level comes from Za1 of the global equilibrium results.
-                if (combination == CombinationType.Uls || combination == CombinationType.Uls)
+                if (combination == CombinationType.Uls)
                 {
                     zAnchorSls = resultCase.DraleliaCaseResult[0].GetZtop();
                     zHeadSls = resultCase.DraleliaCaseResult[0].GlobalEquilibriumResults.Za1;

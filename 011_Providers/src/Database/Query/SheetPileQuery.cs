@@ -511,7 +511,7 @@ namespace Providers.Database.Query
                                     gradeType.Translations.Add(lang, _accessManager.GetString(reader, lang));
                                 }
                                 // A row with Id 0 gives the grades of no special type their texts.
-                                _steelGradeTypes[_accessManager.GetInt(reader, "Id")] = gradeType;
+                                _steelGradeTypes[id] = gradeType;
                             }
                             catch (ArgumentException)
                             {
@@ -610,7 +610,7 @@ namespace Providers.Database.Query
 
         private bool IsOldSheetPile(DbSheetPile sheetPile)
         {
-            return sheetPile.Serie == "old U" || sheetPile.Serie == "old Z";
+            return sheetPile.IsOld;
         }
 
         /// <summary>

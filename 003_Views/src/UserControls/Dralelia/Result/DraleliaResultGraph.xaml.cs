@@ -45,13 +45,11 @@ namespace Views.UserControls.Dralelia.Result
                 return;
             }
 
-            var headWall = new DrawingService(message.Scenario, message.ZHeadBottomUls, message.ZHeadBottomSls, message.ZAnchorBottomUls,
-                message.ZAnchorBottomSls, message.ZAnchorTopSls, message.UnitSystem, this.HeadDrawingCutContainer);
+            var headWall = DraleliaDrawingCut.NewDrawingService(message, this.HeadDrawingCutContainer);
             headWall.DrawLeftPartDrawingCut(message.CombinationType);
             DraleliaDrawingCut.AddToCanvas(headWall, this.HeadDrawingCutContainer);
 
-            var anchorWall = new DrawingService(message.Scenario, message.ZHeadBottomUls, message.ZHeadBottomSls, message.ZAnchorBottomUls,
-                message.ZAnchorBottomSls, message.ZAnchorTopSls, message.UnitSystem, this.AnchorDrawingCutContainer);
+            var anchorWall = DraleliaDrawingCut.NewDrawingService(message, this.AnchorDrawingCutContainer);
             anchorWall.DrawRightPartDrawingCut(message.AnchorResultLevel, message.CombinationType);
             DraleliaDrawingCut.AddToCanvas(anchorWall, this.AnchorDrawingCutContainer);
         }

@@ -54,17 +54,18 @@ namespace Views.UserControls.Dralelia.Shared
                 return;
             }
 
-            var drawingService = new DrawingService(
-                message.Scenario,
-                message.ZHeadBottomUls,
-                message.ZHeadBottomSls,
-                message.ZAnchorBottomUls,
-                message.ZAnchorBottomSls,
-                message.ZAnchorTopSls,
-                message.UnitSystem,
-                this.DrawingCutCanvas);
+            var drawingService = NewDrawingService(message, this.DrawingCutCanvas);
             drawingService.DrawFullDrawingCut();
             AddToCanvas(drawingService, this.DrawingCutCanvas);
+        }
+
+        /// <summary>
+        /// A drawing service on the canvas for the message's scenario, levels and unit system.
+        /// </summary>
+        public static DrawingService NewDrawingService(DrawDraleliaDrawingCutMessage message, Canvas canvas)
+        {
+            return new DrawingService(message.Scenario, message.ZHeadBottomUls, message.ZHeadBottomSls, message.ZAnchorBottomUls,
+                message.ZAnchorBottomSls, message.ZAnchorTopSls, message.UnitSystem, canvas);
         }
 
         /// <summary>

@@ -1,8 +1,7 @@
 // Stands in for WPF's System.Windows.Input.CommandManager under Mono, for the tests: MVVM
 // Light's RelayCommand hangs its CanExecuteChanged on RequerySuggested and raises it through
 // InvalidateRequerySuggested. With no dispatcher to defer to, the event is raised at once.
-// Class command bindings are kept per class.
-using System.Collections.Generic;
+// Class command bindings route nothing here: no window executes commands under the tests.
 
 namespace System.Windows.Input
 {
@@ -11,8 +10,6 @@ namespace System.Windows.Input
         private static readonly object Sync = new object();
 
         private static EventHandler _requerySuggested;
-
-        private static readonly Dictionary<Type, List<CommandBinding>> ClassCommandBindings = new Dictionary<Type, List<CommandBinding>>();
 
         private CommandManager()
         {
@@ -37,15 +34,6 @@ namespace System.Windows.Input
 
         public static void RegisterClassCommandBinding(Type type, CommandBinding commandBinding)
         {
-            lock (Sync)
-            {
-                if (!ClassCommandBindings.TryGetValue(type, out var bindings))
-                {
-                    ClassCommandBindings[type] = bindings = new List<CommandBinding>();
-                }
-
-                bindings.Add(commandBinding);
-            }
         }
     }
 }

@@ -69,9 +69,7 @@ namespace System.Windows.Media.Imaging
         private static void WriteChunk(Stream stream, string type, byte[] data)
         {
             var typeBytes = Encoding.ASCII.GetBytes(type);
-            var length = new MemoryStream();
-            WriteBigEndian(length, (uint)data.Length);
-            stream.Write(length.ToArray(), 0, 4);
+            WriteBigEndian(stream, (uint)data.Length);
             stream.Write(typeBytes, 0, 4);
             stream.Write(data, 0, data.Length);
 
@@ -86,9 +84,7 @@ namespace System.Windows.Media.Imaging
                 crc = Crc(crc, b);
             }
 
-            var crcBytes = new MemoryStream();
-            WriteBigEndian(crcBytes, crc ^ 0xFFFFFFFFu);
-            stream.Write(crcBytes.ToArray(), 0, 4);
+            WriteBigEndian(stream, crc ^ 0xFFFFFFFFu);
         }
 
         private static uint Crc(uint crc, byte b)
