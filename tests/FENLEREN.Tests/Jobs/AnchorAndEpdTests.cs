@@ -24,8 +24,7 @@ namespace FENLEREN.Tests.Jobs
 
         private IDurabilityViewModel NewDurability()
         {
-            _ui.Run(() => new TBootStrap.Bootstrap());
-            return ServiceLocator.Current.GetInstance<IDurabilityViewModel>();
+            return _ui.Start<IDurabilityViewModel>();
         }
 
         /// <summary>

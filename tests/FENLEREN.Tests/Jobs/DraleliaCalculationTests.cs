@@ -27,18 +27,16 @@ namespace FENLEREN.Tests.Jobs
         /// </summary>
         private DraleliaViewModel Cantilever(DraleliaCalculationMethod method)
         {
-            DraleliaViewModel dralelia = null;
+            var dralelia = (DraleliaViewModel)_ui.Start<IDraleliaViewModel>();
             SoilTabViewModel soil = null;
-            _ui.Run(() => new TBootStrap.Bootstrap(),
-                    () => dralelia = (DraleliaViewModel)ServiceLocator.Current.GetInstance<IDraleliaViewModel>(),
-                    () => dralelia.ProjectTab.CalculationMethod = method,
+            _ui.Run(() => dralelia.ProjectTab.CalculationMethod = method,
                     () => dralelia.SwitchToSoil.Execute(null),
                     () => soil = (SoilTabViewModel)dralelia.SoilTab,
                     () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace,
                     () => soil.BackGroundLevel.Z0 = "0",
                     () => soil.FrontGroundLevel.Z0 = "-4");
-            Sand(soil.BackSoilLayerList, "0");
-            Sand(soil.FrontSoilLayerList, "-4");
+            Sand(_ui, soil.BackSoilLayerList, "0");
+            Sand(_ui, soil.FrontSoilLayerList, "-4");
             _ui.Run(() => dralelia.SwitchToLoads.Execute(null),
                     () => ((SoilLoadsViewModel)dralelia.LoadsTab.BackCaquotLoads).Q = "0",
                     () => ((SoilLoadsViewModel)dralelia.LoadsTab.FrontCaquotLoads).Q = "0",
@@ -47,18 +45,19 @@ namespace FENLEREN.Tests.Jobs
             return dralelia;
         }
 
-        private void Sand(ISoilLayerListViewModel list, string zTop)
+        /// <summary>Adds a sand layer from zTop down (gamma 18 / 10, phi 30, Ka 0.333, Kp 3.0 entered by hand).</summary>
+        internal static void Sand(UiThread ui, ISoilLayerListViewModel list, string zTop)
         {
-            _ui.Run(() => list.AddLineCommand.Execute(null));
+            ui.Run(() => list.AddLineCommand.Execute(null));
             var layer = list.ItemList.Last();
-            _ui.Run(() => layer.ZTop = zTop,
-                    () => layer.Gamma = "18",
-                    () => layer.GammaPrime = "10",
-                    () => ((SoilLayerViewModel)layer).GammaD = "18",
-                    () => layer.PhiK = "30",
-                    () => layer.CK = "0",
-                    () => layer.StaticActive.KGamma = "0.333",
-                    () => layer.StaticPassive.KGamma = "3");
+            ui.Run(() => layer.ZTop = zTop,
+                   () => layer.Gamma = "18",
+                   () => layer.GammaPrime = "10",
+                   () => ((SoilLayerViewModel)layer).GammaD = "18",
+                   () => layer.PhiK = "30",
+                   () => layer.CK = "0",
+                   () => layer.StaticActive.KGamma = "0.333",
+                   () => layer.StaticPassive.KGamma = "3");
         }
 
         /// <summary>Runs the calculation and waits for its end.</summary>
@@ -166,8 +165,8 @@ namespace FENLEREN.Tests.Jobs
                         _ui.Run(() => dralelia.SwitchToSoil.Execute(null),
                                 () => dralelia.ChangeToAnchorWall.Execute(null),
                                 () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace);
-                        Sand(soil.BackSoilLayerList, "0");
-                        Sand(soil.FrontSoilLayerList, "0");
+                        Sand(_ui, soil.BackSoilLayerList, "0");
+                        Sand(_ui, soil.FrontSoilLayerList, "0");
                         _ui.Run(() => dralelia.ChangeToHeadWall.Execute(null));
                     }
                     if (type == DraleliaProjectType.HeadWallAndAnchorWall)

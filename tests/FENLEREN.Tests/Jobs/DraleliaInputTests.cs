@@ -24,8 +24,7 @@ namespace FENLEREN.Tests.Jobs
 
         private IDraleliaViewModel NewDralelia()
         {
-            _ui.Run(() => new TBootStrap.Bootstrap());
-            return ServiceLocator.Current.GetInstance<IDraleliaViewModel>();
+            return _ui.Start<IDraleliaViewModel>();
         }
 
         [Fact]

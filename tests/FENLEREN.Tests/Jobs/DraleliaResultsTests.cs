@@ -34,7 +34,7 @@ namespace FENLEREN.Tests.Jobs
 
         private DraleliaViewModel Calculated()
         {
-            _ui.Run(() => new TBootStrap.Bootstrap());
+            var dralelia = (DraleliaViewModel)_ui.Start<IMainViewModel>().DraleliaViewModel;
             _messenger = ServiceLocator.Current.GetInstance<IMessenger>();
             // The user picks the test's file in every file dialog.
             _messenger.Register<OnOpenFileDialogMessage>(this, m =>
@@ -42,7 +42,6 @@ namespace FENLEREN.Tests.Jobs
                 m.ViewModel.DialogFileName = _fileToPick;
                 m.ViewModel.DialogResult = DialogResult.Yes;
             });
-            var dralelia = (DraleliaViewModel)ServiceLocator.Current.GetInstance<IMainViewModel>().DraleliaViewModel;
             var scenario = dralelia.CurrentScenario;
             scenario.DeltaF = 0;
             Sand(scenario.HeadWall.BackSideProperties.Soil, 0);

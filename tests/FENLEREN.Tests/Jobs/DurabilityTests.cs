@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Common.Enums;
+using Common.Extensions;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Messages.Shared;
@@ -27,20 +28,10 @@ namespace FENLEREN.Tests.Jobs
 
         public DurabilityTests()
         {
-            new TBootStrap.Bootstrap();
-            _durability = (DurabilityViewModel)ServiceLocator.Current.GetInstance<IDurabilityViewModel>();
+            _durability = (DurabilityViewModel)_ui.Start<IDurabilityViewModel>();
             // What the view's Loaded events do: the module checks and computes, the picker fills its lists.
-            Edit(() => _durability.OnLoadedCommand.Execute(null));
+            _ui.Run(() => _durability.OnLoadedCommand.Execute(null));
             _durability.SheetPileTabViewModel.SheetPilePicker.Update();
-        }
-
-        /// <summary>
-        /// An edit starts a background calculation that ends on the thread of the edit, as on the
-        /// program's UI thread: that thread runs what the calculations hand back until the last has finished.
-        /// </summary>
-        private void Edit(Action edit)
-        {
-            _ui.Run(edit);
         }
 
         private dynamic FirstLoad => ((dynamic)_durability.SheetPileTabViewModel.Loads).ItemList[0];
@@ -48,12 +39,7 @@ namespace FENLEREN.Tests.Jobs
         /// <summary>A moment at the top of the default wall (AZ 18-700, S 240 GP, no corrosion).</summary>
         private void EnterMoment(string mEd)
         {
-            Edit(() => FirstLoad.MEd = mEd);
-        }
-
-        private static int IndexOf<T>(System.Collections.Generic.IEnumerable<T> items, Func<T, bool> match)
-        {
-            return items.Select((x, i) => match(x) ? i : -1).First(i => i >= 0);
+            _ui.Run(() => FirstLoad.MEd = mEd);
         }
 
         private void Answer(DialogResult answer)
@@ -65,12 +51,12 @@ namespace FENLEREN.Tests.Jobs
         public void U1_PickSheetPile_ShowsItsProperties()
         {
             var picker = _durability.SheetPileTabViewModel.SheetPilePicker;
-            Edit(() => picker.SelectedSheetPileTypeIndex = picker.SheetPileTypes.IndexOf(DataBaseSerieType.AU));
+            _ui.Run(() => picker.SelectedSheetPileTypeIndex = picker.SheetPileTypes.IndexOf(DataBaseSerieType.AU));
             picker.Update();
             Assert.All(picker.SheetPiles, x => Assert.StartsWith("AU", x.Name));
 
-            Edit(() => picker.SelectedSheetPileIndex = IndexOf(picker.SheetPiles, x => x.Name == "AU 18"));
-            Edit(() => picker.SelectedSteelGradeIndex = IndexOf(picker.SteelGrades, x => x.Name == "S 355 GP"));
+            _ui.Run(() => picker.SelectedSheetPileIndex = picker.SheetPiles.FindIndex(x => x.Name == "AU 18"));
+            _ui.Run(() => picker.SelectedSteelGradeIndex = picker.SteelGrades.FindIndex(x => x.Name == "S 355 GP"));
             Assert.Equal("AU 18", picker.SheetSectionName);
             // epsilon = sqrt(235 / 355) = 0.814; b / tf / epsilon = 371 / 10.5 / 0.814 = 43.4 > 37.49: class 3 (U pile)
             Assert.Equal(0.814.ToString("N3"), picker.Epsilon);
@@ -83,8 +69,8 @@ namespace FENLEREN.Tests.Jobs
             var picker = _durability.SheetPileTabViewModel.SheetPilePicker;
             var filter = picker.FilterViewModel;
             Assert.True(picker.EnableFilter);
-            Edit(() => filter.FilterTf = "10");
-            Edit(() => filter.FilterOnTf = true);
+            _ui.Run(() => filter.FilterTf = "10");
+            _ui.Run(() => filter.FilterOnTf = true);
             picker.Update();
             // AZ tf: 18-800 8.5, 18-700 9, 26-700 12.2, 36-700N 15 mm
             Assert.Equal(new[] { "AZ 26-700", "AZ 36-700N" }, picker.SheetPiles.Select(x => x.Name).OrderBy(x => x));
@@ -94,7 +80,7 @@ namespace FENLEREN.Tests.Jobs
         public void U2_SheetPileCheck_GivesTheUtilisationOnTheResultsTab()
         {
             EnterMoment("300");
-            Edit(() => _durability.SheetPileTabViewModel.PartialSafety.YM0 = "1.1");
+            _ui.Run(() => _durability.SheetPileTabViewModel.PartialSafety.YM0 = "1.1");
             var result = _durability.ResultsTabViewModel.LoadResults.Single();
             // AZ 18-700 S 240 GP is class 2: Mc,Rd = Wpl fy / gammaM0 = 2135 cm3/m x 240 MPa / 1.1 = 465.8 kNm/m
             Assert.Equal("466", result.McRd);
@@ -106,13 +92,13 @@ namespace FENLEREN.Tests.Jobs
         {
             dynamic wizard = null;
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => wizard = m.ViewModel);
-            Edit(() => _durability.SheetPileTabViewModel.SheetPileGeometry.IsBucklingCommon = false);
-            Edit(() => ((SheetPileGeometryViewModel)_durability.SheetPileTabViewModel.SheetPileGeometry).ShowBucklingLengthWizardCommand.Execute(null));
+            _ui.Run(() => _durability.SheetPileTabViewModel.SheetPileGeometry.IsBucklingCommon = false);
+            _ui.Run(() => ((SheetPileGeometryViewModel)_durability.SheetPileTabViewModel.SheetPileGeometry).ShowBucklingLengthWizardCommand.Execute(null));
             // In the wizard the user adds a range from -5 to 0 with 8 m, then applies it.
-            Edit(() => wizard.AddLineCommand.Execute(null));
+            _ui.Run(() => wizard.AddLineCommand.Execute(null));
             var line = wizard.ItemList[0];
             _ui.Run(() => line.ZTop = "0", () => line.ZBottom = "-5", () => line.BucklingLength = "8");
-            Edit(() => wizard.SynchronizeAllCommand.Execute(null));
+            _ui.Run(() => wizard.SynchronizeAllCommand.Execute(null));
             Assert.Equal(8.ToString("N2"), FirstLoad.BucklingLength);
         }
 
@@ -121,7 +107,7 @@ namespace FENLEREN.Tests.Jobs
         {
             EnterMoment("300");
             Answer(DialogResult.No);
-            Edit(() => _durability.ChangeDesignApproachCommand.Execute(CalculationMethod.ASD));
+            _ui.Run(() => _durability.ChangeDesignApproachCommand.Execute(CalculationMethod.ASD));
             Assert.Equal(CalculationMethod.ASD, _durability.CalculationMethod);
             // ASD: sigma = M / Wel = 300 kNm / 1800 cm3 = 166.7 MPa; Sf = fy / sigma = 240 / 166.7 = 1.44
             Assert.Equal(1.44, _durability.ResultsTabViewModel.LoadResults.Single().Sf, 2);
@@ -131,12 +117,12 @@ namespace FENLEREN.Tests.Jobs
         public void U4_Corrosion_ReducesTheSectionAndRefusesTooMuch()
         {
             EnterMoment("300");
-            Edit(() => _durability.SwitchToCorrosion.Execute(null));
+            _ui.Run(() => _durability.SwitchToCorrosion.Execute(null));
             var rates = (CorrosionRatesViewModel)_durability.CorrosionTabViewModel.CorrosionRates;
-            Edit(() => rates.CorrosionEntryType = CorrosionEntryType.Manual);
-            Edit(() => rates.ManualCorrosionEntryType = ManualCorrosionEntryType.TotalLoss);
+            _ui.Run(() => rates.CorrosionEntryType = CorrosionEntryType.Manual);
+            _ui.Run(() => rates.ManualCorrosionEntryType = ManualCorrosionEntryType.TotalLoss);
             var zone = rates.ItemList[0];
-            Edit(() => zone.CorrosionValueFront = "2");
+            _ui.Run(() => zone.CorrosionValueFront = "2");
             // 2 mm lost: tf 7 mm, b / tf / epsilon = 348 / 7 / 0.99 = 50.2 > 45.49: class 3, Wel(2 mm) = 1400 cm3/m
             var result = _durability.ResultsTabViewModel.LoadResults.Single();
             Assert.Equal(3, result.SheetPile._class);
@@ -146,7 +132,7 @@ namespace FENLEREN.Tests.Jobs
             // The zone is drawn with its front loss out from the pile line, its (nil) back loss on it.
             Assert.True(cut.CorrosionsFront.RangeDatas.Max() < cut.CorrosionsBack.RangeDatas.Min());
 
-            Edit(() => zone.CorrosionValueBack = "6");
+            _ui.Run(() => zone.CorrosionValueBack = "6");
             Assert.Null(_durability.ResultsTabViewModel.LoadResults);
             Assert.Contains(string.Format(Common.Language.LanguageProvider.GetError("IncorrectCorrosion"), 1, "7 mm"),
                 ((ResultsIndicatorViewModel)_durability.SheetPileTabViewModel.ResultsIndicator).Errors);
@@ -156,9 +142,9 @@ namespace FENLEREN.Tests.Jobs
         public void U5_Charts_ShowResistanceAgainstCorrosionLoss()
         {
             EnterMoment("300");
-            Edit(() => _durability.SwitchToCharts.Execute(null));
+            _ui.Run(() => _durability.SwitchToCharts.Execute(null));
             var charts = (ChartsTabViewModel)_durability.ChartsTabViewModel;
-            Edit(() => charts.DisplayType = ChartDisplayPropertyType.McRd);
+            _ui.Run(() => charts.DisplayType = ChartDisplayPropertyType.McRd);
             // At 0 mm: Wpl fy / gammaM0 = 2135 x 0.24 = 512.4 kNm/m; the resistance falls as steel is lost
             Assert.Equal(0, charts.Series1.RangeDatas[0]);
             Assert.Equal(512.4, charts.Series1.DomainDatas[0], 1);
@@ -169,7 +155,7 @@ namespace FENLEREN.Tests.Jobs
         public void U6_Summary_ChecksEverySectionAndSteelGrade()
         {
             EnterMoment("300");
-            Edit(() => _durability.SwitchToSummary.Execute(null));
+            _ui.Run(() => _durability.SwitchToSummary.Execute(null));
             var table = ((SummaryTabViewModel)_durability.SummaryTabViewModel).SummaryDataTable;
             Assert.Equal(4, table.Rows.Count);
             var row = table.Rows.Cast<System.Data.DataRow>().Single(r => ((string)r[0]).StartsWith("AZ 18-700"));
@@ -181,7 +167,7 @@ namespace FENLEREN.Tests.Jobs
         public void U7_Synthesis_ListsEveryScenarioWallResult()
         {
             EnterMoment("300");
-            Edit(() => _durability.SwitchToSynthesis.Execute(null));
+            _ui.Run(() => _durability.SwitchToSynthesis.Execute(null));
             var line = ((SynthesisTabViewModel)_durability.SynthesisTabViewModel).Lines.Single();
             Assert.Equal(ResultsComputationType.Admissible, line.HeadWallResult);
             Assert.Equal(300 / 512.4, line.HeadWallRes, 3);
@@ -190,15 +176,15 @@ namespace FENLEREN.Tests.Jobs
         [Fact]
         public void U9_AnchorWall_IsAddedShownAndDeleted()
         {
-            Edit(() => _durability.AddAnchorWallCommand.Execute(null));
+            _ui.Run(() => _durability.AddAnchorWallCommand.Execute(null));
             Assert.True(_durability.IsAnchorWallPresent);
             Assert.False(_durability.IsHeadWallSelected);
-            Edit(() => _durability.ChangeToHeadWall.Execute(null));
+            _ui.Run(() => _durability.ChangeToHeadWall.Execute(null));
             Assert.True(_durability.IsHeadWallSelected);
 
-            Edit(() => _durability.ChangeToAnchorWall.Execute(null));
+            _ui.Run(() => _durability.ChangeToAnchorWall.Execute(null));
             Answer(DialogResult.Yes);
-            Edit(() => _durability.DeleteAnchorWallCommand.Execute(null));
+            _ui.Run(() => _durability.DeleteAnchorWallCommand.Execute(null));
             Assert.False(_durability.IsAnchorWallPresent);
             Assert.True(_durability.IsHeadWallSelected);
         }

@@ -42,6 +42,10 @@ namespace FENLEREN.Tests.Jobs
 
         private OnConfirmationDialogMessage _asked;
 
+        /// <summary>
+        /// A field, not a local: the messenger holds its handlers weakly, and a handler that closes
+        /// over a local is collected with its closure.
+        /// </summary>
         private HomeViewModel _home;
 
         private OnOpenDialogMessage _opened;

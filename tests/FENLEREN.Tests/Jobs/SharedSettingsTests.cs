@@ -189,8 +189,8 @@ namespace FENLEREN.Tests.Jobs
                     () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace,
                     () => soil.BackGroundLevel.Z0 = "0",
                     () => soil.FrontGroundLevel.Z0 = "-4");
-            Sand(soil.BackSoilLayerList, "0");
-            Sand(soil.FrontSoilLayerList, "-4");
+            DraleliaCalculationTests.Sand(_ui, soil.BackSoilLayerList, "0");
+            DraleliaCalculationTests.Sand(_ui, soil.FrontSoilLayerList, "-4");
             _ui.Run(() => dralelia.PrintCommand.Execute(null));
             scenario = (DraleliaPrintScenarioHandlerViewModel)Assert.Single(wizard.Scenarios);
             Assert.True(wizard.CalculationFinished);
@@ -200,15 +200,6 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => dralelia.LaunchCalculation());
             Assert.Equal(dralelia.ResultTab.DraleliaResult.Results.Select(x => x.Error + " " + x.GlobalEquilibriumResults.F0),
                          scenario.HeadWallDraleliaViewModelToPrint.ResultTab.DraleliaResult.Results.Select(x => x.Error + " " + x.GlobalEquilibriumResults.F0));
-        }
-
-        private void Sand(ISoilLayerListViewModel list, string zTop)
-        {
-            _ui.Run(() => list.AddLineCommand.Execute(null));
-            var layer = list.ItemList.Last();
-            _ui.Run(() => layer.ZTop = zTop, () => layer.Gamma = "18", () => layer.GammaPrime = "10",
-                    () => layer.PhiK = "30", () => layer.CK = "0",
-                    () => layer.StaticActive.KGamma = "0.333", () => layer.StaticPassive.KGamma = "3");
         }
     }
 }

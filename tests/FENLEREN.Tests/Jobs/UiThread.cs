@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
+using CommonServiceLocator;
 using Xunit;
 
 namespace FENLEREN.Tests.Jobs
@@ -39,6 +40,16 @@ namespace FENLEREN.Tests.Jobs
             {
                 SetSynchronizationContext(previous);
             }
+        }
+
+        /// <summary>
+        /// Starts the program (its container, as App does) and takes T from the container, on this thread.
+        /// </summary>
+        public T Start<T>()
+        {
+            var resolved = default(T);
+            Run(() => new TBootStrap.Bootstrap(), () => resolved = ServiceLocator.Current.GetInstance<T>());
+            return resolved;
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
-using CommonServiceLocator;
 using ViewModels.ViewModels.Dralelia;
 using ViewModels.ViewModels.Dralelia.Soil;
+using FENLEREN.Tests.Jobs;
 using Xunit;
 
 namespace FENLEREN.Tests.Parts.ViewModels
@@ -11,10 +11,11 @@ namespace FENLEREN.Tests.Parts.ViewModels
     /// </summary>
     public class UndoRedoTests
     {
-        private static IDraleliaViewModel NewDralelia()
+        private readonly UiThread _ui = new UiThread();
+
+        private IDraleliaViewModel NewDralelia()
         {
-            new TBootStrap.Bootstrap();
-            return ServiceLocator.Current.GetInstance<IDraleliaViewModel>();
+            return _ui.Start<IDraleliaViewModel>();
         }
 
         [Fact]
@@ -24,11 +25,11 @@ namespace FENLEREN.Tests.Parts.ViewModels
             var projectTab = dralelia.ProjectTab;
             var before = projectTab.Description;
 
-            projectTab.Description = "Quay wall, berth 4";
-            dralelia.HandleUndo.Execute(null);
+            _ui.Run(() => projectTab.Description = "Quay wall, berth 4",
+                    () => dralelia.HandleUndo.Execute(null));
             Assert.Equal(before, projectTab.Description);
 
-            dralelia.HandleRedo.Execute(null);
+            _ui.Run(() => dralelia.HandleRedo.Execute(null));
             Assert.Equal("Quay wall, berth 4", projectTab.Description);
         }
 
@@ -40,10 +41,10 @@ namespace FENLEREN.Tests.Parts.ViewModels
             var layers = soilTab.FrontSoilLayerList;
             var count = layers.ItemList.Count;
 
-            layers.AddLineCommand.Execute(null);
+            _ui.Run(() => layers.AddLineCommand.Execute(null));
             Assert.Equal(count + 1, layers.ItemList.Count);
 
-            soilTab.HandleUndo.Execute(null);
+            _ui.Run(() => soilTab.HandleUndo.Execute(null));
             Assert.Equal(count, layers.ItemList.Count);
         }
     }
