@@ -40,7 +40,7 @@ namespace FENLEREN.Tests.Jobs
                 typeof(IHandleWindow).GetMethod("Load").Invoke(wizard, new object[] { null });
                 pickCase(wizard);
                 wizard.ValidateCommand.Execute(null);
-            });
+            }, keepTargetAlive: true); // the closure outlives this method, and the messenger holds it weakly
         }
 
         /// <summary>

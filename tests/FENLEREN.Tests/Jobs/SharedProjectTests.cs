@@ -43,8 +43,8 @@ namespace FENLEREN.Tests.Jobs
         private OnConfirmationDialogMessage _asked;
 
         /// <summary>
-        /// A field, not a local: the messenger holds its handlers weakly, and a handler that closes
-        /// over a local is collected with its closure.
+        /// A field, not a local: a local captured in Start would put Start's handlers in the closure
+        /// class, which the messenger holds weakly, so they could be collected.
         /// </summary>
         private HomeViewModel _home;
 
