@@ -96,6 +96,8 @@ namespace Providers.Conversion
                 // F0 rounds the tie rod force text to whole kilonewtons or kips, for example 152.6
                 // becomes "153".
                 this._conversionValues.Add(Common.Enums.DataValueType.AnchorTieRod, ConversionItemFactory.GetConversionKNewtonOrKips("F0"));
+                // The anchor wall drawing's tooltip of the tie rod force (kN or kips).
+                this._conversionValues.Add(Common.Enums.DataValueType.AnchorFed, ConversionItemFactory.GetConversionKNewtonOrKips());
                 // The anchor angle uses the force-per-length conversion with F0, so its text is a
                 // whole number read as kN per meter or kips per foot.
                 this._conversionValues.Add(Common.Enums.DataValueType.AnchorAngle, ConversionItemFactory.GetConversionKNewtonMOrKipsFtPerMeter("F0"));
