@@ -1,5 +1,6 @@
 namespace Views.Printing
 {
+    using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Data;
@@ -41,6 +42,25 @@ namespace Views.Printing
         /// The section whose data context gives the printed values.
         /// </summary>
         protected Section DocSection { get; }
+
+        /// <summary>
+        /// Adds a line for each item of the list at the path, giving the values at the item paths.
+        /// </summary>
+        protected void AddList(string path, params string[] itemPaths)
+        {
+            var values = new MultiBinding { StringFormat = string.Join(", ", itemPaths.Select((p, i) => p + ": {" + i + "}")) };
+            foreach (string itemPath in itemPaths)
+            {
+                values.Bindings.Add(new Binding(itemPath) { Mode = BindingMode.OneWay });
+            }
+
+            var line = new FrameworkElementFactory(typeof(TextBlock));
+            line.SetBinding(TextBlock.TextProperty, values);
+            var list = new ItemsControl { ItemTemplate = new DataTemplate { VisualTree = line } };
+            list.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(path) { Mode = BindingMode.OneWay });
+            this.DocSection.Blocks.Add(new Paragraph(new Run(path + ":")) { Margin = new Thickness(0) });
+            this.DocSection.Blocks.Add(new BlockUIContainer(list));
+        }
 
         /// <summary>
         /// Adds an image block to the section and returns the image.

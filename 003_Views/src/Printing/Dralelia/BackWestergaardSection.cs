@@ -8,8 +8,9 @@ namespace Views.Printing.Dralelia
     public class BackWestergaardSection : PrintSection
     {
         public BackWestergaardSection()
-            : base("Westergaard", "BackSoil")
+            : base("Westergaard")
         {
+            this.AddList("BackSoil.ItemList", "Number", "Name", "BehaviorTypeName", "HRefTop", "HRefBottom");
         }
 
         public Section WestergaardSection => this.DocSection;

@@ -8,8 +8,9 @@ namespace Views.Printing.Dralelia
     public class DistributedLoadsSection : PrintSection
     {
         public DistributedLoadsSection()
-            : base("DistributedLoads", "DistributedLoadsList")
+            : base("DistributedLoads")
         {
+            this.AddList("DistributedLoadsList.ItemList", "Number", "LoadsNatureName", "Z", "Q1", "Z2", "Q2", "Alpha");
         }
 
         public Section DistributedSection => this.DocSection;

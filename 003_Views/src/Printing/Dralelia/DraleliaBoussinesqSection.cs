@@ -8,8 +8,9 @@ namespace Views.Printing.Dralelia
     public class DraleliaBoussinesqSection : PrintSection
     {
         public DraleliaBoussinesqSection()
-            : base("BoussinesqLoads", "BoussinesqLoadsList")
+            : base("BoussinesqLoads")
         {
+            this.AddList("BoussinesqLoadsList.ItemList", "Number", "SideName", "LoadsNatureName", "LoadsTypeName", "Z", "Q", "A", "L", "AlphaE");
         }
 
         public Section BoussinesqSection => this.DocSection;

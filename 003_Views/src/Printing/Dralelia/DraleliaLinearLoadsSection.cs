@@ -8,8 +8,9 @@ namespace Views.Printing.Dralelia
     public class DraleliaLinearLoadsSection : PrintSection
     {
         public DraleliaLinearLoadsSection()
-            : base("LinearLoads", "LinearLoadsList")
+            : base("LinearLoads")
         {
+            this.AddList("LinearLoadsList.ItemList", "Number", "LoadsNatureName", "Z", "F", "Alpha");
         }
 
         public Section LinearLoadsSection => this.DocSection;

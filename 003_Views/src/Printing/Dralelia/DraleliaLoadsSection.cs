@@ -8,7 +8,7 @@ namespace Views.Printing.Dralelia
     public class DraleliaLoadsSection : PrintSection
     {
         public DraleliaLoadsSection()
-            : base("Loads", "FrontCaquotLoads", "BackCaquotLoads", "IsMethodEurocode")
+            : base("Loads", "FrontCaquotLoads.Q", "BackCaquotLoads.Q", "IsMethodEurocode")
         {
         }
 

@@ -8,8 +8,9 @@ namespace Views.Printing.Dralelia
     public class FrontWestergaardSection : PrintSection
     {
         public FrontWestergaardSection()
-            : base("Westergaard", "FrontSoil")
+            : base("Westergaard")
         {
+            this.AddList("FrontSoil.ItemList", "Number", "Name", "BehaviorTypeName", "HRefTop", "HRefBottom");
         }
 
         public Section WestergaardSection => this.DocSection;

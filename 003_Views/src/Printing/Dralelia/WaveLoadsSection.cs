@@ -8,7 +8,7 @@ namespace Views.Printing.Dralelia
     public class WaveLoadsSection : PrintSection
     {
         public WaveLoadsSection()
-            : base("WaveLoads", "WaveLoads")
+            : base("WaveLoads", "WaveLoads.ZSeaBed", "WaveLoads.T", "WaveLoads.H", "WaveLoads.Theta", "WaveLoads.D", "WaveLoads.L", "WaveLoads.Delta0", "WaveLoads.Alpha", "WaveLoads.P1", "WaveLoads.P2", "WaveLoads.P3")
         {
         }
 
