@@ -10,6 +10,7 @@ using ViewModels.ViewModels.Durability;
 using ViewModels.ViewModels.Durability.Anchor;
 using ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt;
 using ViewModels.ViewModels.Durability.Anchor.Data;
+using ViewModels.ViewModels.Durability.Anchor.Results;
 using ViewModels.ViewModels.Durability.EPD;
 using Xunit;
 
@@ -51,7 +52,7 @@ namespace FENLEREN.Tests.Jobs
         {
             var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
             _ui.Run(() => tab.AddLineCommand.Execute(null));
-            var level = tab.Anchors.Single();
+            var level = tab.Anchors.Last();
             _ui.Run(() => level.Ruls = ruls);
             _ui.Run(() => level.Rsls = rsls);
             return level;
@@ -75,6 +76,15 @@ namespace FENLEREN.Tests.Jobs
             var fixation = level.AnchorageResults.AnchorResult.EurocodeAnchorFixationResult;
             Assert.Equal(new[] { "280", "305" }, new[] { fixation.RUls, fixation.FtRd });
             Assert.Equal(ResultsComputationType.Admissible, level.AnchorageResults.TotalResultsComputationType);
+            Assert.Equal(ResultsComputationType.Admissible, tab.GlobalResult);
+
+            // A second level, then the ASD design approach (loads kept): each level shows its ASD check, the
+            // working load per anchor against the smaller of the thread's and shaft's allowable loads.
+            AddLevel(durability, "100", "75");
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.No);
+            _ui.Run(() => ((DurabilityViewModel)durability).ChangeDesignApproachCommand.Execute(CalculationMethod.ASD));
+            Assert.Equal(new[] { "280 / 321", "140 / 321" }, tab.Anchors.Select(l => (AsdAnchorFixationResultViewModel)l.AnchorageResults.AnchorResult.AsdAnchorFixationResult)
+                .Select(asd => asd.WorkingLoad + " / " + asd.AllowableWorkingLoad).ToArray());
             Assert.Equal(ResultsComputationType.Admissible, tab.GlobalResult);
         }
 

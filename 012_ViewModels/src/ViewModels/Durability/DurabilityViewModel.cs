@@ -562,6 +562,9 @@ namespace ViewModels.ViewModels.Durability
             });
             var worker = new BackgroundWorker();
             _workers.Add(worker);
+            // The levels are read here, on the UI thread: the drawing cut sorts the scenario's list in place.
+            var anchors = CurrentScenario?.Anchors.ToList();
+            OnAnchorResultsComputed anchorResults = null;
             FootNotesViewModel.ShowProgressBar = true;
             IsCalculationFinished = false;
             worker.WorkerSupportsCancellation = true;
@@ -582,7 +585,7 @@ namespace ViewModels.ViewModels.Durability
 
                     if (!worker.CancellationPending)
                     {
-                        LaunchAnchorCalculation();
+                        anchorResults = LaunchAnchorCalculation(anchors);
                     }
 
                     // Setting Cancel here makes RunWorkerCompleted see Cancelled for a run that
@@ -611,6 +614,7 @@ namespace ViewModels.ViewModels.Durability
                 IsCalculationFinished = true;
                 FootNotesViewModel.ShowProgressBar = false;
                 this.SheetPileTabViewModel.SheetPilePicker.CalculationFinished = true;
+                AnchorTabViewModel.SaveResults(anchorResults);
                 Update();
                 // HasSSPChanged is cleared only after a completed run, so a change of sheet pile
                 // section stays flagged until some calculation finishes.
@@ -662,20 +666,20 @@ namespace ViewModels.ViewModels.Durability
         /// Runs the anchor checks of the current scenario the way LaunchCalculation runs the wall
         /// checks: every anchor level is checked, then, for the eccentric method, the head wall is
         /// checked at its load points against the eccentric sheet pile checks of those levels. Both
-        /// result lists go to the anchor tab.
+        /// result lists are returned for the anchor tab.
         /// </summary>
-        private void LaunchAnchorCalculation()
+        private OnAnchorResultsComputed LaunchAnchorCalculation(List<IAnchorage> anchors)
         {
             Logging.Trace("Starting anchor calculation");
             if (CurrentScenario == null || AnchorProvider == null)
             {
-                return;
+                return null;
             }
 
             var scenario = _scenarioManager.CurrentScenario;
             var anchorageResults = new List<IAnchorageCheck>();
             var levelChecks = new List<IAbstractEccentricSheetPileAnchorageItemsCheck>();
-            foreach (var anchorage in scenario.Anchors)
+            foreach (var anchorage in anchors)
             {
                 // A check that is not possible still carries its errors, which the anchor tab shows.
                 var check = AnchorProvider.ComputeAnchorage(scenario, anchorage, out bool isOk);
@@ -692,8 +696,8 @@ namespace ViewModels.ViewModels.Durability
                 loadResults = AnchorProvider.ComputeEccentricAtSomePoints(scenario, scenario.HeadWall, levelChecks);
             }
 
-            AnchorTabViewModel.SaveResults(new OnAnchorResultsComputed(anchorageResults, loadResults));
             Logging.Trace("Ending anchor calculation");
+            return new OnAnchorResultsComputed(anchorageResults, loadResults);
         }
 
         public void ComputeCalculation()
@@ -1140,7 +1144,7 @@ namespace ViewModels.ViewModels.Durability
         {
             BusinessIntegrityRules.CheckScenario(_scenarioManager.CurrentScenario, UndoRedoViewModel.CurrentSystemUnit);
             LaunchCalculation();
-            LaunchAnchorCalculation();
+            AnchorTabViewModel.SaveResults(LaunchAnchorCalculation(CurrentScenario.Anchors));
             Update();
         }
 
