@@ -77,6 +77,12 @@ namespace FENLEREN.Tests.Jobs
             Assert.Equal(new[] { "280", "305" }, new[] { fixation.RUls, fixation.FtRd });
             Assert.Equal(ResultsComputationType.Admissible, level.AnchorageResults.TotalResultsComputationType);
             Assert.Equal(ResultsComputationType.Admissible, tab.GlobalResult);
+            // Synchronise with recommended values after an edit: the plates, bolt plates too, go back to the
+            // suggested nut (Dsg 65 mm) and their minimum Ha, max(Dsg + 2 Ta, S + 60 mm) = 142 mm here.
+            var plate = level.AnchorContext.FrontPlate;
+            _ui.Run(() => plate.Ha = "400");
+            _ui.Run(() => level.AnchorContext.SynchronizePlateRecommendedValuesCommand.Execute(null));
+            Assert.Equal(new[] { "142", "65.00" }, new[] { plate.Ha, plate.Nut.Dsg });
 
             // A second level, then the ASD design approach (loads kept): each level shows its ASD check, the
             // working load per anchor against the smaller of the thread's and shaft's allowable loads.

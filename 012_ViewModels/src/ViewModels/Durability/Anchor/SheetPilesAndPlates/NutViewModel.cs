@@ -105,7 +105,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 // Without a swivel or a valid E, the upper bound shown is the general length
                 // maximum instead of E.
-                if (_e.IsNaN() || !HasSwivel)
+                if (double.IsNaN(Nut.E) || !HasSwivel)
                 {
                     return string.Format(LanguageProvider.GetError("NutDSGError"), Plate.SuggestedPlate.Nut.Dsg.ToStrMillimetersOrInches(CurrentSystemUnit),
                         _provider.GetValidationData(DataValueType.Plate).MaxValue(CurrentSystemUnit));
@@ -140,7 +140,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
             {
                 return true;
             }
-            if (HasSwivel && !_e.IsNaN() && dsg >= _e)
+            if (HasSwivel && !double.IsNaN(Nut.E) && dsg >= _e)
             {
                 return true;
             }
