@@ -614,7 +614,10 @@ namespace ViewModels.ViewModels.Durability
                 IsCalculationFinished = true;
                 FootNotesViewModel.ShowProgressBar = false;
                 this.SheetPileTabViewModel.SheetPilePicker.CalculationFinished = true;
-                AnchorTabViewModel.SaveResults(anchorResults);
+                if (anchorResults != null)
+                {
+                    AnchorTabViewModel.SaveResults(anchorResults);
+                }
                 Update();
                 // HasSSPChanged is cleared only after a completed run, so a change of sheet pile
                 // section stays flagged until some calculation finishes.
@@ -1144,7 +1147,11 @@ namespace ViewModels.ViewModels.Durability
         {
             BusinessIntegrityRules.CheckScenario(_scenarioManager.CurrentScenario, UndoRedoViewModel.CurrentSystemUnit);
             LaunchCalculation();
-            AnchorTabViewModel.SaveResults(LaunchAnchorCalculation(CurrentScenario.Anchors));
+            var anchorResults = LaunchAnchorCalculation(CurrentScenario?.Anchors);
+            if (anchorResults != null)
+            {
+                AnchorTabViewModel.SaveResults(anchorResults);
+            }
             Update();
         }
 
