@@ -11,7 +11,7 @@ using Business.Shared.Interface;
 using Business.Shared.Validation;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.BusinessIntegrityRules;
 using Providers.Calculation;

@@ -3,7 +3,7 @@ using Business.Dralelia.Interface;
 using Business.Shared.Interface;
 using Common.Enums;
 using Common.Language;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using System.Windows;

@@ -15,7 +15,7 @@ using Common.Enums;
 using Common.Extensions;
 using Common.Language;
 using Common.Logging;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.Calculation;
 using Unity;

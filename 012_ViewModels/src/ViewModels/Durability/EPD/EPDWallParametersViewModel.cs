@@ -7,7 +7,7 @@ using Common.Extensions;
 using Common.Language;
 using Common.Utils;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using MonitoredUndo;
 using System;

@@ -2,7 +2,7 @@ using System.Windows.Input;
 using Business.Durability.Interface;
 using Common.Extensions;
 using Common.Language;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using UnitsNet;
 using ViewModels.Messages;
