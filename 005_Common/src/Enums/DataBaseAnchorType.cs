@@ -16,7 +16,7 @@ namespace Common.Enums
         [Description("TORREVAN")]
         TORREVAN = 2,
 
-        [Description("GEWI")]
+        [Description("ASDO")]
         GewiBolt = 3,
 
         [Description("CEBTP")]

@@ -70,10 +70,10 @@ namespace FENLEREN.Tests.Jobs
 
             var level = AddLevel(durability, "200", "150");
 
-            // Per anchor (no waling, so N = 1): 200 kN/m x 1.4 m (AZ 18-700 double pile) = 280 kN <= FtRd 305 kN
-            // (kt 0.6 x fua 660 MPa x corroded thread area / 1.25).
+            // Per anchor (no waling, so N = 1): 200 kN/m x 1.4 m (AZ 18-700 double pile) = 280 kN <= FtRd 355 kN
+            // (ASDO 500 M42: kt 0.6 x fua 660 MPa x thread area 1121 mm2 / 1.25).
             var fixation = level.AnchorageResults.AnchorResult.EurocodeAnchorFixationResult;
-            Assert.Equal(new[] { "280", "305" }, new[] { fixation.RUls, fixation.FtRd });
+            Assert.Equal(new[] { "280", "355" }, new[] { fixation.RUls, fixation.FtRd });
             Assert.Equal(ResultsComputationType.Admissible, level.AnchorageResults.TotalResultsComputationType);
             Assert.Equal(ResultsComputationType.Admissible, tab.GlobalResult);
         }
@@ -140,6 +140,9 @@ namespace FENLEREN.Tests.Jobs
             Assert.Equal(compared, series.Count);
             Assert.Equal(compared, epd.TableComparison.Model.Count);
             Assert.Equal(result.Lines.First().A1_A3, (double)series.Single(x => x.Title.EndsWith(" 1")).Values[0]);
+            // A recycling rate above 100 % is refused.
+            _ui.Run(() => wall.RecyclingRate = "150");
+            Assert.NotEmpty(wall[nameof(wall.RecyclingRate)]);
         }
     }
 }

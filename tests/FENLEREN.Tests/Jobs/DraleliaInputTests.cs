@@ -118,6 +118,10 @@ namespace FENLEREN.Tests.Jobs
             Assert.NotEmpty(tab.HzmProfiles);
             _ui.Run(() => tab.HZMProfilesSelectedIndex = tab.HzmProfiles.Count - 1);
             Assert.Equal(tab.HzmProfiles.Last().Name, tab.SectionName);
+            // HZM/AZ is listed once; a shifted sheet solution has its combination.
+            Assert.Single(tab.SheetPileTypes, DataBaseSerieType.HZM_AZ);
+            _ui.Run(() => tab.HzmSolutionsSelectedIndex = tab.HzmSolutions.IndexOf(HzmSolutionType.ShiftSheet4));
+            Assert.Equal("HZ 880M A - 12 / 4 AZ", scenario.HeadWall.MainPicker.HzmAzCombination.Name);
 
             // Tie rod from -1 m on the head wall to -4 m on the anchor wall, 20 m apart, both walls
             // vertical: L = sqrt(20^2 + 3^2) = 20.22 m, alpha = atan(3 / 20) = 8.53 deg.
@@ -130,6 +134,9 @@ namespace FENLEREN.Tests.Jobs
             Assert.Equal(-2, scenario.Anchor.ZHeadWall);
             Assert.Equal(15, scenario.Anchor.Beta);
             Assert.Equal(-1.5, scenario.Strut.Z);
+            // An anchor wall refuses a negative tie rod force.
+            _ui.Run(() => dralelia.ProjectTab.ProjectType = DraleliaProjectType.AnchorWall, () => tab.AnchorTieRod.Fed = "-40");
+            Assert.NotEmpty(((AnchorTieRodViewModel)tab.AnchorTieRod)["Fed"]);
         }
 
         [Fact]
@@ -173,6 +180,9 @@ namespace FENLEREN.Tests.Jobs
             var anchorWall = soilTab._scenarioManager.CurrentScenario.AnchorWall;
             Assert.Equal(30, anchorWall.FrontSideProperties.Soil.SoilLayers.Single().PhiK);
             Assert.NotSame(layer.Model, anchorWall.FrontSideProperties.Soil.SoilLayers.Single());
+            // phi 95 lies out of the soils' range.
+            _ui.Run(() => layer.PhiK = "95");
+            Assert.NotEmpty(layer[nameof(layer.PhiK)]);
         }
 
         [Fact]

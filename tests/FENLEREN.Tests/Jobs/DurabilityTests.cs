@@ -58,6 +58,8 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => picker.SelectedSheetPileIndex = picker.SheetPiles.FindIndex(x => x.Name == "AU 18"));
             _ui.Run(() => picker.SelectedSteelGradeIndex = picker.SteelGrades.FindIndex(x => x.Name == "S 355 GP"));
             Assert.Equal("AU 18", picker.SheetSectionName);
+            // EI = 210 GPa x 39300 cm4/m = 82,530 kNm2/m
+            Assert.Equal(82530.ToString("N2"), _durability.SheetPileTabViewModel.SheetPile.EI);
             // epsilon = sqrt(235 / 355) = 0.814; b / tf / epsilon = 371 / 10.5 / 0.814 = 43.4 > 37.49: class 3 (U pile)
             Assert.Equal(0.814.ToString("N3"), picker.Epsilon);
             Assert.Equal("3", picker.IniClass);

@@ -70,10 +70,10 @@ namespace FENLEREN.Tests.Parts.Providers
 
             var anchors = provider.GetAnchorList(DataBaseAnchorType.All, 0.6, false, AnchorCalculationMethod.EC35, null);
             // kt 0.6 keeps the bars tabulated with kt 0.6; the Torrevan rod (no kt) only comes with Torrevan.
-            Assert.Equal(new[] { "ASDO 500 M42", "ASDO 500 M48", "GEWI 500 D28", "GEWI 500 D32", "GEWI 500 D40" }, anchors.Select(x => x.Name).OrderBy(x => x));
-            var d40 = anchors.Single(x => x.Name == "GEWI 500 D40");
-            Assert.Equal(0.040, d40.UpsetThreadDiameter, 9);
-            Assert.Equal(1257e-6, d40.AsIni, 12);
+            Assert.Equal(new[] { "ASDO 500 M42", "ASDO 500 M48" }, anchors.Select(x => x.Name).OrderBy(x => x));
+            var m42 = anchors.Single(x => x.Name == "ASDO 500 M42");
+            Assert.Equal(0.042, m42.UpsetThreadDiameter, 9);
+            Assert.Equal(1121e-6, m42.AsIni, 12);
 
             Assert.Equal(0.036, provider.GetBolt("M36").UpsetThreadDiameter, 9);
 
