@@ -18,7 +18,8 @@ namespace WPFLocalizeExtension.Extensions
         /// Looks up "Assembly:Dictionary:Key" in the resources of the named assembly whose name ends
         /// with ".Dictionary" (such as "Resources.Translation.Translations"), and in its satellite
         /// assemblies, for LocalizeDictionary's culture. Returns default(T) when the assembly, the
-        /// dictionary or the key is missing.
+        /// dictionary or the key is missing. Keys are matched ignoring case, as the library's resx
+        /// provider does by default (the code asks for "Top" and "top", "ULS" and "Uls").
         /// </summary>
         public static T GetLocalizedValue<T>(string key)
         {
@@ -55,7 +56,7 @@ namespace WPFLocalizeExtension.Extensions
                 var resourceName = assembly?.GetManifestResourceNames()
                     .FirstOrDefault(n => n == dictionary + ".resources" || n.EndsWith("." + dictionary + ".resources"));
                 if (resourceName != null)
-                    manager = new ResourceManager(resourceName.Substring(0, resourceName.Length - ".resources".Length), assembly);
+                    manager = new ResourceManager(resourceName.Substring(0, resourceName.Length - ".resources".Length), assembly) { IgnoreCase = true };
                 _managers[key] = manager;
                 return manager;
             }

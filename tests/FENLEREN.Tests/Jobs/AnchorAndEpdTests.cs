@@ -109,6 +109,7 @@ namespace FENLEREN.Tests.Jobs
             // The default AZ 18-700 is a Z pile: Case 76 (no U piles) is offered beside the others.
             Assert.Equal(new[] { EnumEurocodeAnchoringCase.Case74, EnumEurocodeAnchoringCase.Case76, EnumEurocodeAnchoringCase.Double_Case_C_A_E, EnumEurocodeAnchoringCase.Double_Case_E_A_E },
                 wizard.FilteredEurocodeCases.Select(c => c.EurocodeAnchorCase.Case).ToArray());
+            Assert.DoesNotContain(wizard.FilteredEurocodeCases, c => ((EurocodeAnchorCaseViewModel)c).DisplayedTitle.StartsWith("KEY:"));
         }
 
         [Fact]

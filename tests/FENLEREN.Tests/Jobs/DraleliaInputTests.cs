@@ -40,6 +40,7 @@ namespace FENLEREN.Tests.Jobs
             Assert.True(tab.IsFactorsEnabled);
 
             // A2M1R1 row of Database/FENLEREN.sql: GammaPhi 1.25, GammaQ unfavourable 1.3.
+            Assert.Equal("National annex", tab.SelectedFactorsApproach);
             _ui.Run(() => tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.A2M1R1));
             Assert.Equal(DraleliaFactorsApproachType.A2M1R1, scenario.Factors.FactorsType);
             Assert.Equal(1.25, scenario.Factors.Drained.GammaPhi);

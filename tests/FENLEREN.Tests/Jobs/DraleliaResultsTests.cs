@@ -183,6 +183,7 @@ namespace FENLEREN.Tests.Jobs
                 // The dialog host hands the view model its window (the test compiles without WPF).
                 wizard.GetType().GetMethod("Load").Invoke(wizard, new object[] { null });
                 Assert.True(wizard.ResultCases.Single().Export);
+                Assert.Equal("ULS", wizard.ResultCases.Single().Combination);
                 wizard.ValidateCommand.Execute(null);
             });
             _ui.Run(() => dralelia.ExportToDurabilityCommand.Execute(null));

@@ -58,8 +58,9 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => picker.SelectedSheetPileIndex = picker.SheetPiles.FindIndex(x => x.Name == "AU 18"));
             _ui.Run(() => picker.SelectedSteelGradeIndex = picker.SteelGrades.FindIndex(x => x.Name == "S 355 GP"));
             Assert.Equal("AU 18", picker.SheetSectionName);
-            // EI = 210 GPa x 39300 cm4/m = 82,530 kNm2/m
+            // EI = 210 GPa x 39300 cm4/m = 82,530 kNm2/m; the sort criteria read as texts
             Assert.Equal(82530.ToString("N2"), _durability.SheetPileTabViewModel.SheetPile.EI);
+            Assert.DoesNotContain(((MainSheetPilePickerViewModel)picker).SortCriterias, x => x.StartsWith("KEY:"));
             // epsilon = sqrt(235 / 355) = 0.814; b / tf / epsilon = 371 / 10.5 / 0.814 = 43.4 > 37.49: class 3 (U pile)
             Assert.Equal(0.814.ToString("N3"), picker.Epsilon);
             Assert.Equal("3", picker.IniClass);
@@ -124,6 +125,7 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => rates.CorrosionEntryType = CorrosionEntryType.Manual);
             _ui.Run(() => rates.ManualCorrosionEntryType = ManualCorrosionEntryType.TotalLoss);
             var zone = rates.ItemList[0];
+            Assert.Equal("EN 1993-5", rates.SelectedCorrosionTableName);
             _ui.Run(() => zone.CorrosionValueFront = "2");
             // 2 mm lost: tf 7 mm, b / tf / epsilon = 348 / 7 / 0.99 = 50.2 > 45.49: class 3, Wel(2 mm) = 1400 cm3/m
             var result = _durability.ResultsTabViewModel.LoadResults.Single();
