@@ -181,6 +181,8 @@ namespace FENLEREN.Tests.Jobs
                     Assert.False(dralelia.FootNotesViewModel.HasErrors, $"{method} {type}: {dralelia.FootNotesViewModel.CalculationErrors}");
                     var results = dralelia.ResultTab.DraleliaResult.Results;
                     Assert.All(results, r => Assert.True(r.Error == DraleliaKernelErrorType.NoError, $"{method} {type} {r.WallType} {r.Combination}: {r.Error}"));
+                    // The wall top is free: the moment closes there, which holds only when the tie pull is balanced at Za1.
+                    Assert.All(results, r => Assert.True(Math.Abs(r.LevelResults.First().MEd) < 0.01, $"{method} {type} {r.WallType} {r.Combination}: M top {r.LevelResults.First().MEd}"));
                     // Eurocode checks the anchorage of an anchored head wall with Kranz (External/n/Kranz.exe).
                     if (method == DraleliaCalculationMethod.Eurocode7 && type == DraleliaProjectType.AnchoredWall)
                         Assert.Contains(results, r => r.Combination == CombinationType.Uls && r.KranzResults.CalculationDone && r.KranzResults.Tdsbk > 0);

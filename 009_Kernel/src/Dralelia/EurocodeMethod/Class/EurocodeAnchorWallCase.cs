@@ -376,7 +376,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                 F = combination == CombinationType.Sls ? Anchor.ReactionSlsAxialPerUnitLength : Anchor.ReactionUlsAxialPerUnitLength,
                 Alpha = Anchor.Beta,
                 Type = SoilLoadsType.Permanent,
-                Nature = LoadsNature.Unfavorable
+                Nature = LoadsNature.Favorable
             };
 
 
@@ -395,7 +395,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                 Alpha = Anchor.Beta,
                 F = combination == CombinationType.Uls ? Anchor.ReactionUlsAxialPerUnitLength : Anchor.ReactionSlsAxialPerUnitLength,
                 Type = SoilLoadsType.Permanent,
-                Nature = LoadsNature.Unfavorable
+                Nature = LoadsNature.Favorable
             };
              
 
