@@ -10,7 +10,7 @@ namespace Views.Printing.Dralelia
         public DistributedLoadsSection()
             : base("DistributedLoads")
         {
-            this.AddList("DistributedLoadsList.ItemList", "Number", "LoadsNatureName", "Z", "Q1", "Z2", "Q2", "Alpha");
+            this.AddList("DistributedLoadsList.ItemList", "Number", "LoadsNatureName", "LoadsTypeName", "Z", "Q1", "Z2", "Q2", "Alpha");
         }
 
         public Section DistributedSection => this.DocSection;

@@ -10,6 +10,8 @@ namespace Views.Printing.Dralelia
         public DraleliaHydraulicSection()
             : base("HydraulicConditions", "FrontHydraulicCondition.ConditionTypeName", "FrontHydraulicCondition.Zw", "BackHydraulicCondition.ConditionTypeName", "BackHydraulicCondition.Zw")
         {
+            this.AddList("FrontHydraulicCondition.ItemList", "Number", "Z", "U");
+            this.AddList("BackHydraulicCondition.ItemList", "Number", "Z", "U");
         }
 
         public Section HydraulicDocSection => this.DocSection;

@@ -10,7 +10,7 @@ namespace Views.Printing.Dralelia
         public DraleliaLinearLoadsSection()
             : base("LinearLoads")
         {
-            this.AddList("LinearLoadsList.ItemList", "Number", "LoadsNatureName", "Z", "F", "Alpha");
+            this.AddList("LinearLoadsList.ItemList", "Number", "LoadsNatureName", "LoadsTypeName", "Z", "F", "Alpha");
         }
 
         public Section LinearLoadsSection => this.DocSection;
