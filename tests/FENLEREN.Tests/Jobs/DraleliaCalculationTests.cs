@@ -172,10 +172,11 @@ namespace FENLEREN.Tests.Jobs
                     if (type == DraleliaProjectType.HeadWallAndAnchorWall)
                     {
                         // Horizontal tie near the top: the anchor wall (top 0, sand from 0 on both sides) must reach
-                        // below its tie level, and its shear already closes about 0.7 m down under the SLS pull.
+                        // below its tie level, and its shear already closes about 0.5 m down under the SLS pull.
+                        // At -0.2 the classical second pass has an element bottom just under the zero of its shear.
                         _ui.Run(() => dralelia.ProjectTab.DistanceBetweenWalls = "15",
                                 () => dralelia.SwitchToSheetPile.Execute(null),
-                                () => sheetPile.TieRod.Z1 = "-0.5", () => sheetPile.TieRod.Z2 = "-0.5");
+                                () => sheetPile.TieRod.Z1 = "-0.2", () => sheetPile.TieRod.Z2 = "-0.2");
                     }
                     Calculate(dralelia);
                     Assert.False(dralelia.FootNotesViewModel.HasErrors, $"{method} {type}: {dralelia.FootNotesViewModel.CalculationErrors}");

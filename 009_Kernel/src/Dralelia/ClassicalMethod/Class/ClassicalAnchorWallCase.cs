@@ -163,8 +163,9 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                     var anchorAsLinearLoad = Wall.LinearLoads.Last();
                     anchorAsLinearLoad.Z = AnchorLevelResult;
 
-                    // The second pass must reach at least 0.01 below the first-pass toe.
-                    LevelToBeCrossed = WallElementItems.Last().BottomResultsLevel.Z - 0.01;
+                    // The shear below the pull does not depend on its level, so the second pass
+                    // closes it at the first-pass toe again: the level to cross sits 0.01 above it.
+                    LevelToBeCrossed = WallElementItems.Last().BottomResultsLevel.Z + 0.01;
                 }
             }
         }
