@@ -198,8 +198,8 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                         //transform za1 into linear loads so can modification are applied at once
                         Wall.LinearLoads.Last().Z = AnchorLevelResult;
 
-                        // The second pass must cross slightly, by 0.01, below the toe found in the
-                        // first pass.
+                        // The second pass closes the shear at the first-pass toe again: the level to
+                        // cross sits 0.01 above it.
                         LevelToBeCrossed = wallElementItems.Last().BottomResultsLevel.Z + 0.01;
                     }
                 }
