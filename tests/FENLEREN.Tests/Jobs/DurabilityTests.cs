@@ -103,6 +103,15 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => line.ZTop = "0", () => line.ZBottom = "-5", () => line.BucklingLength = "8");
             _ui.Run(() => wizard.SynchronizeAllCommand.Execute(null));
             Assert.Equal(8.ToString("N2"), FirstLoad.BucklingLength);
+
+            // A second range; the view models are rebuilt from the model, as opening a project does, and the first range is removed.
+            _ui.Run(() => wizard.AddLineCommand.Execute(null));
+            _ui.Run(() => wizard.ItemList[1].ZTop = "-5", () => wizard.ItemList[1].ZBottom = "-8");
+            _ui.Run(() => _durability.SyncWithModel());
+            _ui.Run(() => wizard.RemoveLineCommand.Execute(wizard.ItemList[0].Number));
+            var lines = _durability._scenarioManager.CurrentScenario.HeadWall.BucklingLengthLines;
+            Assert.Equal(-5, Assert.Single(lines).ZTop);
+            Assert.Equal(1, wizard.ItemList[0].Number);
         }
 
         [Fact]

@@ -179,7 +179,15 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
 		public IBucklingLengthLine Model { get; }
 
-		public int Number { get; set; }
+		public int Number
+		{
+			get { return Model.Number; }
+			set
+			{
+				Model.Number = value;
+				RaisePropertyChanged(nameof(Number));
+			}
+		}
 
 		#endregion Properties
 
