@@ -1,5 +1,8 @@
 namespace Views.Printing
 {
+    using System;
+    using System.Collections;
+    using System.Globalization;
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
@@ -23,7 +26,7 @@ namespace Views.Printing
             foreach (string path in paths)
             {
                 var value = new Run();
-                value.SetBinding(Run.TextProperty, new Binding(path) { Mode = BindingMode.OneWay });
+                value.SetBinding(Run.TextProperty, Values("{0}", path));
                 var line = new Paragraph(new Run(path + ": ")) { Margin = new Thickness(0) };
                 line.Inlines.Add(value);
                 this.DocSection.Blocks.Add(line);
@@ -48,14 +51,8 @@ namespace Views.Printing
         /// </summary>
         protected void AddList(string path, params string[] itemPaths)
         {
-            var values = new MultiBinding { StringFormat = string.Join(", ", itemPaths.Select((p, i) => p + ": {" + i + "}")) };
-            foreach (string itemPath in itemPaths)
-            {
-                values.Bindings.Add(new Binding(itemPath) { Mode = BindingMode.OneWay });
-            }
-
             var line = new FrameworkElementFactory(typeof(TextBlock));
-            line.SetBinding(TextBlock.TextProperty, values);
+            line.SetBinding(TextBlock.TextProperty, Values(string.Join(", ", itemPaths.Select((p, i) => p + ": {" + i + "}")), itemPaths));
             var list = new ItemsControl { ItemTemplate = new DataTemplate { VisualTree = line } };
             list.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(path) { Mode = BindingMode.OneWay });
             this.DocSection.Blocks.Add(new Paragraph(new Run(path + ":")) { Margin = new Thickness(0) });
@@ -79,6 +76,33 @@ namespace Views.Printing
             }
 
             return image;
+        }
+
+        /// <summary>
+        /// Binds to the values at the paths, written in the format; a value that is a list (e.g. a
+        /// row of a table) is written as its items separated by commas.
+        /// </summary>
+        private static MultiBinding Values(string format, params string[] paths)
+        {
+            var values = new MultiBinding { Converter = new ListFormat(), ConverterParameter = format, Mode = BindingMode.OneWay };
+            foreach (string path in paths)
+            {
+                values.Bindings.Add(new Binding(path) { Mode = BindingMode.OneWay });
+            }
+
+            return values;
+        }
+
+        /// <summary>
+        /// Writes the values in the format given as parameter, a list as its items separated by commas
+        /// and a value not found (unset) as nothing.
+        /// </summary>
+        private class ListFormat : IMultiValueConverter
+        {
+            public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) =>
+                string.Format(culture, (string)parameter, values.Select(v => v == DependencyProperty.UnsetValue ? null : v is IEnumerable items && !(v is string) ? string.Join(", ", items.Cast<object>()) : v).ToArray());
+
+            public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture) => throw new NotSupportedException();
         }
     }
 }

@@ -10,17 +10,10 @@ namespace Views.Windows.Dralelia
     using System.Windows.Media;
     using System.Windows.Markup;
     using System.Windows.Media.Imaging;
-    using System.Windows.Threading;
-    using System.Windows.Xps;
-    using System.Windows.Xps.Packaging;
 
     using Business.Dralelia.Interface;
 
     using Common.Enums;
-
-    using CommonServiceLocator;
-
-    using GalaSoft.MvvmLight.Messaging;
 
     using ViewModels.Messages.Dralelia;
     using ViewModels.Shared;
@@ -91,26 +84,14 @@ namespace Views.Windows.Dralelia
         /// </param>
         private void Print_Click(object sender, RoutedEventArgs e)
         {
-            try
-            {
-                // The path is relative to the working directory. The old file is removed so the
-                // new package starts empty rather than opening the previous preview's contents.
-                if (System.IO.File.Exists("printPreview.xps"))
+            PrintPreview.Show(
+                flowToPrint =>
                 {
-                    System.IO.File.Delete("printPreview.xps");
-                }
-
-                using (var xpsDocument = new XpsDocument("printPreview.xps", System.IO.FileAccess.ReadWrite))
-                {
-                    XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
                     // firstPage stays true until something has been printed, so the first scenario
                     // does not start with a blank page. Every later section adds a page break only
                     // when it is false.
                     var firstPage = true;
                     var printContext = (DraleliaPrintWizardViewModel)DataContext;
-
-                    // Define a Flow Document
-                    var flowToPrint = new FlowDocument();
 
                     // Only the scenarios ticked for printing are included. With none ticked, the
                     // document is still written, empty, and previewed.
@@ -216,45 +197,8 @@ namespace Views.Windows.Dralelia
                             firstPage = false;
                         }
                     }
-
-                    // Permet de forcer l'impression de tous les résultats rendues non figées.
-                    Dispatcher.CurrentDispatcher.Invoke(
-                        DispatcherPriority.SystemIdle,
-                        new DispatcherOperationCallback(delegate { return null; }),
-                        null);
-
-                    flowToPrint.PagePadding = new Thickness(24);
-                    // An infinite column width keeps the FlowDocument in one column; otherwise it
-                    // would split a wide page into several columns.
-                    flowToPrint.ColumnWidth = double.PositiveInfinity;
-
-                    // Try to reconstitute the paging to 2 page by sheet
-                    var paginator = new DocumentPaginatorWrapper(
-                        ((IDocumentPaginatorSource)flowToPrint).DocumentPaginator,
-                        new Size(800, 1120),
-                        new Size(10, 10),
-                        2);
-
-                    writer.Write(paginator);
-
-                    // The preview reads from the open package, so it is shown inside the using
-                    // block and the document is only disposed after the dialog closes.
-                    var printWindow = new PrintWindow(xpsDocument.GetFixedDocumentSequence(), string.Empty);
-                    printWindow.ShowDialog();
-                }
-            }
-            catch (Exception ex)
-            {
-                // Any failure while building, writing or previewing is logged and reported through
-                // the messenger, and the click handler returns normally. A partly written preview
-                // file may remain on disk.
-                Common.Logging.Logging.Error("Error printing: " + ex);
-                ServiceLocator.Current.GetInstance<IMessenger>()
-                    .Send(
-                        new Common.Messages.OnErrorDialogMessage(
-                            Common.Language.LanguageProvider.Get("PrintError"),
-                            null));
-            }
+                },
+                2);
         }
 
         /// <summary>
