@@ -87,7 +87,7 @@ namespace FENLEREN.Tests.Jobs
             // A second level, then the ASD design approach (loads kept): each level shows its ASD check, the
             // working load per anchor against the smaller of the thread's and shaft's allowable loads.
             AddLevel(durability, "100", "75");
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.No);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.No, keepTargetAlive: true);
             _ui.Run(() => ((DurabilityViewModel)durability).ChangeDesignApproachCommand.Execute(CalculationMethod.ASD));
             Assert.Equal(new[] { "280 / 321", "140 / 321" }, tab.Anchors.Select(l => (AsdAnchorFixationResultViewModel)l.AnchorageResults.AnchorResult.AsdAnchorFixationResult)
                 .Select(asd => asd.WorkingLoad + " / " + asd.AllowableWorkingLoad).ToArray());
@@ -132,7 +132,7 @@ namespace FENLEREN.Tests.Jobs
         public void U10_EpdScenarios_GiveResultsPerWallAndTheirComparison()
         {
             var durability = NewDurability();
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.Yes);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.Yes, keepTargetAlive: true);
             var epd = (EPDTabViewModel)durability.EPDTabViewModel;
             _ui.Run(() => ((DurabilityViewModel)durability).SwitchToEPD.Execute(null));
             int count = epd.Scenarios.Count;

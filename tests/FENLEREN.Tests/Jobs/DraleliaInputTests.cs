@@ -48,7 +48,7 @@ namespace FENLEREN.Tests.Jobs
 
             // The partial factors dialog edits the custom set of the scenario.
             object opened = null;
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => opened = m.ViewModel);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => opened = m.ViewModel, keepTargetAlive: true);
             _ui.Run(() => tab.FactorsApproachSelectedIndex = tab.FactorsApproach.IndexOf(DraleliaFactorsApproachType.Custom),
                     () => tab.ShowFactorsCommand.Execute(null));
             var factors = (DraleliaFactorsViewModel)opened;
@@ -74,7 +74,7 @@ namespace FENLEREN.Tests.Jobs
                     named.Description = "Second";
                     named.ValidateCommand.Execute(null);
                 }
-            });
+            }, keepTargetAlive: true);
             _ui.Run(() => ((DraleliaViewModel)dralelia).CreateScenarioCommand.Execute(null));
 
             Assert.Equal(2, dralelia._scenarioManager.Scenarios.Count);
@@ -158,7 +158,7 @@ namespace FENLEREN.Tests.Jobs
 
             // The back side takes the front's layers; it has one already, so the user confirms.
             _ui.Run(() => soilTab.BackSoilLayerList.AddLineCommand.Execute(null));
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => soilTab.DialogResult = DialogResult.Yes);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => soilTab.DialogResult = DialogResult.Yes, keepTargetAlive: true);
             _ui.Run(() => soilTab.ImportFromFrontCommand.Execute(null));
             Assert.Equal(new[] { 18.0 }, wall.BackSideProperties.Soil.SoilLayers.Select(x => x.Gamma));
 
@@ -212,7 +212,7 @@ namespace FENLEREN.Tests.Jobs
                     db.FrontSoilLayerList.SelectedSoilLayer = own;
                     db.ExportFrontCommand.Execute(null);
                     db.ValidateCommand.Execute(null);
-                });
+                }, keepTargetAlive: true);
                 _ui.Run(() => soilTab.ShowSoilDatabaseCommand.Execute(null));
 
                 Assert.Equal(25, wall.FrontSideProperties.Soil.SoilLayers.Single(x => x.Name == "Quay fill").PhiK);

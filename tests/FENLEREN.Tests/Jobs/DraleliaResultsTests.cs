@@ -41,7 +41,7 @@ namespace FENLEREN.Tests.Jobs
             {
                 m.ViewModel.DialogFileName = _fileToPick;
                 m.ViewModel.DialogResult = DialogResult.Yes;
-            });
+            }, keepTargetAlive: true);
             var scenario = dralelia.CurrentScenario;
             scenario.DeltaF = 0;
             Sand(scenario.HeadWall.BackSideProperties.Soil, 0);
@@ -125,7 +125,7 @@ namespace FENLEREN.Tests.Jobs
         {
             var dralelia = Calculated();
             IDraleliaDrawingCutOptionViewModel opened = null;
-            _messenger.Register<OnOpenDialogMessage>(this, m => opened = (IDraleliaDrawingCutOptionViewModel)m.ViewModel);
+            _messenger.Register<OnOpenDialogMessage>(this, m => opened = (IDraleliaDrawingCutOptionViewModel)m.ViewModel, keepTargetAlive: true);
 
             _ui.Run(() => ((DraleliaDrawingCutViewModel)dralelia.DrawingCut).ShowOptionsCommand.Execute(null));
             var options = (DraleliaDrawingCutOptionViewModel)opened;
@@ -185,7 +185,7 @@ namespace FENLEREN.Tests.Jobs
                 Assert.True(wizard.ResultCases.Single().Export);
                 Assert.Equal("ULS", wizard.ResultCases.Single().Combination);
                 wizard.ValidateCommand.Execute(null);
-            });
+            }, keepTargetAlive: true);
             _ui.Run(() => dralelia.ExportToDurabilityCommand.Execute(null));
 
             Assert.Same(main.DurabilityViewModel, main.SelectedViewModel);

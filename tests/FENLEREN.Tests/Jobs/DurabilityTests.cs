@@ -44,7 +44,7 @@ namespace FENLEREN.Tests.Jobs
 
         private void Answer(DialogResult answer)
         {
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = answer);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = answer, keepTargetAlive: true);
         }
 
         [Fact]
@@ -94,7 +94,7 @@ namespace FENLEREN.Tests.Jobs
         public void U2_BucklingLengthWizard_GivesTheLoadsItsLength()
         {
             dynamic wizard = null;
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => wizard = m.ViewModel);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => wizard = m.ViewModel, keepTargetAlive: true);
             _ui.Run(() => _durability.SheetPileTabViewModel.SheetPileGeometry.IsBucklingCommon = false);
             _ui.Run(() => ((SheetPileGeometryViewModel)_durability.SheetPileTabViewModel.SheetPileGeometry).ShowBucklingLengthWizardCommand.Execute(null));
             // In the wizard the user adds a range from -5 to 0 with 8 m, then applies it.

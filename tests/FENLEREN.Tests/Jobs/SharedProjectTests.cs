@@ -42,10 +42,6 @@ namespace FENLEREN.Tests.Jobs
 
         private OnConfirmationDialogMessage _asked;
 
-        /// <summary>
-        /// A field, not a local: a local captured in Start would put Start's handlers in the closure
-        /// class, which the messenger holds weakly, so they could be collected.
-        /// </summary>
         private HomeViewModel _home;
 
         private OnOpenDialogMessage _opened;
@@ -81,13 +77,13 @@ namespace FENLEREN.Tests.Jobs
                 x.ViewModel.DialogFileName = _fileAnswer;
                 x.ViewModel.DialogResult = _fileAnswer == null ? DialogResult.Cancel : DialogResult.Yes;
                 _fileAnswer = null;
-            });
+            }, keepTargetAlive: true);
             _messenger.Register<OnConfirmationDialogMessage>(this, x =>
             {
                 _asked = x;
                 x.ViewModel.DialogResult = _confirmAnswer;
-            });
-            _messenger.Register<OnWarningDialogMessage>(this, x => _warning = x);
+            }, keepTargetAlive: true);
+            _messenger.Register<OnWarningDialogMessage>(this, x => _warning = x, keepTargetAlive: true);
             _messenger.Register<OnOpenDialogMessage>(this, x =>
             {
                 // The scenario dialog: the user types a name and clicks OK.
@@ -101,7 +97,7 @@ namespace FENLEREN.Tests.Jobs
                     draleliaDialog.Description = _scenarioName;
                     draleliaDialog.ValidateCommand.Execute(null);
                 }
-            });
+            }, keepTargetAlive: true);
             Click(home.AcceptCommand);
             return (MainViewModel)home.MainViewmodel;
         }
@@ -114,7 +110,7 @@ namespace FENLEREN.Tests.Jobs
             Assert.NotNull(home.MainViewmodel.DurabilityViewModel);
             Assert.NotNull(home.MainViewmodel.DraleliaViewModel);
 
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => _opened = x);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => _opened = x, keepTargetAlive: true);
 
             home.SelectModuleCommand.Execute(home.MainViewmodel.DraleliaViewModel);
             home.SelectedLanguageIndex = home.Languages.FindIndex(x => x.First == "Français");

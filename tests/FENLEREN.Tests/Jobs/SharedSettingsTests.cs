@@ -113,7 +113,7 @@ namespace FENLEREN.Tests.Jobs
         {
             var durability = StartDurability();
             OnOpenDialogMessage opened = null;
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => opened = x);
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => opened = x, keepTargetAlive: true);
 
             durability.ShowAboutWindowCommand.Execute(null);
 
@@ -153,7 +153,7 @@ namespace FENLEREN.Tests.Jobs
                     () => ((dynamic)durability.SheetPileTabViewModel.Loads).ItemList[0].MEd = "300",
                     () => durability.SheetPileTabViewModel.PartialSafety.YM0 = "1.1");
             OnOpenDialogMessage opened = null;
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); });
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); }, keepTargetAlive: true);
 
             _ui.Run(() => durability.PrintCommand.Execute(null));
 
@@ -174,7 +174,7 @@ namespace FENLEREN.Tests.Jobs
         {
             var dralelia = (DraleliaViewModel)Start().MainViewmodel.DraleliaViewModel;
             OnOpenDialogMessage opened = null;
-            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); });
+            ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, x => { opened = x; Load(x.ViewModel); }, keepTargetAlive: true);
 
             // A new project has no soil: its scenario can't be printed.
             _ui.Run(() => dralelia.PrintCommand.Execute(null));

@@ -22,7 +22,7 @@ namespace FENLEREN.Tests.Jobs
         public override SynchronizationContext CreateCopy() => this;
 
         /// <summary>
-        /// Does the user's actions one by one on this thread, each followed by the calculations it started.
+        /// Does the user's actions one by one on this thread, each after a garbage collection and followed by the calculations it started.
         /// </summary>
         public void Run(params Action[] actions)
         {
@@ -32,6 +32,9 @@ namespace FENLEREN.Tests.Jobs
             {
                 foreach (var action in actions)
                 {
+                    // what the messenger holds weakly goes now, as at some collection in the program
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
                     action();
                     Wait();
                 }
