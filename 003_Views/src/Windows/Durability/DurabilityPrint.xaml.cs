@@ -4,6 +4,7 @@ namespace Views.Windows.Durability
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Documents;
+    using System.Windows.Media;
 
     using ViewModels.ViewModels.Durability;
     using ViewModels.ViewModels.Durability.Shared.Print;
@@ -112,14 +113,14 @@ namespace Views.Windows.Durability
             var parts = tab.Content as Panel;
             if (parts == null)
             {
-                flowToPrint.Blocks.Add(new BlockUIContainer(tab));
+                flowToPrint.Blocks.Add(Fit(tab));
                 return;
             }
 
             foreach (UIElement part in parts.Children.Cast<UIElement>().ToList())
             {
                 parts.Children.Remove(part);
-                flowToPrint.Blocks.Add(new BlockUIContainer(new Border { DataContext = viewModel, Child = part }));
+                flowToPrint.Blocks.Add(Fit(new Border { DataContext = viewModel, Child = part }));
             }
         }
 
@@ -130,7 +131,15 @@ namespace Views.Windows.Durability
         {
             var item = new ContentControl { DataContext = source };
             item.SetBinding(ContentControl.ContentProperty, path);
-            flowToPrint.Blocks.Add(new BlockUIContainer(item));
+            flowToPrint.Blocks.Add(Fit(item));
+        }
+
+        /// <summary>
+        /// A block of the part, scaled down to the page's width where it is wider, at its size where not.
+        /// </summary>
+        private static BlockUIContainer Fit(UIElement part)
+        {
+            return new BlockUIContainer(new Viewbox { Stretch = Stretch.Uniform, StretchDirection = StretchDirection.DownOnly, HorizontalAlignment = HorizontalAlignment.Left, Child = part });
         }
     }
 }
