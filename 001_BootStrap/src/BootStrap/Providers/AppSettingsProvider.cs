@@ -34,9 +34,9 @@ namespace BootStrap.Providers
                 var fileName = section["FileName"];
                 var folder = section["Folder"];
 
-                // Resolved against the current working directory rather than the executable
-                // folder, so launching from another directory points at a different file.
-                var databasePath = Path.Combine(Environment.CurrentDirectory, folder, fileName);
+                // Resolved against the application base folder, so the working directory
+                // the program is launched from does not matter.
+                var databasePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder, fileName);
 
                 // The configured string must contain a {0} placeholder where the full database
                 // path is inserted.
