@@ -46,7 +46,8 @@ namespace Business.Dralelia
                 KranzResults = KranzResults.CopyFrom(),
                 VerticalEquilibriumResults = VerticalEquilibriumResults.CopyFrom(),
                 GlobalEquilibriumResults = GlobalEquilibriumResults.CopyFrom(),
-                LevelResults = LevelResults?.ConvertAll(x => x.CopyFromResult())
+                LevelResults = LevelResults?.ConvertAll(x => x.CopyFromResult()),
+                ExportToDurability = ExportToDurability
             };
         }
 
