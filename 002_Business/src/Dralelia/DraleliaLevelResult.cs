@@ -12,7 +12,7 @@ namespace Business.Dralelia
     {
         /// <summary>
         /// FillProperties copies the base members before the members declared here are assigned.
-        /// DifferentialVerticalPressure is not assigned, so a copy keeps its default of zero.
+        /// DifferentialVerticalPressure is assigned along with the other members declared here.
         /// </summary>
         public IDraleliaLevelResult CopyFromResult()
         {
@@ -31,6 +31,7 @@ namespace Business.Dralelia
             newResult.BoussinesqLoads = BoussinesqLoads?.ConvertAll(x => x);
             newResult.DifferentialWaterPressure = DifferentialWaterPressure;
             newResult.DifferentialHorizontalPressure = DifferentialHorizontalPressure;
+            newResult.DifferentialVerticalPressure = DifferentialVerticalPressure;
             newResult.GlobalMomentumAtBottomLevel = GlobalMomentumAtBottomLevel;
             newResult.ExternalHorizontalLinearForce = ExternalHorizontalLinearForce;
             newResult.ExternalVerticalLinearForce = ExternalVerticalLinearForce;
