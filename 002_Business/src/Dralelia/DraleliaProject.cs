@@ -33,6 +33,7 @@ namespace Business.Dralelia
 							res.CurrentScenario = res.Scenarios[idx];						
 						}
 
+            res._wallDisplayType = _wallDisplayType;
             return res;
         }
 				
