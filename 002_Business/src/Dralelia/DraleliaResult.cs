@@ -39,8 +39,7 @@ namespace Business.Dralelia
         /// Returns the case whose largest |MEd| over all levels is the greatest, for the given wall
         /// and combination. AmuAcc matches every combination and also appends the same result case
         /// under the other combination. Cases with no level results are skipped. If nothing
-        /// qualifies, the list holds a single null, and with AmuAcc the lookup on firstRes then
-        /// throws.
+        /// qualifies, the list holds a single null, and with AmuAcc a second null is appended.
         /// </summary>
         public List<IDraleliaCaseResult> FindWorstCase(WallDisplayType wallType, CombinationType combination)
         {
@@ -67,7 +66,7 @@ namespace Business.Dralelia
                 return results;
 
             // Find returns null when no partner case exists under another combination.
-            results.Add(Results.Find(x => x.Combination != firstRes.Combination && x.WallType == wallType && x.ResultCase == firstRes.ResultCase));
+            results.Add(firstRes == null ? null : Results.Find(x => x.Combination != firstRes.Combination && x.WallType == wallType && x.ResultCase == firstRes.ResultCase));
 
             return results;
         }

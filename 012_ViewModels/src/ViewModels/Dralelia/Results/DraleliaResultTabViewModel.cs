@@ -294,9 +294,9 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 return;
 
             // The worst case cannot be picked while any case of this wall and combination is in
-            // error. The backing field is written directly, so the setter does not call this
-            // method again.
-            if (IsAnyCaseInErrorForThisSelection)
+            // error, nor when no case of the displayed wall has level results. The backing field
+            // is written directly, so the setter does not call this method again.
+            if (IsAnyCaseInErrorForThisSelection || DraleliaResult.FindWorstCase(WallList[SelectedWallListIndex], Combination)[0] == null)
                 _selectWorstCase = false;
 
             if (!SelectWorstCase)
