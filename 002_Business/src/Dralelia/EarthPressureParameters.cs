@@ -17,6 +17,8 @@ namespace Business.Dralelia
             return new EarthPressureParameters()
             {
                 DeltaPhi = DeltaPhi,
+                DeltaK = DeltaK,
+                DeltaD = DeltaD,
                 KGamma = KGamma,
                 KC = KC,
                 KMin = KMin,
