@@ -52,7 +52,7 @@ namespace Business.Dralelia
             // Non-short-circuit & is used so every check runs and adds its own error, rather than
             // stopping at the first failure.
             return CheckGamma(Item.GammaPaDst, Errors)
-                & (Item.DifferentiateDestStab || CheckGamma(Item.GammaPaStb, Errors))
+                & CheckGamma(Item.GammaPaStb, Errors)
                 & CheckClassicalSf(Item.ClassicalSf, Errors)
                 & CheckGamma(Item.GammaPb, Errors)
                 & CheckGamma(Item.GammaPwDst, Errors)
