@@ -7,7 +7,7 @@ namespace Business.Dralelia
 	{
 		public IVerticalEquilibriumResults CopyFrom()
 		{
-			return new VerticalEquilibriumResult { RvdLeft = RvdLeft, RvdRight = RvdRight, RvdExternal = RvdExternal, RvdTotal = RvdTotal };
+			return new VerticalEquilibriumResult { RvdLeft = RvdLeft, RvdRight = RvdRight, RvdCh = RvdCh, RvdExternal = RvdExternal, RvdDeadWeight = RvdDeadWeight, RvdTotal = RvdTotal };
 		}
 
 		public double RvdLeft { get; set; }
