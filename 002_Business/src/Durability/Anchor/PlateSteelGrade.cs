@@ -51,12 +51,16 @@ namespace Business.Durability.Anchor
         }
 
         /// <summary>
-        /// Taken as the value of the thinnest band.
+        /// Taken as the value of the thinnest band that has a value.
         /// </summary>
         public double MaxFy
         {
             get {
-                return _fy3;
+                foreach (double fy in new[] { _fy3, _fy16, _fy40, _fy50, _fy63, _fy80, _fy90, _fy100, _fy125, _fy140, _fy150, _fy200, _fy250 }) {
+                    if (!double.IsNaN(fy))
+                        return fy;
+                }
+                return double.NaN;
             }
         }
 
