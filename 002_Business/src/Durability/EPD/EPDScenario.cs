@@ -8,8 +8,7 @@ namespace Business.Durability.EPD
 		public IEPDScenario CopyFrom()
 		{
 			// The copy reads IsCompared through its getter, so a source with errors yields a copy
-			// stored as not compared. Errors starts empty and AreWallParametersCommon starts
-			// false.
+			// stored as not compared. Errors starts empty.
 			return new EPDScenario()
 			{
 				CalculationType = CalculationType,
@@ -19,7 +18,8 @@ namespace Business.Durability.EPD
 				Number = Number,
 				IsCompared = IsCompared,
 				IsRetained = IsRetained,
-				IsPrinted = IsPrinted
+				IsPrinted = IsPrinted,
+				AreWallParametersCommon = AreWallParametersCommon
 			};
 		}
 
