@@ -9,7 +9,7 @@ namespace Business.Durability.EPD
 	{
 		/// <summary>
 		/// Transports get a new list that holds the same transport objects. SheetPileType and Reuse
-		/// keep their defaults in the copy.
+		/// are copied as well.
 		/// </summary>
 		public IEPDWallParameters CopyFrom()
 		{
@@ -26,6 +26,8 @@ namespace Business.Durability.EPD
 			res.EpdCalculationMethod = EpdCalculationMethod;
 			Transports.ForEach(x => res.Transports.Add(x));
 			res.ExpectedTimesSSPAreUsed = ExpectedTimesSSPAreUsed;
+			res.SheetPileType = SheetPileType;
+			res.Reuse = Reuse;
 			return res;
 		}
 		public EPDCuttingPilesPerUseType CuttingPilesPerUseType { get; set; }
