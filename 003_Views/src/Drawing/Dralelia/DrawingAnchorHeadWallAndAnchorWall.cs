@@ -138,8 +138,8 @@ namespace Views.Drawing.Dralelia
             if (this._isGray) color = DrawingUtils.AnchorSecondColor;
 
             // In split modes the rod starts at the head wall (0,0) and ends at anchor-wall height.
-            // In the full view the endpoints swap: it starts at anchor-wall height at x 0 and ends
-            // at _xEnd on the head-wall level. Numbers go through ToStrInvariant so the path
+            // In the full view it likewise starts at head-wall height at x 0 and ends at _xEnd on
+            // the anchor-wall level. Numbers go through ToStrInvariant so the path
             // mini-language always gets '.' decimals.
             var path = new ReactivePath
             {
@@ -150,11 +150,11 @@ namespace Views.Drawing.Dralelia
                         + (this.GetPositionFromZ(this.Item.ZAnchorWall) - this.Y).ToStrInvariant())
                     : Geometry.Parse(
                         "M 0,"
-                        + (this.GetPositionFromZ(this.Item.ZAnchorWall) - this.Y).ToStrInvariant()
+                        + (this.GetPositionFromZ(this.Item.ZHeadWall) - this.Y).ToStrInvariant()
                         + " L "
                         + this._xEnd.ToStrInvariant()
                         + ","
-                        + (this.GetPositionFromZ(this.Item.ZHeadWall) - this.Y).ToStrInvariant()),
+                        + (this.GetPositionFromZ(this.Item.ZAnchorWall) - this.Y).ToStrInvariant()),
                 Thickness = 2,
                 ThicknessOnSelection = 4,
                 Color = color
@@ -213,14 +213,14 @@ namespace Views.Drawing.Dralelia
             if (this._drawingAnchorMode == DrawingAnchorMode.Right)
             {
                 // In Right mode the label sits 5 past the rod end (x 0 on the canvas). In the full
-                // view it sits 5 right of the local origin. Either way it is 10 above anchor-wall
-                // height.
+                // view it sits 5 past the rod end at the anchor wall. Either way it is 10 above
+                // anchor-wall height.
                 offset = new Point(this._xEnd + 5, this.GetPositionFromZ(this.Item.ZAnchorWall) - this.Y - 10);
                 this.DrawTextZ(offset, this.Item.ZAnchorWall, false);
             }
             else
             {
-                offset = new Point(5, this.GetPositionFromZ(this.Item.ZAnchorWall) - this.Y - 10);
+                offset = new Point(this._xEnd + 5, this.GetPositionFromZ(this.Item.ZAnchorWall) - this.Y - 10);
                 this.DrawTextZ(offset, this.Item.ZAnchorWall, false);
             }
         }
