@@ -153,9 +153,10 @@ namespace Common.Utils
             }
             int newMax = (int)(max / Math.Pow(10, index - 1));
             int alpha = newMax / 10;
-            if (newMax % 10 <= 5)
+            double half = alpha * Math.Pow(10, index) + 5 * Math.Pow(10, index - 1);
+            if (newMax % 10 < 5 || (newMax % 10 == 5 && max <= half))
             {
-                return alpha * Math.Pow(10, index) + 5 * Math.Pow(10, index - 1);
+                return half;
             }
             return (alpha + 1) * Math.Pow(10, index);
         }
