@@ -219,6 +219,11 @@ DependencyProperty.Register("ChartMargin", typeof(Thickness), typeof(ChartCanvas
         /// </summary>
         protected override void OnVisualChildrenChanged(DependencyObject visualAdded, DependencyObject visualRemoved)
         {
+            var removedSerie = visualRemoved as TracableElement;
+            if (removedSerie != null && _series.Remove(removedSerie))
+            {
+                FirechartChanged();
+            }
             if (visualAdded != null)
             {
                 var serie = visualAdded as TracableElement;
@@ -322,14 +327,14 @@ DependencyProperty.Register("ChartMargin", typeof(Thickness), typeof(ChartCanvas
                         // The horizontal guide runs from the point to x = 0, the vertical axis.
                         // The vertical guide runs down to the bottom edge, the horizontal axis.
                         // Both take the marker's Fill.
-                        FollowingToolTipLineX.Stroke = ToolTipMarker.Fill;
+                        FollowingToolTipLineX.Stroke = ToolTipMarker?.Fill;
                         FollowingToolTipLineX.X1 = p.Position.X;                        
                         FollowingToolTipLineX.X2 = 0;
                         FollowingToolTipLineX.Y1 = p.Position.Y;
                         FollowingToolTipLineX.Y2 = p.Position.Y;
                         FollowingToolTipLineX.Visibility = Visibility.Visible;
 
-                        FollowingToolTipLineY.Stroke = ToolTipMarker.Fill;
+                        FollowingToolTipLineY.Stroke = ToolTipMarker?.Fill;
                         FollowingToolTipLineY.X1 = p.Position.X;
                         FollowingToolTipLineY.X2 = p.Position.X;
                         FollowingToolTipLineY.Y1 = p.Position.Y;
