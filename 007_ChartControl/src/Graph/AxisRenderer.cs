@@ -131,7 +131,7 @@ namespace ChartControl.Graph
                 // axis.
                 if (grid && (i != _axis.Min || _axis.DrawFirstLine))
                 {
-                    var grll = new Line { Stroke = GridLineColor, StrokeThickness = GridLineThickness, StrokeDashArray = { 5, 5 }, X1 = _axis.Orientation == Orientation.Vertical ? 0 : currentPos.X, Y1 = (_axis.Orientation == Orientation.Vertical ? currentPos.Y : 0), X2 = _axis.Orientation == Orientation.Vertical ? _canvasSize.X : currentPos.X, Y2 = ((_axis.Orientation == Orientation.Vertical ? _canvasSize.Y : currentPos.Y)) };
+                    var grll = new Line { Stroke = GridLineColor, StrokeThickness = GridLineThickness, StrokeDashArray = { 5, 5 }, X1 = _axis.Orientation == Orientation.Vertical ? 0 : currentPos.X, Y1 = (_axis.Orientation == Orientation.Vertical ? currentPos.Y : 0), X2 = _axis.Orientation == Orientation.Vertical ? _canvasSize.X : currentPos.X, Y2 = currentPos.Y };
                     _canvas.Children.Add(grll);
                 }
                 var thick = new Line { Stroke = LineColor, StrokeThickness = LineThickness, X1 = currentPos.X - thickDimensions.X, Y1 = currentPos.Y, X2 = currentPos.X, Y2 = currentPos.Y + thickDimensions.Y };
