@@ -235,9 +235,10 @@ namespace ChartControl.Graph
                  
                 private void OnVisible(object sender, DependencyPropertyChangedEventArgs e)
                 {
-                    _parent = VisualTreeHelper.GetParent(this) as ChartCanvas;
+                    var visualParent = VisualTreeHelper.GetParent(this);
+                    _parent = visualParent as ChartCanvas;
 
-                    if (_parent == null)
+                    if (_parent == null && visualParent != null)
                     {
                         throw (new InvalidCastException("Parent element should be of ChartCanvas type."));
                     }
@@ -245,9 +246,10 @@ namespace ChartControl.Graph
 
                 private void PolylineSerieRenderer_LayoutUpdated(object sender, EventArgs e)
                 {
-                    _parent = VisualTreeHelper.GetParent(this) as ChartCanvas;
+                    var visualParent = VisualTreeHelper.GetParent(this);
+                    _parent = visualParent as ChartCanvas;
 
-                    if (_parent == null)
+                    if (_parent == null && visualParent != null)
                     {
                         throw (new InvalidCastException("Parent element should be of ChartCanvas type."));
                     }
@@ -429,6 +431,7 @@ namespace ChartControl.Graph
                 {
                     _polyline.Stroke = LineColor;
                     _polyline.StrokeThickness = LineThickness;
+                    _polyline.ClearValue(Shape.StrokeDashArrayProperty);
 
                     switch (LinePattern)
                     {
