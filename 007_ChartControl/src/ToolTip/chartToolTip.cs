@@ -44,6 +44,7 @@ namespace ChartControl.ToolTip
                 return;
             }
 
+            CurrentPoint = point;
             ViewModel.SerieName = point.Serie.SerieName;
 
             ViewModel.LabelX = "X:";
