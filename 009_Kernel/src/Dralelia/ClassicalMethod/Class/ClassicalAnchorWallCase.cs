@@ -69,12 +69,13 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
 
         private void CalculateEquilibriumWithFreeEarthSupport()
         {
+            ILinearLoads anchorAsLinearLoad = null;
             try
             {
                 GenerateCaseResultsElements();
                 // The anchor is first placed at the pile head; its real level is only known after
                 // the first equilibrium pass.
-                var anchorAsLinearLoad = GetAnchorLoadAsLinearLoadOnTopLevelOfWWall();
+                anchorAsLinearLoad = GetAnchorLoadAsLinearLoadOnTopLevelOfWWall();
 
                 // Added temporarily to the wall loads and removed at the end, so it must stay the
                 // last item in the list meanwhile.
@@ -119,13 +120,18 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                                                                               WallElementItems);
                 WallResult.GlobalEquilibriumResults = ClassicalGlobalEquilibriumResults;
                 WallResult.VerticalEquilibriumResults = ClassicalVerticalEquilibriumResults;
-                // Removes the anchor load added above; skipped when a stop exception is raised,
-                // leaving the load on the wall.
-                Wall.LinearLoads.Remove(Wall.LinearLoads[Wall.LinearLoads.Count - 1]);
             }
             catch (DraleliaCalculationStoppedException exception)
             {
                 Error = exception.Error;
+            }
+            finally
+            {
+                // Removes the anchor load added above.
+                if (anchorAsLinearLoad != null)
+                {
+                    Wall.LinearLoads.Remove(Wall.LinearLoads[Wall.LinearLoads.Count - 1]);
+                }
             }
             GenerateLevelResults();
         }
