@@ -47,9 +47,9 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
 
             var tieRodsAngleInDegree = _draleliaScenario.ProjectType == DraleliaProjectType.AnchoredWall ?
                 _draleliaScenario.Anchor.Beta : _draleliaScenario.ProjectType == DraleliaProjectType.ProppedWall ? _draleliaScenario.Strut.Alpha : _draleliaScenario.TieRods.Beta;
-            // Example: horizontal reaction 100 and angle 60 degrees give 50 per unit length
+            // Example: horizontal reaction 100 and angle 60 degrees give 200 per unit length
             // applied to the anchor wall.
-            var tieRodsReactionNormaleToWall = WallResult.GlobalEquilibriumResults.AnchorReactionHorizontal * 
+            var tieRodsReactionNormaleToWall = WallResult.GlobalEquilibriumResults.AnchorReactionHorizontal / 
                                                Math.Cos((tieRodsAngleInDegree).ToRadians());
 
             _draleliaScenario.TieRods.ReactionUlsAxialPerUnitLength = tieRodsReactionNormaleToWall;
