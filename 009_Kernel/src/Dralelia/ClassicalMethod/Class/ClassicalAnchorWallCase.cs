@@ -229,12 +229,13 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
         /// </summary>
         private void CalculateEquilibriumWithFixedEarthSupport()
         {
+            ILinearLoads anchorReactionAsLinearLoad = null;
             try
             {
                 GenerateCaseResultsElements();
-                var anchorReactionAsLinearLoad = GetAnchorReactionAsLinearLoad();
+                anchorReactionAsLinearLoad = GetAnchorReactionAsLinearLoad();
                 
-                // Unlike the free support case, this added anchor load is not removed afterwards.
+                // As in the free support case, this added anchor load is removed at the end.
                 Wall.LinearLoads.Add(anchorReactionAsLinearLoad);
 
                 bool resultOnArea = true;
@@ -304,6 +305,10 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
             catch (DraleliaCalculationStoppedException exception)
             {
                 Error = exception.Error;
+            }
+            finally
+            {
+                Wall.LinearLoads.Remove(anchorReactionAsLinearLoad);
             }
             GenerateLevelResults();
         }

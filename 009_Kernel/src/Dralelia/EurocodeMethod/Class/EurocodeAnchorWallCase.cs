@@ -126,6 +126,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                     // temporary anchor load is removed before stopping.
                     if (Wall.Geometry.ZTopSheetPile < tempZtop)
                     {
+                        Wall.Geometry.ZTopSheetPile = originalZTopSheetPileLevel;
                         Wall.LinearLoads.Remove(Wall.LinearLoads.Last());
                         throw new DraleliaCalculationStoppedException(DraleliaKernelErrorType.AnchoredWallTopLevelConvergenceFailure);
                     }
@@ -270,6 +271,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
         private void CalculateEquilibriumWithFixedEarthSupport()
         {
+            int initialLinearLoadCount = Wall.LinearLoads.Count();
             try
             {
                 GenerateCaseResultsElements();
@@ -282,6 +284,13 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
                 // Only the fixed case copies the error to WallResult as well.
                 WallResult.Error = Error;
 
+            }
+            finally
+            {
+                while (Wall.LinearLoads.Count() > initialLinearLoadCount)
+                {
+                    Wall.LinearLoads.Remove(Wall.LinearLoads.Last());
+                }
             }
             GenerateLevelResults();
         }
