@@ -182,9 +182,10 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             var cardingFactorK_Gamma = targetEarthPressureParameters(targetSoilElement(wallElement).SoilLayer).KGamma;
             var cardingFactorK_C = targetEarthPressureParameters(targetSoilElement(wallElement).SoilLayer).KC;
 
-            // In seismic cases the static coefficients are replaced by the front-side seismic
-            // passive coefficients, whichever side was requested.
-            if (_draleliaScenario.SeismicCalculation)
+            // In seismic cases the static coefficients of the passive term, taken on the right
+            // (back-side) element, are replaced by the front-side seismic passive coefficients.
+            // The active term keeps its static coefficients.
+            if (_draleliaScenario.SeismicCalculation && ReferenceEquals(targetSoilElement(wallElement), wallElement.RightSoilElement))
             {
                 var seismicCoefficients = SeismicCoefficientsService.GetSeismicCoefficients(_draleliaScenario.SeismicConditions, targetSoilElement(wallElement).SoilLayer, SideType.FrontSide);
 
