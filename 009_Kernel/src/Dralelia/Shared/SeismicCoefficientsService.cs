@@ -441,7 +441,7 @@ namespace Kernel.Dralelia.Shared
                 Math.Cos(_deltaD) /
                 (Math.Cos(_epsilonStar) - Math.Sqrt(Math.Pow(Math.Sin(_phiD), 2) - Math.Pow(Math.Sin(_epsilonStar), 2)));
 
-            var secCore = Math.Cos(_deltaD) + Math.Sqrt(Math.Pow(Math.Sin(_phiD), 2) + Math.Pow(Math.Sin(_deltaD), 2));
+            var secCore = Math.Cos(_deltaD) + Math.Sqrt(Math.Pow(Math.Sin(_phiD), 2) - Math.Pow(Math.Sin(_deltaD), 2));
 
             var in1 = Math.Asin(Math.Sin(_deltaD) / Math.Sin(_phiD));
             var in2 = Math.Asin(Math.Sin(_epsilonStar) / Math.Sin(_phiD));
