@@ -458,6 +458,7 @@ namespace Kernel.Dralelia.WallCase
             {
                 // The last element straddles the zone top, so it is split at that exact level.
                 DivideLastWallElementInTwo(stressGenerator, wallElementItems, globalEquilibriumResults.ExactTopLevelZoneCh);
+                globalEquilibriumResults.ZcBelowWallElementIndex = wallElementItems.Count;
             }
             else
             {
