@@ -53,11 +53,10 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
                         }
                     }
 
-                    // The forces are assigned rather than added, and the method returns after the
-                    // first match, so a second load at the same level is ignored.
-                    levelResult.ExternalHorizontalLinearForce = partialFactor * item.Fx;
-                    levelResult.ExternalVerticalLinearForce = partialFactor * item.Fy;
-                    return;
+                    // The forces are added to the level, so every load at the same level is applied.
+                    levelResult.ExternalHorizontalLinearForce += partialFactor * item.Fx;
+                    levelResult.ExternalVerticalLinearForce += partialFactor * item.Fy;
+                    continue;
                 }
             }            
         }
