@@ -230,7 +230,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             double totalWeight = 0;
             for (int i = FirstSoilLayerIndexInBerm; i <= LastSoilLayerIndexInBerm; i++)
             {
-                var topLevel = Math.Min(Z0, SoilLayersItems[i].ZTop);
+                var topLevel = Math.Max(lev, Math.Min(Z0, SoilLayersItems[i].ZTop));
 
                 // The last layer of the list has no lower boundary, so it extends down to the
                 // requested level.
@@ -258,7 +258,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
 
         /// <summary>
-        /// Scans the berm layers and keeps the last match. A level strictly above a layer's top
+        /// Scans the berm layers and keeps the first match. A level strictly above a layer's top
         /// points to the layer before it, while a level equal to a top points to that layer.
         /// </summary>
         private int GetSoilLayerIndexUnderThisLevel(double lev)
@@ -269,10 +269,12 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 if (lev > SoilLayersItems[i].ZTop)
                 {
                     index = i - 1;
+                    break;
                 }
                 else if (Math.Abs(lev - SoilLayersItems[i].ZTop) < 0.0001)
                 {
                     index = i;
+                    break;
                 }
             }
 
