@@ -67,8 +67,8 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
         private double GetDeltaSigmaHorizontal(double level, IBoussinesqLoads load)
         {
-            // Points above the load level receive no stress from it.
-            if (level > load.Z)
+            // Points at or above the load level receive no stress from it.
+            if (level >= load.Z)
             {
                 return 0;
             }
