@@ -47,11 +47,11 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
         /// <summary>
         /// Returns the layer just above the first layer whose top lies below Z0. If no layer lies
-        /// below Z0, the result is 0.
+        /// below Z0, the result is the deepest layer.
         /// </summary>
         private int GetFirstSoilLayerIndexUnderEmbankement()
         {
-            int index = 0;
+            int index = Math.Max(0, _layersItems.Count - 1);
             for (int i = 0; i < _layersItems.Count; i++)
             {
                 if (_z0 > _layersItems[i].ZTop)
@@ -99,12 +99,16 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
         }
 
         /// <summary>
-        /// Finds the layer whose interval contains the level. If no interval matches, the result is
-        /// 0.
+        /// Finds the layer whose interval contains the level. A level below the last layer top
+        /// gives the last layer; otherwise, if no interval matches, the result is 0.
         /// </summary>
         private int GetSoilLayerIndex(double level)
         {
             int index = 0;
+            if (_layersItems.Count > 0 && level <= _layersItems[_layersItems.Count - 1].ZTop)
+            {
+                index = _layersItems.Count - 1;
+            }
             for (int i = 0; i < _layersItems.Count - 1; i++)
             {
                 if (CalculationTools.IsInsideInterval(level, _layersItems[i].ZTop, _layersItems[i + 1].ZTop))
