@@ -199,9 +199,9 @@ namespace Kernel.Durability.Anchoring.Eccentric.PlatesChecks
 
         public bool TaValid
         {
-            // TaValid always tests all three minima, including 0.04, so it can disagree with TaMin
-            // in the sandwich case.
-            get { return TaMoreThanMinValue1 && TaMoreThanMinValue2 && TaMoreThanMinValue3; }
+            // TaValid tests against TaMin, so it follows TaMin in the sandwich case where the 0.04
+            // floor is dropped.
+            get { return Plate.Ta >= TaMin; }
         }
 
         public bool DimensionsValid
