@@ -94,7 +94,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             double b = Math.Sqrt(FpEd / 2.0 * (2.0 * BaSuggested - Plate.Swivel.Bsp - Plate.D) / (HaSuggested - Plate.D) * GammaFactors.Gamma0 / Fy);
             if (double.IsNaN(b)) { b = 0.0; }
 
-            double c = Math.Sqrt(3.0) / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy;
+            double c = Math.Sqrt(3.0) / 2.0 * FpEd / HaSuggested * GammaFactors.Gamma0 / Fy;
             if (double.IsNaN(c)) { c = 0.0; }
 
             // Thickness from the waling combined check, with FwEd spread over Ba − D, together
@@ -181,7 +181,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // No NaN guard here: a width smaller than (Bsp + D)/2 makes the root argument
             // negative, and Math.Max then returns NaN.
             double b = Math.Sqrt(Fed / 2.0 * (2.0 * BaSuggested - Plate.Swivel.Bsp - Plate.D) / (HaSuggested - Plate.D) * GammaFactors.Gamma0 / Fy);
-            double c = Math.Sqrt(3.0) / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy;
+            double c = Math.Sqrt(3.0) / 2.0 * Fed / HaSuggested * GammaFactors.Gamma0 / Fy;
 
             return AnchorUtilities.RoundUpNumberOfDecimals(Math.Max(a, Math.Max(b, c)), 3);
         }
