@@ -38,7 +38,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
         /// Divides by Fed, so a zero design force gives an infinite or NaN limit. The result is
         /// rounded down to the millimetre so it stays on the safe side.
         /// </summary>
-        public override double GetHaMaxForFMVRdCheck() { return (2 * N * Plate.Ta * Plate.Fy / GammaFactors.Gamma0 * (Plate.Ba - Plate.D) / (Fed) - .375 * ConstantOnN / N * GammaFactors.Gamma0 / Plate.Fy * Fed / (Plate.Ba - Plate.D) - 2 * WallAnchorParameters.WalingContext.S * (N - 1)).RoundDownNumberOfDecimals(3); }
+        public override double GetHaMaxForFMVRdCheck() { return (2 * N * Math.Pow(Plate.Ta, 2) * Plate.Fy / GammaFactors.Gamma0 * (Plate.Ba - Plate.D) / (Fed) - .375 * ConstantOnN / N * GammaFactors.Gamma0 / Plate.Fy * Fed / (Plate.Ba - Plate.D) - 2 * WallAnchorParameters.WalingContext.S * (N - 1)).RoundDownNumberOfDecimals(3); }
     
 
         #endregion
