@@ -96,7 +96,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Unlike Case75, NaN results are not reset to zero here, so a NaN from a negative root
             // makes the Math.Max calls below return NaN.
             double b = Math.Sqrt(Fed / 2.0 * (2.0 * ZpileG - Plate.Swivel.Bsp - Plate.D) / (HaSuggested - Plate.D) * GammaFactors.Gamma0 / Fy);
-            double c = Math.Sqrt(3.0) / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy;
+            double c = Math.Sqrt(3.0) / 2.0 * Fed / HaSuggested * GammaFactors.Gamma0 / Fy;
             double d = Math.Sqrt(Fed / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy * (3.0 * Fed / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy + Math.Pow(Plate.Swivel.Bsp - ZpileG, 2.0) / (Plate.Swivel.Bsp - Plate.D)));
 
             double L = Plate.Swivel.Bsp;
