@@ -83,7 +83,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // NaN from a negative root is treated as not governing, here and for c and d below.
             if (double.IsNaN(b)) { b = 0.0; }
 
-            double c = Math.Sqrt(3.0) / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy;
+            double c = Math.Sqrt(3.0) * Fed / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy;
             if (double.IsNaN(c)) { c = 0.0; }
 
             double d = Math.Sqrt(Fed / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy * (3.0 * Fed / 2.0 / HaSuggested * GammaFactors.Gamma0 / Fy + Math.Pow(Plate.Swivel.Bsp - ZpileG, 2.0) / (Plate.Swivel.Bsp - Plate.D)));
