@@ -170,6 +170,8 @@ namespace Kernel.Durability.SheetPileEurocode35Method
                 {
                     if (_steelSectionEC35.Ncr > 0)
                     {
+                        if (!Criterion1)
+                            return false;
                         if (Criterion2)
                             return true;
                         if (Criterion3)
