@@ -48,6 +48,7 @@ namespace Kernel.Durability.SheetPileEurocode35Method
         {
             SheetSection = designSheetSectionEC35.SheetSection;
             _class = designSheetSectionEC35.SheetSection.Class;
+            _fyReducedBeforeReductionClass3 = designSheetSectionEC35.SheetSection.Grade.Fy;
             _fy = designSheetSectionEC35.SheetSection.Grade.Fy;
             _epsilon = designSheetSectionEC35.SheetSection.Epsilon;
             _rhoP = designSheetSectionEC35._rhoP;
@@ -217,7 +218,7 @@ namespace Kernel.Durability.SheetPileEurocode35Method
         public double BTfEpsilonIniClass3 { get; internal set; }
         public int ClassIniClass3 { get; internal set; }
 
-        public bool FyReductionNeeded { get { return (Class == 4); } }
+        public bool FyReductionNeeded { get { return (SheetSection.Class == 4); } }
 
         public double FyReducedClass3 { get { return _fyReducedClass3; } }
 
