@@ -83,12 +83,13 @@ namespace Kernel.Durability.SheetPileEurocode35Method
         {
             get
             {
-                // Valid combines five checks. BendingShearAxial contributes only to Uf.
+                // Valid combines all six checks.
                 if (Bending.Valid && 
                     BendingShear.Valid && 
                     WebShearBuckling.Valid && 
                     BucklingBendingAxial.Valid && 
-                    BendingAxial.Valid)
+                    BendingAxial.Valid &&
+                    BendingShearAxial.Valid)
                     return true;
 
                 return false;
