@@ -83,8 +83,8 @@ namespace Kernel.Durability.SheetPileEurocode35Method
 
         public double Sf
         {
-            // 999 stands in for the safety factor when there is no shear.
-            get { return _loadCase.VEdAbs == 0 ? 999 : _steelSectionEC35.VbRd / _loadCase.VEdAbs; }
+            // 999 stands in for the safety factor when there is no shear or the web ratio is 72 or less.
+            get { return _loadCase.VEdAbs == 0 || !FirstComparaison ? 999 : _steelSectionEC35.VbRd / _loadCase.VEdAbs; }
         }
 
         public double Uf
