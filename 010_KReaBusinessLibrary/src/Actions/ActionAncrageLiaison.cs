@@ -404,8 +404,8 @@ namespace KReaBusinessLibrary.Actions
                     }
                     break;
                 case KReaAction.EnumActiverDesactiver.Desactiver:
-                    // Assumes ActionCible is set, as CheckIntegrity requires for a deactivation.
-                    int numero = ((ActionAncrageLiaison)this.ActionCible).NumeroAction;
+                    // NumeroAction gives 0 when no target is set.
+                    int numero = NumeroAction;
                     retour.Add(string.Format("{0} n°{1}", Project.Localizer["KreaPrintSynthPhas." + GetType().Name.ToString() + "." + TypeActivation, LocalizedGroup.Controls], numero));
                     break;
                 case KReaAction.EnumActiverDesactiver.Modifier:

@@ -436,7 +436,7 @@ namespace KReaBusinessLibrary.Actions
                 
                 case EnumActiverDesactiver.Desactiver:
                     // A deactivation prints the number of the strut it removes.
-                    int numeroAction = ((ActionButon)this.ActionCible).NumeroAction;
+                    int numeroAction = this.NumeroAction;
                     stringPrinting.Add(string.Format("{0} n°{1}", Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.{1}", this.GetType().Name.ToString(), this.TypeActivation), LocalizedGroup.Controls], numeroAction));
                     break;
 
@@ -502,6 +502,7 @@ namespace KReaBusinessLibrary.Actions
                 }
 
                 ModeTravail = EnumModeTravail.Bilateral;
+                TravailEnTraction = true;
             }
         }
 

@@ -242,9 +242,8 @@ namespace KReaBusinessLibrary.Actions
 					}
 					break;
 				case EnumActiverDesactiver.Desactiver:
-					// Throws if ActionCible is null; CheckIntegrity reports that case as an error,
-					// so the printed summary is expected to follow a passing check.
-					int numeroAction = ActionCible.NumeroAction;
+					// NumeroAction gives 0 when ActionCible is null.
+					int numeroAction = NumeroAction;
 					lStrings.Add(string.Format("{0} n°{1}", Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.{1}", GetType().Name.ToString(), TypeActivation), LocalizedGroup.Controls], numeroAction));
 					break;
 				// A Modifier action changes only the loads, so the summary lists just those two

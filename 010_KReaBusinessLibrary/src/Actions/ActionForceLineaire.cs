@@ -263,9 +263,8 @@ namespace KReaBusinessLibrary.Actions
                     }
                     break;
                 case EnumActiverDesactiver.Desactiver:
-                    // This cast assumes a target is set; CheckIntegrity reports a missing target,
-                    // but this method does not check for it.
-                    int NumeroActionDesactivee = ((ActionForceLineaire)ActionCible).NumeroAction;
+                    // NumeroAction gives 0 when no target is set.
+                    int NumeroActionDesactivee = NumeroAction;
                     stringList.Add(string.Format("{0} n°{1}",
                         Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.{1}", GetType().Name.ToString(),this.TypeActivation), LocalizedGroup.Controls],NumeroActionDesactivee));
                     break;

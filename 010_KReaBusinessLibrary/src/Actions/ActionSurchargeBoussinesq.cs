@@ -234,16 +234,16 @@ namespace KReaBusinessLibrary.Actions
 
                     break;
                 case EnumActiverDesactiver.Desactiver:
-                    // Desactiver and Modifier print the target's number through ActionCible.
+                    // Desactiver and Modifier print the target's number, or 0 without a target.
                     result.Add(string.Format("{0} n°{1}",
                         Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.{1}", GetType().Name.ToString(), EnumActiverDesactiver.Desactiver), LocalizedGroup.Controls],
-                        ActionCible.NumeroAction));
+                        NumeroAction));
                     break;
                 case EnumActiverDesactiver.Modifier:
                     result.Add(string.Format("{0} {1} n°{2}",
                             Project.Localizer[string.Format("KreaPrintSynthPhas.{0}", GetType().Name.ToString()), LocalizedGroup.Controls],
                             Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.{1}", GetType().Name.ToString(), CoteApplication), LocalizedGroup.Controls],
-                            ActionCible.NumeroAction));
+                            NumeroAction));
 
                     result.Add(string.Format("\t{0} {1}",
                         Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.ValeurSurcharge", GetType().Name.ToString()), LocalizedGroup.Controls],

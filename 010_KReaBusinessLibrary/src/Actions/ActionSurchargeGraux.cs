@@ -254,7 +254,7 @@ namespace KReaBusinessLibrary.Actions
                 case KReaAction.EnumActiverDesactiver.Desactiver:
                     lines.Add(string.Format("{0} n°{1}",
                         Project.Localizer[string.Format("KreaPrintSynthPhas.{0}.{1}", this.GetType().Name.ToString(), KReaAction.EnumActiverDesactiver.Desactiver), LocalizedGroup.Controls],
-                        ActionCible.NumeroAction));
+                        NumeroAction));
                     break;
                 case KReaAction.EnumActiverDesactiver.Modifier:
                     lines.Add(string.Format("{0} {1}",
