@@ -486,7 +486,7 @@ namespace KReaBusinessLibrary.Actions
                         {
                             // Only when at least one backfill action exists in this phase does the
                             // legacy soil index get shifted by their count.
-                            numeroSol -= _coefficientsMelSoilData.Count - 1;
+                            numeroSol -= _coefficientsMelSoilData.Count - deltaSolRemb;
                         }
                     }
                     // Only the obliquity, the horizontal passive coefficient and the cohesion
