@@ -381,9 +381,9 @@ namespace KReaBusinessLibrary.Actions
             InitInfos();
 
             NiveauApplication.Value = oLine.ParametreValueConverted((int)TypeDataParam.Z, EnumDataType.DistanceCote);
-            // Stiffness is converted as Raideur, not RaideurEnRotation, which is the type the
+            // Stiffness is converted as RaideurEnRotation, which is the type the
             // member was created with.
-            RaideurRotation.Value = oLine.ParametreValueConverted((int)TypeDataParam.Rot, EnumDataType.Raideur);
+            RaideurRotation.Value = oLine.ParametreValueConverted((int)TypeDataParam.Rot, EnumDataType.RaideurEnRotation);
         }
 
         #endregion
