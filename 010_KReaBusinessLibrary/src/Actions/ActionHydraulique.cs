@@ -185,6 +185,7 @@ namespace KReaBusinessLibrary.Actions
             }
             //A l'origine, niveau de toit de l'excavation de phase N-1, potentiel 0
 
+            PointsHydrauliques = new List<PointHydraulique>();
             PointsHydrauliques.Add(new PointHydraulique(actionGradient.NiveauPhasePrecedente.Value, 0, 0));
             // The points are added out of order; the PointsHydrauliques getter sorts them by
             // level.
