@@ -207,7 +207,7 @@ namespace KReaBusinessLibrary.Actions
             InitInfos();
 
             NiveauApplication.Value = oLine.ParametreValueConverted(2, EnumDataType.DistanceCote);
-            ValeurMoment.Value = oLine.ParametreValueConverted(3, EnumDataType.Raideur);
+            ValeurMoment.Value = oLine.ParametreValueConverted(3, EnumDataType.Moment);
             NatureSurchargeFavorableDefavorable = Convert.ToInt32(oLine.Parametres(4)) == 0 ? EnumNatureChargeFavorableDefavorable.Defavorable : EnumNatureChargeFavorableDefavorable.Favorable;
             NatureSurchargePermanenteVariable = Convert.ToInt32(oLine.Parametres(5)) == 0 ? EnumNatureChargePermanenteVariable.Permanente : EnumNatureChargePermanenteVariable.Variable;
         }
