@@ -249,17 +249,17 @@ namespace KReaBusinessLibrary.Actions
                 //Afficher liste des points de pression imposee
                 foreach (PointPressionsImposees pointModel in PointsPressionImposees)
                 {
-                    // All six pressure columns depend on the rest-pressure flag alone, so with
-                    // only passive or active imposed each row shows just the level.
+                    // Each pair of pressure columns is shown only when its own pressure kind is
+                    // imposed.
                     stringList.Add(String.Format("{0}{1}{2}{3}{4}{5}{6}{7}",
                                                     Project.Localizer["KreaPrintSynthPhas." + this.GetType().Name.ToString() + ".z", LocalizedGroup.Controls],
                                                     pointModel.Niveau.DisplayUnitAndValue,
                                                     this.IsPressionsReposImposees ? "\t" + Project.Localizer["KreaPrintSynthPhas." + this.GetType().Name.ToString() + ".p0", LocalizedGroup.Controls] : "",
                                                     this.IsPressionsReposImposees ? " = " + pointModel.PressionReposImposee.DisplayValue : "",
-                                                    this.IsPressionsReposImposees ? "\t" + Project.Localizer["KreaPrintSynthPhas." + this.GetType().Name.ToString() + ".pb", LocalizedGroup.Controls] : "",
-                                                    this.IsPressionsReposImposees ? " = " + pointModel.ButeeLimiteImposee.DisplayValue : "",
-                                                    this.IsPressionsReposImposees ? "\t" + Project.Localizer["KreaPrintSynthPhas." + this.GetType().Name.ToString() + ".pa", LocalizedGroup.Controls] : "",
-                                                    this.IsPressionsReposImposees ? " = " + pointModel.PousseeLimiteImposee.DisplayValue : ""));
+                                                    this.IsButeeLimiteImposee ? "\t" + Project.Localizer["KreaPrintSynthPhas." + this.GetType().Name.ToString() + ".pb", LocalizedGroup.Controls] : "",
+                                                    this.IsButeeLimiteImposee ? " = " + pointModel.ButeeLimiteImposee.DisplayValue : "",
+                                                    this.IsPousseeLimiteImposee ? "\t" + Project.Localizer["KreaPrintSynthPhas." + this.GetType().Name.ToString() + ".pa", LocalizedGroup.Controls] : "",
+                                                    this.IsPousseeLimiteImposee ? " = " + pointModel.PousseeLimiteImposee.DisplayValue : ""));
                 }
             }
 
