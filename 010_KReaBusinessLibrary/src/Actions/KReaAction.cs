@@ -462,7 +462,10 @@ namespace KReaBusinessLibrary.Actions
             // SaveTo is raised before Updated, so listeners of Updated see the state already
             // saved. The parent chain is null-checked because a detached action has no project to
             // notify.
-            SaveTo(this);
+            if (SaveTo != null)
+            {
+                SaveTo(this);
+            }
             if (Updated != null)
             {
                 Updated(this);

@@ -35,11 +35,12 @@ namespace KReaBusinessLibrary.Assistants
         }
 
         /// <summary>
-        /// SaveTo has no null check, so it throws unless it has a subscriber.
+        /// SaveTo and Updated are raised only when they have a subscriber.
         /// </summary>
         public void OnNeedSaveTo(IEventSinkBase mySinkObject)
         {
-            SaveTo(this);
+            if (SaveTo != null)
+                SaveTo(this);
             // qd le donnée SaveTo est appelé, on met à jour les autres assistants
             if (Updated!=null)
                 Updated(this);

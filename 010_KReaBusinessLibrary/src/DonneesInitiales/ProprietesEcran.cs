@@ -471,12 +471,12 @@ namespace KReaBusinessLibrary.DonneesInitiales
         public event Action<ProprietesEcran> ShallUnsubscribe;
 
         /// <summary>
-        /// SaveTo is called without a null check, so at least one handler must be attached before
-        /// this is called.
+        /// SaveTo and Updated are called only when a handler is attached.
         /// </summary>
         public void OnNeedSaveTo(IEventSinkBase mySinkObject)
         {
-            this.SaveTo(this);
+            if (this.SaveTo != null)
+                this.SaveTo(this);
             if (this.Updated != null)
                 this.Updated(this);
         }

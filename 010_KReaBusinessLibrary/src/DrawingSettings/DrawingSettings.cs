@@ -88,13 +88,13 @@ namespace KReaBusinessLibrary.DrawingSettings
 		public event Action<DrawingSettings> ShallUnsubscribe;
 
         /// <summary>
-        /// SaveTo is raised without a null check, so this throws if nothing subscribed to it;
-        /// Updated is optional. ParentProject must be set, which only the Project constructor
-        /// guarantees.
+        /// SaveTo and Updated are raised only when subscribed. ParentProject must be set, which
+        /// only the Project constructor guarantees.
         /// </summary>
         public void OnNeedSaveTo(IEventSinkBase mySinkObject)
         {
-            SaveTo(this);
+            if (SaveTo != null)
+                SaveTo(this);
 			if (Updated != null)
 			{
 				Updated(this);
