@@ -193,10 +193,10 @@ namespace KReaBusinessLibrary.Actions.Obsoletes
 
         public override void InitFromDataLineDescriptor(IDataLineDescriptor oLine)
         {
-            // Parameters 2 and 3 are read with the ProduitInertie conversion, not DistanceCote.
-            NiveauPointRaccordPhasePrecedente.Value = oLine.ParametreValueConverted(2, EnumDataType.ProduitInertie);
+            // Parameters 2 and 3 are read with the DistanceCote conversion.
+            NiveauPointRaccordPhasePrecedente.Value = oLine.ParametreValueConverted(2, EnumDataType.DistanceCote);
             
-            NiveauPointRaccordPhaseActuelle.Value = oLine.ParametreValueConverted(3, EnumDataType.ProduitInertie);
+            NiveauPointRaccordPhaseActuelle.Value = oLine.ParametreValueConverted(3, EnumDataType.DistanceCote);
         }
 
         public override string GetLocalizedActionName()
