@@ -313,9 +313,8 @@ namespace KReaBusinessLibrary.Assistants
                 }
             }
 
-            // This returns HasError, meaning true when errors exist; the other assistants return
-            // the opposite.
-            return HasError;
+            // This returns true when no errors exist, as the other assistants do.
+            return !HasError;
         }
 
 

@@ -146,8 +146,8 @@ namespace KReaBusinessLibrary.Assistants
         }
 
         /// <summary>
-        /// Unlike AssistantTirant, this returns true when an error was found and leaves earlier
-        /// messages in place.
+        /// Returns true when no error was found, as AssistantTirant does; unlike it, this leaves
+        /// earlier messages in place.
         /// </summary>
         public override bool CheckIntegrity()
         {
@@ -173,7 +173,7 @@ namespace KReaBusinessLibrary.Assistants
                 }
             }
 
-            return this.HasError;
+            return !this.HasError;
         }
 
         /// <summary>
