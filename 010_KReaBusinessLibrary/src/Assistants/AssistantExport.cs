@@ -92,16 +92,15 @@ namespace KReaBusinessLibrary.Assistants
 				}
 			}
 
-			// A null ExcelFile fails even when image export is selected, and because of the
-			// else-if the image name is then not checked.
-			if ( this.ExcelFile == null || 
-				(SelectedExport == EnumTypeExport.ExcelFile && 
+			// Only the file name of the selected export is checked.
+			if ( SelectedExport == EnumTypeExport.ExcelFile && 
+				(this.ExcelFile == null || 
 					(Path.GetExtension(ExcelFile).ToLowerInvariant() != ".xls" || Path.GetFileNameWithoutExtension(ExcelFile) == string.Empty)))
 			{
 				this.ErrorMessages.Add(Project.Localizer["AssistantExport.FileName", LocalizedGroup.Erreurs]);
 			}
-				else if ( this.ImgFile == null || 
-					(SelectedExport == EnumTypeExport.ImgFile && 
+				else if ( SelectedExport == EnumTypeExport.ImgFile && 
+					(this.ImgFile == null || 
 						(Path.GetExtension(ImgFile).ToLowerInvariant() != ".png" || Path.GetFileNameWithoutExtension(ImgFile) == string.Empty)) )
 			{
 				this.ErrorMessages.Add(Project.Localizer["AssistantExport.FileName", LocalizedGroup.Erreurs]);
