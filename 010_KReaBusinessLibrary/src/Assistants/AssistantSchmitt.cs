@@ -36,9 +36,9 @@ namespace KReaBusinessLibrary.Assistants
                         double eRacine4di = Math.Pow(this.ProduitInertieMoyenEcran.Value, 1.0 / 3.0);
                         if (eRacine4di != 0)
                         {
-                            // kh = 2·(Em/α)^(4/3) / EI^(1/3). With Em/α = 8 and EI = 27, kh =
-                            // 2·16/3 ≈ 10.67.
-                            result.Value = 2 * em2alpha / eRacine4di;
+                            // kh = 2.1·(Em/α)^(4/3) / EI^(1/3). With Em/α = 8 and EI = 27, kh =
+                            // 2.1·16/3 = 11.2.
+                            result.Value = 2.1 * em2alpha / eRacine4di;
                         }
                 }
                 return result;
