@@ -80,8 +80,8 @@ namespace KReaBusinessLibrary.Assistants.Paroi
                 // build up and the last bottom (i = nSect) falls on zbase. Example in elevations:
                 // ztoit 10, zbase 0, nSect 4 gives bounds 10, 7.5, 5, 2.5, 0.
                 ssSection.zb.Value = ztoit.Value - signProf * (((ssSection.iSect.Value * dz) / nSect.Value));
-                // This works out to dz / nSect for every slice, under either sign convention.
-                ssSection.h.Value = signProf * (ssSection.zt.Value - ssSection.zb.Value);
+                // This works out to -dz / nSect for every slice, under either sign convention.
+                ssSection.h.Value = signProf * (ssSection.zb.Value - ssSection.zt.Value);
 
                 ssSection.R.Value = RayonEnceinteCylindrique.Value;
 
