@@ -261,13 +261,15 @@ namespace KReaBusinessLibrary.CasDeCharges
                 iRow.Cellules.Add(new TableauPhasageCell(itComb, false));
         }
         /// <summary>
-        /// numPhase is a 0-based index here. The remaining rows keep their old NumPhase, while
-        /// IsEnableCombinaisonForPhase looks phases up by position.
+        /// numPhase is a 0-based index here. The following rows are renumbered so NumPhase stays
+        /// their 1-based position, as IsEnableCombinaisonForPhase looks phases up by position.
         /// </summary>
         public void RemovePhaseAt(int numPhase)
         {
             PhasageCombinaisons.RemoveAt(numPhase);
-            // plus besoin de décaler les numéros, car le numéro de phase est positionnel
+            // on décale les numéros suivants, car le numéro de phase est positionnel
+            for (int i = numPhase; i < PhasageCombinaisons.Count; i++)
+                PhasageCombinaisons[i].NumPhase = i + 1;
         }
         /// <summary>
         /// Takes the 1-based Numero and ignores values out of range.
