@@ -122,12 +122,12 @@ namespace KReaBusinessLibrary.DonneesInitiales.CoefPartiels
         public event Action<CoefficientsPartiels> ShallUnsubscribe;
 
         /// <summary>
-        /// Raises SaveTo before Updated so subscribers see the saved state. SaveTo is invoked
-        /// without a null check and throws when nobody subscribed, unlike Updated.
+        /// Raises SaveTo before Updated so subscribers see the saved state. Each event is raised
+        /// only when it has subscribers.
         /// </summary>
         public void OnNeedSaveTo(IEventSinkBase mySinkObject)
         {
-            SaveTo.Invoke(this);
+            if (SaveTo != null) SaveTo.Invoke(this);
             if (Updated != null) Updated.Invoke(this);
         }
 
