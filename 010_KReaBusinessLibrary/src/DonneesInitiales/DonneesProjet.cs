@@ -326,10 +326,11 @@ namespace KReaBusinessLibrary.DonneesInitiales
             firstErrorSoil = null;
             // An empty soil list fails the check. Every soil is still checked, so each one
             // collects its own errors, but only the first faulty soil is returned.
-            bool resultat = this.CouchesSol.Count > 0;
-            foreach (Soil soil in this.CouchesSol)
+            List<Soil> couchesSol = this.CouchesSol;
+            bool resultat = couchesSol.Count > 0;
+            foreach (Soil soil in couchesSol)
             {
-                if (!soil.CheckIntegrity(this.CouchesSol))
+                if (!soil.CheckIntegrity(couchesSol))
                 {
                     resultat = false;
                     if (firstErrorSoil == null)
