@@ -32,10 +32,10 @@ namespace KReaBusinessLibrary.DonneesInitiales
         /// </summary>
         public void OnNeedSaveTo(IEventSinkBase i_mySinkObject)
         {
-            // SaveTo is raised without a null check, so calling this before any handler subscribes
-            // throws a NullReferenceException; Updated fires only after the save handlers have
-            // run.
-            SaveTo(this);
+            // SaveTo is skipped when nobody has subscribed; Updated fires only after the save
+            // handlers have run.
+            if (SaveTo != null)
+                SaveTo(this);
 
             if (Updated != null)
                 Updated(this);

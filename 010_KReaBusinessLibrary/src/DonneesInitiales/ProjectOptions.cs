@@ -77,8 +77,8 @@ namespace KReaBusinessLibrary.DonneesInitiales
         /// </summary>
         public void OnNeedSaveTo( IEventSinkBase mySinkObject )
         {
-            // As in ProgramOptions, SaveTo has no null check and throws if nobody has subscribed.
-            SaveTo( this );
+            // SaveTo is skipped when nobody has subscribed.
+            SaveTo?.Invoke( this );
             this.Updated?.Invoke( this );
         }
 
