@@ -204,10 +204,10 @@ namespace KReaBusinessLibrary.DonneesInitiales
                     this.PoidsVolumiqueHumide.Value  = oLine.ParametreValueConverted(5, EnumDataType.PoidsVolumique); //'gamma humide
                     this.CoefficientReactionHorizontal.Value         = oLine.ParametreValueConverted(7, EnumDataType.CoefficientReaction); // 'kh
                     this.IncrementCoefficientReactionHorizontalProf.Value  = oLine.ParametreValueConverted(8, EnumDataType.IncrementCoefficientReaction); // 'dkh
-                    // The two obliquity ratios are converted with the same data type as dkh, the
-                    // reaction increment.
-                    this.ObliquiteContraintePoussee.Value          = oLine.ParametreValueConverted(9, EnumDataType.IncrementCoefficientReaction); // 'deltaa/phi
-                    this.ObliquiteContrainteButee.Value         = oLine.ParametreValueConverted(10, EnumDataType.IncrementCoefficientReaction); //'deltap/pphi
+                    // The two obliquity ratios are dimensionless and are read without unit
+                    // conversion.
+                    this.ObliquiteContraintePoussee.Value          = oLine.ParametreValueConverted(9, EnumDataType.SansUnite); // 'deltaa/phi
+                    this.ObliquiteContrainteButee.Value         = oLine.ParametreValueConverted(10, EnumDataType.SansUnite); //'deltap/pphi
                     break;
                 case "COEFF": //CONDITIONS 3
                     this.CoefficientPousseeActiveHorizontale.Value       = oLine.ParametreValueConverted(1, EnumDataType.SansUnite); //'kay
