@@ -347,9 +347,8 @@ namespace KReaBusinessLibrary
 
             KReaAction cand = null ;
 
-            // bTrouve is checked only between phases, so the rest of the current phase is still
-            // scanned. rBestMatch then ends up as the earliest matching action in that phase, not
-            // the last one.
+            // Without actionCourante the scan stops at the first hit, the last matching action of
+            // the phase. With actionCourante, bTrouve is checked only between phases.
             while (!bTrouve && i >= 0)
             {
                 for (int j = Phases[i].Actions.Count - 1; j >= 0; j--)
@@ -388,6 +387,7 @@ namespace KReaBusinessLibrary
                             {
                                 rBestMatch = cand;
                                 bTrouve = true;
+                                break;
                             }
                         }
                     }
