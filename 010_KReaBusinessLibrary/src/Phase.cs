@@ -711,8 +711,8 @@ namespace KReaBusinessLibrary
         {
             List<KReaAction> lstRemblai = GetListeDesActionsDuType(KReaAction.EnumActions.Remblaiement);
             List<KReaAction> lst = GetListeDesActionsDuType(KReaAction.EnumActions.ExcavationEau);
-            // Exactly two fill or excavation actions are accepted without checking their sides.
-            if (lstRemblai.Count + lst.Count == 2) return true;
+            // Without any fill or excavation action neither side is covered.
+            if (lstRemblai.Count + lst.Count == 0) return false;
 
             bool leftSide = ExisteAction(KReaAction.EnumActions.Remblaiement, KReaAction.EnumCoteParoi.Gauche) || ExisteAction(KReaAction.EnumActions.ExcavationEau, KReaAction.EnumCoteParoi.Gauche);
             bool rightSide = ExisteAction(KReaAction.EnumActions.Remblaiement, KReaAction.EnumCoteParoi.Droite) || ExisteAction(KReaAction.EnumActions.ExcavationEau, KReaAction.EnumCoteParoi.Droite);
