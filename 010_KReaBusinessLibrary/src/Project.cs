@@ -402,7 +402,7 @@ namespace KReaBusinessLibrary
 			if (ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran && DonneesProjet2 != null)
 			{
 			foreach (ActionDesactivable actionDesactivable in
-				DonneesProjet1.Phasage.Phases[phaseIndex].Actions.Where(n => n is ActionDesactivable).ToList())
+				DonneesProjet2.Phasage.Phases[phaseIndex].Actions.Where(n => n is ActionDesactivable).ToList())
 				{
 					if (!CheckProjectIntegrityOnAction(actionDesactivable, false, confirmCascadeActionDesactivable, out returnError))
 					{
@@ -827,12 +827,13 @@ namespace KReaBusinessLibrary
 			bool exitedSuccesfully = false;
 			if (processAppelecran != null)
 			{
+				processAppelecran.BeginOutputReadLine();
 				// Waits at most 300000 ms, i.e. 5 minutes, for the engine to finish.
 				exitedSuccesfully = processAppelecran.WaitForExit(300000);
 			}
 			
-			// A timed-out engine is killed and logged but an empty string is returned, so the
-			// caller carries on with archiving and loading results.
+			// A timed-out engine is killed and logged and an error message is returned, so the
+			// caller does not archive or load results.
 			if (!exitedSuccesfully)
 			{
 				if (processAppelecran != null && !processAppelecran.HasExited)
@@ -844,6 +845,7 @@ namespace KReaBusinessLibrary
 					splashScreenManager.CloseWaitForm();
 
 				ExceptionManager.ManageException(new Exception("Process ecran.exe not completed"), LogLevel.Error);
+				return Localizer["MainForm.CalculError", LocalizedGroup.Messages];
 			}
 			else if (processAppelecran.ExitCode != 0)
 			{
@@ -1028,12 +1030,12 @@ namespace KReaBusinessLibrary
 		{
 			if (selectedPhaseIndex < DonneesProjet1.Phasage.Phases.Count)
 			{
-				// Writes to the SelectedPhaseIndex property, not the selectedPhaseIndex parameter
-				// that the range test checks.
-				DonneesProjet1.Phasage.Phases[SelectedPhaseIndex].EstDynamique = estDynamique;
+				// Writes to the phase at the selectedPhaseIndex parameter that the range test
+				// checks.
+				DonneesProjet1.Phasage.Phases[selectedPhaseIndex].EstDynamique = estDynamique;
 				if (ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran)
 				{
-					DonneesProjet2.Phasage.Phases[SelectedPhaseIndex].EstDynamique = estDynamique;
+					DonneesProjet2.Phasage.Phases[selectedPhaseIndex].EstDynamique = estDynamique;
 				}
 			}
 		}
