@@ -21,7 +21,7 @@ namespace KReaBusinessLibrary.Validation.Donnees
             // same order.
             for (int i = 0; i < this.lignesSyntheseELS.Count; ++i)
             {
-                if (i < resultToCompare.lignesSyntheseELS.Count)
+                if (resultToCompare.lignesSyntheseELS != null && i < resultToCompare.lignesSyntheseELS.Count)
                 {
                     result.lignesSyntheseELS.Add(this.lignesSyntheseELS[i].GetComparaisonResult(contextSynth, resultToCompare.lignesSyntheseELS[i]));
                 }
@@ -39,10 +39,10 @@ namespace KReaBusinessLibrary.Validation.Donnees
         // récupère la valeur maximale sur l'ensemble des valeurs du résultat
         internal double GetMaxValue()
         {   
-            // An empty line list gives 0.0.
+            // An empty or never filled line list gives 0.0.
             double max = 0.0;
                     
-            for (int i = 0; i < lignesSyntheseELS.Count; i++)
+            for (int i = 0; lignesSyntheseELS != null && i < lignesSyntheseELS.Count; i++)
             {
                 double value = lignesSyntheseELS[i].GetMaxValue();
                 if (max < value)
@@ -59,7 +59,9 @@ namespace KReaBusinessLibrary.Validation.Donnees
             // entête du fichier CSV
             file.WriteLine("Numero de phase; Numero de combinaison; Deplacement en tete; Deplacement max; Moment max; Effort tranchant max; Rapport des buteees; Ancrages;");
 
-            // sauvegarde des résultats
+            // sauvegarde des résultats ; une liste jamais remplie ne donne que l'entête
+            if (lignesSyntheseELS == null)
+                return;
             foreach(LigneResultatELSSynthese line in lignesSyntheseELS)
             {
                 line.SaveToCSV(file);               
