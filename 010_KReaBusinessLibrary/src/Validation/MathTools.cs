@@ -12,9 +12,8 @@ namespace KReaBusinessLibrary.Validation
             if (n1 != n2)
             {
                 // Relative gap |n1/n2 - 1|; equal values give 0. Example: 11 against 10 gives 0.1.
-                // When n2 is zero, infinity takes the sign of n1, and a negative n1 gives negative
-                // infinity.
-                ratio = n2 == 0.0 ? (n1 > 0.0 ? double.PositiveInfinity : double.NegativeInfinity) : Math.Abs((n1 / n2) - 1.0);
+                // When n2 is zero, the gap is positive infinity whatever the sign of n1.
+                ratio = n2 == 0.0 ? double.PositiveInfinity : Math.Abs((n1 / n2) - 1.0);
             }
             return ratio;
         }
