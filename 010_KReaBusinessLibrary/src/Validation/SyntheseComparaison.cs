@@ -69,9 +69,8 @@ namespace KReaBusinessLibrary.Validation
 
         public void SaveToCSV(String csvFile)
         {
-            // Comparaison is still null when the new file is missing, so this call throws in that
-            // case even though the reference exists.
-            if (ExistReferenceSyntheseFile)
+            // Comparaison is only built when both files exist, so nothing is written otherwise.
+            if (ExistReferenceSyntheseFile && ExistNewCalculSyntheseFile)
             {
                 Comparaison.SaveToCSV(csvFile);
             }
