@@ -70,11 +70,11 @@ namespace Providers.BusinessIntegrityRules
                 scenario.CalculateEPDHeadWall = true;
 
 
-            // Takes the calculation type of the first compared EPD scenario, or null when none is
-            // compared. Only scenarios sharing that type may stay compared.
+            // Takes the calculation type the first compared EPD scenario will have once checked, or
+            // null when none is compared. Only scenarios sharing that type may stay compared.
             EPDCalculationType? epdCalculationType = (from epdScenario in scenario.EPDScenarios
                                                      where epdScenario.IsCompared
-                                                     select (EPDCalculationType?)epdScenario.CalculationType).FirstOrDefault();
+                                                     select (EPDCalculationType?)(scenario.EnableEPDForThisProject ? epdScenario.RetainedCalculationType : EPDCalculationType.None)).FirstOrDefault();
 
             foreach (IEPDScenario epdScenario in scenario.EPDScenarios)
             {
