@@ -55,9 +55,10 @@ namespace Providers.Calculation
         {
             if (_currentCalculation != null)
             {
-                // Only the running case is flagged. Cases not yet started in Compute still run.
+                // The running case is flagged. Cases not yet started in Compute are skipped.
                 _currentCalculation.StopCalculation = true;
             }
+            _calculationStopped = true;
         }
 
         public void Compute(IDraleliaScenario scenario, List<string> errors)
@@ -67,6 +68,7 @@ namespace Providers.Calculation
                 // A new result replaces the old one at the start, so a failed run leaves a partial
                 // result rather than the previous one.
                 ComputedResult = new DraleliaResult(scenario);
+                _calculationStopped = false;
 
                 // The no-wave case always runs. Seismic and wave cases are added on top only when
                 // they are switched on.
@@ -100,9 +102,9 @@ namespace Providers.Calculation
             }
             catch (Exception exception)
             {
-                // Errors are only logged. Callers must check ComputedResult, as nothing is added
-                // to errors.
+                // Errors are logged and their message is added to errors.
                 Logging.Error("Error in dralelia calculation : " + exception.Message + Environment.NewLine + exception.StackTrace);
+                errors?.Add(exception.Message);
             }
         }
 
