@@ -899,6 +899,7 @@ namespace Providers.Calculation
             }
             foreach (ISteelGrade grade in steelGrades)
             {
+                errors.Clear();
                 wall.MainPicker.SheetSection.Grade = grade;
                 List<IDurabilityCheck> checkPair = Compute(scenario, wall, errors);
                 if (errors.Count > 0)
