@@ -93,6 +93,10 @@ namespace Providers.Calculation
             // The anchor result drives the loop only when the head wall is hidden. If neither wall
             // is shown, it is still used and may be null.
             var wallResults = displayHead ? headWallResults : anchorWallResults;
+            if (wallResults?.Lines == null)
+            {
+                return resultSynthesis;
+            }
             // The per-use total is combined only when one wall is shown, or when both walls give
             // the same non-zero use count. For example, 4 uses and 4 uses give a total, 4 and 3 do
             // not. Summing per-use values over different cycle counts would mix different bases.
@@ -545,7 +549,7 @@ namespace Providers.Calculation
                     {
                         // Transport is spread over the expected number of uses. A count of 0 would
                         // give an infinite value here.
-                        line.TotalPerUse += line.A4/wallParameters.ExpectedTimesSSPAreUsed;
+                        line.TotalPerUse += line.A4/res.ExpectedTimesSSPAreUsed;
                     }
                     else
                     {
@@ -564,7 +568,7 @@ namespace Providers.Calculation
                 {
                     // For the cycle-based methods, the per-use value is multiplied back up to the
                     // whole life of the pile.
-                    line.Total = line.TotalPerUse*wallParameters.ExpectedTimesSSPAreUsed;
+                    line.Total = line.TotalPerUse*res.ExpectedTimesSSPAreUsed;
                 }
                 else
                 {
