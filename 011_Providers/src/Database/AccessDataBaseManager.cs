@@ -32,6 +32,8 @@ namespace Providers.Database
         }
         catch (Exception ex)
         {
+          this.conn?.Dispose();
+          this.conn = null;
           Logging.Trace(ex.InnerException?.ToString());
           Logging.Trace(ex.Message);
           Logging.Trace(ex.Source);
