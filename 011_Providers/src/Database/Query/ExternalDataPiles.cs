@@ -91,7 +91,7 @@ namespace Providers.Database.Query
                     request = @"SELECT * FROM [Eurocode_7_1_Factors] ";
                     var dataReader = _accessManager.ExecuteQuery(request);
 
-                    // The reader is never closed on this path, unlike in the other loaders. An
+                    // The reader is closed after reading, as in the other loaders. An
                     // empty table leaves the cache null, so the query runs again on every call.
                     if (dataReader.HasRows)
                     {
@@ -130,6 +130,7 @@ namespace Providers.Database.Query
                             }
                         }
                     }
+                    dataReader.Close();
                 }
                 return _eurocodeDraleliaFactors;
             }
