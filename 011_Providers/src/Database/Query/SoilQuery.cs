@@ -154,9 +154,9 @@ namespace Providers.Database.Query
         private ISoilLayer GetSoilLayerFromReader(OleDbDataReader reader)
         {
             ISoilLayer soilLayer = new SoilLayer();
-            // Stored names are trimmed on load, and the save logic compares against these trimmed
+            // Stored names are kept exactly as read, and the save logic compares against these
             // names.
-            soilLayer.Name = _accessManager.GetString(reader, "SoilName").Trim();
+            soilLayer.Name = _accessManager.GetString(reader, "SoilName");
             soilLayer.Gamma = _accessManager.GetDouble(reader, "Gamma");
             soilLayer.GammaDry = _accessManager.GetDouble(reader, "GammaD");
             soilLayer.GammaPrime = _accessManager.GetDouble(reader, "GammaPrime");
