@@ -94,7 +94,7 @@ namespace Providers.File.Excel.Dralelia
                             conversionPress = _conversionProvider.Get(DataValueType.UnitForceKNewtonPerSquareMeterOrKipPerSquareFootAcc001) as ConversionItem<double>;
                             row.CreateCell(6).SetCellValue(ToDoubleOrZero(conversionPress.FromString(conversionPress.ToSystem(resultCase.LevelResults[i].ActiveEarthPressure), unitSystem)));
 
-                            conversionForce = _conversionProvider.Get(DataValueType.UnitForceKNewtonOrKipAcc01) as ConversionItem<Force>;
+                            conversionForce = _conversionProvider.Get(DataValueType.UnitForceKNewtonPerMeterOrKipPerFootAcc01) as ConversionItem<Force>;
                             row.CreateCell(12).SetCellValue(ToDoubleOrZero(conversionForce.FromString(conversionForce.ToSystem(Math.Round(resultCase.LevelResults[i].NEd)), unitSystem)));
                         }
                     }
