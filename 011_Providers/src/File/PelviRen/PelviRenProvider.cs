@@ -56,8 +56,8 @@ namespace Providers.File.PelviRen
 
             // The phreatic level is the default for both water sides until hydraulic actions
             // override it.
-            _headWallZWBack = headWall.NiveauPhreatique.Value;
-            _headWallZWFront = headWall.NiveauPhreatique.Value;
+            _headWallZWBack = headWall?.NiveauPhreatique?.Value ?? double.NaN;
+            _headWallZWFront = headWall?.NiveauPhreatique?.Value ?? double.NaN;
             // At least two phases are required because phase 0 is skipped.
             if (headWall?.Phasage?.Phases == null || headWall?.Phasage?.Phases?.Count < 2)
             {
