@@ -25,9 +25,12 @@ namespace Providers.File.PelviRen.impl
       ExternalDataSteelSections.Instance = new ExternalDataSteelSections();
       Project.Localizer = new FakeKreaLocalizer();
       ProtectionHelper.Protection = ProtectionHelper.InitProtectKRea();
-      // The load result is ignored; if the file is missing or unreadable, this returns whatever
-      // Project.ActiveProject already held.
-      ProjectHelper.LoadProject(fileName);
+      // If the file is missing or unreadable, null is returned rather than the project that
+      // Project.ActiveProject already held, so the caller reports the failed load.
+      if (!ProjectHelper.LoadProject(fileName))
+      {
+        return null;
+      }
       return Project.ActiveProject;
     }
 
