@@ -10,6 +10,7 @@ namespace Providers.File.SelnozaAbsi
     using Common;
     using Common.Extensions;
     using Common.Logging;
+    using Kernel.Dralelia.Utils;
     using SelnozaAbsiWizardLibrary;
 
     /// <summary>
@@ -19,8 +20,8 @@ namespace Providers.File.SelnozaAbsi
     public class SelnozaAbsiProvider : ISelnozaAbsiProvider
     {
         /// <summary>
-        /// Any exception is caught and only logged, so a failure can leave the layer partly
-        /// updated.
+        /// Any exception is logged and reported as a stopped calculation, so the caller learns that
+        /// the layer may be partly updated.
         /// </summary>
         public void FillSoil(Business.Dralelia.Interface.IDraleliaScenario scenario, Business.Shared.Interface.IWall wall, Business.Dralelia.Interface.ISoil soil, Business.Dralelia.Interface.ISoilLayer soilLayer)
         {
@@ -137,6 +138,7 @@ namespace Providers.File.SelnozaAbsi
             catch (Exception ex)
             {
                 Logging.Error(ex.Message);
+                throw new DraleliaCalculationStoppedException(DraleliaKernelErrorType.Other);
             }
         }
 
