@@ -48,8 +48,8 @@ namespace Providers.File.XML.Durability
         {
             writer.WriteAttributeString(ConstantesXML.ManualCorrosionEntryType, Item.ManualCorrosionEntryType.ToString());
             writer.WriteAttributeString(ConstantesXML.CorrosionEntryType, Item.CorrosionType.ToString());
-            // Table.Name is written with no null check.
-            writer.WriteAttributeString(ConstantesXML.CorrosionStandard, Item.Table.Name);
+            // When no table is set, an empty name is written.
+            writer.WriteAttributeString(ConstantesXML.CorrosionStandard, Item.Table?.Name ?? string.Empty);
             foreach (var corrosion in Item.Corrosions)
             {
                 writer.WriteStartElement(ConstantesXML.Corrosion);
