@@ -22,7 +22,7 @@ namespace Providers.File.XML.Durability
             Item.RetainedCalculationType = reader.EnumAttributeValue(ConstantesXML.EPDRetainedCalculationType, EPDCalculationType.PerTonne);
             Item.Number = reader.IntAttributeValue(ConstantesXML.EPDScenarioNumber, 1);
             Item.IsCompared = reader.BoolAttributeValue(ConstantesXML.EPDIsCompared, false);
-            Item.IsRetained = reader.BoolAttributeValue(ConstantesXML.EPDIsRetained, false);
+            Item.IsRetained = reader.BoolAttributeValue(ConstantesXML.IsRetained, false);
             Item.AreWallParametersCommon = reader.BoolAttributeValue(ConstantesXML.AreWallParametersCommon, false);
 
             // Missing wall parameter elements leave the existing parameter objects unchanged.
@@ -36,8 +36,7 @@ namespace Providers.File.XML.Durability
             writer.WriteAttributeString(ConstantesXML.EPDRetainedCalculationType, Item.RetainedCalculationType.ToString());
             writer.WriteAttributeString(ConstantesXML.EPDScenarioNumber, Item.Number.ToString());
             writer.WriteAttributeString(ConstantesXML.EPDIsCompared, Item.IsCompared.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            // This writes the attribute under ConstantesXML.IsRetained, while ReadXml reads
-            // ConstantesXML.EPDIsRetained.
+            // This writes the attribute under ConstantesXML.IsRetained, which ReadXml reads.
             writer.WriteAttributeString(ConstantesXML.IsRetained, Item.IsRetained.ToString(System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteAttributeString(ConstantesXML.AreWallParametersCommon, Item.AreWallParametersCommon.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
