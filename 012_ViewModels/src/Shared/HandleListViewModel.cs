@@ -140,7 +140,28 @@ namespace ViewModels.Shared
             item.UndoRootValue = UndoRootValue;
             item.SetProjectContext(_scenarioManager);
 
-            ItemList.Add(item); // the view model has been created and added a new row to the viewModel
+            TViewModel existing = null;
+            if (replace)
+            {
+                foreach (TViewModel vm in ItemList)
+                {
+                    if (vm.Number == model.Number)
+                    {
+                        existing = vm;
+                        break;
+                    }
+                }
+            }
+
+            if (existing != null)
+            {
+                existing.DisconnectFromMessenger();
+                ItemList[ItemList.IndexOf(existing)] = item; // the old row is replaced by the new view model
+            }
+            else
+            {
+                ItemList.Add(item); // the view model has been created and added a new row to the viewModel
+            }
         }
 
         /// <summary>
