@@ -105,15 +105,18 @@ namespace ViewModels.Shared
         }
 
         protected CommandBindingCollection _commandBindings = new CommandBindingCollection();
+        private static readonly HashSet<Type> _classBindingTypes = new HashSet<Type>();
         protected virtual void InitialiseCommandBindings()
         {
             CommandBinding _undoBinding = new CommandBinding(ApplicationCommands.Undo, new ExecutedRoutedEventHandler(UndoExecuted), new CanExecuteRoutedEventHandler(UndoCanExecute));
             CommandBinding _redoBinding = new CommandBinding(ApplicationCommands.Redo, new ExecutedRoutedEventHandler(RedoExecuted), new CanExecuteRoutedEventHandler(RedoCanExecute));
 
-            // Class bindings register for each instance, so repeated construction adds duplicate
-            // handlers for the type.
-            CommandManager.RegisterClassCommandBinding(GetType(), _undoBinding);
-            CommandManager.RegisterClassCommandBinding(GetType(), _redoBinding);
+            // Class bindings register once per type and route to the sender instance.
+            if (_classBindingTypes.Add(GetType()))
+            {
+                CommandManager.RegisterClassCommandBinding(GetType(), new CommandBinding(ApplicationCommands.Undo, (s, e) => (s as UndoRedoViewModel)?.UndoExecuted(s, e), (s, e) => (s as UndoRedoViewModel)?.UndoCanExecute(s, e)));
+                CommandManager.RegisterClassCommandBinding(GetType(), new CommandBinding(ApplicationCommands.Redo, (s, e) => (s as UndoRedoViewModel)?.RedoExecuted(s, e), (s, e) => (s as UndoRedoViewModel)?.RedoCanExecute(s, e)));
+            }
             CommandBindings.Add(_undoBinding);
             CommandBindings.Add(_redoBinding);
         }
