@@ -605,6 +605,15 @@ namespace ViewModels.ViewModels.Dralelia
                     return;
                 }
 
+                if (e.Error != null)
+                {
+                    Logging.Trace(e.Error.ToString());
+                    FootNotesViewModel.ShowProgressBar = false;
+                    FootNotesViewModel.HasErrors = true;
+                    FootNotesViewModel.CalculationErrors = e.Error.Message;
+                    return;
+                }
+
                 IsCalculationFinished = true;
 
                 FootNotesViewModel.ShowProgressBar = false;
