@@ -263,7 +263,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
                 // N1 gives one decimal with group separators, so 1234.56 shows as "1,234.6".
                 return DraleliaCaseResult == null
                     ? ""
-                    : Length.FromMeters(DraleliaCaseResult.GlobalEquilibriumResults.AnchorReactionHorizontal).FromMetersOrFeet(
+                    : Force.FromKilonewtons(DraleliaCaseResult.GlobalEquilibriumResults.AnchorReactionHorizontal).FromKNewtonsOrKips(
                         CurrentSystemUnit, "N1");
             }
         }
@@ -273,7 +273,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
             {
                 return DraleliaCaseResult == null
                     ? ""
-                    : Length.FromMeters(DraleliaCaseResult.GlobalEquilibriumResults.AnchorReactionVertical).FromMetersOrFeet(
+                    : Force.FromKilonewtons(DraleliaCaseResult.GlobalEquilibriumResults.AnchorReactionVertical).FromKNewtonsOrKips(
                         CurrentSystemUnit, "N1");
             }
         }
@@ -283,7 +283,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
             {
                 return DraleliaCaseResult == null
                     ? ""
-                    : Length.FromMeters(DraleliaCaseResult.GlobalEquilibriumResults.AnchorReactionAxial).FromMetersOrFeet(
+                    : Force.FromKilonewtons(DraleliaCaseResult.GlobalEquilibriumResults.AnchorReactionAxial).FromKNewtonsOrKips(
                         CurrentSystemUnit, "N1");
             }
         }
