@@ -18,6 +18,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
     {
         private IDraleliaPrintWizardViewModel _parent;
         public bool _print = true;
+        private int _pendingCalculations;
 
         public bool CanPrint { get; set; } = true;
 
@@ -62,6 +63,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
         {
             Scenario = scenario;
             CalculationFinished = false;
+            _pendingCalculations = scenario.HasProjectAnchorWall ? 2 : 1;
 
             // Each scenario gets its own view model, cut off from the messenger and with
             // UpdateDrawingCut off, so recalculating for print does not disturb the main screen or
@@ -81,7 +83,8 @@ namespace ViewModels.ViewModels.Dralelia.Shared
             HeadWallDraleliaViewModelToPrint.SetProjectContext(headWallScenarioManager);
             HeadWallDraleliaViewModelToPrint.SyncWithModel();
             // The callback runs once this wall's calculation completes. With an anchor wall it
-            // runs twice, so the last call wins CalculationFinished and PrintingNote.
+            // runs twice, so the last call wins PrintingNote and only the last call sets
+            // CalculationFinished.
             HeadWallDraleliaViewModelToPrint.LaunchCalculation(() => CompleteDataAfterCalculation(HeadWallDraleliaViewModelToPrint));
 
             if (scenario.HasProjectAnchorWall)
@@ -119,7 +122,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
 
             // Set even when errors were found, so the wizard's CalculationFinished can still
             // become true.
-            CalculationFinished = true;
+            CalculationFinished = --_pendingCalculations <= 0;
             // The parent is refreshed first so its aggregate flags read this scenario's new state.
             _parent.Update();
             Update();
