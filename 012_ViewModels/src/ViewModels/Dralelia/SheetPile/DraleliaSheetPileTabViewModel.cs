@@ -521,6 +521,7 @@ namespace ViewModels.ViewModels.Dralelia.SheetPile
                 _hzmSortTypeSelectedIndex = value;
 
                 RaisePropertyChanged(() => HzmSortTypeSelectedIndex);
+                RefreshHZM();
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(new OnDataChangedMessage());
             }
