@@ -98,8 +98,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             FrontPlate = new BendingPlateViewModel(Messenger, AnchorFixationContext.FrontPlate, _anchorage.HeadWallParameters, _scenarioManager.CurrentScenario.HeadWall, _anchorage, _anchorContext, _anchorProvider, false, false, _taIntervalValidityCalculator, _haIntervalValidityCalculator, _baIntervalValidityCalculator);
             BackPlate = new EurocodeBendingPlateViewModel(Messenger, AnchorFixationContext.BackPlate, _anchorage.AnchorWallParameters, _scenarioManager.CurrentScenario.AnchorWall, _anchorage, _anchorContext, _anchorProvider, false, true, _taIntervalValidityCalculator, _haIntervalValidityCalculator, _baIntervalValidityCalculator);
             FrontSwivel = new SwivelViewModel(Messenger, _anchorContext.FrontPlate.Swivel, _anchorContext.FrontPlate, _anchorage.HeadWallParameters, _scenarioManager.CurrentScenario.HeadWall, _anchorage, _anchorContext, _anchorProvider, false);
-            // The back swivel is passed the head wall, not the anchor wall as the back plate is.
-            BackSwivel = new EurocodeSwivelViewModel(Messenger, _anchorContext.BackPlate.Swivel, _anchorContext.BackPlate, _anchorage.AnchorWallParameters, _scenarioManager.CurrentScenario.HeadWall, _anchorage, _anchorContext, _anchorProvider, true);
+            // The back swivel is passed the anchor wall, as the back plate is.
+            BackSwivel = new EurocodeSwivelViewModel(Messenger, _anchorContext.BackPlate.Swivel, _anchorContext.BackPlate, _anchorage.AnchorWallParameters, _scenarioManager.CurrentScenario.AnchorWall, _anchorage, _anchorContext, _anchorProvider, true);
             // The children are new objects built above, so each also needs the project context
             // before it is bound.
             FrontPlate.SetProjectContext(project);
