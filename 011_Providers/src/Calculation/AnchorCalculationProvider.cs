@@ -155,7 +155,7 @@ namespace Providers.Calculation
                                 anchorage.HeadWallParameters, true, false,
                                 anchorage.BoltContext.FrontPlate.SuggestedPlate);
             GetRecommendedPlate(scenario, scenario.HeadWall, anchorage, anchorage.BoltContext,
-                                anchorage.HeadWallParameters, true, false,
+                                anchorage.HeadWallParameters, true, true,
                                 anchorage.BoltContext.BackPlate.SuggestedPlate);
             GetRecommendedWaling(scenario, scenario.HeadWall, anchorage,
                                  anchorage.HeadWallParameters, false, false);
@@ -178,7 +178,7 @@ namespace Providers.Calculation
             GetRecommendedPlate(scenario, scenario.HeadWall, anchorage, anchorage.BoltContext,
                                 anchorage.HeadWallParameters, true, false, anchorage.BoltContext.FrontPlate);
             GetRecommendedPlate(scenario, scenario.HeadWall, anchorage, anchorage.BoltContext,
-                                anchorage.HeadWallParameters, true, false, anchorage.BoltContext.BackPlate);
+                                anchorage.HeadWallParameters, true, true, anchorage.BoltContext.BackPlate);
             GetRecommendedWaling(scenario, scenario.HeadWall, anchorage,
                                  anchorage.HeadWallParameters, true, false);
             GetRecommendedWaling(scenario, scenario.AnchorWall, anchorage,

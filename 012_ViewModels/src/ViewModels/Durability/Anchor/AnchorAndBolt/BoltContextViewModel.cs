@@ -106,9 +106,9 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
         {
             DefaultChangeFactory.Current.OnChanging(this, "BusinessBackPlate", BusinessBackPlate.CopyFrom(), BusinessBackPlate, "BusinessBackPlate Changed");
 
-            // The back plate is filled with the same flags as the front plate (true, false).
+            // The back plate is filled with the back plate flags (true, true).
             _anchorProvider.GetRecommendedPlate(_scenarioManager.CurrentScenario, _scenarioManager.CurrentScenario.HeadWall,
-                        _anchorage, _anchorage.BoltContext, _anchorage.HeadWallParameters, true, false, BusinessBackPlate);
+                        _anchorage, _anchorage.BoltContext, _anchorage.HeadWallParameters, true, true, BusinessBackPlate);
 
             Messenger.Send<OnAnchorDataChangedMessage, IDurabilityViewModel>(new OnAnchorDataChangedMessage());
         }
