@@ -608,8 +608,8 @@ namespace ViewModels.ViewModels.Durability.Anchor
             }
 
             // Changing the method resets plate choices to the recommended anchorage once the user
-            // confirms. Cancel returns after the scenario already holds the new value, so the
-            // data-changed notice is not sent and the anchor counts are left as they were.
+            // confirms. Cancel restores the previous method, so the data-changed notice is not
+            // sent and the anchor counts are left as they were.
             set
             {
                 if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == value)
@@ -617,6 +617,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                     return;
                 }
 
+                var previousMethod = _scenarioManager.CurrentScenario.AnchorCalculationMethod;
                 _scenarioManager.CurrentScenario.AnchorCalculationMethod = value;
 
                 if (_scenarioManager.CurrentScenario.Anchors.Count > 0)
@@ -636,6 +637,8 @@ namespace ViewModels.ViewModels.Durability.Anchor
                     }
                     else if (DialogResult == DialogResult.Cancel)
                     {
+                        _scenarioManager.CurrentScenario.AnchorCalculationMethod = previousMethod;
+                        RaisePropertyChanged(nameof(AnchorCalculationMethod));
                         return;
                     }
 
