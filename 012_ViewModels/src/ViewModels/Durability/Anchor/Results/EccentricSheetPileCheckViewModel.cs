@@ -704,6 +704,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         public override void Update()
         {
             RaisePropertyChanged(() => A);
+            RaisePropertyChanged(() => EI);
+            RaisePropertyChanged(() => Ks);
             RaisePropertyChanged(() => L);
             RaisePropertyChanged(() => ADividedByLLessThan1);
             RaisePropertyChanged(() => ADividedByL);
@@ -738,6 +740,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             RaisePropertyChanged(() => Rho);
             RaisePropertyChanged(() => MvRd);
             RaisePropertyChanged(() => BendingShearValid);
+            RaisePropertyChanged(() => BendingReducedValid);
+            RaisePropertyChanged(() => Valid);
 
         }
         #endregion
