@@ -668,7 +668,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// <summary>
         /// Raises change notifications so the bindings re-read the computed values. A property left
         /// out of this list keeps its old value on screen. For example, the Collapsed*
-        /// visibilities, D, C, FPVRd and TooltipInformation are not listed.
+        /// visibilities and TooltipInformation are not listed.
         /// </summary>
         public override void Update()
         {
@@ -746,6 +746,10 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             RaisePropertyChanged(() => this.IsTable614);
             RaisePropertyChanged(() => this.X);
             RaisePropertyChanged(() => this.DPrime);
+            RaisePropertyChanged(() => this.C);
+            RaisePropertyChanged(() => this.D);
+            RaisePropertyChanged(() => this.FPVRd);
+            RaisePropertyChanged(() => this.FPMRd);
         }
         /// <summary>
         /// Sends an open-dialog message, not a direct call, so whatever handles the message creates
