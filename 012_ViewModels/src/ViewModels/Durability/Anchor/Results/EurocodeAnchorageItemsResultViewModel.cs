@@ -216,6 +216,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             RaisePropertyChanged(() => Valid);
             RaisePropertyChanged(() => HasErrors);
             RaisePropertyChanged(() => Errors);
+            RaisePropertyChanged(() => ResultsComputationType);
         }
 
         /// <summary>
