@@ -85,7 +85,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 // The nut diameter is reset first because the Ba, Ha and Ta minimums all read
                 // Nut.Dsg, so the new minimums are based on the suggested nut rather than the one
                 // the user had entered.
-                Nut.Dsg = Length.FromMeters(Plate.SuggestedPlate.Nut.Dsg).Millimeters.ToString();
+                Nut.Dsg = Plate.SuggestedPlate.Nut.Dsg.ToStrMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "N2", "F2");
                 Plate.Ba = _minValueBa.Meters;
                 // Ba is written before Ha because the Ha minimum reads the current Ta, while the
                 // Ha maximum reads the current Ba; the Ba limits in turn read Ha and Ta. Changing
@@ -224,11 +224,11 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 double? fy = null;
 
                 // Fy holds the formatted display text in MPa or ksi depending on the unit system,
-                // so this value is in display units, not always MPa. An empty Fy leaves fy null
+                // so the value passed is always taken in MPa. An empty Fy leaves fy null
                 // for the maximum, while the minimum below passes 0 instead.
                 if (!(string.IsNullOrWhiteSpace(Fy)))
                 {
-                    fy = Convert.ToDouble(Fy);
+                    fy = _fy.Megapascals;
                 }
 
                 // Nut.Dsg is display text; it is parsed back into a Length so that it can be
@@ -267,7 +267,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
                 if (!(string.IsNullOrWhiteSpace(Fy)))
                 {
-                    fy = Convert.ToDouble(Fy);
+                    fy = _fy.Megapascals;
                 }
                 else
                 {
