@@ -355,7 +355,7 @@ namespace ViewModels.ViewModels.Durability
                     _deleteAnchorWallCommand = new RelayCommand(() =>
                     {
                         DeleteAnchorWall();
-                    }, IsAnchorWallPresent);
+                    }, () => IsAnchorWallPresent);
                 }
 
                 return _deleteAnchorWallCommand;
@@ -373,7 +373,7 @@ namespace ViewModels.ViewModels.Durability
                     _addAnchorWallCommand = new RelayCommand(() =>
                     {
                         AddAnchorWall();
-                    }, !IsAnchorWallPresent);
+                    }, () => !IsAnchorWallPresent);
                 }
 
                 return _addAnchorWallCommand;
@@ -1123,6 +1123,8 @@ namespace ViewModels.ViewModels.Durability
             RaisePropertyChanged("ScenarioViewModel");
             RaisePropertyChanged("ScenarioListViewModel");
             RaisePropertyChanged("IsAnchorWallPresent");
+            (_deleteAnchorWallCommand as RelayCommand)?.RaiseCanExecuteChanged();
+            (_addAnchorWallCommand as RelayCommand)?.RaiseCanExecuteChanged();
             RaisePropertyChanged("IsCalculationFinished");
             ScenarioViewModel.Update();
             FootNotesViewModel.Update();
