@@ -163,12 +163,13 @@ namespace ViewModels.ViewModels.Durability.EPD
         }
 
         /// <summary>
-        /// C1 and C2 are not raised here, so after a unit change those cells keep their old text
-        /// until they are read again.
+        /// Every displayed value is raised here, so after a unit change all cells are refreshed.
         /// </summary>
         public override void Update()
         {
             RaisePropertyChanged("A1_A3");
+            RaisePropertyChanged("C1");
+            RaisePropertyChanged("C2");
             RaisePropertyChanged("C3");
             RaisePropertyChanged("D");
             RaisePropertyChanged("A4");
