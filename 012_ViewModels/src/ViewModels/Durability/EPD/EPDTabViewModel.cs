@@ -476,9 +476,13 @@ namespace ViewModels.ViewModels.Durability.EPD
                 IEPDScenario scenarioToDelete = _scenarioManager.CurrentScenario.EPDScenarios.Find(x => x.Number == (i));
                 if (SelectedScenario != null && scenarioToDelete.Number == SelectedScenario.Number && Scenarios.Count > 0)
                 {
-                    // Picks the first scenario before removal. If that is the one being deleted,
-                    // the selection still points at the deleted scenario.
-                    SelectedScenario = Scenarios[0];
+                    // Picks the first other scenario before removal, or clears the selection when
+                    // none is left.
+                    IEPDScenarioViewModel next = Scenarios.FirstOrDefault(x => x.Number != scenarioToDelete.Number);
+                    if (next != null)
+                        SelectedScenario = next;
+                    else
+                        _selectedScenario = null;
                 }
                 _scenarioManager.CurrentScenario.EPDScenarios.Remove(scenarioToDelete);
                 // Colours are keyed by the model object's hash code, so this frees the colour slot
