@@ -165,14 +165,10 @@ namespace ViewModels.ViewModels.Durability.EPD
             var selected = SelectedEPDTransport;
             EPDTransportLines.Clear();
 
-            // With no selection the list stays empty after Clear and is not refilled.
-            if (selected == null)
-                return;
-
             foreach (var transportLine in _provider.GetEPDTransport().Select(x => x.MapBack()))
             {
                 if (!_wallParameters.Transports.Exists(x => x.Id == transportLine.Id) ||
-                    transportLine.Id == selected.Id)
+                    transportLine.Id == selected?.Id)
                 {
                     EPDTransportLines.Add(transportLine);
                     transportLine.Update();
@@ -182,7 +178,8 @@ namespace ViewModels.ViewModels.Durability.EPD
             RaisePropertyChanged("EPDTransportLines");
             // Writes the model Id again from the rebuilt list; the selected type is kept in the
             // filter, so it is found.
-            _selectedEPDTransportTypesIndex = EPDTransportLines.FindIndex(x => x.Id == selected.Id);
+            if (selected != null)
+                _selectedEPDTransportTypesIndex = EPDTransportLines.FindIndex(x => x.Id == selected.Id);
             RaisePropertyChanged("SelectedEPDTransportTypesIndex");
         }
         #endregion
