@@ -490,6 +490,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
             RaisePropertyChanged("IsWebShearBucklingOk");
             RaisePropertyChanged("IsBendingOk");
             RaisePropertyChanged("MEd");
+            RaisePropertyChanged("NEd");
             RaisePropertyChanged("McRd");
             RaisePropertyChanged("BtMinEpsilon");
             RaisePropertyChanged("BtMinEpsilonTooHigh");
@@ -511,6 +512,7 @@ namespace ViewModels.ViewModels.Durability.Results.Data
             RaisePropertyChanged("Title");
             RaisePropertyChanged("NplRd");
             RaisePropertyChanged("VbRd");
+            RaisePropertyChanged("Ncr");
             RaisePropertyChanged("NedNcr");
             RaisePropertyChanged("Alpha");
             RaisePropertyChanged("Phi");
