@@ -210,6 +210,10 @@ namespace ViewModels.ViewModels.Durability.Results.Data
             // ShowIniClass3 only tests _classIni against 4. The int.MaxValue fallback therefore
             // keeps the row hidden when there is no sheet pile.
             RaisePropertyChanged(nameof(ShowIniClass3));
+            RaisePropertyChanged(nameof(FyIniClass3));
+            RaisePropertyChanged(nameof(EpsilonIniClass3));
+            RaisePropertyChanged(nameof(BTfEpsilonIniClass3));
+            RaisePropertyChanged(nameof(ClassIniClass3));
             RaisePropertyChanged(nameof(FyClass3));
             RaisePropertyChanged(nameof(EpsilonClass3));
             RaisePropertyChanged(nameof(BTfEpsilonClass3));
