@@ -230,10 +230,9 @@ namespace ViewModels.ViewModels.Durability.Shared
         {
             get
             {
-                // Guards an empty list and a negative index; the index itself is not checked
-                // against Count, so an index kept from the longer EC35 list (3 entries) can exceed
-                // the ASD list (2 entries).
-                if (DisplayDrawingCutTypes != null && DisplayDrawingCutTypes.Count > 0 && SelectedDrawingCutTypeIndex >= 0)
+                // Guards an empty list and an index outside the list, e.g. an index kept from the
+                // longer EC35 list (3 entries) that exceeds the ASD list (2 entries).
+                if (DisplayDrawingCutTypes != null && DisplayDrawingCutTypes.Count > 0 && SelectedDrawingCutTypeIndex >= 0 && _selectedDrawingCutTypeIndex < DisplayDrawingCutTypes.Count)
                 {
                     return DisplayDrawingCutTypes[_selectedDrawingCutTypeIndex];
                 }
