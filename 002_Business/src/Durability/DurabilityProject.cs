@@ -106,6 +106,7 @@ namespace Business.Durability {
                     scenario.AnchorWall.ReduceFyForClass3 = wall.ReduceFyForClass3;
                     scenario.AnchorWall.Filter = wall.Filter.CopyFrom();
                     scenario.AnchorWall.UseWel = wall.UseWel;
+                    scenario.AnchorWall.WeldedZPiles = wall.WeldedZPiles;
                 }
             }
             else if (wallType == WallDisplayType.HeadWall) {
@@ -118,6 +119,7 @@ namespace Business.Durability {
                     scenario.HeadWall.ReduceFyForClass3 = wall.ReduceFyForClass3;
                     scenario.HeadWall.Filter = wall.Filter.CopyFrom();
                     scenario.HeadWall.UseWel = wall.UseWel;
+                    scenario.HeadWall.WeldedZPiles = wall.WeldedZPiles;
                 }
             }
             else {

@@ -154,6 +154,9 @@ namespace ViewModels.ViewModels.Durability.Shared
                 _wall.WeldedZPiles = value;
                 Messenger.Send<OnDataChangedMessage, T>(new OnDataChangedMessage());
                 RaisePropertyChanged(nameof(IsWeldedZPilesActivated));
+
+                if (IsCommon)
+                    ((IDurabilityProject)_scenarioManager).SetCommonSheetPileSection(_wall, _scenarioManager.WallDisplayType);
             }
         }
 
