@@ -38,7 +38,7 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// </summary>
         public virtual ISheetSection SheetPile
         {
-            get { return _wall.MainPicker.SheetSection; }
+            get { return _wall?.MainPicker?.SheetSection; }
             set { }
         }
 
@@ -388,12 +388,16 @@ namespace ViewModels.ViewModels.Durability.Shared
         /// <summary>
         /// Raises change for every displayed property, since all are computed from the section and
         /// unit system with no stored state; a new displayed property must be added here or the
-        /// view will not refresh. BTfEpsilon, BTfEpsilonIni, Name, Sy's siblings and the flags
-        /// other than IsGlobalMethodEurocode are not raised.
+        /// view will not refresh. Sy's siblings and HasDoubleCentric are not raised.
         /// </summary>
         public override void Update()
         {
             RaisePropertyChanged(nameof(IsGlobalMethodEurocode));
+            RaisePropertyChanged(nameof(IsZPile));
+            RaisePropertyChanged(nameof(IsZPileAndHasAnchorEccentric));
+            RaisePropertyChanged(nameof(Name));
+            RaisePropertyChanged(nameof(BTfEpsilon));
+            RaisePropertyChanged(nameof(BTfEpsilonIni));
             RaisePropertyChanged(nameof(Fec355));
             RaisePropertyChanged(nameof(Kl));
             RaisePropertyChanged(nameof(Cant));
