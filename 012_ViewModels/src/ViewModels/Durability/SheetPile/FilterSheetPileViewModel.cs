@@ -113,6 +113,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 					value, $"{nameof(FilterOnLy)} Changed");
 				_wall.Filter.IsLyEnabled = value;
 				RaisePropertyChanged(nameof(FilterOnLy));
+				RaisePropertyChanged(nameof(CanEditLy));
 				if(_isSheetPileSectionCommon && IsFirstScenario)
 					((IDurabilityProject) _scenarioManager).SetCommonSheetPileSection(_wall,
 						_scenarioManager.WallDisplayType);
@@ -135,6 +136,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 					value, $"{nameof(FilterOnTw)} Changed");
 				_wall.Filter.IsTwEnabled = value;
 				RaisePropertyChanged(nameof(FilterOnTw));
+				RaisePropertyChanged(nameof(CanEditTw));
 				if(_isSheetPileSectionCommon && IsFirstScenario)
 					((IDurabilityProject) _scenarioManager).SetCommonSheetPileSection(_wall,
 						_scenarioManager.WallDisplayType);
@@ -157,6 +159,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 					value, $"{nameof(FilterOnTf)} Changed");
 				_wall.Filter.IsTfEnabled = value;
 				RaisePropertyChanged(nameof(FilterOnTf));
+				RaisePropertyChanged(nameof(CanEditTf));
 				if(_isSheetPileSectionCommon && IsFirstScenario)
 					((IDurabilityProject) _scenarioManager).SetCommonSheetPileSection(_wall,
 						_scenarioManager.WallDisplayType);
