@@ -67,7 +67,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
 		private bool CheckDuration(int duration)
 		{
-			return duration == int.MaxValue && duration < _maxServiceLife;
+			return duration == int.MaxValue || duration > _maxServiceLife;
 		}
 
 		public string Duration
