@@ -270,8 +270,8 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         /// </summary>
         private void CheckFieldZW()
         {
-            CheckFieldInError("ZWBack", ZWBack_internal, x => ZTopSheetPile_internal.IsNaN() || ZTopSheetPile_internal < x, LanguageProvider.GetError("ZWBackError"));
-            CheckFieldInError("ZWFront", ZWFront_internal, x => ZTopSheetPile_internal.IsNaN() || ZTopSheetPile_internal < x, LanguageProvider.GetError("ZWFrontError"));
+            CheckFieldInError("ZWBack", ZWBack_internal, x => !ZTopSheetPile_internal.IsNaN() && ZTopSheetPile_internal < x, LanguageProvider.GetError("ZWBackError"));
+            CheckFieldInError("ZWFront", ZWFront_internal, x => !ZTopSheetPile_internal.IsNaN() && ZTopSheetPile_internal < x, LanguageProvider.GetError("ZWFrontError"));
         }
         #endregion
 
@@ -380,7 +380,8 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         /// <summary>
         /// Returns true, meaning no pressure error, when either level is above the top or any value
         /// is NaN; those cases are reported by the other checks. Otherwise the level difference in
-        /// metres must stay within the WaterPressure maximum, or within 20 when no provider is set.
+        /// the current unit system must stay within the WaterPressure maximum, or within 20 metres
+        /// when no provider is set.
         /// For example, levels of 2 m and 15 m differ by 13, which passes the 20 limit.
         /// </summary>
         private bool CheckWaterPressure(Length z1, Length z2)
@@ -393,7 +394,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
                 return true;
             }
             return _provider != null ?
-                Math.Abs(z1.Meters - z2.Meters) <= _provider.GetValidationData(DataValueType.WaterPressure).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit) :
+                Math.Abs(UndoRedoViewModel.CurrentSystemUnit == Common.Enums.UnitSystem.Metric ? z1.Meters - z2.Meters : z1.Feet - z2.Feet) <= _provider.GetValidationData(DataValueType.WaterPressure).MaxValueDouble(UndoRedoViewModel.CurrentSystemUnit) :
                 Math.Abs(z1.Meters - z2.Meters) <= 20;
         }
 
