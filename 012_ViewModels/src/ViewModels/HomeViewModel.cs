@@ -51,8 +51,8 @@ namespace ViewModels.ViewModels
             // Default module for the moment (Durability)
             SelectModuleCommand.Execute(MainViewmodel.DurabilityViewModel);
 
-            // FindIndex returns -1 when the current language is not in the list; an index of -1
-            // would fail in SelectLanguage when the start screen is accepted.
+            // FindIndex returns -1 when the current language is not in the list; with an index of -1
+            // SelectLanguage keeps the current language when the start screen is accepted.
             _selectedLanguageIndex = Languages.FindIndex(x => x.Second == LanguageProvider.GetCurrentLanguage());
         }
 
@@ -248,6 +248,9 @@ namespace ViewModels.ViewModels
         {
             // Second holds the key passed to the language provider; the index must be a valid
             // position in Languages.
+            if (_selectedLanguageIndex < 0)
+                return;
+
             LanguageProvider.ChangeLanguage(Languages[_selectedLanguageIndex].Second);
         }
 
