@@ -496,7 +496,7 @@ namespace ViewModels.Shared
 
         private void RefreshMessagee()
         {
-            Messenger.Send(new FootNoteMessage("", FootNoteType.Behavior));
+            Messenger.Send(new FootNoteMessage("", FootNoteType.Behavior), Token);
         }
 
         protected void ClearUndoRedo()

@@ -646,7 +646,7 @@ namespace ViewModels.ViewModels.Durability
             // messages, but only when the calculation is not possible.
             if (!isCalculationPossible && _wall.MainPicker.SheetSection != null && _wall.MainPicker.SheetSection.ClassIni == 4 && !_wall.ReduceFyForClass3)
             {
-                Messenger.Send(new FootNoteMessage("IncorrectClass4", FootNoteType.Warning));
+                Messenger.Send(new FootNoteMessage("IncorrectClass4", FootNoteType.Warning), RegisterToken.Durability);
             }
 
             // In anchor mode the durability errors are not shown. ComputeCalculation runs even
@@ -951,7 +951,7 @@ namespace ViewModels.ViewModels.Durability
         protected override void ChangeUnitSystem(UnitSystem system)
         {
             base.ChangeUnitSystem(system);
-            Messenger.Send(new FootNoteMessage("ChangeUnitSystemMessage", FootNoteType.Warning));
+            Messenger.Send(new FootNoteMessage("ChangeUnitSystemMessage", FootNoteType.Warning), RegisterToken.Durability);
         }
 
         protected override void Print(Window parent)

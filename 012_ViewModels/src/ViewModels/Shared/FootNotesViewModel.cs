@@ -47,7 +47,7 @@ namespace ViewModels.ViewModels.Shared
         {
             // Each footnote message replaces only the field for its type; the other two keep their
             // last value.
-            messenger.Register<FootNoteMessage>(this, x => ChangeFootNoteMessage(x), false);
+            messenger.Register<FootNoteMessage>(this, token, x => ChangeFootNoteMessage(x), false);
 
             // A language change re-raises the localized properties so the view reads them again in
             // the new language.

@@ -1265,7 +1265,7 @@ namespace ViewModels.ViewModels.Durability.Anchor
                         && (_scenarioManager.CurrentScenario.HeadWall.MainPicker.HasSSPChanged
                             || _scenarioManager.CurrentScenario.AnchorWall.MainPicker.HasSSPChanged))
             {
-                Messenger.Send(new FootNoteMessage("ChangedSheetPileAnchorIncorrect", FootNoteType.Warning));
+                Messenger.Send(new FootNoteMessage("ChangedSheetPileAnchorIncorrect", FootNoteType.Warning), RegisterToken.Durability);
             }
 
             _scenarioManager.CurrentScenario.AreAnchorResultsOk = GlobalResult == ResultsComputationType.Admissible;

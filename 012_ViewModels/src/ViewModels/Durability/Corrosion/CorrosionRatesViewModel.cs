@@ -229,7 +229,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion
                 ModelCorrosionRates.ManualCorrosionEntryType = value;
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
                 // Switching between rate and remaining-thickness entry posts a reset footnote.
-                Messenger.Send<FootNoteMessage>(new FootNoteMessage("CorrosionReseted", FootNoteType.Behavior));
+                Messenger.Send<FootNoteMessage>(new FootNoteMessage("CorrosionReseted", FootNoteType.Behavior), RegisterToken.Durability);
 
                 this.RaisePropertyChanged("ManualCorrosionEntryType");
                 this.RaisePropertyChanged("IsManualCorrosionEntryTotalLossMode");

@@ -82,7 +82,7 @@ namespace ViewModels.ViewModels.Durability.Shared
                         if (!par.EurocodeCase.AcceptUPile) { sendNotif = true; if (par.EurocodeCase.IsSwivelPresent) par.EurocodeCase.Case = EnumEurocodeAnchoringCase.Case74_Swivel; else par.EurocodeCase.Case = EnumEurocodeAnchoringCase.Case74; }
                     });
                     // The notice is sent only if at least one anchoring case was changed.
-                    if (sendNotif) Messenger.Send(new global::ViewModels.Messages.Shared.FootNoteMessage("AnchorModeChangeEurocodeCase", FootNoteType.Behavior));
+                    if (sendNotif) Messenger.Send(new global::ViewModels.Messages.Shared.FootNoteMessage("AnchorModeChangeEurocodeCase", FootNoteType.Behavior), RegisterToken.Durability);
                     // The section is assigned after the anchors are adjusted, so the data change
                     // message sees both.
                     _wall.MainPicker.SheetSection = value;
