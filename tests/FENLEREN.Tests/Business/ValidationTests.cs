@@ -1,3 +1,4 @@
+using Business.Dralelia;
 using Business.Shared;
 using Common.Enums;
 using Common.Language;
@@ -29,6 +30,12 @@ namespace FENLEREN.Tests.Parts.Business
             var betaFactors = new DurabilityBetaFactorsValidatable(new BetaFactors(1, double.NaN), null, null);
             Assert.False(betaFactors.IsValidated());
             Assert.Equal(new[] { LanguageProvider.GetError("BetaDError") }, betaFactors.Errors);
+
+            // Eurocode factors that set destabilising and stabilising apart: the stabilising one is checked too.
+            var eurocode = new DraleliaScenario { CalculationMethod = DraleliaCalculationMethod.Eurocode7 };
+            var factors = new EurocodeDraleliaFactorsValidatable(new DraleliaFactors { DifferentiateDestStab = true, GammaPaStb = double.NaN }, eurocode, null);
+            Assert.False(factors.IsValidated());
+            Assert.Equal(new[] { LanguageProvider.GetError("GammaLoadsError") }, factors.Errors);
         }
     }
 }

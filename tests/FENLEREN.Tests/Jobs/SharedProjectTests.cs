@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using System.Xml.Linq;
+using Business.Interfaces;
 using Business.Shared;
 using Common.Enums;
 using Common.Language;
@@ -105,7 +106,19 @@ namespace FENLEREN.Tests.Jobs
         [Fact]
         public void S1_Start_AcceptOpensTheMainWindowOnTheChosenModule()
         {
-            var bootstrap = new TBootStrap.Bootstrap();
+            // Started from a shortcut whose working folder is not the program's: the sheet piles still load.
+            var workingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _folder;
+            TBootStrap.Bootstrap bootstrap;
+            try
+            {
+                bootstrap = new TBootStrap.Bootstrap();
+                Assert.NotNull(ServiceLocator.Current.GetInstance<ISheetPileProvider>().GetSheetPile("AZ 18-700"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingFolder;
+            }
             var home = bootstrap.HomeViewModel;
             Assert.NotNull(home.MainViewmodel.DurabilityViewModel);
             Assert.NotNull(home.MainViewmodel.DraleliaViewModel);
