@@ -187,8 +187,48 @@ namespace FENLEREN.Tests.Jobs
                     // Eurocode checks the anchorage of an anchored head wall with Kranz (External/n/Kranz.exe).
                     if (method == DraleliaCalculationMethod.Eurocode7 && type == DraleliaProjectType.AnchoredWall)
                         Assert.Contains(results, r => r.Combination == CombinationType.Uls && r.KranzResults.CalculationDone && r.KranzResults.Tdsbk > 0);
+                    if (type == DraleliaProjectType.HeadWallAndAnchorWall)
+                    {
+                        // A tie rising 1 m towards the anchor wall carries the head wall's horizontal pull to it unchanged.
+                        _ui.Run(() => sheetPile.TieRod.Z1 = "-1.2");
+                        Calculate(dralelia);
+                        results = dralelia.ResultTab.DraleliaResult.Results;
+                        Assert.All(results, r => Assert.Equal(DraleliaKernelErrorType.NoError, r.Error));
+                        Assert.Equal(Math.Abs(results.First(r => r.WallType == WallDisplayType.HeadWall).GlobalEquilibriumResults.AnchorReactionHorizontal), Math.Abs(results.First(r => r.WallType == WallDisplayType.AnchorWall).GlobalEquilibriumResults.AnchorReactionHorizontal), 2);
+                    }
                 }
             }
+        }
+
+        /// <summary>
+        /// Anchor wall on fixed earth support, pulled at -0.3: with Kh 0 every seismic case is the
+        /// static case again, so each case must give the same wall.
+        /// </summary>
+        [Fact]
+        public void D8_FixedAnchorWall_EachCaseStartsFromTheSameLoads()
+        {
+            var dralelia = (DraleliaViewModel)_ui.Start<IDraleliaViewModel>();
+            var soil = (SoilTabViewModel)dralelia.SoilTab;
+            var sheetPile = (DraleliaSheetPileTabViewModel)dralelia.SheetPileTab;
+            _ui.Run(() => dralelia.ProjectTab.CalculationMethod = DraleliaCalculationMethod.ClassicalMethod,
+                    () => dralelia.ProjectTab.ProjectType = DraleliaProjectType.AnchorWall,
+                    () => dralelia.ProjectTab.IsSeismicCalculation = true,
+                    () => dralelia.SwitchToSeismic.Execute(null),
+                    () => dralelia.SeismicTab.Kh = "0",
+                    () => dralelia.SwitchToSoil.Execute(null),
+                    () => dralelia.ChangeToAnchorWall.Execute(null),
+                    () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace);
+            Sand(_ui, soil.BackSoilLayerList, "0");
+            Sand(_ui, soil.FrontSoilLayerList, "0");
+            _ui.Run(() => dralelia.SwitchToSheetPile.Execute(null),
+                    () => sheetPile.EarthSupport = EarthSupportType.Fixed,
+                    () => sheetPile.AnchorTieRod.Z = "-0.3", () => sheetPile.AnchorTieRod.Fed = "20");
+            Calculate(dralelia);
+
+            var results = dralelia.ResultTab.DraleliaResult.Results;
+            Assert.Equal(5, results.Count);
+            Assert.All(results, r => Assert.Equal(DraleliaKernelErrorType.NoError, r.Error));
+            Assert.All(results, r => Assert.Equal(MaxMoment(results[0]), MaxMoment(r), 6));
         }
 
         [Fact]
@@ -221,6 +261,7 @@ namespace FENLEREN.Tests.Jobs
             {
                 () => { _ui.Run(() => loads.DistributedLoadsList.AddLineCommand.Execute(null)); var l = loads.DistributedLoadsList.ItemList.Last(); _ui.Run(() => l.Z = "-1", () => l.Q1 = "10", () => l.Z2 = "-3", () => l.Q2 = "10"); },
                 () => { _ui.Run(() => loads.BoussinesqLoadsList.AddLineCommand.Execute(null)); var l = (BoussinesqLoadsViewModel)loads.BoussinesqLoadsList.ItemList.Last(); _ui.Run(() => l.SideSelectedIndex = 1, () => l.Z = "0", () => ((SoilLoadsViewModel)l).Q = "50", () => l.A = "1", () => l.L = "2"); },
+                () => { _ui.Run(() => loads.LinearLoadsList.AddLineCommand.Execute(null)); var l = loads.LinearLoadsList.ItemList.Last(); _ui.Run(() => l.Z = "-1", () => l.F = "20"); },
                 () => { _ui.Run(() => loads.LinearLoadsList.AddLineCommand.Execute(null)); var l = loads.LinearLoadsList.ItemList.Last(); _ui.Run(() => l.Z = "-1", () => l.F = "20"); },
                 () => _ui.Run(() => ((SoilLoadsViewModel)loads.BackCaquotLoads).Q = "20"),
                 () => _ui.Run(() => loads.WaveLoads.ActivateWaveLoads = true, () => loads.WaveLoads.ZSeaBed = "-4", () => loads.WaveLoads.H = "0.5", () => loads.WaveLoads.T = "6"),
