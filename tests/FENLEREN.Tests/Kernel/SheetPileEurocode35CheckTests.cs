@@ -29,7 +29,9 @@ namespace FENLEREN.Tests.Parts.Kernel
                 Tw = 0.011,
                 H = 0.45,
                 Bd = 1.4,
-                RhoP = 0.9
+                RhoP = 0.9,
+                Area = 0.014,
+                Alpha = 52
             };
             var loads = new Loads { MEd = -0.6 };
 
@@ -42,6 +44,15 @@ namespace FENLEREN.Tests.Parts.Kernel
 
             loads.MEd = 0.9;
             Assert.False(check.Bending.Valid);
+
+            // NEd 1.5 = 0.30 NplRd (0.014 x 355) and VEd 1.06 = 0.75 VplRd (2 x 0.011 x 0.438 / 1.4 x 355 / sqrt 3):
+            // MEd 0.5 passes with the axial force alone (MNRd = 1.11 x 0.8875 x 0.70 = 0.69), but the shear
+            // lowers fy by rho = 0.25 (MNRdRed = 1.11 x 0.663 x 0.60 = 0.44), so the section fails.
+            loads.NEd = 1.5;
+            loads.VEd = 1.06;
+            loads.MEd = 0.5;
+            Assert.True(check.BendingAxial.Valid);
+            Assert.False(check.Valid);
         }
     }
 }
