@@ -51,6 +51,9 @@ namespace FENLEREN.Tests.Parts.KRea
             Assert.Equal(new[] { "Clay", "Sand" }, soils.Select(s => s.Nom).ToArray());
             Assert.Equal(32, soils[1].AngleFrottement.Value);
             Assert.Equal(-6, soils[1].NiveauToitCouche.Value);
+            // The soil check goes over the read soils and reports the first incomplete one.
+            Assert.False(read.DonneesProjet1.CheckIntegrity(out Soil firstErrorSoil));
+            Assert.Same(soils[0], firstErrorSoil);
 
             var phases = read.DonneesProjet1.Phasage.Phases;
             Assert.Equal(2, phases.Count);
