@@ -16,6 +16,7 @@ using ViewModels.ViewModels;
 using ViewModels.ViewModels.Dralelia;
 using ViewModels.ViewModels.Dralelia.Soil;
 using ViewModels.ViewModels.Durability;
+using ViewModels.ViewModels.Durability.EPD;
 using ViewModels.ViewModels.Shared;
 using Xunit;
 
@@ -210,6 +211,8 @@ namespace FENLEREN.Tests.Jobs
             Click(durability.CreateScenarioCommand);
             _ui.Run(() => durability.SheetPileTabViewModel.PersonnalNotes = "Tidal zone");
             _ui.Run(() => durability.SheetPileTabViewModel.ServiceLife.Duration = "75");
+            Click(((EPDTabViewModel)durability.EPDTabViewModel).AddScenarioCommand);
+            durability.CurrentScenario.EPDScenarios[0].IsRetained = true;
             _ui.Run(() => dralelia.ProjectTab.Description = "Quay wall");
             var layers = ((SoilTabViewModel)dralelia.SoilTab).FrontSoilLayerList;
             Click(layers.AddLineCommand);
@@ -233,6 +236,7 @@ namespace FENLEREN.Tests.Jobs
             Click(durability.ChangeScenarioCommand, durability._scenarioManager.Scenarios[1]);
             Assert.Equal("Berth 4", durability.ScenarioTitle);
             Assert.Equal("Tidal zone", durability.SheetPileTabViewModel.PersonnalNotes);
+            Assert.True(durability.CurrentScenario.EPDScenarios[0].IsRetained);
             Assert.Equal(75, durability.CurrentScenario.ServiceLife);
             Assert.Equal("Quay wall", dralelia.ProjectTab.Description);
             Click(dralelia.SwitchToSoil);
