@@ -83,6 +83,17 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => plate.Ha = "400");
             _ui.Run(() => level.AnchorContext.SynchronizePlateRecommendedValuesCommand.Execute(null));
             Assert.Equal(new[] { "142", "65.00" }, new[] { plate.Ha, plate.Nut.Dsg });
+            // In imperial units the suggested nut is 65 mm = 2.56 in.
+            try
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial),
+                        () => level.AnchorContext.SynchronizePlateRecommendedValuesCommand.Execute(null));
+                Assert.Equal("2.56", level.AnchorContext.FrontPlate.Nut.Dsg);
+            }
+            finally
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
+            }
 
             // A second level, then the ASD design approach (loads kept): each level shows its ASD check, the
             // working load per anchor against the smaller of the thread's and shaft's allowable loads.

@@ -200,7 +200,8 @@ namespace FENLEREN.Tests.Jobs
                 ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m =>
                 {
                     // The user opens the dialog, takes "Silty sand" for the front side, edits
-                    // "Loose sand" in the database, adds a soil of the wall to the database and validates.
+                    // "Loose sand" in the database, adds a soil of the wall to the database twice (the second
+                    // time replaces the first) and validates.
                     var db = (SoilDatabaseViewModel)m.ViewModel;
                     ((dynamic)db).Load(null); // what the dialog handler does when the window opens
                     var list = db.DatabaseSoilLayerList.ItemList.Cast<SoilLayerViewModel>().ToList();
@@ -210,6 +211,7 @@ namespace FENLEREN.Tests.Jobs
                     var own = (SoilLayerViewModel)db.FrontSoilLayerList.ItemList.Last();
                     own.Name = "Quay fill";
                     db.FrontSoilLayerList.SelectedSoilLayer = own;
+                    db.ExportFrontCommand.Execute(null);
                     db.ExportFrontCommand.Execute(null);
                     db.ValidateCommand.Execute(null);
                 }, keepTargetAlive: true);
