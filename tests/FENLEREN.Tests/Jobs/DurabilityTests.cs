@@ -118,6 +118,9 @@ namespace FENLEREN.Tests.Jobs
         public void U3_ChangeDesignApproach_AfterConfirmation_GivesAsdSafetyFactors()
         {
             EnterMoment("300");
+            // The third cut type of EC3 is shown; ASD has two, so the cut falls back to none.
+            var cut = (DrawingCutViewModel)((SheetPileTabViewModel)_durability.SheetPileTabViewModel).DrawingCutViewModel;
+            _ui.Run(() => cut.SelectedDrawingCutTypeIndex = 2);
             Answer(DialogResult.No);
             _ui.Run(() => _durability.ChangeDesignApproachCommand.Execute(CalculationMethod.ASD));
             Assert.Equal(CalculationMethod.ASD, _durability.CalculationMethod);

@@ -90,7 +90,8 @@ namespace FENLEREN.Tests.Jobs
         [Fact]
         public void S8_ChangeUnitSystem_ShowsLengthsInFeetAndKeepsIt()
         {
-            var durability = StartDurability();
+            var main = Start().MainViewmodel;
+            var durability = (DurabilityViewModel)main.DurabilityViewModel;
             var geometry = durability.SheetPileTabViewModel.SheetPileGeometry;
             try
             {
@@ -101,6 +102,9 @@ namespace FENLEREN.Tests.Jobs
                 Assert.Equal("32.81", geometry.ZTopSheetPile);
                 Assert.False(durability.IsMetric);
                 Assert.Equal(UnitSystem.Imperial, ConfigurationHandler.GetUnitSystem());
+                // The footnote telling of it shows in the Durability module only.
+                Assert.NotEqual("", durability.FootNotesViewModel.Warning);
+                Assert.Equal("", ((DraleliaViewModel)main.DraleliaViewModel).FootNotesViewModel.Warning);
             }
             finally
             {
