@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using System.Xml.Linq;
+using Business.Interfaces;
 using Business.Shared;
 using Common.Enums;
 using Common.Language;
@@ -15,6 +16,7 @@ using ViewModels.ViewModels;
 using ViewModels.ViewModels.Dralelia;
 using ViewModels.ViewModels.Dralelia.Soil;
 using ViewModels.ViewModels.Durability;
+using ViewModels.ViewModels.Durability.EPD;
 using ViewModels.ViewModels.Shared;
 using Xunit;
 
@@ -105,7 +107,19 @@ namespace FENLEREN.Tests.Jobs
         [Fact]
         public void S1_Start_AcceptOpensTheMainWindowOnTheChosenModule()
         {
-            var bootstrap = new TBootStrap.Bootstrap();
+            // Started from a shortcut whose working folder is not the program's: the sheet piles still load.
+            var workingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _folder;
+            TBootStrap.Bootstrap bootstrap;
+            try
+            {
+                bootstrap = new TBootStrap.Bootstrap();
+                Assert.NotNull(ServiceLocator.Current.GetInstance<ISheetPileProvider>().GetSheetPile("AZ 18-700"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingFolder;
+            }
             var home = bootstrap.HomeViewModel;
             Assert.NotNull(home.MainViewmodel.DurabilityViewModel);
             Assert.NotNull(home.MainViewmodel.DraleliaViewModel);
@@ -197,6 +211,8 @@ namespace FENLEREN.Tests.Jobs
             Click(durability.CreateScenarioCommand);
             _ui.Run(() => durability.SheetPileTabViewModel.PersonnalNotes = "Tidal zone");
             _ui.Run(() => durability.SheetPileTabViewModel.ServiceLife.Duration = "75");
+            Click(((EPDTabViewModel)durability.EPDTabViewModel).AddScenarioCommand);
+            durability.CurrentScenario.EPDScenarios[0].IsRetained = true;
             _ui.Run(() => dralelia.ProjectTab.Description = "Quay wall");
             var layers = ((SoilTabViewModel)dralelia.SoilTab).FrontSoilLayerList;
             Click(layers.AddLineCommand);
@@ -220,6 +236,7 @@ namespace FENLEREN.Tests.Jobs
             Click(durability.ChangeScenarioCommand, durability._scenarioManager.Scenarios[1]);
             Assert.Equal("Berth 4", durability.ScenarioTitle);
             Assert.Equal("Tidal zone", durability.SheetPileTabViewModel.PersonnalNotes);
+            Assert.True(durability.CurrentScenario.EPDScenarios[0].IsRetained);
             Assert.Equal(75, durability.CurrentScenario.ServiceLife);
             Assert.Equal("Quay wall", dralelia.ProjectTab.Description);
             Click(dralelia.SwitchToSoil);
