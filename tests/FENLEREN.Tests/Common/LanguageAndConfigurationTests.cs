@@ -25,7 +25,7 @@ namespace FENLEREN.Tests.Parts.Common
         }
 
         [Fact]
-        public void S7_ChangeLanguage_ChangesTheTextsAndKeepsTheLanguage()
+        public void ChangeLanguage_ChangesTheTextsAndKeepsTheLanguage()
         {
             try
             {
@@ -47,7 +47,7 @@ namespace FENLEREN.Tests.Parts.Common
         }
 
         [Fact]
-        public void S8_UnitSystemSaved_IsReadBack()
+        public void UnitSystemSaved_IsReadBack()
         {
             try
             {
@@ -64,7 +64,7 @@ namespace FENLEREN.Tests.Parts.Common
         }
 
         [Fact]
-        public void U4_CorrosionTables_AreReadFromTheConfiguration()
+        public void CorrosionTables_AreReadFromTheConfiguration()
         {
             var table = ConfigurationHandler.CorrosionTables.List.Cast<TableValueTypeElement>().First();
 

@@ -17,7 +17,7 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// U8: anchor levels and their checks; U10: EPD scenarios and their results.
+    /// Anchor levels and their checks; EPD scenarios and their results.
     /// </summary>
     public class AnchorAndEpdTests
     {
@@ -59,7 +59,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U8_EurocodeAnchorLevel_IsCheckedOnTheAnchorTab()
+        public void EurocodeAnchorLevel_IsCheckedOnTheAnchorTab()
         {
             var durability = NewDurability();
             var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
@@ -106,7 +106,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U8_EccentricAnchorLevel_IsCheckedWithTheHeadWallLoads()
+        public void EccentricAnchorLevel_IsCheckedWithTheHeadWallLoads()
         {
             var durability = NewDurability();
             var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
@@ -124,7 +124,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U8_WizardOnAZSection_OffersTheCasesThatRefuseUPiles()
+        public void WizardOnAZSection_OffersTheCasesThatRefuseUPiles()
         {
             var durability = NewDurability();
             var wizard = (AnchorCreationWizardViewModel)durability.AnchorTabViewModel.AnchorCreationWizard;
@@ -140,7 +140,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U10_EpdScenarios_GiveResultsPerWallAndTheirComparison()
+        public void EpdScenarios_GiveResultsPerWallAndTheirComparison()
         {
             var durability = NewDurability();
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnConfirmationDialogMessage>(this, m => m.ViewModel.DialogResult = DialogResult.Yes, keepTargetAlive: true);

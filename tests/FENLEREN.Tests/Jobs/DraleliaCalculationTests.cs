@@ -14,7 +14,7 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// D5-D8: hydraulic conditions, loads, seismic conditions and the wall calculation, entered
+    /// Hydraulic conditions, loads, seismic conditions and the wall calculation, entered
     /// through the Dralelia tabs and read back from the results tab.
     /// </summary>
     public class DraleliaCalculationTests
@@ -101,7 +101,7 @@ namespace FENLEREN.Tests.Jobs
         /// M = 18 / 6 * (0.333 * 6.757^3 - 2.0 * 2.757^3) = 182.46 kNm/m.
         /// </summary>
         [Fact]
-        public void D8_ClassicalCantilever_ResultsTabShowsBlumEmbedmentAndMoment()
+        public void ClassicalCantilever_ResultsTabShowsBlumEmbedmentAndMoment()
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
             Calculate(dralelia);
@@ -118,7 +118,7 @@ namespace FENLEREN.Tests.Jobs
         /// M = 18 / 6 * (0.4496 * 7.380^3 - 2.1429 * 3.380^3) = 293.9 kNm/m.
         /// </summary>
         [Fact]
-        public void D8_EurocodeCantilever_ResultsTabShowsHandWorkedUlsEquilibrium()
+        public void EurocodeCantilever_ResultsTabShowsHandWorkedUlsEquilibrium()
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.Eurocode7);
             Calculate(dralelia);
@@ -132,7 +132,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D8_InvalidInput_ReachesFootNotesInsteadOfAResult()
+        public void InvalidInput_ReachesFootNotesInsteadOfAResult()
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
             _ui.Run(() => ((SoilTabViewModel)dralelia.SoilTab).FrontSoilLayerList.ItemList[0].PhiK = "x");
@@ -144,7 +144,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D8_EveryProjectTypeAndMethod_GivesAnErrorFreeResult()
+        public void EveryProjectTypeAndMethod_GivesAnErrorFreeResult()
         {
             foreach (var method in new[] { DraleliaCalculationMethod.ClassicalMethod, DraleliaCalculationMethod.Eurocode7 })
             {
@@ -205,7 +205,7 @@ namespace FENLEREN.Tests.Jobs
         /// static case again, so each case must give the same wall.
         /// </summary>
         [Fact]
-        public void D8_FixedAnchorWall_EachCaseStartsFromTheSameLoads()
+        public void FixedAnchorWall_EachCaseStartsFromTheSameLoads()
         {
             var dralelia = (DraleliaViewModel)_ui.Start<IDraleliaViewModel>();
             var soil = (SoilTabViewModel)dralelia.SoilTab;
@@ -232,7 +232,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D5_BackWaterLevel_DeepensTheWallAndRaisesTheMoment()
+        public void BackWaterLevel_DeepensTheWallAndRaisesTheMoment()
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
             Calculate(dralelia);
@@ -248,7 +248,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D6_EachLoadKind_ChangesTheWorstMoment()
+        public void EachLoadKind_ChangesTheWorstMoment()
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
             var loads = dralelia.LoadsTab;
@@ -283,7 +283,7 @@ namespace FENLEREN.Tests.Jobs
         /// by 7/8 Kh gamma_w sqrt(H z), e.g. 10 - 0.875 * 0.1 * 10 * sqrt(3 * 1) = 8.48 kPa at -2.
         /// </summary>
         [Fact]
-        public void D7_SeismicConditionsAndWestergaard_ChangeTheSeismicCases()
+        public void SeismicConditionsAndWestergaard_ChangeTheSeismicCases()
         {
             var dralelia = Cantilever(DraleliaCalculationMethod.ClassicalMethod);
             Water(dralelia, "-1");

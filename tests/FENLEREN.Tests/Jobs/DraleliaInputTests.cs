@@ -15,7 +15,7 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// D1-D4: the Dralelia input tabs (project, sheet pile, soil, soil database), driven through the
+    /// The Dralelia input tabs (project, sheet pile, soil, soil database), driven through the
     /// container-built view models.
     /// </summary>
     public class DraleliaInputTests
@@ -28,7 +28,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D1_ProjectTab_PicksTypeMethodAndFactorSet_AndEditsFactorsInTheDialog()
+        public void ProjectTab_PicksTypeMethodAndFactorSet_AndEditsFactorsInTheDialog()
         {
             var dralelia = NewDralelia();
             var tab = (DraleliaProjectTabViewModel)dralelia.ProjectTab;
@@ -59,7 +59,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D1_SafetyFactorOfAScenario_IsKeptWhenAnotherScenarioIsCreated()
+        public void SafetyFactorOfAScenario_IsKeptWhenAnotherScenarioIsCreated()
         {
             var dralelia = NewDralelia();
             var factors = (DraleliaFactorsViewModel)((DraleliaProjectTabViewModel)dralelia.ProjectTab).Factors;
@@ -83,7 +83,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D1_CheckingTheProject_ShowsTheWallOfItsProjectType()
+        public void CheckingTheProject_ShowsTheWallOfItsProjectType()
         {
             var dralelia = (DraleliaViewModel)NewDralelia();
             var project = (IDraleliaProject)dralelia._scenarioManager;
@@ -100,7 +100,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D2_SheetPileTab_PicksSectionAndHzm_AndSetsTheSupports()
+        public void SheetPileTab_PicksSectionAndHzm_AndSetsTheSupports()
         {
             var dralelia = NewDralelia();
             _ui.Run(() => dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall,
@@ -141,7 +141,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D3_SoilTab_LayersAndGroundLevel_GiveKaKpFromTheTables()
+        public void SoilTab_LayersAndGroundLevel_GiveKaKpFromTheTables()
         {
             var dralelia = (DraleliaViewModel)NewDralelia();
             var soilTab = (SoilTabViewModel)dralelia.SoilTab;
@@ -187,7 +187,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D4_SoilDatabase_ImportsEditsExportsAndSaves()
+        public void SoilDatabase_ImportsEditsExportsAndSaves()
         {
             // Saving writes the SQLite file built beside Database/FENLEREN.sql: the soils are put back after.
             var dralelia = NewDralelia();

@@ -21,7 +21,7 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// D9-D12: what the Dralelia module does with a calculated scenario (synthesis, drawing cut,
+    /// What the Dralelia module does with a calculated scenario (synthesis, drawing cut,
     /// Excel export, export to Durability). The scenario: the default cantilever (classical
     /// method, AZ 18-700, pile head at 0), one sand (phi 30, gamma 18 / 10) behind from 0 and in
     /// front from the excavation at -4, no over-length, so the pile's bottom is the case's toe.
@@ -69,7 +69,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D9_ScenarioSynthesis_LineShowsTheScenarioComputed()
+        public void ScenarioSynthesis_LineShowsTheScenarioComputed()
         {
             var dralelia = Calculated();
             // The tab computes each scenario on a worker and hands its line over through
@@ -99,7 +99,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D10_DrawingCut_SavesThePngAtTheViewSize_WithTheCalculatedBottom()
+        public void DrawingCut_SavesThePngAtTheViewSize_WithTheCalculatedBottom()
         {
             var dralelia = Calculated();
             var drawingCut = dralelia.DrawingCut;
@@ -121,7 +121,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D10_DrawingCutOptions_EditTheScenariosDrawingOptions()
+        public void DrawingCutOptions_EditTheScenariosDrawingOptions()
         {
             var dralelia = Calculated();
             IDraleliaDrawingCutOptionViewModel opened = null;
@@ -136,7 +136,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D11_ExportToExcel_WritesOneSheetPerCaseWithItsLevels()
+        public void ExportToExcel_WritesOneSheetPerCaseWithItsLevels()
         {
             var dralelia = Calculated();
             _fileToPick = TempFile(".xls");
@@ -158,7 +158,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D11_ExcelExportInImperial_ConvertsTheLevelsToFeet()
+        public void ExcelExportInImperial_ConvertsTheLevelsToFeet()
         {
             var dralelia = Calculated();
             var file = TempFile(".xls");
@@ -172,7 +172,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void D12_ExportToDurability_TheChosenCaseBecomesADurabilityScenario()
+        public void ExportToDurability_TheChosenCaseBecomesADurabilityScenario()
         {
             var dralelia = Calculated();
             var main = ServiceLocator.Current.GetInstance<IMainViewModel>();

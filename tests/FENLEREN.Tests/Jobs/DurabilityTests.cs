@@ -18,7 +18,7 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// U1-U7, U9: the Durability module's sheet pile, results, corrosion, charts, summary and
+    /// The Durability module's sheet pile, results, corrosion, charts, summary and
     /// synthesis tabs, and the anchor wall, driven through the container-built view models.
     /// </summary>
     public class DurabilityTests
@@ -48,7 +48,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U1_PickSheetPile_ShowsItsProperties()
+        public void PickSheetPile_ShowsItsProperties()
         {
             var picker = _durability.SheetPileTabViewModel.SheetPilePicker;
             _ui.Run(() => picker.SelectedSheetPileTypeIndex = picker.SheetPileTypes.IndexOf(DataBaseSerieType.AU));
@@ -67,7 +67,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U1_FilterOnFlangeThickness_KeepsThickerSections()
+        public void FilterOnFlangeThickness_KeepsThickerSections()
         {
             var picker = _durability.SheetPileTabViewModel.SheetPilePicker;
             var filter = picker.FilterViewModel;
@@ -80,7 +80,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U2_SheetPileCheck_GivesTheUtilisationOnTheResultsTab()
+        public void SheetPileCheck_GivesTheUtilisationOnTheResultsTab()
         {
             EnterMoment("300");
             _ui.Run(() => _durability.SheetPileTabViewModel.PartialSafety.YM0 = "1.1");
@@ -91,7 +91,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U2_BucklingLengthWizard_GivesTheLoadsItsLength()
+        public void BucklingLengthWizard_GivesTheLoadsItsLength()
         {
             dynamic wizard = null;
             ServiceLocator.Current.GetInstance<IMessenger>().Register<OnOpenDialogMessage>(this, m => wizard = m.ViewModel, keepTargetAlive: true);
@@ -115,7 +115,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U3_ChangeDesignApproach_AfterConfirmation_GivesAsdSafetyFactors()
+        public void ChangeDesignApproach_AfterConfirmation_GivesAsdSafetyFactors()
         {
             EnterMoment("300");
             // The third cut type of EC3 is shown; ASD has two, so the cut falls back to none.
@@ -129,7 +129,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U4_Corrosion_ReducesTheSectionAndRefusesTooMuch()
+        public void Corrosion_ReducesTheSectionAndRefusesTooMuch()
         {
             EnterMoment("300");
             _ui.Run(() => _durability.SwitchToCorrosion.Execute(null));
@@ -155,7 +155,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U5_Charts_ShowResistanceAgainstCorrosionLoss()
+        public void Charts_ShowResistanceAgainstCorrosionLoss()
         {
             EnterMoment("300");
             _ui.Run(() => _durability.SwitchToCharts.Execute(null));
@@ -168,7 +168,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U6_Summary_ChecksEverySectionAndSteelGrade()
+        public void Summary_ChecksEverySectionAndSteelGrade()
         {
             EnterMoment("300");
             _ui.Run(() => _durability.SwitchToSummary.Execute(null));
@@ -180,7 +180,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U7_Synthesis_ListsEveryScenarioWallResult()
+        public void Synthesis_ListsEveryScenarioWallResult()
         {
             EnterMoment("300");
             _ui.Run(() => _durability.SwitchToSynthesis.Execute(null));
@@ -190,7 +190,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void U9_AnchorWall_IsAddedShownAndDeleted()
+        public void AnchorWall_IsAddedShownAndDeleted()
         {
             _ui.Run(() => _durability.AddAnchorWallCommand.Execute(null));
             Assert.True(_durability.IsAnchorWallPresent);

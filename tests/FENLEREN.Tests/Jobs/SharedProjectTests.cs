@@ -23,7 +23,7 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// S1-S5: the start, and the project and scenario commands of both modules, driven through
+    /// The start, and the project and scenario commands of both modules, driven through
     /// the view models the Bootstrap builds, with the dialogs answered as the user would.
     /// </summary>
     public class SharedProjectTests : IDisposable
@@ -105,7 +105,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S1_Start_AcceptOpensTheMainWindowOnTheChosenModule()
+        public void Start_AcceptOpensTheMainWindowOnTheChosenModule()
         {
             // Started from a shortcut whose working folder is not the program's: the sheet piles still load.
             var workingFolder = Environment.CurrentDirectory;
@@ -146,7 +146,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S2_NewProject_DropsTheEditsOfBothModules()
+        public void NewProject_DropsTheEditsOfBothModules()
         {
             var main = Start();
             var durability = (DurabilityViewModel)main.DurabilityViewModel;
@@ -169,7 +169,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S3_SaveAsThenSave_WritesBothModulesScenarios()
+        public void SaveAsThenSave_WritesBothModulesScenarios()
         {
             var main = Start();
             var durability = (DurabilityViewModel)main.DurabilityViewModel;
@@ -202,7 +202,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S4_Open_GivesBackEveryValue_AndAMalformedFileIsRefused()
+        public void Open_GivesBackEveryValue_AndAMalformedFileIsRefused()
         {
             var main = Start();
             var durability = (DurabilityViewModel)main.DurabilityViewModel;
@@ -255,7 +255,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S5_Scenarios_CreateCopyDeleteSwitch_InDurability()
+        public void Scenarios_CreateCopyDeleteSwitch_InDurability()
         {
             var durability = (DurabilityViewModel)Start().DurabilityViewModel;
             var tab = durability.SheetPileTabViewModel;
@@ -263,7 +263,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S5_Scenarios_CreateCopyDeleteSwitch_InDralelia()
+        public void Scenarios_CreateCopyDeleteSwitch_InDralelia()
         {
             var dralelia = (DraleliaViewModel)Start().DraleliaViewModel;
             var tab = dralelia.ProjectTab;

@@ -21,7 +21,7 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// S6-S11: undo / redo, language, unit system, about window, documents and print, reached from
+    /// Undo / redo, language, unit system, about window, documents and print, reached from
     /// the home window that the program's start builds.
     /// </summary>
     public class SharedSettingsTests
@@ -50,7 +50,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S6_DurabilityEdit_IsUndoneAndRedone()
+        public void DurabilityEdit_IsUndoneAndRedone()
         {
             var durability = StartDurability();
             var partialSafety = durability.SheetPileTabViewModel.PartialSafety;
@@ -66,7 +66,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S7_ChangeLanguage_ShowsTheTextsOfTheChosenLanguageAndKeepsIt()
+        public void ChangeLanguage_ShowsTheTextsOfTheChosenLanguageAndKeepsIt()
         {
             var home = Start();
             var durability = (DurabilityViewModel)home.MainViewmodel.DurabilityViewModel;
@@ -88,7 +88,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S8_ChangeUnitSystem_ShowsLengthsInFeetAndKeepsIt()
+        public void ChangeUnitSystem_ShowsLengthsInFeetAndKeepsIt()
         {
             var main = Start().MainViewmodel;
             var durability = (DurabilityViewModel)main.DurabilityViewModel;
@@ -113,7 +113,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S9_AboutWindow_ShowsTheConfiguredVersions()
+        public void AboutWindow_ShowsTheConfiguredVersions()
         {
             var durability = StartDurability();
             OnOpenDialogMessage opened = null;
@@ -128,7 +128,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S10_ManualsExamplesAndEPDDocuments_AreInTheFoldersTheCommandsOpen()
+        public void ManualsExamplesAndEPDDocuments_AreInTheFoldersTheCommandsOpen()
         {
             Start();
             // OpenManual and ShowEPDDocument start a viewer on these full paths under the working
@@ -150,7 +150,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S11_DurabilityPrint_HandsTheResultsOfTheProjectToThePrint()
+        public void DurabilityPrint_HandsTheResultsOfTheProjectToThePrint()
         {
             var durability = StartDurability();
             _ui.Run(() => durability.OnLoadedCommand.Execute(null),
@@ -174,7 +174,7 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
-        public void S11_DraleliaPrintWizard_RecalculatesEveryScenarioForThePrint()
+        public void DraleliaPrintWizard_RecalculatesEveryScenarioForThePrint()
         {
             var dralelia = (DraleliaViewModel)Start().MainViewmodel.DraleliaViewModel;
             OnOpenDialogMessage opened = null;

@@ -14,10 +14,10 @@ namespace FENLEREN.Tests.Parts.KRea
     {
         /// <summary>
         /// A PelviRen project is stored as the XML of KReaBusinessLibrary.Project (the codec that
-        /// U12 reads it with): written and read back, it keeps its phases, their actions and its soils.
+        /// the PelviRen import reads it with): written and read back, it keeps its phases, their actions and its soils.
         /// </summary>
         [Fact]
-        public void U12_Project_written_and_read_back_keeps_phases_and_soils()
+        public void Project_written_and_read_back_keeps_phases_and_soils()
         {
             var project = new Project(new ProjectOptionsSimpleEcran(EnumUnitSystem.MetricSystem1_KN, EnumProgramLanguage.English), null);
             project.ProjectOptions.TypeProjetCotesProfondeurs = ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;

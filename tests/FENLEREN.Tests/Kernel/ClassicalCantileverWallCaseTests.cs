@@ -20,7 +20,7 @@ namespace FENLEREN.Tests.Parts.Kernel
         /// excavation: M = 18 / 6 * (0.333 * 6.757^3 - 2.0 * 2.757^3) = 182.46 kNm/m.
         /// </summary>
         [Fact]
-        public void D8_ClassicalCantilever_EmbedmentAndMaximumMomentMatchBlum()
+        public void ClassicalCantilever_EmbedmentAndMaximumMomentMatchBlum()
         {
             var scenario = new DraleliaScenario
             {

@@ -16,7 +16,7 @@ namespace FENLEREN.Tests.Parts.Kernel
         /// Tdsbk = P1 - P2 + W * tan(phi - theta) = 81 + 486 * tan(3.435 deg) = 110.17 kN/m.
         /// </summary>
         [Fact]
-        public void D8_KranzReplacement_GivesHandWorkedAnchorForce()
+        public void KranzReplacement_GivesHandWorkedAnchorForce()
         {
             var input = new KranzInputParameters
             {

@@ -15,7 +15,7 @@ namespace FENLEREN.Tests.Parts.Kernel
         /// so MEd 0.6 MNm/m gives Uf = 0.6 / 0.79875 = 0.7512, and MEd 0.9 fails.
         /// </summary>
         [Fact]
-        public void U2_Eurocode35Bending_UtilisationIsMomentOverReducedResistance()
+        public void Eurocode35Bending_UtilisationIsMomentOverReducedResistance()
         {
             var section = new SheetSection
             {

@@ -4,13 +4,13 @@ using Xunit;
 namespace FENLEREN.Tests.Parts.SelnozaAbsi
 {
     /// <summary>
-    /// D3: Ka / Kp of a soil layer from the shipped earth pressure coefficient tables (PB\), read
+    /// Ka / Kp of a soil layer from the shipped earth pressure coefficient tables (PB\), read
     /// through the wizard the Dralelia soil provider uses.
     /// </summary>
     public class SelnozaAbsiReaderTests
     {
         [Fact]
-        public void D3_KaKp_FromShippedTables()
+        public void KaKp_FromShippedTables()
         {
             var wizard = new SelnozaAbsiWizard(new SelnozaAbsiReader());
             // phi 30, vertical wall, flat ground, delta/phi 0.667 (delta 20.01°), as FillSoil sets it.
@@ -32,7 +32,7 @@ namespace FENLEREN.Tests.Parts.SelnozaAbsi
         }
 
         [Fact]
-        public void D3_PhiOutsideTables_GivesNaN()
+        public void PhiOutsideTables_GivesNaN()
         {
             // phi 50 lies beyond the tables' last column (45): no value, the layer's Ka is NaN.
             double result;

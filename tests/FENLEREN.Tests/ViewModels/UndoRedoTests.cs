@@ -6,7 +6,7 @@ using Xunit;
 namespace FENLEREN.Tests.Parts.ViewModels
 {
     /// <summary>
-    /// S6: edits made through the container-built view models are undone and redone through the
+    /// Edits made through the container-built view models are undone and redone through the
     /// module's undo and redo commands.
     /// </summary>
     public class UndoRedoTests
@@ -19,7 +19,7 @@ namespace FENLEREN.Tests.Parts.ViewModels
         }
 
         [Fact]
-        public void S6_EditOfAProjectField_IsUndoneAndRedone()
+        public void EditOfAProjectField_IsUndoneAndRedone()
         {
             var dralelia = NewDralelia();
             var projectTab = dralelia.ProjectTab;
@@ -34,7 +34,7 @@ namespace FENLEREN.Tests.Parts.ViewModels
         }
 
         [Fact]
-        public void S6_AddedSoilLayer_IsUndone()
+        public void AddedSoilLayer_IsUndone()
         {
             var dralelia = NewDralelia();
             var soilTab = (SoilTabViewModel)dralelia.SoilTab;
