@@ -74,21 +74,7 @@ namespace BootStrap.Calculators
       // case answers. The result is BfIn * 1000.
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
-        isBackPlate = false;
-        var section = sheetSection;
-        var anchoringCase = EnumEurocodeAnchoringCase.Case74;
-        var sheetpilewall = SheetPileType.UPile;
-        EnumEurocodeAnchoringCase? enumEurocodeAnchoringCase = anchoringCase;
-        SheetPileType? sheetPileType1 = sheetpilewall;
-        ISheetSection isheetsection = section;
-        double? nullable1 = new double?();
-        bool? flag = new bool?();
-        double? nullable2 = new double?();
-        double? nullable3 = new double?();
-        double? nullable4 = new double?();
-        double? nullable5 = new double?();
-        bool? nullable7 = isBackPlate;
-        return GetMax(enumEurocodeAnchoringCase, sheetPileType1, isheetsection, nullable1, flag, nullable2, nullable3, nullable4, nullable5, nullable7);
+        return GetMax(EnumEurocodeAnchoringCase.Case74, SheetPileType.UPile, sheetSection, null, null, null, null, null, null, false);
       }
 
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == true)
@@ -115,38 +101,14 @@ namespace BootStrap.Calculators
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
-        var section = sheetSection;
-        var anchoringCase = EnumEurocodeAnchoringCase.Case74_Swivel;
-        var sheetpilewall = SheetPileType.UPile;
-        EnumEurocodeAnchoringCase? enumEurocodeAnchoringCase = anchoringCase;
-        SheetPileType? sheetPileType1 = sheetpilewall;
-        ISheetSection isheetsection = section;
-        double? nullable1 = new double?();
-        bool? flag = new bool?();
-        double? nullable2 = new double?();
-        double? nullable3 = new double?();
-        double? nullable4 = new double?();
-        double? nullable5 = new double?();
-        bool? nullable6 = new bool?();
-        bool? nullable7 = flag;
-        return GetMin(enumEurocodeAnchoringCase, sheetPileType1, isheetsection, nullable1, nullable7, nullable2, nullable3, nullable4, nullable5, nullable6) * 1.5;
+        return GetMin(EnumEurocodeAnchoringCase.Case74_Swivel, SheetPileType.UPile, sheetSection, null, null, null, null, null, null, null) * 1.5;
       }
 
       // Forwards with isBolt = false and isBackPlate = null, so the Z / ResultingHeightAnchor /
       // no-bolt case answers with Bc * 1000. A null section therefore throws there.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == false)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
-        var sheetpilewall = SheetPileType.ZPile;
-        var section = sheetSection;
-        bool? flag = new bool?(false);
-        double? nullable1 = new double?();
-        double? nullable2 = new double?();
-        double? nullable3 = new double?();
-        double? nullable4 = new double?();
-        double? nullable5 = new double?();
-        bool? nullable7 = new bool?();
-        return GetMax(anchoringCase, sheetpilewall, section, nullable1, nullable7, nullable2, nullable3, nullable4, nullable5, flag);
+        return GetMax(EnumEurocodeAnchoringCase.Case76, SheetPileType.ZPile, sheetSection, null, null, null, null, null, null, false);
       }
 
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == true)
@@ -159,35 +121,14 @@ namespace BootStrap.Calculators
       // ResultingHeightAnchor / bolt / back-plate case: Bc * 1000.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == true)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
-        var sheetpilewall = SheetPileType.ZPile;
-        var section = sheetSection;
-        bool? flag1 = new bool?(true);
-        double? nullable1 = new double?();
-        bool? nullable2 = new bool?(true);
-        double? nullable3 = new double?();
-        double? nullable4 = new double?();
-        double? nullable5 = new double?();
-        double? nullable6 = new double?();
-        bool? nullable7 = flag1;
-        return GetMax(anchoringCase, sheetpilewall, section, nullable1, nullable7, nullable3, nullable4, nullable5, nullable6, nullable2);
+        return GetMax(EnumEurocodeAnchoringCase.Case76, SheetPileType.ZPile, sheetSection, null, true, null, null, null, null, true);
       }
 
       // Forwards with isBolt = false, so the first Z case (the cotangent formula) answers. haValue
       // is not passed on.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
-        var section = sheetSection;
-        Nullable<EnumEurocodeAnchoringCase> anchoringCase = EnumEurocodeAnchoringCase.Case74;
-        Nullable<SheetPileType> sheetpilewall = SheetPileType.ZPile;
-        ISheetSection isheetsection = section;
-        double? nullable1 = new double?();
-        bool? flag = new bool?();
-        double? nullable2 = new double?();
-        bool? isBolt1 = new bool?(false);
-        double? nullable3 = new double?();
-        double? nullable4 = new double?();
-        return GetMax(anchoringCase, sheetpilewall, isheetsection, nullable1, flag, nullable2, nullable3, nullable4, nullable2, isBolt1);
+        return GetMax(EnumEurocodeAnchoringCase.Case74, SheetPileType.ZPile, sheetSection, null, null, null, null, null, null, false);
       }
 
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == true)
@@ -200,17 +141,7 @@ namespace BootStrap.Calculators
       // the no-bolt case, so the answer is Bc * 1000 after two calls.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == false)
       {
-        var section = sheetSection;
-        Nullable<EnumEurocodeAnchoringCase> anchoringCase = EnumEurocodeAnchoringCase.Case76;
-        Nullable<SheetPileType> sheetpilewall = SheetPileType.ZPile;
-        ISheetSection isheetsection = section;
-        double? nullable1 = new double?();
-        bool? flag = new bool?(false);
-        double? nullable2 = new double?();
-        bool? isBolt1 = new bool?(true);
-        double? nullable3 = new double?();
-        double? nullable4 = new double?();
-        return GetMax(anchoringCase, sheetpilewall, isheetsection, nullable1, flag, nullable2, nullable3, nullable4, nullable2, isBolt1);
+        return GetMax(EnumEurocodeAnchoringCase.Case76, SheetPileType.ZPile, sheetSection, null, false, null, null, null, null, true);
       }
 
       // No case matched, including any case whose flags are null. The result means there is no
@@ -281,28 +212,13 @@ namespace BootStrap.Calculators
       // * Bf * 1000. fyValue is passed on but not used there.
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
-        isBackPlate = false; var fyvalue = fyValue;
-        var section = sheetSection;
-        var anchopingCase = EnumEurocodeAnchoringCase.Case74;
-        var sheetpilewall = SheetPileType.UPile;
-        EnumEurocodeAnchoringCase? enumEurocodeAnchoringCase = anchopingCase;
-        SheetPileType? sheetPileType1 = sheetpilewall;
-        ISheetSection isheetsection = section;
-        double? nullable1 = new double?();
-        bool? flag = new bool?();
-        double? nullable2 = new double?();
-        double? nullable3 = new double?();
-        double? nullable4 = fyvalue;
-        double? nullable5 = new double?();
-        bool? nullable7 = isBackPlate;
-        return GetMin(enumEurocodeAnchoringCase, sheetPileType1, isheetsection, nullable1, flag, nullable2, nullable3, nullable4, nullable5, nullable7);
+        return GetMin(EnumEurocodeAnchoringCase.Case74, SheetPileType.UPile, sheetSection, null, null, null, null, fyValue, null, false);
       }
 
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == true)
       {
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
-        var bf = sheetSection.Bf;
-        return 0.8 * bf * 1000;
+        return 0.8 * sheetSection.Bf * 1000;
       }
 
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case75a_Swivel)
@@ -327,17 +243,7 @@ namespace BootStrap.Calculators
       // Forwards with isBolt = false and isBackPlate = null, so the answer is Bc * 0.8 * 1000.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == false)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
-        var sheetpilewall = SheetPileType.ZPile;
-        var fyValue1 = fyValue;
-        var section = sheetSection;
-        bool? flag = new bool?(false);
-        double? nullable1 = new double?();
-        double? nullable2 = new double?();
-        double? nullable3 = new double?();
-        double? nullable5 = new double?();
-        bool? nullable7 = new bool?();
-        return GetMin(anchoringCase, sheetpilewall, section, nullable1, nullable7, nullable2, nullable3, fyValue1, nullable5, flag);
+        return GetMin(EnumEurocodeAnchoringCase.Case76, SheetPileType.ZPile, sheetSection, null, null, null, null, fyValue, null, false);
       }
 
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == true)
@@ -345,26 +251,14 @@ namespace BootStrap.Calculators
         if (sheetSection == null) throw new ArgumentNullException(nameof(sheetSection));
         // Bc * 80 is computed as a double before dividing by 100, so there is no integer
         // truncation. This gives the same value as Bc * 0.8 * 1000.
-        var bc = sheetSection.Bc * 80/100 * 1000;
-        return bc;
+        return sheetSection.Bc * 80/100 * 1000;
       }
 
       // Passes ResultingHeightAnchor with a bolt and no back plate. That case forwards again to
       // the no-bolt case, giving Bc * 0.8 * 1000.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == false)
       {
-        var anchoringCase = EnumEurocodeAnchoringCase.Case76;
-        var sheetpilewall = SheetPileType.ZPile;
-        var section = sheetSection;
-        bool? flag1 = new bool?(false);
-        bool? flag2 = new bool?(true);
-        double? nullable2 = fyValue;
-        double? nullable3 = new double?();
-        bool? nullable4 = flag1;
-        double? nullable5 = new double?();
-        double? nullable6 = new double?();
-        double? nullable9 = new double?();
-        return GetMin(anchoringCase, sheetpilewall, section, nullable3, nullable4, nullable5, nullable6, nullable2, nullable9, flag2);
+        return GetMin(EnumEurocodeAnchoringCase.Case76, SheetPileType.ZPile, sheetSection, null, false, null, null, fyValue, null, true);
       }
 
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == true)
