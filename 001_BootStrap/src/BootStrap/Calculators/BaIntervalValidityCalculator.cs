@@ -70,7 +70,7 @@ namespace BootStrap.Calculators
         return sheetSection.BfIn * 1000;
       }
 
-      // Forwards with isBolt = false and isBackPlate = null, so the P / AnchoringPointDS / no-bolt
+      // Forwards with isBolt = false and isBackPlate = null, so the UPile / Case74 / no-bolt
       // case answers. The result is BfIn * 1000.
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
@@ -95,7 +95,7 @@ namespace BootStrap.Calculators
         return sheetSection.BfIn * 1000;
       }
 
-      // The maximum is 1.5 times the P / AnchoringLineFSW minimum, (Bf + 2 * R0) * 1000. Example:
+      // The maximum is 1.5 times the UPile / Case74_Swivel minimum, (Bf + 2 * R0) * 1000. Example:
       // Bf 0.1 and R0 0.01 give a minimum of 120 and a maximum of 180. No inputs other than the
       // section are passed on.
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74_Swivel)
@@ -104,7 +104,7 @@ namespace BootStrap.Calculators
         return GetMin(EnumEurocodeAnchoringCase.Case74_Swivel, SheetPileType.UPile, sheetSection, null, null, null, null, null, null, null) * 1.5;
       }
 
-      // Forwards with isBolt = false and isBackPlate = null, so the Z / ResultingHeightAnchor /
+      // Forwards with isBolt = false and isBackPlate = null, so the Z / Case76 /
       // no-bolt case answers with Bc * 1000. A null section therefore throws there.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case76 && isBolt == true && isBackPlate == false)
       {
@@ -117,8 +117,8 @@ namespace BootStrap.Calculators
         return sheetSection.Bc * 1000;
       }
 
-      // Passes ResultingHeightAnchor with both flags true, so the answer comes from the Z /
-      // ResultingHeightAnchor / bolt / back-plate case: Bc * 1000.
+      // Passes Case76 with both flags true, so the answer comes from the Z /
+      // Case76 / bolt / back-plate case: Bc * 1000.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == true)
       {
         return GetMax(EnumEurocodeAnchoringCase.Case76, SheetPileType.ZPile, sheetSection, null, true, null, null, null, null, true);
@@ -137,7 +137,7 @@ namespace BootStrap.Calculators
         return haValue.Value * 1.5;
       }
 
-      // Passes ResultingHeightAnchor with a bolt and no back plate. That case forwards again to
+      // Passes Case76 with a bolt and no back plate. That case forwards again to
       // the no-bolt case, so the answer is Bc * 1000 after two calls.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == false)
       {
@@ -156,7 +156,7 @@ namespace BootStrap.Calculators
     public double GetMin(EnumEurocodeAnchoringCase? anchoringcase = default(EnumEurocodeAnchoringCase?), SheetPileType? sheetPileType = default(SheetPileType?), ISheetSection sheetSection = default(ISheetSection), double? wallingSpace = default(double?), bool? isBackPlate = default(bool?), double? dsgValue = default(double?), double? taValue = default(double?), double? fyValue = default(double?), double? haValue = default(double?), bool? isBolt = default(bool?))
     {
       // This case uses only taValue and fyValue, so it does not need a section. The
-      // AnchoringPointDS bolt case relies on this by passing a null section.
+      // Case74 bolt case relies on this by passing a null section.
       if (sheetPileType == SheetPileType.ZPile && (anchoringcase == EnumEurocodeAnchoringCase.Case74 || anchoringcase == EnumEurocodeAnchoringCase.Case75a) && isBolt == false)
       {
         if (!taValue.HasValue) throw new ArgumentNullException(nameof(taValue));
@@ -208,7 +208,7 @@ namespace BootStrap.Calculators
         return 0.8 * sheetSection.Bf * 1000;
       }
 
-      // Forwards with isBolt = false, so the P / AnchoringPointDS / no-bolt case answers with 0.8
+      // Forwards with isBolt = false, so the UPile / Case74 / no-bolt case answers with 0.8
       // * Bf * 1000. fyValue is passed on but not used there.
       if (sheetPileType == SheetPileType.UPile && anchoringcase == EnumEurocodeAnchoringCase.Case74 && isBolt == true && isBackPlate == false)
       {
@@ -254,7 +254,7 @@ namespace BootStrap.Calculators
         return sheetSection.Bc * 80/100 * 1000;
       }
 
-      // Passes ResultingHeightAnchor with a bolt and no back plate. That case forwards again to
+      // Passes Case76 with a bolt and no back plate. That case forwards again to
       // the no-bolt case, giving Bc * 0.8 * 1000.
       if (sheetPileType == SheetPileType.ZPile && anchoringcase == EnumEurocodeAnchoringCase.Case75b && isBolt == true && isBackPlate == false)
       {
@@ -267,7 +267,7 @@ namespace BootStrap.Calculators
         var sheetpilewall = SheetPileType.ZPile;
         var section = sheetSection;
         bool? flag = new bool?(true);
-        // The same flag is passed as both isBackPlate and isBolt, so the ResultingHeightAnchor
+        // The same flag is passed as both isBackPlate and isBolt, so the Case76
         // bolt / back-plate case answers with Bc * 0.8 * 1000.
         return GetMin(anchoringCase, sheetpilewall, section, null, flag, null, null, fyValue, null, flag);
       }
@@ -277,7 +277,7 @@ namespace BootStrap.Calculators
         var anchoringCase = EnumEurocodeAnchoringCase.Case74;
         var sheetpilewall = SheetPileType.ZPile;
         bool? flag = new bool?(false);
-        // The section is passed as null on purpose. The no-bolt AnchoringPointDS case needs only
+        // The section is passed as null on purpose. The no-bolt Case74 case needs only
         // taValue and fyValue and throws if either is missing.
         return GetMin(anchoringCase, sheetpilewall, null, null, null, null, taValue, fyValue, null, flag);
       }

@@ -33,7 +33,7 @@ namespace BootStrap.Calculators
                              [CanBeNull] double? baValue = null,
                              [CanBeNull] bool? isBolt = null)
         {
-            // The rules below are checked in this order. Z with 42_a and a bolt is handled further
+            // The rules below are checked in this order. Z with Case74 and a bolt is handled further
             // down, after the U rules.
             if(sheetPileType == SheetPileType.ZPile && 
                 (anchoringcase == EnumEurocodeAnchoringCase.Case74 || anchoringcase == EnumEurocodeAnchoringCase.Case75a) && 
@@ -89,7 +89,7 @@ namespace BootStrap.Calculators
                 isBolt == true && 
                 isBackPlate == false)
             {
-                 // Reduces to the U, 42_a, no-bolt rule above, so the result is 1.5 * baValue.
+                 // Reduces to the U, Case74, no-bolt rule above, so the result is 1.5 * baValue.
                  // isBackPlate and wallingSpace are not passed because that rule does not read
                  // them.
                  return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case74, 
@@ -149,7 +149,7 @@ namespace BootStrap.Calculators
                 isBolt == true &&
                 isBackPlate == false)
             {
-                // Reduces to the Z, 49_a, no-bolt rule above, giving 2.5 * baValue. This call does
+                // Reduces to the Z, Case76, no-bolt rule above, giving 2.5 * baValue. This call does
                 // not throw if wallingSpace is null, because that rule ignores it.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case76,
                               sheetPileType: SheetPileType.ZPile,
@@ -172,7 +172,7 @@ namespace BootStrap.Calculators
                 isBolt == true &&
                 isBackPlate == false)
             {
-                // Case 43_a with a bolt reuses the 49_a rules. With isBackPlate false, this
+                // Case75b with a bolt reuses the Case76 rules. With isBackPlate false, this
                 // reaches the rule that drops the bolt, which ends at 2.5 * baValue.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case76,
                               sheetPileType: SheetPileType.ZPile,
@@ -187,7 +187,7 @@ namespace BootStrap.Calculators
                 isBolt == true &&
                 isBackPlate == true)
             {
-                // Reuses the Z, 49_a, bolt and back plate rule, also 2.5 * baValue.
+                // Reuses the Z, Case76, bolt and back plate rule, also 2.5 * baValue.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case76,
                               sheetPileType: SheetPileType.ZPile,
                               wallingSpace: wallingSpace,
@@ -201,7 +201,7 @@ namespace BootStrap.Calculators
                isBolt == true &&
                isBackPlate == false)
             {
-                // Reduces to the first rule (Z, 42_a or 44_a, no bolt), giving 1.5 * baValue. The
+                // Reduces to the first rule (Z, Case74 or Case75a, no bolt), giving 1.5 * baValue. The
                 // wallingSpace argument is passed as null on purpose, since that rule does not use
                 // it.
                 return GetMax(anchoringcase: EnumEurocodeAnchoringCase.Case74,
@@ -318,7 +318,7 @@ namespace BootStrap.Calculators
             {
                 // The arguments are positional, in the order anchoringcase, sheetPileType,
                 // wallingSpace, isBackPlate, dsgValue, taValue, isBolt. This reduces to the U,
-                // 42_a, no-bolt rule with isBackPlate null.
+                // Case74, no-bolt rule with isBackPlate null.
                 return GetMin(EnumEurocodeAnchoringCase.Case74, 
                               SheetPileType.UPile, 
                               wallingSpace, 
@@ -377,7 +377,7 @@ namespace BootStrap.Calculators
                isBolt == true && 
                isBackPlate == false)
             {
-                // Reduces to the Z, 49_a, no-bolt rule above, the larger of dsgValue + 2 * taValue
+                // Reduces to the Z, Case76, no-bolt rule above, the larger of dsgValue + 2 * taValue
                 // and wallingSpace + 60.
                 return GetMin(EnumEurocodeAnchoringCase.Case76, 
                               SheetPileType.ZPile, 
@@ -407,7 +407,7 @@ namespace BootStrap.Calculators
                isBolt == true && 
                isBackPlate == false)
             {
-                // Case 43_a with a bolt reuses the 49_a rules. The third-from-last positional
+                // Case75b with a bolt reuses the Case76 rules. The third-from-last positional
                 // argument is isBackPlate, and false here reaches the rule that drops the bolt.
                 return GetMin(EnumEurocodeAnchoringCase.Case76, 
                               SheetPileType.ZPile, 
@@ -423,7 +423,7 @@ namespace BootStrap.Calculators
                isBolt == true && 
                isBackPlate == true)
             {
-                // Reuses the Z, 49_a, bolt and back plate rule.
+                // Reuses the Z, Case76, bolt and back plate rule.
                 return GetMin(EnumEurocodeAnchoringCase.Case76, 
                               SheetPileType.ZPile, 
                               wallingSpace, 
@@ -438,7 +438,7 @@ namespace BootStrap.Calculators
                isBolt == true && 
                isBackPlate == false)
             {
-                // Reduces to the first rule (Z, 42_a or 44_a, no bolt). isBackPlate is passed as
+                // Reduces to the first rule (Z, Case74 or Case75a, no bolt). isBackPlate is passed as
                 // null because that rule does not test it.
                 return GetMin(EnumEurocodeAnchoringCase.Case74, 
                               SheetPileType.ZPile, 

@@ -9,7 +9,7 @@ using Unity;
 namespace BootStrap.Calculators
 {
     /// <summary>
-    /// Gives anchor spacing bounds; only bolted Form_PAL sections get limits, every other
+    /// Gives anchor spacing bounds; only bolted UPile sections get limits, every other
     /// combination is left unbounded.
     /// </summary>
     class TaIntervalValidityCalculator : ITaIntervalValidityCalculator
@@ -20,7 +20,7 @@ namespace BootStrap.Calculators
         }
 
         /// <summary>
-        /// Returns 40 for bolted Form_PAL in Case2_Combi2Backplate whether or not a back plate is
+        /// Returns 40 for bolted UPile in Double_Case_C_A_E whether or not a back plate is
         /// used, otherwise double.MaxValue as no upper limit.
         /// </summary>
         public double GetMax(EnumEurocodeAnchoringCase? anchoringcase = null, ISheetSection sheetSection = null, bool? isBackPlate = null, double? daValue = null, bool? isBolt = null)
@@ -45,7 +45,7 @@ namespace BootStrap.Calculators
         }
 
         /// <summary>
-        /// Returns 0 as no lower limit unless a bolted Form_PAL branch matches; those branches
+        /// Returns 0 as no lower limit unless a bolted UPile branch matches; those branches
         /// require their dimensions and throw ArgumentNullException when one is missing.
         /// </summary>
         public double GetMin(EnumEurocodeAnchoringCase? anchoringcase = null, ISheetSection sheetSection = null, bool? isBackPlate = null, double? dsgValue = null, double? daValue = null, double? dValue = null, bool? isBolt = null)
