@@ -29,7 +29,7 @@ namespace FENLEREN.Extensions
             // SingletonLifetimeManager, which Unity shares across parent and child containers,
             // while the three interval validity calculators have no lifetime manager and are
             // created anew on every resolve.
-            IUnityContainer result = unityContainer
+            return unityContainer
                   .RegisterType<ILanguageService, LanguageService>(new ContainerControlledLifetimeManager())
                   .RegisterType<IAppSettingsProvider, AppSettingsProvider>(new SingletonLifetimeManager())
                   .RegisterType<ISheetPileProvider, SheetPileDatabaseProvider>(new ContainerControlledLifetimeManager())
@@ -44,8 +44,6 @@ namespace FENLEREN.Extensions
                   .RegisterType<ITaIntervalValidityCalculator,TaIntervalValidityCalculator>()
                   .RegisterType<IHaIntervalValidityCalculator,HaIntervalValidityCalculator>()
                   .RegisterType<IDurabilityBusinessIntegrityRulesProvider, DurabilityBusinessIntegrityRulesProvider>(new ContainerControlledLifetimeManager());
-                
-            return result;
         }
     }
 }
