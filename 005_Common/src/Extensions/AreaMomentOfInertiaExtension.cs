@@ -7,8 +7,7 @@ namespace Common.Extensions
     public static class AreaMomentOfInertiaExtension
     {
         /// <summary>
-        /// 3.28084 is the same value as Constants.MetersToFeetRatio, written here as a literal. NaN
-        /// passes straight through.
+        /// NaN passes straight through.
         /// </summary>
         public static double
             NumFromCentimeters4OrInches4ByMetersOrFeet(this AreaMomentOfInertia inertia, UnitSystem currentUnitSystem)
@@ -17,7 +16,7 @@ namespace Common.Extensions
             {
                 return inertia.CentimetersToTheFourth;
             }
-            return inertia.InchesToTheFourth / 3.28084;
+            return inertia.InchesToTheFourth / Constants.MetersToFeetRatio;
         }
 
         /// <summary>
@@ -33,7 +32,7 @@ namespace Common.Extensions
             {
                 return inertia.CentimetersToTheFourth.ToString(format);
             }
-            return (inertia.InchesToTheFourth / 3.28084).ToString(imperialFormat);
+            return (inertia.InchesToTheFourth / Constants.MetersToFeetRatio).ToString(imperialFormat);
         }
 
         public static bool IsNaN(this AreaMomentOfInertia inertia)

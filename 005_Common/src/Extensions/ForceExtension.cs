@@ -16,7 +16,7 @@ namespace Common.Extensions
             {
                 return force.Kilonewtons;
             }
-            return (force.PoundsForce / 1000.0) / 3.28084;
+            return (force.PoundsForce / 1000.0) / Constants.MetersToFeetRatio;
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Common.Extensions
             {
                 return force.Kilonewtons.ToString(format);
             }
-            return (force.PoundsForce / 1000.0 / 3.28084).ToString(imperialFormat);
+            return (force.PoundsForce / 1000.0 / Constants.MetersToFeetRatio).ToString(imperialFormat);
 
         }
 
