@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Business.Interfaces;
+using Common;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
@@ -115,8 +116,8 @@ namespace Business.Shared.Validation
                 // The numbers are stored as strings and parsed back by the setters, under the
                 // current culture.
                 return new ValidationData(("0"),("0"),
-                    (-2e8).ToString(), (-2e8).ToString(),
-                    2e8.ToString(), 2e8.ToString());
+                    Constants.DefaultMinValue.ToString(), Constants.DefaultMinValue.ToString(),
+                    Constants.DefaultMaxValue.ToString(), Constants.DefaultMaxValue.ToString());
             }
         }
 
