@@ -2,6 +2,7 @@ namespace Business.Dralelia
 {
 	using Business.Dralelia.Interface;
 	using Business.Shared.Interface;
+	using Common;
 	using Common.Enums;
 	using System;
 	using System.Collections.Generic;
@@ -95,7 +96,7 @@ namespace Business.Dralelia
 		{
 			// Example with 9.81 as gravity: T = 8 s and D = 10 m give 99.9 × √tanh(0.629) ≈ 99.9 ×
 			// 0.746 ≈ 74.5 m.
-			return (9.81 * Math.Pow(_waveload.T, 2.0) / (2.0 * System.Math.PI) * Math.Sqrt(Math.Tanh(4.0 * Math.Pow(System.Math.PI, 2.0) * D / (Math.Pow(_waveload.T, 2.0) * 9.81))));    
+			return (Constants.G * Math.Pow(_waveload.T, 2.0) / (2.0 * System.Math.PI) * Math.Sqrt(Math.Tanh(4.0 * Math.Pow(System.Math.PI, 2.0) * D / (Math.Pow(_waveload.T, 2.0) * Constants.G))));    
 		}
 
 		public double Hs { get; set; }
