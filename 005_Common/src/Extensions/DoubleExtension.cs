@@ -167,7 +167,7 @@ namespace Common.Extensions
             // precision makes factor 0. Math.Round rounds halves to even, so Round(0.125, 2) gives
             // 0.12.
             var factor = (int)(Math.Pow(10, precision));
-            return ((double)Math.Round(value * factor)) / factor;
+            return Math.Round(value * factor) / factor;
         }
 
         /// <summary>
