@@ -37,9 +37,9 @@ namespace Business.Dralelia
 
         /// <summary>
         /// Returns the case whose largest |MEd| over all levels is the greatest, for the given wall
-        /// and combination. AmuAcc matches every combination and also appends the same result case
-        /// under the other combination. Cases with no level results are skipped. If nothing
-        /// qualifies, the list holds a single null, and with AmuAcc a second null is appended.
+        /// and combination. UlsAndSls matches every combination and also appends the same result
+        /// case under the other combination. Cases with no level results are skipped. If nothing
+        /// qualifies, the list holds a single null, and with UlsAndSls a second null is appended.
         /// </summary>
         public List<IDraleliaCaseResult> FindWorstCase(WallDisplayType wallType, CombinationType combination)
         {
@@ -76,7 +76,7 @@ namespace Business.Dralelia
         }
 
         /// <summary>
-        /// AmuAcc acts as a wildcard on the combination here too.
+        /// UlsAndSls acts as a wildcard on the combination here too.
         /// </summary>
         public List<IDraleliaCaseResult> GetWallResult(WallDisplayType wallType, DraleliaResultCase resultCase, CombinationType combination)
         {
@@ -163,7 +163,7 @@ namespace Business.Dralelia
         }
 
         /// <summary>
-        /// Prefabricated projects put the combination first in the name, because the same wall and
+        /// Eurocode7 scenarios put the combination first in the name, because the same wall and
         /// result case then occur under several combinations.
         /// </summary>
         public string GetShortCaseName(IDraleliaCaseResult draleliaCase)
@@ -235,7 +235,7 @@ namespace Business.Dralelia
             }
             else
             {
-                // For a Fenceful project, each retained-wall case is paired with the first
+                // For a HeadWallAndAnchorWall project, each head-wall case is paired with the first
                 // anchor-wall case that has the same result case and the same combination. The
                 // pair goes into one scenario. The break limits each head case to one pair, and a
                 // head case with no matching anchor case is dropped.

@@ -14,8 +14,8 @@ namespace Business.Dralelia {
         /// <inheritdoc/>
         public DraleliaScenarioValidatable(IDraleliaScenario item, ISheetPileProvider provider, bool initAll = false) : base(item, provider) {
             // Child validatables are built only when initAll is set, and they stay null otherwise.
-            // The head wall exists for every project type except CombinedWall, and the anchor wall
-            // only for CombinedWall or HeadWallAndAnchorWall.
+            // The head wall exists for every project type except AnchorWall, and the anchor wall
+            // only for AnchorWall or HeadWallAndAnchorWall.
             if (initAll) {
                 if (item.ProjectType != DraleliaProjectType.AnchorWall) {
                     HeadWall = new DraleliaWallValidatable(item.HeadWall, Item, provider, initAll);
@@ -141,8 +141,8 @@ namespace Business.Dralelia {
         /// <param name="errors">   . </param>
         /// <returns>   true if value is valid or false if it is not.    </returns>
         public bool CheckDeltaE(double toCheck, List<string> errors = null) {
-            // DeltaF applies only when the method is F0 and the overlength is in use. The DeltaF
-            // method itself checks a percentage of F0 instead, in CheckPercentageOfF0.
+            // DeltaF applies only under the ClassicalMethod when the overlength is in use. Eurocode7
+            // checks a percentage of F0 instead, in CheckPercentageOfF0.
             if (Item.CalculationMethod == DraleliaCalculationMethod.Eurocode7 || !Item.UseOverLength) {
                 return true;
             }
@@ -158,7 +158,7 @@ namespace Business.Dralelia {
         /// <param name="errors">   . </param>
         /// <returns>   true if value is valid or false if it is not.    </returns>
         public bool CheckPercentageOfF0(double toCheck, List<string> errors = null) {
-            // The percentage of F0 applies only under the DeltaF method when the overlength is in
+            // The percentage of F0 applies only under Eurocode7 when the overlength is in
             // use. A failure adds the same DeltaFError message as CheckDeltaE.
             if (Item.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod || !Item.UseOverLength) {
                 return true;

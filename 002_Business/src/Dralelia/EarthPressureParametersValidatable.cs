@@ -74,7 +74,8 @@ namespace Business.Dralelia
             bool valid = CheckField(Common.Enums.DataValueType.KGamma, toCheck);
             if (!valid && errors != null)
             {
-                // A single-layer, non-seismic wall gets one dedicated kγ message without depth.
+                // A non-seismic wall whose soil layer is LayerBehindGuideSpace gets one dedicated kγ
+                // message without depth.
                 // Every other case names the side and the layer's top depth.
                 if (_wall.SoilLayer == SoiLayerType.LayerBehindGuideSpace && !_isSeismic)
                     errors.Add(LanguageProvider.GetError("SelnozaAbsiKGammaError"));

@@ -44,7 +44,7 @@ namespace Business.Dralelia
 
         public bool CheckZw(double toCheck, List<string> errors = null)
         {
-            // Zw is required only for the Full condition type.
+            // Zw is required only for the Phreatic condition type.
             if (Item.Condition != HydraulicConditionType.Phreatic)
                 return true;
 

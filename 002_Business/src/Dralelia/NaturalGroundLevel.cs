@@ -24,7 +24,7 @@ namespace Business.Dralelia
 
         public bool UseZ1
         {
-            // Z1, A and B all apply only to the RAB and Variable types.
+            // Z1, A and B all apply only to the Berm and Embankment types.
             get { return Type == NGLType.Berm || Type == NGLType.Embankment; }
         }
 
@@ -40,7 +40,7 @@ namespace Business.Dralelia
 
         public bool UseBeta
         {
-            // Beta applies only to the ZVB type.
+            // Beta applies only to the Inclined type.
             get { return Type == NGLType.Inclined; }
         }
 

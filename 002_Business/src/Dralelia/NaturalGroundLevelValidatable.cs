@@ -27,7 +27,7 @@ namespace Business.Dralelia
             _scenario = scenario;
             _wall = wall;
             _soil = soil;
-            // Compared by reference, so only the scenario's own head wall instance counts as Head.
+            // Compared by reference, so only the scenario's own head wall instance counts as HeadWall.
             _wallType = scenario.HeadWall == wall ? WallDisplayType.HeadWall : WallDisplayType.AnchorWall;
             _side = side;
         }
@@ -53,12 +53,12 @@ namespace Business.Dralelia
             if (toCheck > _wall.Geometry.ZTopSheetPile && _wallType == WallDisplayType.HeadWall)
                 res = false;
 
-            // RAB ground cannot start above the pile top, whichever wall this is.
+            // Berm ground cannot start above the pile top, whichever wall this is.
             if (Item.Type == NGLType.Berm && toCheck > _wall.Geometry.ZTopSheetPile)
                 res = false;
             
-            // For Variable the ground rises from Z0 to Z1, so Z0 must be strictly lower; for RAB
-            // the order is reversed.
+            // For Embankment the ground rises from Z0 to Z1, so Z0 must be strictly lower; for
+            // Berm the order is reversed.
             if (Item.Type == NGLType.Embankment)
                 res &= toCheck < Item.Z1;
 
@@ -93,8 +93,8 @@ namespace Business.Dralelia
             var res = CheckField(DataValueType.NglA, toCheck)
                 && toCheck > 0;
 
-            // In a wall-in-wall project a Variable slope must fit within the distance between the
-            // walls.
+            // In a HeadWallAndAnchorWall project an Embankment slope must fit within the distance
+            // between the walls.
             if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall
                 && Item.Type == NGLType.Embankment && toCheck > _scenario.DistanceBetweenWalls)
                 res = false;
@@ -154,7 +154,7 @@ namespace Business.Dralelia
             var res = CheckField(DataValueType.NglBeta, toCheck);
             var limit = GetBetaMax();
 
-            // The ±limit bound applies only when the wall's soil layer is the front layer;
+            // The ±limit bound applies only when the wall's soil layer is LayerInGuideSpace;
             // otherwise only the field range is checked.
             if (_wall.SoilLayer == SoiLayerType.LayerInGuideSpace)
                 if (toCheck > limit || toCheck < -limit)

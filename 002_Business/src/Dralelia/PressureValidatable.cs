@@ -34,7 +34,7 @@ namespace Business.Dralelia
 
         public bool CheckZ(double toCheck, List<string> errors = null)
         {
-            // Pressure points are used only under the Semi condition, so other conditions pass.
+            // Pressure points are used only under HydrogeologicalCondition, so other conditions pass.
             if (_condition.Condition != HydraulicConditionType.HydrogeologicalCondition)
                 return true;
 

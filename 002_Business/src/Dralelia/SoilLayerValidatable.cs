@@ -153,7 +153,7 @@ namespace Business.Dralelia
 
 		public bool CheckHRefTop(double toCheck, List<string> errors = null)
 		{
-			// h ref is only checked on the head wall, for layers with standard seismic behaviour.
+			// h ref is only checked on the head wall, for layers with NonOperational seismic behaviour.
 			if (_wallType == WallDisplayType.AnchorWall || Item.SeismicBehaviour != SeismicBehaviorType.NonOperational)
 			{
 				return true;

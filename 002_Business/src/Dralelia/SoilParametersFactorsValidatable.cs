@@ -25,7 +25,7 @@ namespace Business.Dralelia
 
 		public bool CheckGamma(double toCheck, List<string> errors = null)
 		{
-			// Partial factors are not used with the effective stress method, so any value passes.
+			// Partial factors are not used with the ClassicalMethod, so any value passes.
 			if (_scenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
 			{
 				return true;

@@ -36,7 +36,7 @@ namespace Business.Dralelia
 				return true;
 			}
 			bool valid = CheckField(DataValueType.Z, toCheck);
-			// With standard water levels, the sea bed may not lie above the front water level Zw.
+			// With a Phreatic condition, the sea bed may not lie above the front water level Zw.
 			if (_wall.FrontSideProperties.HydraulicCondition.Condition == HydraulicConditionType.Phreatic && toCheck > _wall.FrontSideProperties.HydraulicCondition.Zw)
 			{
 				valid = false;
