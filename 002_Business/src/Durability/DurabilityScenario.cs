@@ -122,7 +122,7 @@ namespace Business.Durability
 		}
 
 		/// <summary>
-		/// Only Eurocode reads the Eurocode case. Every other method falls through to the eccentric
+		/// Only EC35 reads the Eurocode case. Every other method falls through to the eccentric
 		/// case. HasSwivel and HasWaling use the same rule.
 		/// </summary>
 		public bool HasBolt(IWallAnchorParameters wall)
@@ -157,7 +157,7 @@ namespace Business.Durability
 		}
 
 		/// <summary>
-		/// Oneday never needs buckling. Other methods need it as soon as one load has a nonzero
+		/// ASD never needs buckling. Other methods need it as soon as one load has a nonzero
 		/// NEd.
 		/// </summary>
 		public bool BucklingNeeded(IWall wall)

@@ -51,7 +51,7 @@ namespace Business.Durability.Anchor
             if(!this.ShowTORREVANAnchors(scenario, anchorage)){
                 this.DbType = Common.Enums.DataBaseAnchorType.ASDO;
             }
-            // Kt is passed only for LRFD. Other methods pass NaN.
+            // Kt is passed only for EC3. Other methods pass NaN.
             this.Anchors = provider.GetAnchorList(this.DbType,(scenario.CalculationMethod == Common.Enums.CalculationMethod.EC3?
                 Kt : double.NaN),!showSwivel, 
                 scenario.AnchorCalculationMethod, GetFilter());

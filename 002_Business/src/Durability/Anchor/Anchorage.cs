@@ -102,7 +102,7 @@ namespace Business.Durability.Anchor
 
 		/// <summary>
 		/// True when the head wall has no waling for the chosen method. Any method other than
-		/// Eccentric or Eurocode gives false.
+		/// Eccentric or EC35 gives false.
 		/// </summary>
 		public bool IsNEqualTo1(AnchorCalculationMethod anchorCalculationMethod)
 		{

@@ -5,7 +5,7 @@ using Business.Durability.Interface;
 
 namespace Business.Durability.Anchor {
     /// <summary>
-    /// Selects the bolt and sets its plates, like AnchorContext but without swivel or LRFD inputs.
+    /// Selects the bolt and sets its plates, like AnchorContext but without swivel or EC3 inputs.
     /// </summary>
     public class BoltContext : AnchorFixationContext, IBoltContext {
         public override IAnchorFixation AnchorFixation { get; set; } = new Bolt();

@@ -42,7 +42,7 @@ namespace Business.Durability.Anchor
         public override bool IsBoltPresent
         {
             get {
-                // Bolts appear only in cases C, D, G and I.
+                // Bolts appear only in cases CASE_C, CASE_D, CASE_E_A_E and CASE_F_A_E.
                 return Case == AnchorEccentricCaseType.CASE_C ||
                     Case == AnchorEccentricCaseType.CASE_D ||
                     Case == AnchorEccentricCaseType.CASE_E_A_E ||
@@ -65,7 +65,8 @@ namespace Business.Durability.Anchor
         public EnumCasePlate InternalCase
         {
             get {
-                // C1 and D1 map to C and D, and F and G map to E. Every case not listed maps to F.
+                // CASE_C_A_E and CASE_D_A_E map to C and D, and CASE_E and CASE_E_A_E map to E.
+                // Every case not listed maps to F.
                 if (Case == AnchorEccentricCaseType.CASE_A)
                     return EnumCasePlate.A;
                 else if (Case == AnchorEccentricCaseType.CASE_B)
@@ -85,7 +86,7 @@ namespace Business.Durability.Anchor
         {
             get
             {
-                // A swivel is present only in cases B, D, D1, H and I.
+                // A swivel is present only in cases CASE_B, CASE_D_A_E, CASE_D, CASE_F and CASE_F_A_E.
                 return Case == AnchorEccentricCaseType.CASE_B || 
                     Case == AnchorEccentricCaseType.CASE_D_A_E ||
                     Case == AnchorEccentricCaseType.CASE_D ||
