@@ -11,7 +11,7 @@ namespace Business.Dralelia
 {
     /// <summary>
     /// Validates a Boussinesq load. It adds checks on A and L, plus a limit tied to the distance
-    /// between walls for hydraulic structures.
+    /// between walls for HeadWallAndAnchorWall projects.
     /// </summary>
     public class BoussinesqLoadsValidatable : SoilLoadsValidatable
     {
@@ -54,9 +54,9 @@ namespace Business.Dralelia
          {
              bool valid = CheckField(Common.Enums.DataValueType.LoadsA, toCheck);
 
-             // This applies only to a hydraulic structure, and only when the load sits on the side
-             // facing the other wall: a left wall's back or a right wall's front. A + L must then
-             // fit within DistanceBetweenWalls. For example, A = 3 and L = 4 fail when the
+             // This applies only to a HeadWallAndAnchorWall project, and only when the load sits on
+             // the side facing the other wall: a head wall's back or an anchor wall's front. A + L
+             // must then fit within DistanceBetweenWalls. For example, A = 3 and L = 4 fail when the
              // distance is 6.
              if (_scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall &&
                  ((_wallType == WallDisplayType.HeadWall && _boussinesqLoads.Side == SideType.BackSide) ||

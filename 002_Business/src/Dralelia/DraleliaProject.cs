@@ -39,8 +39,8 @@ namespace Business.Dralelia
 				
 				private WallDisplayType _wallDisplayType;
         /// <summary>
-        /// Only two-wall projects keep a chosen display type. The others derive it from the project
-        /// type, and the setter ignores their values. Both accessors need CurrentScenario set.
+        /// Only HeadWallAndAnchorWall projects keep a chosen display type. The others derive it from
+        /// the project type, and the setter ignores their values. Both accessors need CurrentScenario set.
         /// </summary>
         public override WallDisplayType WallDisplayType
         {

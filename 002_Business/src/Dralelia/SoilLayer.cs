@@ -119,7 +119,7 @@ namespace Business.Dralelia
         public static bool CheckStaticActive(IDraleliaScenario scenario, SideType side)
         {
             // The back side always takes static active pressure; the front side takes it only in a
-            // BrandMeer scenario calculated by limit state.
+            // HeadWallAndAnchorWall scenario calculated by Eurocode7.
             return (side == SideType.BackSide) || (scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall && scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7);
         }
 

@@ -29,7 +29,7 @@ namespace Business.Dralelia
 			_wall = wall;
 			_side = side;
 			// The wall counts as the head wall only when it is the same reference as
-			// scenario.HeadWall. Any other wall is treated as a side wall, which skips the h ref
+			// scenario.HeadWall. Any other wall is treated as the anchor wall, which skips the h ref
 			// checks.
 			_wallType = (wall == scenario.HeadWall ? WallDisplayType.HeadWall : WallDisplayType.AnchorWall);
 

@@ -34,7 +34,7 @@ namespace Business.Dralelia
 		/// </summary>
 		public bool CheckZ(double toCheck, List<string> errors = null)
 		{			
-			// Struts are only validated for supported wall projects. Both checks pass for any
+			// Struts are only validated for ProppedWall projects. Both checks pass for any
 			// other project type.
 			if (_scenario.ProjectType != DraleliaProjectType.ProppedWall)
 			{
