@@ -54,7 +54,7 @@ namespace Business.Dralelia
             {
                 if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
                 {
-                    // The limit-state method divides characteristic cohesion by the partial factor
+                    // The Eurocode7 method divides characteristic cohesion by the partial factor
                     // for the layer's drainage case; for example, CK 10 with GammaC 1.25 gives CD
                     // 8. Other methods use CK unchanged.
                     var factor = layer.Drained

@@ -69,7 +69,7 @@ namespace Business.Dralelia
                 var maxZTop = Item.SoilLayers.Max(x => x.ZTop);
 
                 // The highest layer top must reach the ground level: Z0 normally, Z1 when the
-                // ground level type is water level. For example, a top of 2 with Z0 3 fails.
+                // ground level type is Embankment. For example, a top of 2 with Z0 3 fails.
                 if (Item.GroundLevel.Type != NGLType.Embankment && maxZTop < Item.GroundLevel.Z0)
                 {
                     errors?.Add(LanguageProvider.GetError("NoSoilAtNGLLevelError"));

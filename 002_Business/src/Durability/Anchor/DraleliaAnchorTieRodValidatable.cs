@@ -62,7 +62,7 @@ namespace Business.Durability.Anchor
 
         public bool CheckFtSer(double toCheck, List<string> errors = null)
         {
-            // At-rest calculations skip the service-force check entirely.
+            // ClassicalMethod calculations skip the service-force check entirely.
             if (_scenario.ProjectType != DraleliaProjectType.AnchorWall ||
                 _scenario.CalculationMethod == DraleliaCalculationMethod.ClassicalMethod)
                 return true;

@@ -25,8 +25,8 @@ namespace Business.Durability.Anchor
 
         public bool CheckZ1(double toCheck, List<string> errors = null)
         {
-            // Only anchor projects are checked here; any other project type passes, so this never
-            // blocks a tie rod scenario.
+            // Only AnchoredWall projects are checked here; any other project type passes, so this
+            // never blocks a tie rod scenario.
             if (_scenario.ProjectType != DraleliaProjectType.AnchoredWall)
                 return true;
 
