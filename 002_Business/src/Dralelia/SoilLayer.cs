@@ -171,12 +171,12 @@ namespace Business.Dralelia
             }
             // The wall friction angle is DeltaPhi times phi, taken from StaticActive; for example,
             // DeltaPhi 0.5 with phi 30 gives 15 degrees.
-            var mtheDeltaPhi = (StaticActive.DeltaPhi * phi).ToRadians();
+            var deltaRad = (StaticActive.DeltaPhi * phi).ToRadians();
 
             // Asin needs an argument between -1 and 1, so DeltaPhi times phi above phi gives NaN.
-            var q2Rad = Math.Asin(Math.Sin(mtheDeltaPhi) / Math.Sin(phiRad));
+            var q2Rad = Math.Asin(Math.Sin(deltaRad) / Math.Sin(phiRad));
 
-            var formula = (Math.Cos(mtheDeltaPhi) - Math.Sin(phiRad) * Math.Cos(q2Rad)) * Math.Exp(-(q2Rad - mtheDeltaPhi) * Math.Tan(phiRad)) * Math.Cos(mtheDeltaPhi);
+            var formula = (Math.Cos(deltaRad) - Math.Sin(phiRad) * Math.Cos(q2Rad)) * Math.Exp(-(q2Rad - deltaRad) * Math.Tan(phiRad)) * Math.Cos(deltaRad);
             var total = 1 + Math.Sin(phiRad);
             var result = formula / total - 1;
 
@@ -201,11 +201,11 @@ namespace Business.Dralelia
             }
 
             // On the passive side the friction angle is negated and taken from StaticPassive.
-            var mtheDeltaPhi = (-(StaticPassive.DeltaPhi * phi).ToRadians());
+            var deltaRad = (-(StaticPassive.DeltaPhi * phi).ToRadians());
 
-            var q2Rad = Math.Asin(Math.Sin(mtheDeltaPhi) / Math.Sin(phiRad));
+            var q2Rad = Math.Asin(Math.Sin(deltaRad) / Math.Sin(phiRad));
 
-            var formula = (Math.Cos(mtheDeltaPhi) + Math.Sin(phiRad) * Math.Cos(q2Rad)) * Math.Exp((q2Rad + mtheDeltaPhi) * Math.Tan(phiRad)) * Math.Cos(mtheDeltaPhi);
+            var formula = (Math.Cos(deltaRad) + Math.Sin(phiRad) * Math.Cos(q2Rad)) * Math.Exp((q2Rad + deltaRad) * Math.Tan(phiRad)) * Math.Cos(deltaRad);
             var total = 1 - Math.Sin(phiRad);
             var result = formula / total - 1;
 
