@@ -32,7 +32,7 @@ namespace ChartControl
             DependencyProperty.Register("AxisDomain", typeof(Axis), typeof(ChartCanvas), new FrameworkPropertyMetadata(new Axis(), FrameworkPropertyMetadataOptions.Inherits, OnChartChanged));
 
         /// <summary>
-        /// This and the next three properties have no change callback, so a new value takes effect
+        /// This and the next two properties have no change callback, so a new value takes effect
         /// only at the next mouse move or redraw. The following lines are only added to the canvas
         /// in Redraw.
         /// </summary>
