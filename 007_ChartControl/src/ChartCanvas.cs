@@ -46,7 +46,7 @@ namespace ChartControl
 DependencyProperty.Register("ShowToolTip", typeof(bool), typeof(ChartCanvas), new FrameworkPropertyMetadata(true));
 
         public static readonly DependencyProperty BorderThicknessProperty =
-DependencyProperty.Register("BorderThickness", typeof(double), typeof(ChartCanvas), new FrameworkPropertyMetadata(1.0, OnChartChanged));
+DependencyProperty.Register("BorderThickness", typeof(double), typeof(ChartCanvas), new FrameworkPropertyMetadata(DefaultStrokeThickness, OnChartChanged));
 
         public static readonly DependencyProperty TitleProperty =
 DependencyProperty.Register("Title", typeof(string), typeof(ChartCanvas), new FrameworkPropertyMetadata("", OnChartChanged));
