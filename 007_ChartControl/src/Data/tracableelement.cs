@@ -51,13 +51,11 @@ namespace ChartControl.Data
 
             // A zero-span axis skips the division and scales the offset by the canvas size alone.
             // Max below Min mirrors the axis.
-            var datum = new Point
+            return new Point
             {
                 X = (axisSystem.AxisRange.Max - axisSystem.AxisRange.Min != 0)? ((rangeData - axisSystem.AxisRange.Min) * _parent.Canvas.Width) / (axisSystem.AxisRange.Max - axisSystem.AxisRange.Min) : ((rangeData - axisSystem.AxisRange.Min) * _parent.Canvas.Width),
                 Y = (axisSystem.AxisDomain.Max - axisSystem.AxisDomain.Min != 0.0)? _parent.Canvas.Height - ((domainData - axisSystem.AxisDomain.Min) * _parent.Canvas.Height) / (axisSystem.AxisDomain.Max - axisSystem.AxisDomain.Min) : _parent.Canvas.Height - ((domainData - axisSystem.AxisDomain.Min) * _parent.Canvas.Height)
             };
-
-            return datum;
         }
 
         /// <summary>
