@@ -298,13 +298,13 @@ namespace ChartControl.Graph
                 {
                     // Starting from the first point makes the first pair zero-length, so the first
                     // point itself is a candidate.
-                    SeriePoint previousSerie = seriePoints[0];
+                    SeriePoint previousPoint = seriePoints[0];
 
                     foreach (SeriePoint s in seriePoints)
                     {
                         if (interpolate)
                         {
-                            var np = GetClosestSeriePoint(previousSerie, s, p);
+                            var np = GetClosestSeriePoint(previousPoint, s, p);
                             // Squared length is enough to rank distances and avoids a square root.
                             double distance = (np.Position - p).LengthSquared;
 
@@ -319,7 +319,7 @@ namespace ChartControl.Graph
                             distances.Add(new Tuple<SeriePoint, double>(s, distance));
                         }
 
-                        previousSerie = s;
+                        previousPoint = s;
                     }
 
                 }
