@@ -1543,20 +1543,20 @@ namespace SelnozaAbsiWizardLibrary
                     List<double> lignes = new List<double>();
                     // Only spaces separate values. A tab-separated pair forms one token that does
                     // not parse and becomes NaN.
-                    foreach (var line in chCurrentLine.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    foreach (var token in chCurrentLine.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        double insertedLine = double.NaN;
+                        double insertedValue = double.NaN;
 
                         // An unparsable token still adds a NaN entry, which keeps the later
                         // columns in their positions.
-                        if (double.TryParse(line, NumberStyles.Number, formatNumber, out val))
+                        if (double.TryParse(token, NumberStyles.Number, formatNumber, out val))
                         {
                             // 999 marks an empty cell and is stored as NaN, so any interpolation
                             // that touches it returns NaN.
                             if (val != Configuration.KaKpResultTablesEmptyCellValue)
-                                insertedLine = val;
+                                insertedValue = val;
                         }
-                        lignes.Add(insertedLine);
+                        lignes.Add(insertedValue);
                     }
                     result.Add(lignes);
                 }
