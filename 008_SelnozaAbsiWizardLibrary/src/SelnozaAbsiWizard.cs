@@ -228,7 +228,7 @@ namespace SelnozaAbsiWizardLibrary
 
                 // The phi table starts at 10. For a phi in (0, 10) the lookup still runs and gives
                 // NaN, but the horizontal value stays 1. A NaN phi also fails this test.
-                if (wizard.SoilFrictionAngle >= 10)
+                if (wizard.SoilFrictionAngle >= ActivePassiveWeighingSelnozaAbsiWizard.PhiTableStartValue)
                 {
                     var soilFrictionAngle = Tools.DegreesToRadians(wizard.SoilFrictionAngle);
                     // SoilPressureObliquity is a ratio of phi, so the product is the obliquity
