@@ -1044,8 +1044,7 @@ namespace SelnozaAbsiWizardLibrary
 
                 double nouvDoubleDroite = interpoleValeur(pointHautDroit.value, pointBasDroit.value, nouvCoordY);
                 double nouvDoubleGauche = interpoleValeur(pointHautGauche.value, pointBasGauche.value, nouvCoordY);
-                double valeurFinale = interpoleValeur(nouvDoubleDroite, nouvDoubleGauche, nouvCoordX);
-                return valeurFinale;
+                return interpoleValeur(nouvDoubleDroite, nouvDoubleGauche, nouvCoordX);
             }
 
             /// <summary>
