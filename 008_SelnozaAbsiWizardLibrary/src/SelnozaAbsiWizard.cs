@@ -295,7 +295,7 @@ namespace SelnozaAbsiWizardLibrary
         public double WallInclination { get; set; }
 
         /// <summary>
-        /// Soil Inclination data of the wizard
+        /// Soil friction angle data of the wizard
         /// </summary>
         public double SoilFrictionAngle { get; set; }
 
@@ -1608,7 +1608,7 @@ namespace SelnozaAbsiWizardLibrary
 
 
     /// <summary>
-    /// Enum for the different result types of GetQualityCoefficient
+    /// Enum for the different result types of ISelnozaAbsiReader.Get
     /// </summary>
     public enum EnumResultType
     {
