@@ -59,17 +59,17 @@ namespace Views.Behaviors
             if (matrixTransform == null)
                 return;
 
-            System.Windows.Media.Matrix temp = matrixTransform.Matrix;
+            System.Windows.Media.Matrix matrix = matrixTransform.Matrix;
 
             // The offset is the pointer's position on the canvas minus its position on the parent,
             // less the current offset, so the canvas follows the cursor while the mouse is
             // captured.
-            double num1 = e.GetPosition(AssociatedObject).X - temp.OffsetX - e.GetPosition(
+            double offsetX = e.GetPosition(AssociatedObject).X - matrix.OffsetX - e.GetPosition(
                 AssociatedObject.Parent as FrameworkElement).X;
-            double num2 = e.GetPosition(AssociatedObject).Y - temp.OffsetY - e.GetPosition(
+            double offsetY = e.GetPosition(AssociatedObject).Y - matrix.OffsetY - e.GetPosition(
                 AssociatedObject.Parent as FrameworkElement).Y;
-            temp.Translate(num1, num2);
-            matrixTransform.Matrix = temp;
+            matrix.Translate(offsetX, offsetY);
+            matrixTransform.Matrix = matrix;
             e.Handled = true;
         }
 
@@ -91,20 +91,20 @@ namespace Views.Behaviors
             // Each notch scales by 1.1 or by 1/1.1, so one step in and one step out cancel.
             double delta = e.Delta > 0 ? 1.1 : 1.0 / 1.1;
 
-            System.Windows.Media.Matrix temp = matrixTransform.Matrix;
+            System.Windows.Media.Matrix matrix = matrixTransform.Matrix;
             // Scaling about the pointer keeps the content point under the cursor fixed, e.g.
             // zooming at (100, 50) leaves that point in place.
-            temp.ScaleAt(delta, delta, position.X, position.Y);
+            matrix.ScaleAt(delta, delta, position.X, position.Y);
 
 
             // When zooming out leaves both offsets non-negative, the view resets to identity,
             // which also clears any pan.
-            if (temp.OffsetX >= 0d && temp.OffsetY >= 0d && delta < 1)
+            if (matrix.OffsetX >= 0d && matrix.OffsetY >= 0d && delta < 1)
             {
-                temp = new System.Windows.Media.Matrix();
+                matrix = new System.Windows.Media.Matrix();
             }
 
-            matrixTransform.Matrix = temp;
+            matrixTransform.Matrix = matrix;
             e.Handled = true;
         }
     }
