@@ -1107,15 +1107,15 @@ namespace Views.Drawing.Dralelia
         {
             // The horizontal range starts at ±10 and only grows from there, so an unloaded wall
             // still gets a usable width.
-            xMin = -10;
-            xMax = 10;
+            xMin = -DrawingUtils.DefaultWallX;
+            xMax = DrawingUtils.DefaultWallX;
 
             zMax = wall.Geometry.ZTopSheetPile;
             // A wall bottom equal to its top or not computed (NaN) would give a zero-height or NaN
             // range, so a fixed 2 units below the top is used instead.
             if (ZBottom(type, combinationtype) == zMax || double.IsNaN(ZBottom(type, combinationtype)))
             {
-                zMin = zMax + -2;
+                zMin = zMax + DrawingUtils.DefaultWallMinZ;
             }
             else
             {
