@@ -85,12 +85,12 @@ namespace Views.Drawing.Dralelia
         protected INaturalGroundLevel _groundLevel
             => this._side != SideType.BackSide ? this._wall.FrontSideProperties.Soil.GroundLevel : this._wall.BackSideProperties.Soil.GroundLevel;
 
-        protected override double _z => ((IDraleliaLoads)this.Item).Z;
+        protected override double _z => this.Item.Z;
 
         /// <summary>
         ///     Gets the vertical position of the diagram.
         /// </summary>
-        public override double Y => this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z);
+        public override double Y => this.GetPositionFromZ(this.Item.Z);
 
         protected override string Name => "Boussinesq";
 
@@ -116,7 +116,7 @@ namespace Views.Drawing.Dralelia
             // The load height on the canvas is Q divided by LoadsSoilRatio, used as a depth.
             // Example: Q 20 with ratio 10 puts the load line 2 elevation units above Z. A negative
             // Q puts it below Z.
-            var topHeight = this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z - this.Item.Q / this._scenario.DrawingOption.LoadsSoilRatio);
+            var topHeight = this.Y - this.GetPositionFromZ(this.Item.Z - this.Item.Q / this._scenario.DrawingOption.LoadsSoilRatio);
             // The strip covers distances A to A+L from the wall face at x 0. Example: A 1, L 3
             // gives a strip from 1 to 4. On the front side the offsets are mirrored to point left
             // of the wall.
@@ -181,7 +181,7 @@ namespace Views.Drawing.Dralelia
             // L are shown as plain lengths.
             var zIConvertItem = this._conversionProvider.Get(DataValueType.Z) as ConversionItem<UnitsNet.Length>;
             var toolTipz = zIConvertItem.FromString(
-                zIConvertItem.ToSystem(((IDraleliaLoads)this.Item).Z),
+                zIConvertItem.ToSystem(this.Item.Z),
                 this._unitSystem).ToStrDepth(this._scenario.ElevationDefinition);
 
             this._toolTip.AddValue(
@@ -312,26 +312,26 @@ namespace Views.Drawing.Dralelia
             {
                 if (this.Item.Q >= 0)
                 {
-                    var offset = new Point(this._xStart - 10, this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z) - 10);
-                    this.DrawTextZ(offset, ((IDraleliaLoads)this.Item).Z);
+                    var offset = new Point(this._xStart - 10, this.Y - this.GetPositionFromZ(this.Item.Z) - 10);
+                    this.DrawTextZ(offset, this.Item.Z);
                 }
                 else
                 {
-                    var offset = new Point(this._xEnd + 2, this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z) - 10);
-                    this.DrawTextZ(offset, ((IDraleliaLoads)this.Item).Z, false);
+                    var offset = new Point(this._xEnd + 2, this.Y - this.GetPositionFromZ(this.Item.Z) - 10);
+                    this.DrawTextZ(offset, this.Item.Z, false);
                 }
             }
             else
             {
                 if (this.Item.Q >= 0)
                 {
-                    var offset = new Point(this._xStart + 2, this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z) - 10);
-                    this.DrawTextZ(offset, ((IDraleliaLoads)this.Item).Z, false);
+                    var offset = new Point(this._xStart + 2, this.Y - this.GetPositionFromZ(this.Item.Z) - 10);
+                    this.DrawTextZ(offset, this.Item.Z, false);
                 }
                 else
                 {
-                    var offset = new Point(this._xEnd - 10, this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z) - 10);
-                    this.DrawTextZ(offset, ((IDraleliaLoads)this.Item).Z);
+                    var offset = new Point(this._xEnd - 10, this.Y - this.GetPositionFromZ(this.Item.Z) - 10);
+                    this.DrawTextZ(offset, this.Item.Z);
                 }
             }
         }

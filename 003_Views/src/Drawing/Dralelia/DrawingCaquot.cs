@@ -45,7 +45,7 @@ namespace Views.Drawing.Dralelia
         /// <summary>
         /// The load is drawn at its own depth Z, not at a wall level.
         /// </summary>
-        protected override double _z => ((IDraleliaLoads)this.Item).Z;
+        protected override double _z => this.Item.Z;
 
         /// <summary>
         ///     Gets the ground level of the physicall or structural wall to check applicable depth.
@@ -59,7 +59,7 @@ namespace Views.Drawing.Dralelia
         /// <summary>
         ///     Gets the vertical position of the diagram.
         /// </summary>
-        public override double Y => this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z);
+        public override double Y => this.GetPositionFromZ(this.Item.Z);
 
         protected override string Name => "Caquot";
 
@@ -80,7 +80,7 @@ namespace Views.Drawing.Dralelia
 
             // Same scaling as the strip load: Q divided by LoadsSoilRatio gives the offset of the
             // load line above Z, or below it for a negative Q.
-            var topHeight = this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z - this.Item.Q / this._scenario.DrawingOption.LoadsSoilRatio);
+            var topHeight = this.Y - this.GetPositionFromZ(this.Item.Z - this.Item.Q / this._scenario.DrawingOption.LoadsSoilRatio);
 
             // Caquot horizontal line from x=0 to x end.
             var path = new ReactivePath
@@ -167,7 +167,7 @@ namespace Views.Drawing.Dralelia
             // load value in the user's units.
             var zIConvertItem = this._conversionProvider.Get(DataValueType.Z) as ConversionItem<UnitsNet.Length>;
             var toolTipz = zIConvertItem.FromString(
-                zIConvertItem.ToSystem(((IDraleliaLoads)this.Item).Z),
+                zIConvertItem.ToSystem(this.Item.Z),
                 this._unitSystem).ToStrDepth(this._scenario.ElevationDefinition);
 
             this._toolTip.AddValue(
@@ -220,13 +220,13 @@ namespace Views.Drawing.Dralelia
             // right of it with the other alignment flag, so it stays beside the wall face.
             if (this._side == SideType.BackSide)
             {
-                var offset = new System.Windows.Point(-14, this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z) - 10);
-                this.DrawTextZ(offset, ((IDraleliaLoads)this.Item).Z);
+                var offset = new System.Windows.Point(-14, this.Y - this.GetPositionFromZ(this.Item.Z) - 10);
+                this.DrawTextZ(offset, this.Item.Z);
             }
             else
             {
-                var offset = new System.Windows.Point(5, this.Y - this.GetPositionFromZ(((IDraleliaLoads)this.Item).Z) - 10);
-                this.DrawTextZ(offset, ((IDraleliaLoads)this.Item).Z, false);
+                var offset = new System.Windows.Point(5, this.Y - this.GetPositionFromZ(this.Item.Z) - 10);
+                this.DrawTextZ(offset, this.Item.Z, false);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace Views.Drawing.Dralelia
         private const double _height = 20;
 
         public DrawingStrut(IDraleliaScenario scenario, IStrut item, double zMin, double zMax, double xMin, double xMax, Canvas container, UnitSystem unitSystem, bool drawAllWalls)
-            : base(scenario, ((Business.Shared.IScenario)scenario).HeadWall, item, WallDisplayType.Both, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
+            : base(scenario, scenario.HeadWall, item, WallDisplayType.Both, zMin, zMax, xMin, xMax, container, unitSystem, drawAllWalls)
         {
         }
 
