@@ -115,18 +115,18 @@ namespace Views.Drawing.Dralelia
 
         private void DrawTextAlpha()
         {
-            var textZPath = new ReactivePath();
+            var textAlphaPath = new ReactivePath();
 
-            var textZControl = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
+            var textAlphaControl = new PositionableTextBlock(_scenario.DrawingOption.FontEnlargement);
             // The NglBeta converter is used here to format the strut angle. The Alpha converter is
             // only used for the tooltip.
             var conversionItem = _conversionProvider.Get(DataValueType.NglBeta) as C.ConversionItem<double>;
             var alpha = conversionItem.FromString(conversionItem.ToSystem(Item.Alpha), _unitSystem);
-            textZControl.Text = alpha + "°";
+            textAlphaControl.Text = alpha + "°";
             var availableSize = new Size(100, 200);
 
             // Important: Call measure directly before availableSize with actual text
-            textZControl.Measure(availableSize);
+            textAlphaControl.Measure(availableSize);
 
             var x = -20D;
             // The end point of the arc is the head-wall point rotated by the strut angle. It is
@@ -139,21 +139,21 @@ namespace Views.Drawing.Dralelia
             if (Item.Alpha > 0)
             {
                 var polyline = "M " + x.ToStrInvariant() + ",0 A 30 30 30 0 0 " + y.ToStrInvariant() + ", " + z.ToStrInvariant();
-                textZControl.X = X + y - textZControl.DesiredSize.Width - 5;
-                textZControl.Y = Y + z - textZControl.DesiredSize.Height + 3;
-                textZPath.Geometry = Geometry.Parse(polyline);
+                textAlphaControl.X = X + y - textAlphaControl.DesiredSize.Width - 5;
+                textAlphaControl.Y = Y + z - textAlphaControl.DesiredSize.Height + 3;
+                textAlphaPath.Geometry = Geometry.Parse(polyline);
             }
             else
             {
                 var polyline = "M " + x.ToStrInvariant() + ",0 A 30 30 30 0 1 " + y.ToStrInvariant() + ", " + z.ToStrInvariant();
-                textZControl.X = X + y - textZControl.DesiredSize.Width - 7;
-                textZControl.Y = Y + z - textZControl.DesiredSize.Height + 12;
-                textZPath.Geometry = Geometry.Parse(polyline);
+                textAlphaControl.X = X + y - textAlphaControl.DesiredSize.Width - 7;
+                textAlphaControl.Y = Y + z - textAlphaControl.DesiredSize.Height + 12;
+                textAlphaPath.Geometry = Geometry.Parse(polyline);
             }
 
-            textZPath.ThicknessOnSelection = 2;
-            _shapes.Add(textZPath);
-            _texts.Add(textZControl);
+            textAlphaPath.ThicknessOnSelection = 2;
+            _shapes.Add(textAlphaPath);
+            _texts.Add(textAlphaControl);
         }
 
         private void DrawTextZ()
