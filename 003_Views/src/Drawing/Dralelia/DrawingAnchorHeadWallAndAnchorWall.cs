@@ -169,25 +169,25 @@ namespace Views.Drawing.Dralelia
             // Both tooltip depths are converted from system units to the user's unit system and
             // then formatted against the scenario's elevation definition.
             var zIConvertItem = this._conversionProvider.Get(DataValueType.Z) as ConversionItem<UnitsNet.Length>;
-            var toolTipHel = zIConvertItem.FromString(
+            var toolTipZHeadWall = zIConvertItem.FromString(
                 zIConvertItem.ToSystem(this.Item.ZHeadWall),
                 this._unitSystem).ToStrDepth(this._scenario.ElevationDefinition);
 
             this._toolTip.AddValue(
                "Z",
               LanguageProvider.Get("AnchorHeadWall"),
-               toolTipHel,
+               toolTipZHeadWall,
                UnitHandler.Instance.UnitMOrFt);
 
             var zAIConvertItem = this._conversionProvider.Get(DataValueType.Z) as ConversionItem<UnitsNet.Length>;
-            var toolTipLus = zAIConvertItem.FromString(
+            var toolTipZAnchorWall = zAIConvertItem.FromString(
                 zAIConvertItem.ToSystem(this.Item.ZAnchorWall),
                 this._unitSystem).ToStrDepth(this._scenario.ElevationDefinition);
 
             this._toolTip.AddValue(
                 "Z",
                 LanguageProvider.Get("AnchorAnchorWall"),
-                toolTipLus,
+                toolTipZAnchorWall,
                 UnitHandler.Instance.UnitMOrFt);
 
             // Runs last, once every shape, text and tooltip value has been added.
