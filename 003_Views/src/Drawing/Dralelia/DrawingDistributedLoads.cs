@@ -224,29 +224,29 @@ namespace Views.Drawing.Dralelia
             if (_scenario.DrawingOption.DrawDistributedLoadsAlpha && Item.Alpha != 0)
                 DrawTextAlpha();
 
-            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
+            var conversionZ1 = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
             // The depth is converted to the chosen unit system and then written in the scenario's
             // elevation convention.
-            var x = conversion.FromString(conversion.ToSystem(Item.Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
-            _toolTip.AddValue("Z", "1", x, UnitHandler.Instance.UnitMOrFt);
+            var strZ1 = conversionZ1.FromString(conversionZ1.ToSystem(Item.Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
+            _toolTip.AddValue("Z", "1", strZ1, UnitHandler.Instance.UnitMOrFt);
 
-            var conversion8 = _conversionProvider.Get(DataValueType.DistributedLoadsQ) as ConversionItem<double>;
-            var x8 = conversion8.FromString(conversion8.ToSystem(Item.Q1), _unitSystem);
-            _toolTip.AddValue("Q", "1", x8, UnitHandler.Instance.UnitKNOrLbfPerLength2);
+            var conversionQ1 = _conversionProvider.Get(DataValueType.DistributedLoadsQ) as ConversionItem<double>;
+            var strQ1 = conversionQ1.FromString(conversionQ1.ToSystem(Item.Q1), _unitSystem);
+            _toolTip.AddValue("Q", "1", strQ1, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
-            var conversion2 = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
-            var x2 = conversion2.FromString(conversion2.ToSystem(Item.Z2), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
-            _toolTip.AddValue("Z", "2", x2, UnitHandler.Instance.UnitMOrFt);
+            var conversionZ2 = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
+            var strZ2 = conversionZ2.FromString(conversionZ2.ToSystem(Item.Z2), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
+            _toolTip.AddValue("Z", "2", strZ2, UnitHandler.Instance.UnitMOrFt);
 
-            var conversion9 = _conversionProvider.Get(DataValueType.DistributedLoadsQ) as ConversionItem<double>;
-            var x9 = conversion9.FromString(conversion9.ToSystem(Item.Q2), _unitSystem);
-            _toolTip.AddValue("Q", "2", x9, UnitHandler.Instance.UnitKNOrLbfPerLength2);
+            var conversionQ2 = _conversionProvider.Get(DataValueType.DistributedLoadsQ) as ConversionItem<double>;
+            var strQ2 = conversionQ2.FromString(conversionQ2.ToSystem(Item.Q2), _unitSystem);
+            _toolTip.AddValue("Q", "2", strQ2, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
-            var conversion1 = _conversionProvider.Get(DataValueType.LoadsAlpha) as ConversionItem<double>;
-            var x1 = conversion1.FromString(conversion1.ToSystem(Item.Alpha), _unitSystem);
+            var conversionAlpha = _conversionProvider.Get(DataValueType.LoadsAlpha) as ConversionItem<double>;
+            var strAlpha = conversionAlpha.FromString(conversionAlpha.ToSystem(Item.Alpha), _unitSystem);
             // Unlike the label drawn by DrawTextAlpha, the tooltip angle is converted as an
             // Inclination value.
-            _toolTip.AddValue("α", x1, "°");
+            _toolTip.AddValue("α", strAlpha, "°");
 
             // Runs only after every shape and label has been added, so the finished lists are what
             // get attached.

@@ -169,13 +169,13 @@ namespace Views.Drawing.Dralelia
                                                             GetPositionFromX(sortedPressures[0].U / _scenario.DrawingOption.LoadsHydraulicRatio) - GetPositionFromX(0);
             double yStart = GetPositionFromZ(sortedPressures[0].Z);
 
-            var conversion = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
-            var x = conversion.FromString(conversion.ToSystem(sortedPressures[0].Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
-            _toolTip.AddValue("Z", "1", x, UnitHandler.Instance.UnitMOrFt);
+            var conversionZ = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
+            var strZ = conversionZ.FromString(conversionZ.ToSystem(sortedPressures[0].Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
+            _toolTip.AddValue("Z", "1", strZ, UnitHandler.Instance.UnitMOrFt);
 
-            var conversion3 = _conversionProvider.Get(DataValueType.Pressure) as ConversionItem<double>;
-            var x3 = conversion3.FromString(conversion3.ToSystem(sortedPressures[0].U), _unitSystem);
-            _toolTip.AddValue("U", "1", x3, UnitHandler.Instance.UnitKNOrLbfPerLength2);
+            var conversionU = _conversionProvider.Get(DataValueType.Pressure) as ConversionItem<double>;
+            var strU = conversionU.FromString(conversionU.ToSystem(sortedPressures[0].U), _unitSystem);
+            _toolTip.AddValue("U", "1", strU, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
             if (_scenario.DrawingOption.DrawHydraulicConditionsPressureZ)
                 DrawPressureZ(sortedPressures[0]);
@@ -203,13 +203,13 @@ namespace Views.Drawing.Dralelia
                 xStart = xEnd;
                 yStart = yEnd;
 
-                conversion = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
-                x = conversion.FromString(conversion.ToSystem(sortedPressures[i].Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
-                _toolTip.AddValue("Z", (i + 1).ToString(), x, UnitHandler.Instance.UnitMOrFt);
+                conversionZ = _conversionProvider.Get(Common.Enums.DataValueType.Z) as ConversionItem<Length>;
+                strZ = conversionZ.FromString(conversionZ.ToSystem(sortedPressures[i].Z), _unitSystem).ToStrDepth(_scenario.ElevationDefinition);
+                _toolTip.AddValue("Z", (i + 1).ToString(), strZ, UnitHandler.Instance.UnitMOrFt);
 
-                conversion3 = _conversionProvider.Get(DataValueType.Pressure) as ConversionItem<double>;
-                x3 = conversion3.FromString(conversion3.ToSystem(sortedPressures[i].U), _unitSystem);
-                _toolTip.AddValue("U", (i + 1).ToString(), x3, UnitHandler.Instance.UnitKNOrLbfPerLength2);
+                conversionU = _conversionProvider.Get(DataValueType.Pressure) as ConversionItem<double>;
+                strU = conversionU.FromString(conversionU.ToSystem(sortedPressures[i].U), _unitSystem);
+                _toolTip.AddValue("U", (i + 1).ToString(), strU, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
                 if (_scenario.DrawingOption.DrawHydraulicConditionsPressureZ)
                     DrawPressureZ(sortedPressures[i]);
