@@ -471,7 +471,7 @@ namespace Views.Drawing.Dralelia
             double x3 = -x - (GetPositionFromX(0) - GetPositionFromX(length)) * Math.Cos(Item.Alpha.ToRadians());
             double y3 = (GetPositionFromX(0) - GetPositionFromX(length)) * Math.Sin(Item.Alpha.ToRadians()) - z;
 
-            double beta1 = Item.Alpha + Math.Atan(a / -4.5).FromRadians();
+            double beta1 = Item.Alpha + Math.Atan(a / -arrowHeight).FromRadians();
             double x4 = -x + c1 * Math.Sin(beta1.ToRadians());
             double y4 = c1 * Math.Cos(beta1.ToRadians()) - z;
 
