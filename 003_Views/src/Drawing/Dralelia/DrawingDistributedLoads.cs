@@ -244,8 +244,6 @@ namespace Views.Drawing.Dralelia
 
             var conversionAlpha = _conversionProvider.Get(DataValueType.LoadsAlpha) as ConversionItem<double>;
             var strAlpha = conversionAlpha.FromString(conversionAlpha.ToSystem(Item.Alpha), _unitSystem);
-            // Unlike the label drawn by DrawTextAlpha, the tooltip angle is converted as an
-            // Inclination value.
             _toolTip.AddValue("α", strAlpha, "°");
 
             // Runs only after every shape and label has been added, so the finished lists are what

@@ -114,8 +114,6 @@ namespace Views.Drawing.Dralelia
             string strF = linearLoadConversionItem.FromString(linearLoadConversionItem.ToSystem(Item.F), _unitSystem);
             _toolTip.AddValue("F", strF, UnitHandler.Instance.UnitKNOrLbfPerLength2);
 
-            // The tooltip uses the LoadAngle conversion, while the angle label on the drawing uses
-            // Angle, so the two texts can differ.
             var angleConversionItem = _conversionProvider.Get(DataValueType.LoadsAlpha) as ConversionItem<double>;
             string strAlpha = angleConversionItem.FromString(angleConversionItem.ToSystem(Item.Alpha), _unitSystem);
             _toolTip.AddValue("α", strAlpha, "°");
