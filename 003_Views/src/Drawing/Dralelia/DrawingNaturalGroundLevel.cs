@@ -22,8 +22,8 @@ namespace Views.Drawing.Dralelia
 
     /// <summary>
     /// Draws the natural ground level on one side of the wall: a horizontal, inclined, berm or
-    /// embankment profile with soil hatching. It also adds labels, tooltips and, for BwK on the
-    /// front side, a dashed line lowered by DeltaA.
+    /// embankment profile with soil hatching. It also adds labels, tooltips and, for Eurocode7 on
+    /// the front side, a dashed line lowered by DeltaA.
     /// </summary>
     public class DrawingNaturalGroundLevel : DrawingFullLengthObject<INaturalGroundLevel>
     {
@@ -107,8 +107,8 @@ namespace Views.Drawing.Dralelia
             if (_scenario.DrawingOption.DrawNGLZ0)
                 DrawZ0();
 
-            // DeltaA is used only with the BwK method and only on the front side. The per-shape
-            // methods repeat the same check before they draw the dashed line.
+            // DeltaA is used only with the Eurocode7 method and only on the front side. The
+            // per-shape methods repeat the same check before they draw the dashed line.
             if (_scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 && _side == SideType.FrontSide)
             {
                 conversionItem = _conversionProvider.Get(DataValueType.NglDeltaA) as C.ConversionItem<UnitsNet.Length>; // this converter converts in meter

@@ -86,9 +86,8 @@ namespace Views.Drawing.Dralelia
                     return _zBottomUls;
                 }
 
-                // ApplyUltimateDesignApproach and any other combination type use the SLS bottom,
-                // which the first branch has already checked for NaN when the type is
-                // ApplyUltimateDesignApproach.
+                // Sls and any other combination type use the SLS bottom, which the first branch
+                // has already checked for NaN when the type is Sls.
                 return _zBottomSls;
             }
         }

@@ -133,8 +133,8 @@ namespace Views.Windows.Dralelia
                                 firstPage = false;
 
                                 // Seismic data goes with the head wall unless the project type is
-                                // Barr. For Barr it goes with the anchor wall instead, so it is
-                                // never printed twice.
+                                // AnchorWall. For AnchorWall it goes with the anchor wall instead,
+                                // so it is never printed twice.
                                 if (scenario.Scenario.SeismicCalculation
                                     && scenario.Scenario.ProjectType != DraleliaProjectType.AnchorWall)
                                 {
@@ -164,7 +164,7 @@ namespace Views.Windows.Dralelia
                             firstPage = false;
 
                             // This is the counterpart of the head-wall check: seismic data is
-                            // printed for the anchor wall only for Barr projects.
+                            // printed for the anchor wall only for AnchorWall projects.
                             if (scenario.Scenario.SeismicCalculation
                                 && scenario.Scenario.ProjectType == DraleliaProjectType.AnchorWall)
                             {
