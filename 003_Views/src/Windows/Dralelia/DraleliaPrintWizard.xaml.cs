@@ -217,18 +217,16 @@ namespace Views.Windows.Dralelia
             {
                 if (draleliaViewModel.SeismicTab.ActivateFrontSide)
                 {
-                    // Print aperçu général résultant
-                    var summarizeResult = new FrontWestergaardSection();
-                    summarizeResult.WestergaardSection.DataContext = draleliaViewModel.SeismicTab;
-                    flowToPrint.Blocks.AddRange(summarizeResult.FlowDoc.Blocks.ToList());
+                    var frontWestergaardSection = new FrontWestergaardSection();
+                    frontWestergaardSection.WestergaardSection.DataContext = draleliaViewModel.SeismicTab;
+                    flowToPrint.Blocks.AddRange(frontWestergaardSection.FlowDoc.Blocks.ToList());
                 }
 
                 if (draleliaViewModel.SeismicTab.ActivateBackSide)
                 {
-                    // Print aperçu général résultant
-                    var summarizeBackResult = new BackWestergaardSection();
-                    summarizeBackResult.WestergaardSection.DataContext = draleliaViewModel.SeismicTab;
-                    flowToPrint.Blocks.AddRange(summarizeBackResult.FlowDoc.Blocks.ToList());
+                    var backWestergaardSection = new BackWestergaardSection();
+                    backWestergaardSection.WestergaardSection.DataContext = draleliaViewModel.SeismicTab;
+                    flowToPrint.Blocks.AddRange(backWestergaardSection.FlowDoc.Blocks.ToList());
                 }
             }
         }
