@@ -335,15 +335,15 @@ namespace Views.Windows.Dralelia
                             flowToPrint.Blocks.AddRange(resultTables2Section.FlowDoc.Blocks.ToList());
 
                             // Boussinesq Results - if any available
-                            var pageNumber = 6;
-                            for (var i = 0; i < resultWrapper.BoussinesqName.Count; i += pageNumber)
+                            var loadsPerPage = 6;
+                            for (var i = 0; i < resultWrapper.BoussinesqName.Count; i += loadsPerPage)
                             {
                                 var boussinesqResults =
                                     new BoussinesqResultsToPrint
                                         {
                                             Titles =
                                                 resultWrapper.BoussinesqName
-                                                .GetRange(i, Math.Min(resultWrapper.BoussinesqName.Count - i, pageNumber))
+                                                .GetRange(i, Math.Min(resultWrapper.BoussinesqName.Count - i, loadsPerPage))
                                                 .ConvertAll(x => x.First),
                                             Values =
                                                 resultWrapper.LevelResults.ConvertAll(x =>
@@ -355,7 +355,7 @@ namespace Views.Windows.Dralelia
                                                                     i,
                                                                     Math.Min(
                                                                         x.BoussinesLoads.Count - i,
-                                                                        pageNumber)))
+                                                                        loadsPerPage)))
                                                             { Z = x.Z };
                                                         boussinesqUnitResultToPrint.SetProjectContext(draleliaViewModel._scenarioManager);
                                                         boussinesqUnitResultToPrint.DisconnectFromMessenger();
