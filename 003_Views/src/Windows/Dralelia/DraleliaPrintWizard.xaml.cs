@@ -306,10 +306,10 @@ namespace Views.Windows.Dralelia
                     {
                         if (printContext.PrintDetails)
                         {
-                            var resultTablesSection = new DraleliaResultDetailsSection();
-                            resultTablesSection.ResultsDetailsDocSection.DataContext = resultWrapper;
+                            var resultDetailsSection = new DraleliaResultDetailsSection();
+                            resultDetailsSection.ResultsDetailsDocSection.DataContext = resultWrapper;
 
-                            flowToPrint.Blocks.AddRange(resultTablesSection.FlowDoc.Blocks.ToList());
+                            flowToPrint.Blocks.AddRange(resultDetailsSection.FlowDoc.Blocks.ToList());
 
                             // The break is appended after the details rather than before, so the
                             // tables that follow start on a new page.
