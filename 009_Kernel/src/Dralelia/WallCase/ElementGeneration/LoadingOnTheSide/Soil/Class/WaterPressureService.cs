@@ -44,7 +44,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
         /// <summary>
         /// The Dralelia Factors.
         /// </summary>
-        private IDraleliaFactors _prohseetFactors;
+        private IDraleliaFactors _draleliaFactors;
 
         /// <summary>
         /// Is seismic calculation.
@@ -72,7 +72,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             _sideWallProperties = sideWallProperties;
             _hydraulicCondition = sideWallProperties.HydraulicCondition;
             _side = side;
-            _prohseetFactors = draleliaFactors;
+            _draleliaFactors = draleliaFactors;
             _seismicCalculation = _draleliaScenario.SeismicCalculation;
             _seismicConditions = _draleliaScenario.SeismicConditions;
         }
@@ -153,10 +153,10 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             }
 
             // Destabilizing water uses GammaPwDst and stabilizing water uses GammaPwStb.
-            var gammaWater = _prohseetFactors.GammaPwDst;
+            var gammaWater = _draleliaFactors.GammaPwDst;
             if (waterLoadingCaracter == EnumLoadingCaracter.Stabilizing)
             {
-                gammaWater = _prohseetFactors.GammaPwStb;
+                gammaWater = _draleliaFactors.GammaPwStb;
             }
 
             return new Ponderable(waterPressure, gammaWater, EnumVariation.Increase);
