@@ -348,10 +348,10 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.SheetPileChecks
                 } 
                 else
                 {
-                    var wallibellus = WalingContext?.Waling?.WidthFlange ?? 0;
-                    var minstoelen = Smin;
+                    var widthFlange = WalingContext?.Waling?.WidthFlange ?? 0;
+                    var smin = Smin;
 
-                    return 2 * wallibellus + minstoelen;
+                    return 2 * widthFlange + smin;
                 }
             }
         }
