@@ -214,12 +214,12 @@ namespace Kernel.Dralelia.WallCase
         /// </summary>
         protected void OffsetAxialLoadDiagram(List<IWallElement> list)
         {
-            double corner_alt_topResults = list[0].TopResultsLevel.NEd - list[0].TopResultsLevel.ExternalVerticalLinearForce;
+            double axialLoadOffset = list[0].TopResultsLevel.NEd - list[0].TopResultsLevel.ExternalVerticalLinearForce;
 
             foreach (IWallElement element in list)
             {
-                element.TopResultsLevel.NEd -= corner_alt_topResults;
-                element.BottomResultsLevel.NEd -= corner_alt_topResults;
+                element.TopResultsLevel.NEd -= axialLoadOffset;
+                element.BottomResultsLevel.NEd -= axialLoadOffset;
             }
         }
 
