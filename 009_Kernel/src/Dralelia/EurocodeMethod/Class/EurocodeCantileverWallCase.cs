@@ -179,8 +179,8 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         {
             var sigmaHorizontal = 0.0;
 
-            var cardingFactorK_Gamma = targetEarthPressureParameters(targetSoilElement(wallElement).SoilLayer).KGamma;
-            var cardingFactorK_C = targetEarthPressureParameters(targetSoilElement(wallElement).SoilLayer).KC;
+            var kGamma = targetEarthPressureParameters(targetSoilElement(wallElement).SoilLayer).KGamma;
+            var kC = targetEarthPressureParameters(targetSoilElement(wallElement).SoilLayer).KC;
 
             // In seismic cases the static coefficients of the passive term, taken on the right
             // (back-side) element, are replaced by the front-side seismic passive coefficients.
@@ -189,22 +189,22 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             {
                 var seismicCoefficients = SeismicCoefficientsService.GetSeismicCoefficients(_draleliaScenario.SeismicConditions, targetSoilElement(wallElement).SoilLayer, SideType.FrontSide);
 
-                cardingFactorK_Gamma = seismicCoefficients.Kpgd;
-                cardingFactorK_C = seismicCoefficients.Kpcd;
+                kGamma = seismicCoefficients.Kpgd;
+                kC = seismicCoefficients.Kpcd;
             }
 
             switch (elementLevel)
             {
                 case EnumElementLevel.Top:
-                    sigmaHorizontal = Math.Round(cardingFactorK_Gamma, 3) * targetSoilElement(wallElement).TopStressesLevel.
+                    sigmaHorizontal = Math.Round(kGamma, 3) * targetSoilElement(wallElement).TopStressesLevel.
                                                                             VerticalStresses.EffectiveStress +
-                                      Math.Round(cardingFactorK_C, 3) * targetSoilElement(wallElement).SoilLayer.CD;
+                                      Math.Round(kC, 3) * targetSoilElement(wallElement).SoilLayer.CD;
                     break;
                 case EnumElementLevel.Bottom:
-                    sigmaHorizontal = Math.Round(cardingFactorK_Gamma, 3) * targetSoilElement(wallElement).
+                    sigmaHorizontal = Math.Round(kGamma, 3) * targetSoilElement(wallElement).
                                                                             BottomStressesLevel.VerticalStresses.
                                                                             EffectiveStress +
-                                      Math.Round(cardingFactorK_C, 3) * targetSoilElement(wallElement).SoilLayer.CD;
+                                      Math.Round(kC, 3) * targetSoilElement(wallElement).SoilLayer.CD;
                     break;
             }
 
