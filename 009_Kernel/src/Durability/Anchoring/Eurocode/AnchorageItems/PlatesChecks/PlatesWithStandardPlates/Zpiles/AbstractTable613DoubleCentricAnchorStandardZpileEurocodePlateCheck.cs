@@ -46,15 +46,15 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
         {
             // This gathers the load terms from FMVRd solved for Ha. It divides by Fy and by Ba −
             // D, so neither may be zero.
-            double toothPatch =
+            double loadTerm =
                 (3.0F / 4.0F) * ConstantOnN / N * GammaFactors.Gamma0 / Plate.Fy * Fed / (Plate.Ba - Plate.D);
             // This inverts FMVRd = Fed to find the largest height that still passes, rounded down
             // to 3 decimals so it never overshoots.
             double haMax =
                 DurabilityAnchorUtilities.RoundDownNumberOfDecimals(
                                 (
-                                    (3.0 / 2.0 / toothPatch * Math.Pow(Plate.Ta, 2.0F) * Math.Pow(2.0F * N - 1.0F, 2.0F))
-                                    - toothPatch / 2.0F
+                                    (3.0 / 2.0 / loadTerm * Math.Pow(Plate.Ta, 2.0F) * Math.Pow(2.0F * N - 1.0F, 2.0F))
+                                    - loadTerm / 2.0F
                                     - (2.0F * (WallAnchorParameters.WalingContext.S - Plate.DPrime) * (N - 1.0F))
                                     + Plate.DPrime
                                 ), 3);
