@@ -58,8 +58,8 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 // weight in the combination. A GammaPa of zero would divide by zero.
                 var gammaCoefficient = designGamma / gammaPa;
 
-                IPonderable pok = new Ponderable(value, gammaCoefficient, EnumVariation.Increase);
-                resultList.Add(pok);
+                IPonderable ponderable = new Ponderable(value, gammaCoefficient, EnumVariation.Increase);
+                resultList.Add(ponderable);
             }
 
             return resultList;
