@@ -297,13 +297,13 @@ namespace Kernel.Dralelia.Shared
         /// </summary>
         private double GetMononobeTheta(SideType side)
         {
-            double qcx = _seismicConditions.Kh / (1 + _seismicConditions.Kv);
+            double kRatio = _seismicConditions.Kh / (1 + _seismicConditions.Kv);
 
             double soilGammaSoilStar = GetMononobeSoilGammaSoilStar(side);
 
             // kv = -1 makes the quotient infinite, and a non-positive effective weight would
             // invert or blow up the ratio.
-            if (double.IsInfinity(qcx) || soilGammaSoilStar <= 0)
+            if (double.IsInfinity(kRatio) || soilGammaSoilStar <= 0)
                 throw new DraleliaCalculationStoppedException(DraleliaKernelErrorType.ThetaIllDefined);
 
             double theta = 0;
@@ -312,15 +312,15 @@ namespace Kernel.Dralelia.Shared
             {
                 // Non-operational means no ratio is applied, because Gamma/Gamma = 1.
                 case SeismicBehaviorType.NonOperational:
-                    theta = qcx;
+                    theta = kRatio;
                     break;
 
                 case SeismicBehaviorType.Drained:
-                    theta = _soilLayer.GammaDry / soilGammaSoilStar * qcx;
+                    theta = _soilLayer.GammaDry / soilGammaSoilStar * kRatio;
                     break;
 
                 case SeismicBehaviorType.Undrained:
-                    theta = _soilLayer.Gamma / soilGammaSoilStar * qcx;
+                    theta = _soilLayer.Gamma / soilGammaSoilStar * kRatio;
                     break;
 
             }
