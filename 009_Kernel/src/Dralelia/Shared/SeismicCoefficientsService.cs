@@ -272,11 +272,11 @@ namespace Kernel.Dralelia.Shared
                     switch (side)
                     {
                         case SideType.FrontSide:
-                            seismicCoefficients.Kpgd = GetLancellotabeKpgD();
+                            seismicCoefficients.Kpgd = GetLancellottaKpgD();
                             seismicCoefficients.Kpcd = GetMononobeKpcD(seismicCoefficients.Kpgd);
                             break;
                         case SideType.BackSide:
-                            seismicCoefficients.Kpgd = GetLancellotabeKpgD();
+                            seismicCoefficients.Kpgd = GetLancellottaKpgD();
                             seismicCoefficients.Kpcd = GetMononobeKpcD(seismicCoefficients.Kpgd);
 
                             seismicCoefficients.Kagd = GetMononobeKagD();
@@ -429,7 +429,7 @@ namespace Kernel.Dralelia.Shared
         /// negative root, a zero first denominator and tan phi of 0. The asin arguments are not
         /// checked.
         /// </summary>
-        private double GetLancellotabeKpgD()
+        private double GetLancellottaKpgD()
         {
             if (Math.Pow(Math.Sin(_phiD), 2) - Math.Pow(Math.Sin(_epsilonStar), 2) < 0 ||
                 Math.Pow(Math.Sin(_phiD), 2) + Math.Pow(Math.Sin(_deltaD), 2) < 0 ||
