@@ -4,6 +4,7 @@ using Business.Durability.Interface;
 using Business.Shared;
 using Business.Durability.Anchor;
 using Business.Shared.Interface;
+using Common;
 using Common.Extensions;
 using Common.Enums;
 using Common.Configuration;
@@ -28,7 +29,7 @@ namespace Kernel.Durability.Anchoring.ASD
                 if (Anchorage.SismicalCheck)
                 {
                     // Seismic checks raise the allowable thread stress by 15%.
-                    return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfAsdoThread * 1.15;
+                    return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfAsdoThread * Constants.ASDSismicalValue;
                 }
 
                 return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfAsdoThread;

@@ -4,6 +4,7 @@ using Business.Durability.Interface;
 using Business.Shared;
 using Business.Durability.Anchor;
 using Business.Shared.Interface;
+using Common;
 using Common.Extensions;
 using Common.Enums;
 using Common.Configuration;
@@ -35,7 +36,7 @@ namespace Kernel.Durability.Anchoring.ASD
                 // 250, or 287.5 when seismic.
                 if (Anchorage.SismicalCheck)
                 {
-                    return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfTorrevanNetArea * 1.15;
+                    return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfTorrevanNetArea * Constants.ASDSismicalValue;
                 }
                 return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfTorrevanNetArea;
             }

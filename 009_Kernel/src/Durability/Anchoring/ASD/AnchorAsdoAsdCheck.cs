@@ -6,6 +6,7 @@ using System.Linq;
 using Business.Durability.Anchor;
 using Business.Shared.Interface;
 using Kernel.Durability.Anchoring.ASD.Interfaces;
+using Common;
 using Common.Extensions;
 using Common.Enums;
 using Common.Configuration;
@@ -34,7 +35,7 @@ namespace Kernel.Durability.Anchoring.ASD
                 if (Anchorage.SismicalCheck)
                 {
                     // The seismic increase of 15% applies here too, as for the thread section.
-                    return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfAsdoShaft * 1.15;
+                    return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfAsdoShaft * Constants.ASDSismicalValue;
                 }
                 return AnchorFixationContext.AnchorFixation.Fy / SfFactors.SfAsdoShaft;
             }
