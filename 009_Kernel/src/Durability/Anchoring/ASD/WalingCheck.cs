@@ -1,6 +1,7 @@
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Shared.Interface;
+using Common;
 using Common.Extensions;
 using Kernel.Durability.Anchoring.ASD.Interfaces;
 using Kernel.Durability.Anchoring.Shared;
@@ -86,7 +87,7 @@ namespace Kernel.Durability.Anchoring.ASD
                 // 0.
                 if (Anchorage.AnchorContext.AnchorFixation == null)
                     return 0;
-                return Math.Tan(Anchorage.Beta.ToRadians()) * WalingContext.Waling.Height + Anchorage.AnchorContext.AnchorFixation.UpsetThreadDiameter + 0.04;
+                return Math.Tan(Anchorage.Beta.ToRadians()) * WalingContext.Waling.Height + Anchorage.AnchorContext.AnchorFixation.UpsetThreadDiameter + Constants.SminLengthDelta;
             }
         }
         public double SMax(bool hasBackPlate, bool hasBolt)
@@ -95,17 +96,17 @@ namespace Kernel.Durability.Anchoring.ASD
             if (!hasBackPlate)
             {
                 // A margin of 0.04 is kept on front plates and 0.06 on back plates.
-                sMax = Anchorage.AnchorContext.FrontPlate.Ha - 0.04;
+                sMax = Anchorage.AnchorContext.FrontPlate.Ha - Constants.SmaxLenghtDelta1;
             }
             else
             {
-                sMax = Anchorage.AnchorContext.BackPlate.Ha - 0.06;
+                sMax = Anchorage.AnchorContext.BackPlate.Ha - Constants.SmaxLenghtDelta2;
             }
 
             if (hasBolt)
             {
-                sMax = Math.Min(sMax, Anchorage.BoltContext.FrontPlate.Ha - 0.04);
-                sMax = Math.Min(sMax, Anchorage.BoltContext.BackPlate.Ha - 0.06);
+                sMax = Math.Min(sMax, Anchorage.BoltContext.FrontPlate.Ha - Constants.SmaxLenghtDelta1);
+                sMax = Math.Min(sMax, Anchorage.BoltContext.BackPlate.Ha - Constants.SmaxLenghtDelta2);
             }
 
             // The maximum is never less than SMin + 0.06, even when the plates would give less.
