@@ -3,6 +3,7 @@ using System.Linq;
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Shared.Interface;
+using Common;
 using Common.Enums;
 using Kernel.Durability.Anchoring.ASD;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesUZpiles;
@@ -100,7 +101,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Inter
 
             // Thin Z-pile plates under 0.01225 get their width recomputed from the thickness.
             // Height and thickness are not recomputed afterwards.
-            if (SheetSection.Type == SheetPileType.ZPile && TaSuggested < 0.01225)
+            if (SheetSection.Type == SheetPileType.ZPile && TaSuggested < Constants.TaLimitValueStep2)
             {
                 BaSuggested = BaZpileStep2(TaSuggested, SheetSection, EurocodeAnchoringCase);
             }

@@ -8,6 +8,7 @@ using Kernel.Durability.Anchoring.ASD;
 using DurabilityAnchorUtilities = Kernel.Durability.Anchoring.Shared.AnchorUtilities;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesUpiles;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithStandardPlates
 {
@@ -99,7 +100,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
 
             // The 0.01225 threshold applies only to Z piles. It runs after the thickness is set,
             // so the thickness is not recomputed for the new width.
-            if (SheetSection.Type == Common.Enums.SheetPileType.ZPile && TaSuggested < 0.01225)
+            if (SheetSection.Type == Common.Enums.SheetPileType.ZPile && TaSuggested < Constants.TaLimitValueStep2)
             {
                 BaSuggested = BaZpileStep2(
                     TaSuggested,

@@ -8,6 +8,7 @@ using Kernel.Durability.Anchoring.ASD;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesZpiles;
 using DurabilityAnchorUtilities = Kernel.Durability.Anchoring.Shared.AnchorUtilities;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithStandardPlates.Zpiles
 {
@@ -55,7 +56,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Si TaSugerido es inferior a 1.225cm, esto es, estamos excediendo los gammas, tenemos que coger más margen y subir BaSuggested
             // ejecutar la función BaZpileStep2 que lo lleva a cabo
             //
-            if (TaSuggested < 0.01225)
+            if (TaSuggested < Constants.TaLimitValueStep2)
             {
                 BaSuggested = BaZpileStep2(
                     TaSuggested,
@@ -123,7 +124,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Si TaSugerido es inferior a 1.225cm, esto es, estamos excediendo los gammas, tenemos que coger más margen y subir BaSuggested
             // ejecutar la función BaZpileStep2 que lo lleva a cabo.
             //
-            if (TaSuggested < 0.01225)
+            if (TaSuggested < Constants.TaLimitValueStep2)
             {
                 BaSuggested = BaZpileStep2(
                     TaSuggested,

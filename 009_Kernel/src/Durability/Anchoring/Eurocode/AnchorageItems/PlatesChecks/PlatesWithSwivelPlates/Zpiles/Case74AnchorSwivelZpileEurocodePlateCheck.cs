@@ -5,6 +5,7 @@ using Business.Shared.Interface;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesZpiles;
 using Kernel.Durability.Anchoring.Shared;
 using Business.Durability.Anchor;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithSwivelPlates.Zpiles
 {
@@ -86,7 +87,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
 
             // Plates thinner than 12.25 mm get their width recomputed from the thickness through
             // the second width step.
-            if (TaSuggested < 12.25 / 1000.0) { BaSuggested = BaZpileStep2(TaSuggested, SheetSection, EurocodeAnchoringCase); }
+            if (TaSuggested < Constants.TaLimitValueStep2) { BaSuggested = BaZpileStep2(TaSuggested, SheetSection, EurocodeAnchoringCase); }
         }
 
 

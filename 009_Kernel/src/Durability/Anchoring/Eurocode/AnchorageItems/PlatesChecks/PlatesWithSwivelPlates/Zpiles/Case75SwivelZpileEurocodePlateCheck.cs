@@ -6,6 +6,7 @@ using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Interface
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithSwivelPlates;
 using Kernel.Durability.Anchoring.Shared;
 using Business.Durability.Anchor;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithSwivelPlates.Zpiles
 {
@@ -71,7 +72,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(0.0));
             if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 1E-4) { TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(TaSuggested)); }
 
-            if (TaSuggested < 12.25 / 1000.0) { BaSuggested = BaZpileStep2(TaSuggested, SheetSection, EurocodeAnchoringCase); }
+            if (TaSuggested < Constants.TaLimitValueStep2) { BaSuggested = BaZpileStep2(TaSuggested, SheetSection, EurocodeAnchoringCase); }
         }
 
 
