@@ -6,6 +6,7 @@ using Business.Shared.Interface;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithSwivelPlates.Zpiles;
 using Kernel.Durability.Anchoring.Shared;
 using Kernel.Durability.Anchoring.Shared.Interfaces;
+using Common;
 using Common.Enums;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
@@ -73,7 +74,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
 
         #region Ba
 
-        public virtual double kBaMin { get { return 0.8; } }
+        public virtual double kBaMin { get { return Constants.kBaMinValue08; } }
         /// <summary>
         /// With no sheet section this returns 0, so any width passes BaValid.
         /// </summary>

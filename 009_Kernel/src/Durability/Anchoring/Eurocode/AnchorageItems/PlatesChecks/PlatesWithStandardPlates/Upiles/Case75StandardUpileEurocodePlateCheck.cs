@@ -3,6 +3,7 @@ using Business.Durability.Interface;
 using Business.Shared.Interface;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesUpiles;
 using Kernel.Durability.Anchoring.Shared;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithStandardPlates.Upiles
 {
@@ -27,7 +28,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
         /// </summary>
         public override double kBaMin
         {                            
-            get { return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? 1 : 0.8; }
+            get { return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? Constants.kBaMinValue1 : Constants.kBaMinValue08; }
         }       
 
         public override double FlexuralWidth

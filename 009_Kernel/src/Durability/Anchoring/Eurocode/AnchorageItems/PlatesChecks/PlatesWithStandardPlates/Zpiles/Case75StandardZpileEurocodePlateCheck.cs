@@ -4,6 +4,7 @@ using Business.Shared;
 using Business.Shared.Interface;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates.InterfacesZpiles;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithStandardPlates.Zpiles
 {
@@ -26,8 +27,8 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             get
             {
                 // Only T114_d2 and T117_d2 use the full factor 1.0; every other case uses 0.8.
-                return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? 1.0 :
-                        0.8;
+                return EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case75b || EurocodeAnchoringCase == EnumEurocodeAnchoringCase.Case76 ? Constants.kBaMinValue1 :
+                        Constants.kBaMinValue08;
             }
         }
         #endregion

@@ -6,6 +6,7 @@ using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Interface
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithSwivelPlates;
 using Kernel.Durability.Anchoring.Shared;
 using Business.Durability.Anchor;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithSwivelPlates.Upiles
 {
@@ -140,9 +141,9 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
                 {
                     case EnumEurocodeAnchoringCase.Case75b_Swivel:
                     case EnumEurocodeAnchoringCase.Case76_Swivel:
-                        return 1.0;
+                        return Constants.kBaMinValue1;
                     default:
-                        return 0.8;
+                        return Constants.kBaMinValue08;
                 }
             }
         }

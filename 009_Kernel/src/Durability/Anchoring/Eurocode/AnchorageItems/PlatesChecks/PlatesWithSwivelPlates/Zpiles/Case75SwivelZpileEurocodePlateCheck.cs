@@ -42,9 +42,9 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
                 {
                     case EnumEurocodeAnchoringCase.Case75b_Swivel:
                     case EnumEurocodeAnchoringCase.Case76_Swivel:
-                        return 1.0;
+                        return Constants.kBaMinValue1;
                     default:
-                        return 0.8;
+                        return Constants.kBaMinValue08;
                 }
             }
         }
