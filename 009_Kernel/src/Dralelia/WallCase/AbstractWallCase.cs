@@ -4,6 +4,7 @@ using System.Linq;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
+using Common;
 using Common.Enums;
 using Common.Extensions;
 using Kernel.Dralelia.WallCase.ElementCalculation;
@@ -60,7 +61,7 @@ namespace Kernel.Dralelia.WallCase
                 // The 0.01 margin puts the level to cross just below the front ground level less
                 // DeltaA, so a wall bottom lying exactly at excavation level does not count as
                 // having crossed it.
-                LevelToBeCrossed = Wall.FrontSideProperties.Soil.GroundLevel.Z0 - Wall.FrontSideProperties.Soil.GroundLevel.DeltaA - 0.01;
+                LevelToBeCrossed = Wall.FrontSideProperties.Soil.GroundLevel.Z0 - Wall.FrontSideProperties.Soil.GroundLevel.DeltaA - Constants.DeltaLengthForLevelToBeCrossed1;
 
                 // Soil layers and water pressures on both sides are sorted from highest to lowest
                 // elevation, so later top-down element generation can read them in order. The sort

@@ -6,6 +6,7 @@ using Business.Durability.Anchor;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
+using Common;
 using Common.Enums;
 using Common.Extensions;
 using Kernel.Dralelia.Utils;
@@ -55,13 +56,13 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
                 case EarthSupportType.Free:
                     // The search must go at least 0.2 below the lower of the pile head and the
                     // front ground level.
-                    LevelToBeCrossed = Math.Min(Wall.Geometry.ZTopSheetPile, Wall.FrontSideProperties.Soil.GroundLevel.Z0) - 0.2;
+                    LevelToBeCrossed = Math.Min(Wall.Geometry.ZTopSheetPile, Wall.FrontSideProperties.Soil.GroundLevel.Z0) - Constants.DeltaLengthForLevelToBeCrossed2;
                     CalculateEquilibriumWithFreeEarthSupport();
                     break;
                 case EarthSupportType.Fixed:
                     // With fixed support the anchor level on this wall also bounds the level to
                     // cross, 0.2 below the lowest of the three.
-                    LevelToBeCrossed = Math.Min(Wall.Geometry.ZTopSheetPile, Math.Min(Wall.FrontSideProperties.Soil.GroundLevel.Z0, Anchor.ZAnchorWall)) - 0.2;
+                    LevelToBeCrossed = Math.Min(Wall.Geometry.ZTopSheetPile, Math.Min(Wall.FrontSideProperties.Soil.GroundLevel.Z0, Anchor.ZAnchorWall)) - Constants.DeltaLengthForLevelToBeCrossed2;
                     CalculateEquilibriumWithFixedEarthSupport();
                     break;
             }
@@ -171,7 +172,7 @@ namespace Kernel.Dralelia.ClassicalMethod.Class
 
                     // The shear below the pull does not depend on its level, so the second pass
                     // closes it at the first-pass toe again: the level to cross sits 0.01 above it.
-                    LevelToBeCrossed = WallElementItems.Last().BottomResultsLevel.Z + 0.01;
+                    LevelToBeCrossed = WallElementItems.Last().BottomResultsLevel.Z + Constants.DeltaLengthForLevelToBeCrossed1;
                 }
             }
         }

@@ -201,7 +201,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
                         // The second pass closes the shear at the first-pass toe again: the level to
                         // cross sits 0.01 above it.
-                        LevelToBeCrossed = wallElementItems.Last().BottomResultsLevel.Z + 0.01;
+                        LevelToBeCrossed = wallElementItems.Last().BottomResultsLevel.Z + Constants.DeltaLengthForLevelToBeCrossed1;
                     }
                 }
 
@@ -450,8 +450,8 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
         {
             // The starting level to cross sits 0.01 below the lower of the tie-rod anchor level
             // and the front ground level.
-            return Math.Min(_draleliaScenario.TieRods.ZAnchorWall - 0.01,
-                Wall.FrontSideProperties.Soil.GroundLevel.Z0 - 0.01);
+            return Math.Min(_draleliaScenario.TieRods.ZAnchorWall - Constants.DeltaLengthForLevelToBeCrossed1,
+                Wall.FrontSideProperties.Soil.GroundLevel.Z0 - Constants.DeltaLengthForLevelToBeCrossed1);
         }
 
         private double GetInitialLevelToBeCrossedForFixedEarthSupport()
