@@ -404,11 +404,11 @@ namespace Kernel.Dralelia.WallCase
                 {
                     signValue = -1;
                 }
-            } while (!StopCalculation && Math.Abs(currentGlobalMomentumFromReferenceLevel) > 0.0001 && count < 500);
+            } while (!StopCalculation && Math.Abs(currentGlobalMomentumFromReferenceLevel) > 0.0001 && count < Constants.MaximumNumberOfIterations);
 
             // Hitting 500 iterations is reported as MaximumLengthExceeded, the same error used for
             // a user stop.
-            if ((StopCalculation && Error != DraleliaKernelErrorType.MaximumLengthExceeded) || count == 500)
+            if ((StopCalculation && Error != DraleliaKernelErrorType.MaximumLengthExceeded) || count == Constants.MaximumNumberOfIterations)
             {
                 throw new DraleliaCalculationStoppedException(DraleliaKernelErrorType.MaximumLengthExceeded);
             }
