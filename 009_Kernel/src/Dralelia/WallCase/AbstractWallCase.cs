@@ -344,8 +344,8 @@ namespace Kernel.Dralelia.WallCase
                 {
                     if (element.TopResultsLevel.Z < levelBelowWhichWeConsiderHZM)
                     {
-                        element.EI = ((2.1e8) *
-                                    (((element.EI / (2.1e8)) * Wall.MainPicker.HzmAzCombination.BSyst / 1000) - (2 * Wall.MainPicker.SheetSection.IIni * Wall.MainPicker.SheetSection.Bs)) /
+                        element.EI = (Constants.E *
+                                    (((element.EI / Constants.E) * Wall.MainPicker.HzmAzCombination.BSyst / 1000) - (2 * Wall.MainPicker.SheetSection.IIni * Wall.MainPicker.SheetSection.Bs)) /
                                     (Wall.MainPicker.HzmAzCombination.BSyst / 1000));
                         double deltaW = 2 * Wall.MainPicker.SheetSection.WSspIni / 100 * Wall.MainPicker.SheetSection.Bs / (Wall.MainPicker.HzmAzCombination.BSyst / 1000);
                         element.TopResultsLevel.ExternalVerticalDistributedStress -= deltaW;

@@ -1,6 +1,7 @@
 using Business.Dralelia;
 using Business.Dralelia.Interface;
 using Business.Shared.Interface;
+using Common;
 using Common.Enums;
 using Kernel.Dralelia.Shared;
 using Kernel.Dralelia.WallCase.ElementCalculation;
@@ -104,7 +105,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
                 iy = wall.MainPicker.SheetSection.IIni;
             }
             // 2.1E8 is the steel modulus. For example, with iy = 1e-4 and betaD = 1, EI = 2.1E4.
-            _ei = _betaD * 2.1E8 * iy;
+            _ei = _betaD * Constants.E * iy;
         }
 
         #endregion "Constructors"
