@@ -1,6 +1,7 @@
 using System;
 using Business.Shared.Interface;
 using Business.Durability.Interface;
+using Common;
 using Common.Enums;
 
 namespace Kernel.Durability.SheetPileEurocode35Method
@@ -178,7 +179,7 @@ namespace Kernel.Durability.SheetPileEurocode35Method
         {
             if (Class == 4)
             {
-                var constant = (Type == SheetPileType.ZPile) ? 66.49 : 49.49;
+                var constant = (Type == SheetPileType.ZPile) ? Constants.ZFactorClass3 : Constants.UFactorClass3;
                 // These are the same steps using TfIni in place of Tf.
                 FyIniClass3 = 235 * Math.Pow(constant, 2) * Math.Pow(SheetSection.TfIni, 2) / (Math.Pow(B, 2));
                 EpsilonIniClass3 = Math.Sqrt(235.00 / FyIniClass3);
