@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Common;
 using Common.Extensions;
 using Common.Utils;
 
@@ -143,7 +144,7 @@ namespace Kernel.Durability.SheetPileEurocode35Method
             }
 
             // Coordinates match within 1e-5, not exactly.
-            if (Math.Abs(other.W - W) < 1e-5 && Math.Abs(BTMinEpsilon - other.BTMinEpsilon) < 1e-5)
+            if (Math.Abs(other.W - W) < Constants.Epsilon && Math.Abs(BTMinEpsilon - other.BTMinEpsilon) < Constants.Epsilon)
             {
                 return true;
             }
