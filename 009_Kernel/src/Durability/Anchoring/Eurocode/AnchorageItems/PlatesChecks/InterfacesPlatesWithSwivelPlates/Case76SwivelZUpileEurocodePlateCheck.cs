@@ -94,7 +94,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Inter
             TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(0.0));
 
             // One repeat with the yield strength of the thickness band found in the first pass.
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy)
             {
                 TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(TaSuggested));
             }

@@ -95,7 +95,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
 
             // Only one correction pass is made. If Fy at the new thickness differs from the
             // default Fy, the thickness is recomputed once with it and is not checked again.
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy)
                 TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(TaSuggested));
 
             // The 0.01225 threshold applies only to Z piles. It runs after the thickness is set,

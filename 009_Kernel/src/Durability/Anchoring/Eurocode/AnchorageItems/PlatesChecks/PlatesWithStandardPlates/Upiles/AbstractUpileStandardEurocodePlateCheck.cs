@@ -5,6 +5,7 @@ using Business.Shared.Interface;
 using Kernel.Durability.Anchoring.ASD;
 using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.InterfacesPlatesWithStandardPlates;
 using Kernel.Durability.Anchoring.Shared;
+using Common;
 
 namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.PlatesWithStandardPlates.Upiles
 {
@@ -80,7 +81,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             // Yield strength depends on thickness. If the suggested thickness falls in a different
             // strength band, thickness is computed once more with that strength. There is only one
             // extra pass.
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy)
             {
                 TaSuggested = CalculateSuggestedValues_Upiles_Method01TaSuggestedCalculation(Plate.SteelGrade.GetFy(TaSuggested));
             }

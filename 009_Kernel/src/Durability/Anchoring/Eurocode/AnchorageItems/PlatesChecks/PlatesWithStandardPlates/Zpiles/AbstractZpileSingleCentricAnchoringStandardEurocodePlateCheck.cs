@@ -49,7 +49,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             TaSuggested = CalculateSuggestedValues_Zpiles_Method01_TaSuggestedCalculation(width, Plate.SteelGrade.GetFy(0.0));
 
             // Only one Fy correction pass is made; the second result is not checked again.
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy)
                 TaSuggested = CalculateSuggestedValues_Zpiles_Method01_TaSuggestedCalculation(width, Plate.SteelGrade.GetFy(TaSuggested));
 
             //
@@ -117,7 +117,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             //
             TaSuggested = CalculateSuggestedValues_Zpiles_Method02TaSuggestedCalculation(WidthG, WidthS, Plate.SteelGrade.GetFy(0.0));
 
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 0.0001)
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy)
                 TaSuggested = CalculateSuggestedValues_Zpiles_Method02TaSuggestedCalculation(WidthG, WidthS, Plate.SteelGrade.GetFy(TaSuggested));
 
             //

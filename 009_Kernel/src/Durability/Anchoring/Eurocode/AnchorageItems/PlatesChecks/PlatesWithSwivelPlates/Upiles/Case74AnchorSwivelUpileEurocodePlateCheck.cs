@@ -83,7 +83,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             TaSuggested = CalculateSuggestedValuesTaSuggestedValues(Plate.SteelGrade.GetFy(0.0));
             // A single refinement pass for a thickness-dependent Fy; the second result is accepted
             // without checking it again.
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 1E-4) { TaSuggested = CalculateSuggestedValuesTaSuggestedValues(Plate.SteelGrade.GetFy(TaSuggested)); }
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy) { TaSuggested = CalculateSuggestedValuesTaSuggestedValues(Plate.SteelGrade.GetFy(TaSuggested)); }
         }
 
 
@@ -171,7 +171,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             HaSuggested = AnchorUtilities.RoundDownNumberOfDecimals(1.5 * BaSuggested, 3);
 
             TaSuggested = CalculateSuggestedValuesTaSuggestedValues(Plate.SteelGrade.GetFy(0.0));
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 1E-4) { TaSuggested = CalculateSuggestedValuesTaSuggestedValues(Plate.SteelGrade.GetFy(TaSuggested)); }
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy) { TaSuggested = CalculateSuggestedValuesTaSuggestedValues(Plate.SteelGrade.GetFy(TaSuggested)); }
         }
 
 

@@ -70,7 +70,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             HaSuggested = AnchorUtilities.RoundDownNumberOfDecimals(1.5 * BaSuggested, 3);
 
             TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(0.0));
-            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > 1E-4) { TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(TaSuggested)); }
+            if (Math.Abs(Plate.SteelGrade.GetFy(TaSuggested) - Plate.SteelGrade.GetFy(0.0)) > Constants.DoubleAccuracy) { TaSuggested = CalculateSuggestedValuesTaSuggestedCalculation(Plate.SteelGrade.GetFy(TaSuggested)); }
 
             if (TaSuggested < Constants.TaLimitValueStep2) { BaSuggested = BaZpileStep2(TaSuggested, SheetSection, EurocodeAnchoringCase); }
         }
