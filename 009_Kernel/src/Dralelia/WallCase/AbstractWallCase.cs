@@ -233,7 +233,7 @@ namespace Kernel.Dralelia.WallCase
             int IelementWhereAnchorIsLocated = 0;
             for (int i = 0; i < WallElementItems.Count - 1; i++)
             {
-                if (Math.Abs(WallElementItems[i].TopResultsLevel.Z - anchorLevel) < 0.0001)
+                if (Math.Abs(WallElementItems[i].TopResultsLevel.Z - anchorLevel) < Constants.DoubleAccuracy)
                 {
                     IelementWhereAnchorIsLocated = i;
                     break;
@@ -404,7 +404,7 @@ namespace Kernel.Dralelia.WallCase
                 {
                     signValue = -1;
                 }
-            } while (!StopCalculation && Math.Abs(currentGlobalMomentumFromReferenceLevel) > 0.0001 && count < Constants.MaximumNumberOfIterations);
+            } while (!StopCalculation && Math.Abs(currentGlobalMomentumFromReferenceLevel) > Constants.DoubleAccuracy && count < Constants.MaximumNumberOfIterations);
 
             // Hitting 500 iterations is reported as MaximumLengthExceeded, the same error used for
             // a user stop.
@@ -730,7 +730,7 @@ namespace Kernel.Dralelia.WallCase
 
         private bool SameValue(double value1, double value2)
         {
-            return Math.Abs(value1 - value2) < 0.0001;
+            return Math.Abs(value1 - value2) < Constants.DoubleAccuracy;
         }
 
         /// <summary>

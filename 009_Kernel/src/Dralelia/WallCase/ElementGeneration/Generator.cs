@@ -395,7 +395,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
             // marked as used, so no zero-length segment is created. MandatoryLevelItems comes from
             // a list that excludes levels at or above the wall top, so in practice this check does
             // not fire.
-            if (MandatoryLevelItems.Count > 0 && Math.Abs(_wall.Geometry.ZTopSheetPile - MandatoryLevelItems[_lastMandatoryLevelUsedIndex + 1])<=0.0001)
+            if (MandatoryLevelItems.Count > 0 && Math.Abs(_wall.Geometry.ZTopSheetPile - MandatoryLevelItems[_lastMandatoryLevelUsedIndex + 1])<=Constants.DoubleAccuracy)
             {
                 _lastMandatoryLevelUsedIndex++;
             }
@@ -419,7 +419,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration
                 // When stepping would reach or pass the next mandatory level, the bottom is
                 // clamped to that level and the index advances. For example, stepping from 5.0 by
                 // 0.5 to 4.5 past a mandatory level at 4.8 clamps the bottom to 4.8.
-                if ((newBottomLevel - MandatoryLevelItems[_lastMandatoryLevelUsedIndex + 1]) <= 0 && (_wall.Geometry.ZTopSheetPile-MandatoryLevelItems[_lastMandatoryLevelUsedIndex+1])>0.0001)
+                if ((newBottomLevel - MandatoryLevelItems[_lastMandatoryLevelUsedIndex + 1]) <= 0 && (_wall.Geometry.ZTopSheetPile-MandatoryLevelItems[_lastMandatoryLevelUsedIndex+1])>Constants.DoubleAccuracy)
                 {
                     newBottomLevel = MandatoryLevelItems[_lastMandatoryLevelUsedIndex + 1];
                     _lastMandatoryLevelUsedIndex++;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
+using Common;
 using Common.Enums;
 
 namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
@@ -26,7 +27,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.ExternalLoading.Class
             {
                 // Matching uses a tolerance of 0.0001 because levels and load positions are
                 // doubles.
-                if (Math.Abs(item.Z - levelResult.Z) < 0.0001)
+                if (Math.Abs(item.Z - levelResult.Z) < Constants.DoubleAccuracy)
                 {
                     var partialFactor = 0.0;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
+using Common;
 using Common.Calculation;
 using Common.Enums;
 using Common.Extensions;
@@ -169,14 +170,14 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
         {
             // A level at or above this layer's top, within 0.0001, belongs to this layer. Because
             // the caller scans from the top down, the first match wins.
-            if (soilLayerItems[indexSoilLayer].ZTop - level < 0.0001)
+            if (soilLayerItems[indexSoilLayer].ZTop - level < Constants.DoubleAccuracy)
             {
                 return true;
             }
             // A level that sits exactly on the next layer's top belongs to the next layer, not
             // this one.
             if ((indexSoilLayer + 1 <= soilLayerItems.Count - 1 && soilLayerItems[indexSoilLayer + 1] != null) &&
-                     Math.Abs(soilLayerItems[indexSoilLayer + 1].ZTop - level) < 0.0001)
+                     Math.Abs(soilLayerItems[indexSoilLayer + 1].ZTop - level) < Constants.DoubleAccuracy)
             {
                 return false;
             }
@@ -213,7 +214,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             // interval remains.
             var maxFrictionAtBottomLevel = GetMobilizableFrictionAlongStraightHorizontalLine(totalWeight, frictionAngle, cohesion, length) - maxFrictionAtTopLevel;
 
-            if (Math.Abs(topLevel - bottomLevel) > 0.0001)
+            if (Math.Abs(topLevel - bottomLevel) > Constants.DoubleAccuracy)
             {
                 return maxFrictionAtBottomLevel / (topLevel - bottomLevel);
             }
@@ -271,7 +272,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                     index = i - 1;
                     break;
                 }
-                else if (Math.Abs(lev - SoilLayersItems[i].ZTop) < 0.0001)
+                else if (Math.Abs(lev - SoilLayersItems[i].ZTop) < Constants.DoubleAccuracy)
                 {
                     index = i;
                     break;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Business.Dralelia.Interface;
+using Common;
 using Common.Enums;
 using Kernel.Dralelia.Shared;
 using Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil;
@@ -29,7 +30,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             {
                 // A surcharge counts at every level at or below its own level, within 0.0001.
                 // Surcharges above the requested level are skipped.
-                if (load.Z - level <= -0.0001)
+                if (load.Z - level <= -Constants.DoubleAccuracy)
                 {
                     continue;
                 }

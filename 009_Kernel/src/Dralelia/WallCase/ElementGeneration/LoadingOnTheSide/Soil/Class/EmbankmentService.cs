@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Business.Dralelia.Interface;
+using Common;
 using Common.Calculation;
 using Common.Extensions;
 using Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil;
@@ -136,7 +137,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 var point = GetImpactLevelAfterDiffusion(actualLevel, distanceToCover, _layersItems[i].PhiD, _layersItems, i + 1);
 
                 // zero: the point vanish in the first layer
-                if (Math.Abs(point.Distance) < 0.0001)
+                if (Math.Abs(point.Distance) < Constants.DoubleAccuracy)
                 {
                     level = point.Level;
                     break;
@@ -163,7 +164,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 point = GetImpactLevelAfterDiffusion(actualLevel, distanceToCover, _layersItems[i].PhiD, _layersItems, i + 1);
 
                 // zero: the point vanish in the first layer
-                if (Math.Abs(point.Distance) < 0.0001)
+                if (Math.Abs(point.Distance) < Constants.DoubleAccuracy)
                 {
                     actualLevel = point.Level;
                     distanceToCover = _a;
@@ -180,7 +181,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
                 point = GetImpactLevelAfterDiffusion(actualLevel, distanceToCover, 45 + _layersItems[i].PhiD / 2, _layersItems, i + 1);
 
                 // zero: the point vanish in the first layer
-                if (Math.Abs(point.Distance) < 0.0001)
+                if (Math.Abs(point.Distance) < Constants.DoubleAccuracy)
                 {
                     level = point.Level;
                     break;

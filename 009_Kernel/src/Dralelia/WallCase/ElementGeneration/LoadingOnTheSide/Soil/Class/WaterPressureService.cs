@@ -5,6 +5,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
     using System.Linq;
     using Business.Dralelia.Interface;
     using Business.Dralelia;
+    using Common;
     using Common.Enums;
     using Kernel.Dralelia.Shared;
     using Common.Calculation;
@@ -240,7 +241,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
                         // For a top element the segment whose lower point sits exactly at the
                         // level is skipped, so the next segment below gives the value.
-                        if ((elementLevel == EnumElementLevel.Top && Math.Abs(level - pressureDiagram2.Z) > 0.0001)
+                        if ((elementLevel == EnumElementLevel.Top && Math.Abs(level - pressureDiagram2.Z) > Constants.DoubleAccuracy)
                             || (elementLevel == EnumElementLevel.Bottom))
                         {
                             if ((pressureDiagram1.Z - level) * (pressureDiagram2.Z - level) <= NotFound)
