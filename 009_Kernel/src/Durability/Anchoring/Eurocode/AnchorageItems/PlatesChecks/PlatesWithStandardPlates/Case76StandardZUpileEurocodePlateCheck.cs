@@ -75,7 +75,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
 
             WalingCheck walingCheck = new WalingCheck(this._durabilityScenario, WallAnchorParameters.WalingContext, this.Anchorage, this.SheetSection, null);
             // Height from width keeps Ba = 1.5·Ha. Example: Ba = 0.240 gives 0.160.
-            double baSegunReq = (double)2 / (double)3 * BaSuggested;
+            double baSegunReq = (double)2 / 3 * BaSuggested;
             double haMinSegunReq = HaMinForSmaxGreatherThanSmin(walingCheck.SMin);
 
             // The height takes the larger of the ratio value and the waling minimum, so the

@@ -35,12 +35,12 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
             this.BaSuggested = BaZpileStep1(eurocodeAnchoringCase);
 
             WalingCheck walingCheck = new WalingCheck(this._durabilityScenario, WallAnchorParameters.WalingContext, this.Anchorage, this.SheetSection, null);
-            double baSegunReq = (double)1.5F * BaSuggested;
+            double baSegunReq = 1.5F * BaSuggested;
             double haMinSegunReq = HaMinForSmaxGreatherThanSmin(walingCheck.SMin);
             this.HaSuggested = DurabilityAnchorUtilities.RoundDownNumberOfDecimals(Math.Max(baSegunReq, haMinSegunReq), 3);
 
             if (haMinSegunReq > baSegunReq)
-                this.BaSuggested = Math.Max(BaSuggested, DurabilityAnchorUtilities.RoundUpNumberOfDecimals((double)2 / (double)3 * this.HaSuggested, 3));
+                this.BaSuggested = Math.Max(BaSuggested, DurabilityAnchorUtilities.RoundUpNumberOfDecimals((double)2 / 3 * this.HaSuggested, 3));
 
             //
             // Como el límite elástico de la chapa depende del espesor que le calculemos, tenemos que buscar el Fy que sea consistente
@@ -103,13 +103,13 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks.Plate
         {
             this.BaSuggested = BaZpileStep1(this.EurocodeAnchoringCase);
             WalingCheck walingCheck = new WalingCheck(this._durabilityScenario, WallAnchorParameters.WalingContext, this.Anchorage, this.SheetSection, null);
-            double baSegunReq = (double)1.5F * BaSuggested;
+            double baSegunReq = 1.5F * BaSuggested;
             double haMinSegunReq = HaMinForSmaxGreatherThanSmin(walingCheck.SMin);
 
             this.HaSuggested = DurabilityAnchorUtilities.RoundDownNumberOfDecimals(Math.Max(baSegunReq, haMinSegunReq), 3);
             // Unlike method 1, the width is replaced outright by 2/3·Ha, even if that is smaller.
             if (haMinSegunReq > baSegunReq)
-                this.BaSuggested = DurabilityAnchorUtilities.RoundUpNumberOfDecimals((double)2 / (double)3 * this.HaSuggested, 3);
+                this.BaSuggested = DurabilityAnchorUtilities.RoundUpNumberOfDecimals((double)2 / 3 * this.HaSuggested, 3);
 
             //
             // Como el límite elástico de la chapa depende del espesor que le calculemos, tenemos que buscar el Fy que sea consistente
