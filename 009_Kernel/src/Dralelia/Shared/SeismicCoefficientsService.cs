@@ -222,9 +222,7 @@ namespace Kernel.Dralelia.Shared
 
         private ISeismicCoefficients GetSeismicCoefficientsWithEarthquake(SideType side)
         {
-            var seismicCoefficientsWithEarthquake = GetSeismicCoefficients(side);
-
-            return seismicCoefficientsWithEarthquake;
+            return GetSeismicCoefficients(side);
         }
 
         /// <summary>
@@ -234,9 +232,7 @@ namespace Kernel.Dralelia.Shared
         {
             Theta = 0;
 
-            var seismicCoefficientsWithoutEarthquake = GetSeismicCoefficients(side);
-
-            return seismicCoefficientsWithoutEarthquake;
+            return GetSeismicCoefficients(side);
         }
 
 
@@ -370,8 +366,7 @@ namespace Kernel.Dralelia.Shared
                 var diviseur = Math.Pow(1 + Math.Sqrt(Math.Sin(_phiD + _deltaD) * Math.Sin(_phiD - _beta - Theta) /
                     Math.Sin(_psi - Theta - _deltaD) / Math.Sin(_psi + _beta)), 2);
 
-                var fraction = numerateur / (denominateur * diviseur);
-                return fraction;
+                return numerateur / (denominateur * diviseur);
             }
             else
             {
@@ -379,8 +374,7 @@ namespace Kernel.Dralelia.Shared
                 var denominateur = Math.Cos(Theta) * Math.Pow(Math.Sin(_psi), 2);
                 var diviseur = Math.Sin(_psi - Theta - _deltaD);
 
-                var fraction = numerateur / (denominateur * diviseur);
-                return fraction;
+                return numerateur / (denominateur * diviseur);
             }
         }
 
@@ -402,8 +396,7 @@ namespace Kernel.Dralelia.Shared
             var denominateur = Math.Cos(Theta) * Math.Pow(Math.Sin(_psi), 2) * Math.Sin(_psi + Theta);
             var diviseur = Math.Pow(1 - Math.Sqrt(Math.Sin(_phiD) * Math.Sin(_phiD + _beta - Theta) / Math.Sin(_psi + _beta) / Math.Sin(_psi + Theta)), 2);
 
-            var fraction = numerateur / (denominateur * diviseur);
-            return fraction;
+            return numerateur / (denominateur * diviseur);
         }
 
         private double GetMononobeKpcD(double kpgd)

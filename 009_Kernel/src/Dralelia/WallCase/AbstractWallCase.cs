@@ -525,9 +525,7 @@ namespace Kernel.Dralelia.WallCase
             double ratio = upperWallElement.BottomResultsLevel.DifferentialHorizontalPressure / (-currentWallElement.BottomResultsLevel.DifferentialHorizontalPressure + upperWallElement.BottomResultsLevel.DifferentialHorizontalPressure);
             double h = upperWallElement.BottomResultsLevel.Z - currentWallElement.BottomResultsLevel.Z;
             double deltaH = ratio * h;
-            double pvZeroLevel = upperWallElement.BottomResultsLevel.Z - deltaH;
-
-            return pvZeroLevel;
+            return upperWallElement.BottomResultsLevel.Z - deltaH;
         }
 
         /// <summary>
@@ -639,8 +637,7 @@ namespace Kernel.Dralelia.WallCase
             {
                 return 1;
             }
-            double sf = -deltaMoment / globalMomentFromReferenceLevel;
-            return sf;
+            return -deltaMoment / globalMomentFromReferenceLevel;
         }
 
         /// <summary>

@@ -306,9 +306,7 @@ namespace Kernel.Dralelia.WallCase.ElementCalculation
             // -2, one third of the height above the bottom, as for a triangle.
             var hK = 2 * (topDifferentialPressure * z1 + bottomDifferentialPressure * z2) + (topDifferentialPressure * z2 + bottomDifferentialPressure * z1);
             var divider = 3 * (topDifferentialPressure + bottomDifferentialPressure);
-            var hr = hK / divider;
-
-            return hr;
+            return hK / divider;
         }
 
 
@@ -642,9 +640,7 @@ namespace Kernel.Dralelia.WallCase.ElementCalculation
             var passiveEarthPressureForceLevel = GetPassiveEarthPressureForceLevel();
             // Positive when the passive resultant acts below the reference level.
             var dstBetweenReferenceLevelAndPassiveEarthPressure = referenceLevel - passiveEarthPressureForceLevel;
-            var deltaMomentOfPassiveEarthPressure = passiveEarthPressureForce * dstBetweenReferenceLevelAndPassiveEarthPressure;
-
-            return deltaMomentOfPassiveEarthPressure;
+            return passiveEarthPressureForce * dstBetweenReferenceLevelAndPassiveEarthPressure;
         }
 
         /// <summary>
@@ -678,9 +674,7 @@ namespace Kernel.Dralelia.WallCase.ElementCalculation
                 (characterisitcTopPassivePressure * bottomLevel +
                 characterisitcBottomPassivePressure * topLevel);
             var divider = 3 * (characterisitcTopPassivePressure + characterisitcBottomPassivePressure);
-            var hr = hK / divider;
-
-            return hr;
+            return hK / divider;
         }
 
         public double GetDeltaResultantPassiveEarthPressure()
@@ -754,8 +748,7 @@ namespace Kernel.Dralelia.WallCase.ElementCalculation
         {
             var level = draleliaLevelResult.Z;
 
-            var nullResultsLevel = new DraleliaLevelResult {Z = level};
-            return nullResultsLevel;
+            return new DraleliaLevelResult {Z = level};
         }
     }
 }

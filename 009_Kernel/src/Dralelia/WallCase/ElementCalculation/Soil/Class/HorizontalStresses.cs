@@ -53,8 +53,7 @@ namespace Kernel.Dralelia.WallCase.ElementCalculation.Soil.Class
         /// </summary>
         public IPonderable CalculateEffectiveStress()
         {
-            var effectiveStress = new Ponderable(EffectiveGeostaticStress.DesignValue, 1, EnumVariation.Increase);
-            return effectiveStress;
+            return new Ponderable(EffectiveGeostaticStress.DesignValue, 1, EnumVariation.Increase);
         }
     }
 }

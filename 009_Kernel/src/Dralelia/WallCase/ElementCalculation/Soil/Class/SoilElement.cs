@@ -40,9 +40,7 @@ namespace Kernel.Dralelia.WallCase.ElementCalculation.Soil.Class
             var topStressLevel = TopStressesLevel.CopyFrom();
             var bottomStressLevel = BottomStressesLevel.CopyFrom();
 
-            var soilElement = new SoilElement(layer, topStressLevel, bottomStressLevel);
-
-            return soilElement;
+            return new SoilElement(layer, topStressLevel, bottomStressLevel);
         }
     }
 }

@@ -56,9 +56,7 @@ namespace Kernel.Dralelia.WallCase.ElementCalculation.Soil.Class
             var vp = new Ponderable(VerticalPressure);
             var wp = new Ponderable(WaterPressure);
 
-            var copy = new StressesLevel(Level, vs, hs, vp, wp);
-
-            return copy;
+            return new StressesLevel(Level, vs, hs, vp, wp);
         }
     }
 }

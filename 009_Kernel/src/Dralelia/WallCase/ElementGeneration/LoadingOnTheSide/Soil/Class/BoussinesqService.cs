@@ -86,9 +86,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
             var alpha1 = a * z / (Math.Pow(a, 2) + Math.Pow(z, 2));
             var alpha2 = (a + l) * z / (Math.Pow(a + l, 2) + Math.Pow(z, 2));
 
-            var value = (m) * load.Q / Math.PI * (beta + alpha1 - alpha2);
-
-            return value;
+            return (m) * load.Q / Math.PI * (beta + alpha1 - alpha2);
         }
 
         /// <summary>
