@@ -168,7 +168,8 @@ namespace KReaBusinessLibrary.Actions
                     // The ground level is taken from the previous phase (NumeroPhase - 1) on the
                     // side of the parent action. The last flag is true only for Talus.
                     Data coteParoi = parentAction.ParentPhase.ParentPhasage.ParentDonneesProjet.GetNiveauSolToit(parentAction.CoteApplication, parentAction.ParentPhase.NumeroPhase - 1, true, true, (this.TypeTalusRisberme == EnumTalusRisberme.Talus));
-                    // zTete is capped by the lower of zMax and that ground level.
+                    // zTete is capped by the higher of zMax and that ground level (their envelope), so it is
+                    // out of range only when it is above both.
                     Data topLimit = Project.Point1EstAuDessusDePoint2(zMax, coteParoi) ? zMax : coteParoi;
                     CheckIntegrityNiveaux(this.zTete, topLimit, zMin);
                 }
