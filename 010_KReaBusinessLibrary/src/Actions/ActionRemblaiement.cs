@@ -107,16 +107,16 @@ namespace KReaBusinessLibrary.Actions
             {
                 // Stays void when no soil top is found, so callers must test IsNullOrVoid before
                 // comparing with it.
-                var decyaleeParPhase = new Data("zb", EnumDataType.DistanceCote, false);
+                var niveauBaseRemblai = new Data("zb", EnumDataType.DistanceCote, false);
                 // Reads the ground top on the application side as it stands after the previous
                 // phase, so the base is the surface this backfill is laid on.
                 Data xSolDessus = ParentPhase.ParentPhasage.ParentDonneesProjet.GetNiveauSolToit(CoteApplication, ParentPhase.NumeroPhase - 1, true, true, false);                
                 if (!xSolDessus.IsNullOrVoid())
                 {
-                    decyaleeParPhase.Value = xSolDessus.Value;
+                    niveauBaseRemblai.Value = xSolDessus.Value;
                 }
 
-                return decyaleeParPhase;
+                return niveauBaseRemblai;
             }
         }
 
