@@ -275,17 +275,17 @@ namespace KReaBusinessLibrary.DonneesInitiales
             // mise à jour des résultats enveloppes
             if (_Phasage.ResultatsEnveloppesELS != null)
             {
-                foreach (ResultatsEnveloppe resuEware in _Phasage.ResultatsEnveloppesELS)
+                foreach (ResultatsEnveloppe resultatsEnveloppe in _Phasage.ResultatsEnveloppesELS)
                 {
-                    resuEware.UpdateReferencesAfterProjectLoad(this.Phasage);
+                    resultatsEnveloppe.UpdateReferencesAfterProjectLoad(this.Phasage);
                 }
             }
 
             if (_Phasage.ResultatsEnveloppesELU != null)
             {
-                foreach (ResultatsEnveloppe resuEware in _Phasage.ResultatsEnveloppesELU)
+                foreach (ResultatsEnveloppe resultatsEnveloppe in _Phasage.ResultatsEnveloppesELU)
                 {
-                    resuEware.UpdateReferencesAfterProjectLoad(this.Phasage);
+                    resultatsEnveloppe.UpdateReferencesAfterProjectLoad(this.Phasage);
                 }
             }
         }
