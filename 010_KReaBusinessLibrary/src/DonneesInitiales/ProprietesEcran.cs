@@ -351,16 +351,16 @@ namespace KReaBusinessLibrary.DonneesInitiales
                     break;
                 case ActionRehausseEcran.EnumTypeModifGeometrieEcran.Approfondissement:
                     // Added at the end of the list because its foot is the new lowest level.
-                    SectionEcran secApang = new SectionEcran();
+                    SectionEcran secApprofondissement = new SectionEcran();
                     // Initialisation de la section avec les parametres de la rehausse
-                    secApang.RigiditeCylindriqueSection = new Data(actionRehausseEcran.RigiditeCylindriqueSection);
-                    secApang.ProduitInertieSection = new Data(actionRehausseEcran.ProduitInertieSection);
-                    secApang.PoidsSurfaciqueSection = new Data(actionRehausseEcran.PoidsPropreSection);
-                    secApang.RayonSection = new Data(actionRehausseEcran.Rayon);
+                    secApprofondissement.RigiditeCylindriqueSection = new Data(actionRehausseEcran.RigiditeCylindriqueSection);
+                    secApprofondissement.ProduitInertieSection = new Data(actionRehausseEcran.ProduitInertieSection);
+                    secApprofondissement.PoidsSurfaciqueSection = new Data(actionRehausseEcran.PoidsPropreSection);
+                    secApprofondissement.RayonSection = new Data(actionRehausseEcran.Rayon);
                     // Cote du pied de la section
-                    secApang.CoteSection = new Data(actionRehausseEcran.NiveauBaseSection);
+                    secApprofondissement.CoteSection = new Data(actionRehausseEcran.NiveauBaseSection);
                     // on l'ajoute a la liste des sections
-                    this._Sections.Add(secApang);
+                    this._Sections.Add(secApprofondissement);
                     break;
             }
         }
