@@ -82,14 +82,14 @@ namespace KReaBusinessLibrary.Assistants
         /// </summary>
         public Data GetPrecontrainte()
         {
-            Data pluRoos = new Data("P", EnumDataType.Effort, true);
+            Data precontrainteParMetre = new Data("P", EnumDataType.Effort, true);
             var dEh = this.EntreAxe.Value;
             if (dEh != 0)
             {
-                pluRoos.Value = this.Precontrainte.Value / dEh;
+                precontrainteParMetre.Value = this.Precontrainte.Value / dEh;
             }
 
-            return pluRoos;
+            return precontrainteParMetre;
         }
 
         /// <summary>
