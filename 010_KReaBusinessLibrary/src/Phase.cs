@@ -878,8 +878,8 @@ namespace KReaBusinessLibrary
         }
         private void AddNewActionSeisme()
         {
-            ActionSeisme actionKranz = new ActionSeisme(this);
-            Actions.Insert(0, actionKranz);
+            ActionSeisme actionSeisme = new ActionSeisme(this);
+            Actions.Insert(0, actionSeisme);
         }
         /// <summary>
         /// Ajoute une action surexcavation MEL à la phase
