@@ -170,7 +170,7 @@ namespace KReaBusinessLibrary.Actions
 
             if (this.TypeActivation == EnumActiverDesactiver.Activer || this.TypeActivation == EnumActiverDesactiver.Modifier)
             {
-                Data tmplaData;
+                Data tmpRaideurData;
                 Data tmpPrecData;
                 Data tmpFminData;
                 Data tmpFmaxData;
@@ -291,16 +291,16 @@ namespace KReaBusinessLibrary.Actions
 
                 // These checks apply to both Activate and Modify, after the inherited values are
                 // in place.
-                tmplaData = DataHelper.CheckDataFormat(this.Raideur, this.ErrorMessages);
+                tmpRaideurData = DataHelper.CheckDataFormat(this.Raideur, this.ErrorMessages);
                 tmpPrecData = DataHelper.CheckDataFormat(this.Precontrainte, this.ErrorMessages);
                 tmpFminData = DataHelper.CheckDataFormat(this.EffortMinimal, this.ErrorMessages);
                 tmpFmaxData = DataHelper.CheckDataFormat(this.EffortMaximal, this.ErrorMessages);
 
-                if (!DataHelper.IsNullOrVoid(tmplaData))
+                if (!DataHelper.IsNullOrVoid(tmpRaideurData))
                 {
-                    this.Raideur.CopyFrom(tmplaData);
+                    this.Raideur.CopyFrom(tmpRaideurData);
                     // Stiffness must be strictly positive, so zero is an error.
-                    if (tmplaData.Value <= 0)
+                    if (tmpRaideurData.Value <= 0)
                     {
                         this.AddError(this.Raideur, "TirantPanel.KInfZero");
                     }
