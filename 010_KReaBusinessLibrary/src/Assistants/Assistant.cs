@@ -29,8 +29,7 @@ namespace KReaBusinessLibrary.Assistants
         {
             get
             {
-                bool _HasError = ErrorMessages.HasError;
-                return _HasError;
+                return ErrorMessages.HasError;
             }
         }
 

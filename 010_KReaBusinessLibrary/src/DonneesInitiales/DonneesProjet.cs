@@ -630,8 +630,7 @@ namespace KReaBusinessLibrary.DonneesInitiales
                 }
             }
 
-            LigneResultatSynthese lrMax = new LigneResultatSynthese(numeroPhase, maxDep, maxDeplacement, maxMoment, maxNormal, maxTranchant, minButee, comboTypeVerifElu, maxValeurCalcMoment, maxValeurCalcNormal, maxValeurCalcTranchant, dicEffortsAncrages, equilibreHor, sommeVy, kranz);
-            return lrMax;
+            return new LigneResultatSynthese(numeroPhase, maxDep, maxDeplacement, maxMoment, maxNormal, maxTranchant, minButee, comboTypeVerifElu, maxValeurCalcMoment, maxValeurCalcNormal, maxValeurCalcTranchant, dicEffortsAncrages, equilibreHor, sommeVy, kranz);
         }
 
         /// <summary>

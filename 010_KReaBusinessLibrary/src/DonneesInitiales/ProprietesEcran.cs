@@ -153,8 +153,7 @@ namespace KReaBusinessLibrary.DonneesInitiales
         {
             if (Sections.Count > 0)
             {
-                Data lNiveauxBase = new Data("zf", Sections[Sections.Count - 1].CoteSection.Value, EnumDataType.DistanceCote, false);
-                return lNiveauxBase;
+                return new Data("zf", Sections[Sections.Count - 1].CoteSection.Value, EnumDataType.DistanceCote, false);
             }
             else
             {

@@ -38,8 +38,7 @@ namespace KReaBusinessLibrary.Assistants.Paroi
             var cmd = new OleDbCommand(query, conn);
             // The reader uses the shared connection, so Close must not be called until the caller
             // has finished reading.
-            var reader = cmd.ExecuteReader();
-            return reader;
+            return cmd.ExecuteReader();
         }
 
         /// <summary>
