@@ -168,7 +168,7 @@ namespace KReaBusinessLibrary.Actions
                     if (ParentPhase.ParentPhasage.ParentDonneesProjet.ProprietesEcran.AppliquerModificationFacteurBetaD)
                     {
                         resultValueBetaD = ParentPhase.ParentPhasage.ParentDonneesProjet.ProprietesEcran.BetaD.Value;
-                        var betaDAction = (ActionModificationFacteurBetaD)ParentPhase.ParentPhasage.ParentDonneesProjet.GetLastActionDutype<ActionModificationFacteurBetaD>(EnumActions.ModificationFacteurBetaD, EnumCoteParoi.Gauche, ParentPhase.NumeroPhase);
+                        var betaDAction = ParentPhase.ParentPhasage.ParentDonneesProjet.GetLastActionDutype<ActionModificationFacteurBetaD>(EnumActions.ModificationFacteurBetaD, EnumCoteParoi.Gauche, ParentPhase.NumeroPhase);
                         if (betaDAction != null)
                         {
                             resultValueBetaD = betaDAction.CoefficientBetaD.Value;

@@ -405,7 +405,7 @@ namespace KReaBusinessLibrary.DonneesInitiales
                     }
                     else
                     {
-                        ResultatsELU eluConcerne = (ResultatsELU)phase.ResultatsELU;
+                        ResultatsELU eluConcerne = phase.ResultatsELU;
                         if (phase.HasResults(ParentProject.ProjectOptions.EffectuerVerificationsELU) && eluConcerne.ResultatsEffortsAncrages != null)
                         {
                             foreach (var kvp in eluConcerne.ResultatsEffortsAncrages)

@@ -800,7 +800,7 @@ namespace KReaBusinessLibrary.DonneesInitiales
             List<LineToPrintWizard> lines = new List<LineToPrintWizard>();
 
             if (AssistantCoefficientPousseeTerreRepos != null)
-                lines.Add((LineToPrintWizard)AssistantCoefficientPousseeTerreRepos.GetLineToPrintWizard(libelleAction, Nom));
+                lines.Add(AssistantCoefficientPousseeTerreRepos.GetLineToPrintWizard(libelleAction, Nom));
 
             if (AssistantKayKpy.SelectedAssistantKa != AssistantKayKpy.EnumAssistantKayKpy.Aucun)
                 lines.Add(AssistantKayKpy.GetLineToPrintWizard(AssistantCoulomb.EnumAssistantCoulombType.Poussee, AssistantKayKpy.SelectedAssistantKa, libelleAction, Nom, reader));
@@ -809,10 +809,10 @@ namespace KReaBusinessLibrary.DonneesInitiales
                 lines.Add(AssistantKayKpy.GetLineToPrintWizard(AssistantCoulomb.EnumAssistantCoulombType.Butee, AssistantKayKpy.SelectedAssistantKp, libelleAction, Nom, reader));
 
             if (AssistantKacKpc != null)
-                lines.Add((LineToPrintWizard)AssistantKacKpc.GetLineToPrintWizard(true, libelleAction, Nom));
+                lines.Add(AssistantKacKpc.GetLineToPrintWizard(true, libelleAction, Nom));
 
             if (AssistantKacKpc != null)
-                lines.Add((LineToPrintWizard)AssistantKacKpc.GetLineToPrintWizard(false, libelleAction, Nom));
+                lines.Add(AssistantKacKpc.GetLineToPrintWizard(false, libelleAction, Nom));
 
             if (AssistantCoefficientReaction != null)
                 lines.Add(AssistantCoefficientReaction.GetLineToPrintWizard(libelleAction, Nom));

@@ -460,10 +460,10 @@ namespace KReaBusinessLibrary.Resultats
         /// Computed for display only and excluded from XML, since it has no setter to restore it.
         /// </summary>
         [XmlIgnore]
-        public string LocalizedEtatSolGauche { get { return ((Enum)this.EtatSolGauche).LocalizedString(); } }
+        public string LocalizedEtatSolGauche { get { return this.EtatSolGauche.LocalizedString(); } }
 
         [XmlIgnore]
-        public string LocalizedEtatSolDroite { get { return ((Enum)this.EtatSolDroite).LocalizedString(); } }
+        public string LocalizedEtatSolDroite { get { return this.EtatSolDroite.LocalizedString(); } }
         #endregion
     }
 }

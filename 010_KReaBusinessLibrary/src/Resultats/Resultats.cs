@@ -589,7 +589,7 @@ namespace KReaBusinessLibrary.Resultats
             bool dataStartValueAtteinte = startValue == null;
             for (int i = 0; i < LignesResultats.Count; i++)
             {
-                LigneResultatsELS currentLigneResultatELS = (LigneResultatsELS)LignesResultats[i];
+                LigneResultatsELS currentLigneResultatELS = LignesResultats[i];
 
                 if (!dataStartValueAtteinte)
                 {
@@ -611,7 +611,7 @@ namespace KReaBusinessLibrary.Resultats
                 if (dataStartValueAtteinte && res != null)
                 {
                     res[indexTableau] = new double[2];
-                    res[indexTableau][0] = ((LigneResultatsELS)currentLigneResultatELS).Niveau.ValueForChartControl;
+                    res[indexTableau][0] = currentLigneResultatELS.Niveau.ValueForChartControl;
                     switch (dataToReturn)
                     {
                         // Left-side pressure columns are negated so that the left side plots
@@ -639,7 +639,7 @@ namespace KReaBusinessLibrary.Resultats
                 res = new double[nbLignes][];
                 for (int i = 0; i < LignesResultats.Count; indexTableau++, i++)
                 {
-                    LigneResultatsELS lC = (LigneResultatsELS)LignesResultats[i];
+                    LigneResultatsELS lC = LignesResultats[i];
                     res[indexTableau] = new double[2];
                     res[indexTableau][0] = lC.Niveau.ValueForChartControl;
                     switch (dataToReturn)
