@@ -67,7 +67,7 @@ namespace KReaBusinessLibrary.Resultats
                     return false; 
                 // The available depth must be at least 1.2 times the minimum; with f0 = 5, fb must
                 // reach 6.
-                return FicheDisponible.Value >= 1.2 * FicheMinimale.Value;
+                return FicheDisponible.Value >= ResultatsELUMEL.ReferenceFbF0 * FicheMinimale.Value;
             }
         }
         /// <summary>
