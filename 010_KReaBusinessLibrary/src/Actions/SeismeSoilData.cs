@@ -11,7 +11,7 @@ namespace KReaBusinessLibrary.Actions
     /// </summary>
     public class SeismeSoilData
     {
-        //**=> 7.1.2 : Séisme => modification des champs du sol
+        // Séisme => modification des champs du sol
         public Soil SolModifie { get; set; }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace KReaBusinessLibrary.Actions
             get { return ErrorMessages.HasError; }
         }
 
-        //**=> 7.1.2 : Séisme => permet de savoir si le sol sismique sa sauvegarde au format interne à Srea a déjà été updaté depuis la page article Sol (char, caractéristiques, ...)
+        // Séisme => permet de savoir si le sol sismique sa sauvegarde au format interne à Srea a déjà été updaté depuis la page article Sol (char, caractéristiques, ...)
         public bool IsUpdatedFromProjectSoils { get; set; }
 
         /// <summary>
