@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// A static back-side Boussinesq load whose A, L and Q come from validation defaults.
+    /// A permanent unfavorable Boussinesq load whose A, L and Q come from validation defaults.
     /// </summary>
     public class BoussinesqLoadsDataProvider : DataProvider<IBoussinesqLoads>
     {

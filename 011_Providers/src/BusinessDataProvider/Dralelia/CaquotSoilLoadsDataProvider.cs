@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// A static back-side Caquot surcharge at level 0 using the default Q.
+    /// A permanent unfavorable Caquot surcharge at level 0 using the default Q.
     /// </summary>
     public class CaquotSoilLoadsDataProvider : DataProvider<ICaquotSoilLoads>
     {

@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// Both ends of the distributed load start at level 0 with the same DistributedQ default, so it
+    /// Both ends of the distributed load start at level 0 with the same DistributedLoadsQ default, so it
     /// begins as a uniform load.
     /// </summary>
     public class DistributedLoadsDataProvider : DataProvider<IDistributedLoads>

@@ -11,7 +11,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// Builds a complete default Dralelia scenario: a level 1 project using the US method, with
+    /// Builds a complete default Dralelia scenario: a cantilever wall project using the classical method, with
     /// separate head and anchor walls.
     /// </summary>
     public class DraleliaScenarioDataProvider : DataProvider<IDraleliaScenario>
@@ -33,7 +33,7 @@ namespace Providers.BusinessDataProvider.Dralelia
             provider.FactorsType = DraleliaFactorsApproachType.NationalAnnex;
             scenario.Factors = provider.Get();
             // A fresh provider is fetched so the Custom set does not reuse the FactorsType that
-            // was set for CWA.
+            // was set for NationalAnnex.
             provider = DataHelper.GetInstance<IDraleliaFactors>() as DraleliaFactorsDataProvider;
             provider.FactorsType = DraleliaFactorsApproachType.Custom;
             scenario.CustomFactor = provider.Get();

@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// Starts with no hydraulic conditions, Zw at -10 and a single default pressure point.
+    /// Starts with a phreatic condition, Zw at -10 and a single default pressure point.
     /// </summary>
     public class HydraulicConditionDataProvider : DataProvider<IHydraulicCondition>
     {

@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// A static back-side linear load at level 0; Alpha shares the AlphaLoadsOrWave default.
+    /// A permanent unfavorable linear load at level 0; Alpha takes the LoadsAlpha default.
     /// </summary>
     public class LinearLoadsDataProvider : DataProvider<ILinearLoads>
     {

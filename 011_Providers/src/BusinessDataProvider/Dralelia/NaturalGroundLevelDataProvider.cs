@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// The ground-type natural ground level starts flat at 0 on both sides, and its A, B, Beta and
+    /// The horizontal natural ground level starts flat at 0 on both sides, and its A, B, Beta and
     /// DeltaA come from validation defaults.
     /// </summary>
     public class NaturalGroundLevelDataProvider : DataProvider<INaturalGroundLevel>

@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Dralelia
 {
     /// <summary>
-    /// Seismic conditions default to the Westergaard method, and Kh and Kv come from validation
+    /// Seismic conditions default to the Monobe method, and Kh and Kv come from validation
     /// data.
     /// </summary>
     public class SeismicConditionsDataProvider : DataProvider<ISeismicConditions>

@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Shared
 {
     /// <summary>
-    /// Water levels behind and in front both start at the same ZWater default.
+    /// Water levels behind and in front both start at the same ZW default.
     /// </summary>
     public class GeometryDataProvider : DataProvider<IGeometry>
     {

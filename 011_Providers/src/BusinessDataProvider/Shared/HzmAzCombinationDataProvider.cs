@@ -9,7 +9,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Shared
 {
     /// <summary>
-    /// Picks the first HZM/AZ combination, sorted by maximum products, for the first section of the
+    /// Picks the first HZM/AZ combination, sorted by size, for the first section of the
     /// first sheet pile series.
     /// </summary>
     public class HzmAzCombinationDataProvider : DataProvider<IHzmAzCombination>

@@ -7,7 +7,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Durability.Anchor
 {
     /// <summary>
-    /// Default anchor context for cemented anchors using the first Kt value.
+    /// Default anchor context for ASDO anchors using the first Kt value.
     /// </summary>
     public class AnchorContextDataProvider : DataProvider<IAnchorContext>
     {

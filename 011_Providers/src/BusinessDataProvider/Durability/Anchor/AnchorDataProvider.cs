@@ -5,7 +5,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Durability.Anchor
 {
     /// <summary>
-    /// Default anchor, taken as a copy of the first cemented Eurocode anchor for the first Kt
+    /// Default anchor, taken as a copy of the first ASDO Eurocode anchor for the first Kt
     /// value.
     /// </summary>
     public class AnchorDataProvider : DataProvider<IAnchor>

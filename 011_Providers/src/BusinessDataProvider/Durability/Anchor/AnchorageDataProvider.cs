@@ -14,7 +14,7 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
     {
         public override IAnchorage Get()
         {
-            // Both Z values share the ZAnchor default, and the ULS and SLS reactions use their own
+            // Both Z values share the Z default, and the ULS and SLS reactions use their own
             // maximum entries.
             Anchorage instance = new Business.Durability.Anchor.Anchorage
             {
@@ -33,11 +33,11 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
                 AnchorWallParameters = DataHelper.GetInstance<IWallAnchorParameters>().Get()
             };
 
-            //Eurocode Case "General"
+            //Eurocode Case "Double_Case_C_A_E"
             instance.AnchorWallParameters.EurocodeCase.Case = EnumEurocodeAnchoringCase.Double_Case_C_A_E;
 
-            // Only the anchor wall is set to the General Eurocode case; the head wall keeps the
-            // Undefined case from its parameter provider.
+            // Only the anchor wall is set to the Double_Case_C_A_E Eurocode case; the head wall
+            // keeps the Case74 case from its parameter provider.
             return instance;
         }
     }

@@ -5,7 +5,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Durability.Anchor
 {
     /// <summary>
-    /// Default bolt, taken as a copy of the first cemented Eurocode bolt.
+    /// Default bolt, taken as a copy of the first ASDO Eurocode bolt.
     /// </summary>
     public class BoltDataProvider : DataProvider<IBolt>
     {

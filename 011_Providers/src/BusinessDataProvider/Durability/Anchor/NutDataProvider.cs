@@ -11,7 +11,7 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
     {
         public override INut Get()
         {
-            // Dsg and E both take the Nut validation default.
+            // Dsg and E both take the Plate validation default.
             return new Nut
             {
                 Dsg = DataHelper.SheetPileProvider.GetValidationData(DataValueType.Plate).DefaultValueDouble(UnitSystem.Metric),

@@ -11,8 +11,8 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
     {
         public override IPlate Get()
         {
-            // Every dimension except Ta uses the Nut default, while Ta uses the Plate default; the
-            // swivel and nut are new instances for each plate.
+            // Every dimension, Ta included, uses the Plate default; the swivel and nut are new
+            // instances for each plate.
             return new Plate(true)
             {
                 SteelGrade = DataHelper.SheetPileProvider.GetPlateSteelGradeList(false)[0],

@@ -11,8 +11,7 @@ namespace Providers.BusinessDataProvider.Durability.Anchor
     {
         public override ISwivel Get()
         {
-            // Tsp uses the Plate default and the other sizes use the Nut default, the same split
-            // as in the plate.
+            // Every size uses the Plate default, as in the plate.
             return new Swivel
             {
                 SteelGrade = DataHelper.SheetPileProvider.GetPlateSteelGradeList(false)[0],

@@ -4,7 +4,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Durability.Anchor
 {
     /// <summary>
-    /// Default waling: the first I-section with the first waling grade, checked and not seismic.
+    /// Default waling: the first Euronorm steel waling with the first waling grade, checked and not seismic.
     /// </summary>
     class WalingContextDataProvider : DataProvider<IWalingContext>
     {

@@ -6,7 +6,8 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Durability.Anchor
 {
     /// <summary>
-    /// Default wall anchor parameters, with the Eurocode and eccentric cases undefined.
+    /// Default wall anchor parameters, with the Eurocode case Case74 and the eccentric case
+    /// undefined.
     /// </summary>
     public class WallAnchorParametersDataProvider : DataProvider<IWallAnchorParameters>
     {

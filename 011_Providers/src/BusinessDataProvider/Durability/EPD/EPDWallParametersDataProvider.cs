@@ -5,7 +5,7 @@ using Common.Enums;
 namespace Providers.BusinessDataProvider.Durability.EPD
 {
     /// <summary>
-    /// Default EPD wall parameters for new piles used once.
+    /// Default EPD wall parameters for EcoPlus piles used once.
     /// </summary>
     public class EPDWallParametersDataProvider : DataProvider<IEPDWallParameters>
     {
