@@ -22,7 +22,7 @@ namespace Providers.File.XML.Dralelia
             Item.A = reader.DoubleAttributeValue(ConstantesXML.A);
             Item.Q = reader.DoubleAttributeValue(ConstantesXML.Q);
             Item.L = reader.DoubleAttributeValue(ConstantesXML.L);
-            // Type and Nature fall back to Unfavorable and Variable, while Side falls back to the
+            // Type and Nature fall back to Permanent and Unfavorable, while Side falls back to the
             // extension's default.
             Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Permanent);
             Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Unfavorable);

@@ -18,7 +18,7 @@ namespace Providers.File.XML.Dralelia
             Item.Number = reader.IntAttributeValue(ConstantesXML.Number);
             Item.Z = reader.DoubleAttributeValue(ConstantesXML.Z);
             Item.Q = reader.DoubleAttributeValue(ConstantesXML.Q);
-            // If the attribute is absent, the defaults are Unfavorable and Variable.
+            // If the attribute is absent, the defaults are Permanent and Unfavorable.
             Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Permanent);
             Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Unfavorable);
         }

@@ -23,7 +23,7 @@ namespace Providers.File.XML.Dralelia
             Item.Q1 = reader.DoubleAttributeValue(ConstantesXML.Q1);
             Item.Q2 = reader.DoubleAttributeValue(ConstantesXML.Q2);
             Item.Alpha = reader.DoubleAttributeValue(ConstantesXML.Alpha);
-            // If the attribute is absent, the defaults are Unfavorable and Variable.
+            // If the attribute is absent, the defaults are Permanent and Unfavorable.
             Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Permanent);
             Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Unfavorable);
         }

@@ -18,7 +18,7 @@ namespace Providers.File.XML.Dralelia
         {
             if (reader == null) throw new System.Xml.XmlException();
 
-            // If the attribute is absent, the default is EurocodeDest.
+            // If the attribute is absent, the default is NationalAnnex.
             Item.FactorsType = reader.EnumAttributeValue(ConstantesXML.FactorsType, DraleliaFactorsApproachType.NationalAnnex);
 
             // The XML names differ from the property names: FS is ClassicalSf, GammaPa is

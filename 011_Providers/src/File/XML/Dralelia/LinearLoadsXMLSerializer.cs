@@ -19,7 +19,7 @@ namespace Providers.File.XML.Dralelia
             Item.Z = reader.DoubleAttributeValue(ConstantesXML.Z);
             Item.Alpha = reader.DoubleAttributeValue(ConstantesXML.Alpha);
             Item.F = reader.DoubleAttributeValue(ConstantesXML.F);
-            // If the attribute is absent, the defaults are Unfavorable and Variable.
+            // If the attribute is absent, the defaults are Permanent and Unfavorable.
             Item.Type = reader.EnumAttributeValue(ConstantesXML.Type, SoilLoadsType.Permanent);
             Item.Nature = reader.EnumAttributeValue(ConstantesXML.Nature, LoadsNature.Unfavorable);
         }

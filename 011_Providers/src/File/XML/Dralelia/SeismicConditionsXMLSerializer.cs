@@ -23,7 +23,7 @@ namespace Providers.File.XML.Dralelia
       Item.Kh = reader.DoubleAttributeValue(ConstantesXML.Kh);
       Item.Kv = reader.DoubleAttributeValue(ConstantesXML.Kv);
       Item.InertialForceWallEquilibrium = reader.BoolAttributeValue(ConstantesXML.InertialForceWallEquilibrium);
-      // Files without a seismic calculation method attribute load as Wood.
+      // Files without a seismic calculation method attribute load as Monobe.
       Item.CalculationMethod = reader.EnumAttributeValue(ConstantesXML.CalculationMethod, Common.Enums.SeismicCalculationMethod.Monobe);
     }
 

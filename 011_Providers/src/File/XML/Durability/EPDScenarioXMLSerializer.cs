@@ -16,7 +16,7 @@ namespace Providers.File.XML.Durability
         {
             if (reader == null)
                 return;
-            // Both calculation types default to WithRetainedLength, and Number defaults to 1 when
+            // Both calculation types default to PerTonne, and Number defaults to 1 when
             // the attribute is absent.
             Item.CalculationType = reader.EnumAttributeValue(ConstantesXML.EPDCalculationType, EPDCalculationType.PerTonne);
             Item.RetainedCalculationType = reader.EnumAttributeValue(ConstantesXML.EPDRetainedCalculationType, EPDCalculationType.PerTonne);

@@ -21,15 +21,15 @@ namespace Providers.File.XML.Durability
             Item.InitialLength = reader.DoubleAttributeValue(ConstantesXML.InitialLength, double.NaN);
             Item.RecyclingRate = reader.DoubleAttributeValue(ConstantesXML.RecyclingRate, double.NaN);
             Item.TimesSSpUsed = reader.IntAttributeValue(ConstantesXML.TimesSSpUsed, 1);
-            // A missing method defaults to OnlyScenario, and a missing sheet pile type defaults to
-            // SZ.
+            // A missing method defaults to BusinessPractices, and a missing sheet pile type defaults
+            // to EcoPlus.
             Item.EpdCalculationMethod = reader.EnumAttributeValue(ConstantesXML.EPDCalculationMethod, EpdCalculationMethod.BusinessPractices);
             Item.SheetPileType = reader.EnumAttributeValue(ConstantesXML.SheetPileType, SheetPileTypeEnum.EcoPlus);
 
             // Transport display and recycling/reuse default to on when the attribute is absent.
             Item.ShowTransport = reader.BoolAttributeValue(ConstantesXML.ShowEPDTransport, true);
             Item.IsRecyclingAndReuse = reader.BoolAttributeValue(ConstantesXML.IsRecyclingAndReuse, true);
-            // The cutting mode defaults to CutPilesByScenario. A missing cutting length or
+            // The cutting mode defaults to Length. A missing cutting length or
             // percentage becomes NaN.
             Item.CuttingPilesPerUseType = reader.EnumAttributeValue(ConstantesXML.CuttingPilesPerUseType, EPDCuttingPilesPerUseType.Length);
             Item.CuttingLength = reader.DoubleAttributeValue(ConstantesXML.CuttingLength, double.NaN);
