@@ -50,8 +50,8 @@ namespace Providers.BusinessIntegrityRules
 
             if (project.CurrentScenario.ProjectType == DraleliaProjectType.TieRod)
             {
-                // TieRod uses the classic display and other types use the anchor display.
-                // TieRodCaisson keeps its current display type.
+                // TieRod uses the head wall display and other types use the anchor wall display.
+                // HeadWallAndAnchorWall keeps its current display type.
                 project.WallDisplayType = WallDisplayType.HeadWall;
             }
             else if (project.CurrentScenario.ProjectType != DraleliaProjectType.HeadWallAndAnchorWall)
@@ -70,13 +70,14 @@ namespace Providers.BusinessIntegrityRules
         {
             if (scenario.ProjectType == DraleliaProjectType.HeadWallAndAnchorWall)
             {
-                // For a caisson, the tie rod inclination follows the scenario's tie rod angle.
+                // For a head wall and anchor wall, the tie rod inclination follows the scenario's
+                // tie rod angle.
                 scenario.TieRods.Beta = scenario.TieRodAngle;
             }
 
             if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7)
             {
-                // With the Englobed method, the head wall has no earth support.
+                // With Eurocode7, the head wall is set to free earth support.
                 scenario.HeadWall.EarthSupport = EarthSupportType.Free;
             }
 
@@ -113,8 +114,9 @@ namespace Providers.BusinessIntegrityRules
 
                     if (frontSideError != DraleliaKernelErrorType.NoError)
                     {
-                        // Every side is filled even after one fails. The last non-None error wins,
-                        // in this order: head front, head back, anchor front, anchor back.
+                        // Every side is filled even after one fails. The last error other than
+                        // NoError wins, in this order: head front, head back, anchor front, anchor
+                        // back.
                         error = frontSideError;
                     }
 
@@ -257,7 +259,8 @@ namespace Providers.BusinessIntegrityRules
             {
                 if (sideWallProperties.Soil.GroundLevel.Type == NGLType.Inclined || sideWallProperties.Soil.GroundLevel.Type == NGLType.Embankment)
                 {
-                    // For a varying ground level, the Caquot load sits at the lower of Z0 and Z1.
+                    // For an inclined or embankment ground level, the Caquot load sits at the
+                    // lower of Z0 and Z1.
                     // Example: Z0=2 and Z1=-1 give -1.
                     sideWallProperties.CaquotLoads.Z = Math.Min(sideWallProperties.Soil.GroundLevel.Z0, sideWallProperties.Soil.GroundLevel.Z1);
                 }

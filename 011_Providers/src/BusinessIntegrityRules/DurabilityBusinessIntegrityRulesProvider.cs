@@ -125,7 +125,8 @@ namespace Providers.BusinessIntegrityRules
         private void CheckSheetPilePicker(IDurabilityScenario scenario, IWall wall, UnitSystem unitSystem)
         {
             // In anchor mode the head wall is offered only AZ sheet piles when the anchor method
-            // is not Global, or when any anchorage uses Eurocode case 4b, 5c, 6b or 7b.
+            // is not Eccentric, or when any anchorage uses Eurocode case 75b or 76, with or without
+            // swivel.
             if (wall == scenario.HeadWall && ConfigurationHandler.DurabilityIsAnchorMode && (scenario.AnchorCalculationMethod != AnchorCalculationMethod.Eccentric || scenario.Anchors.Any(x => x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case75b_Swivel || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76 || x.HeadWallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case76_Swivel)))
             {
                 wall.MainPicker.SheetPileTypes = this._provider.GetAzSheetPileTypes();

@@ -785,8 +785,8 @@ namespace Providers.Calculation
                                                                 wallParameters.WalingContext.S * 1000, false,
                                                                 plate.Nut.Dsg * 1000, plate.Ta * 1000, isBolt) / 1000;
 
-            // By default the minimum thickness is the suggested Ta. Only AZ sections with the
-            // HAandBA_I case and a bolt use the calculated minimum.
+            // By default the minimum thickness is the suggested Ta. Only Z piles with the
+            // Double_Case_C_A_E case and a bolt use the calculated minimum.
             double tamin = plate.SuggestedPlate.Ta;
             if (sheetSection.Type == SheetPileType.ZPile && wallParameters.EurocodeCase.Case == EnumEurocodeAnchoringCase.Double_Case_C_A_E)
             {

@@ -137,12 +137,12 @@ namespace Providers.Calculation
                 // The required pile length is the largest needed over all cases, despite the
                 // variable name.
                 lSspMin = Utils.NoNaNMax(lSspMin, curCaseResult.GetLSSP());
-                // Vertical equilibrium is checked only in persistent combinations.
+                // Vertical equilibrium is checked only in ULS combinations.
                 if (curCaseResult.Combination == CombinationType.Uls)
                 {
                     isVertOk &= curCaseResult.VerticalEquilibriumResults.Valid;
                 }
-                // The Kranz check applies only to Eurocode, persistent cases and walls that are
+                // The Kranz check applies only to Eurocode, ULS cases and walls that are
                 // not cantilevered.
                 if (scenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7 && scenario.ProjectType != DraleliaProjectType.CantileverWall && curCaseResult.Combination == CombinationType.Uls)
                 {

@@ -419,8 +419,8 @@ namespace Providers.Calculation
         public void CalculateRhoP(IDurabilityScenario scenario, IWall wall, ISheetSection section, ILoads load, List<string> errors)
         {
             double HzW = 0;
-            // Welded Z piles and non-steel sections get no water pressure reduction, so RhoP stays
-            // 1.
+            // Welded Z piles and sections other than Z piles get no water pressure reduction, so
+            // RhoP stays 1.
             if (wall.WeldedZPiles || section.Type != SheetPileType.ZPile)
             {
                 section.RhoP = 1;

@@ -471,7 +471,7 @@ namespace Providers.Calculation
             var recycleD = (res.Recycle/100)*1000;
             var lossD = endOfLifePerTon + reuseD + recycleD;
             // In metric, values are per tonne. Otherwise a short ton is converted to tonnes. In
-            // the simplified calculation, the wall's own steel mass divided by 1000 is used
+            // the project calculation, the wall's own steel mass divided by 1000 is used
             // instead.
             var mult = system == UnitSystem.Metric ? 1 : Mass.FromShortTons(1).Tonnes;
             if (scenario.CalculationType == EPDCalculationType.Project)

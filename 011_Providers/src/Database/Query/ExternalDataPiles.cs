@@ -26,7 +26,7 @@ namespace Providers.Database.Query
 
         private AccessDataBaseManager _accessManager;
 
-        private List<IDraleliaFactors> _eurocodeDraleliaFactors; // ({ Eurocode factors + CPT factors + DraleliaPiles factors })
+        private List<IDraleliaFactors> _eurocodeDraleliaFactors; // The factor sets of AvailableEurocodeFactors.
         private List<BetaStandard> _betaStandards;
         private List<EccentricPlate> _eccentricTable6Plates;
         private List<EurocodePlate> _eurocodePlates;

@@ -57,7 +57,7 @@ namespace Providers.File.Excel.Durability
             double maxZ = double.MinValue;
             UnitSystem unitSystem = UnitSystem.Metric;
             // Row 1, column 0 holds the level unit. Any text other than "m" switches the whole
-            // sheet to imperial, and an empty cell keeps SI.
+            // sheet to imperial, and an empty cell keeps metric.
             if (wb.GetRow(1)?.GetCell(0) != null && wb.GetRow(1).GetCell(0).ToString() != "m")
                 unitSystem = UnitSystem.Imperial;
             if (wb.GetRow(1)?.GetCell(11) != null)
