@@ -318,27 +318,27 @@ namespace Providers.Database.Query
                             // rounded to 9 decimals, so 36 mm is stored as 0.036. Rounding keeps
                             // the later 1e-05 dA comparison free of binary noise.
                             swivelPlate.DWithSwivel = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "d (Plate avec SP)")).Meters;
-                            swivelPlate.DWithSwivel = Math.Round(swivelPlate.DWithSwivel, 9);
+                            swivelPlate.DWithSwivel = Math.Round(swivelPlate.DWithSwivel, Common.Constants.nbDecimalRound);
                             swivelPlate.DWithoutSwivel = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "d (Plate sans Swivel plate)")).Meters;
-                            swivelPlate.DWithoutSwivel = Math.Round(swivelPlate.DWithoutSwivel, 9);
+                            swivelPlate.DWithoutSwivel = Math.Round(swivelPlate.DWithoutSwivel, Common.Constants.nbDecimalRound);
                             swivelPlate.DPrime = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "d' (sans SP)")).Meters;
-                            swivelPlate.DPrime = Math.Round(swivelPlate.DPrime, 9);
+                            swivelPlate.DPrime = Math.Round(swivelPlate.DPrime, Common.Constants.nbDecimalRound);
                             swivelPlate.Da = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "dA")).Meters;
-                            swivelPlate.Da = Math.Round(swivelPlate.Da, 9);
+                            swivelPlate.Da = Math.Round(swivelPlate.Da, Common.Constants.nbDecimalRound);
                             swivelPlate.Nut.Dsg = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "dSG")).Meters;
-                            swivelPlate.Nut.Dsg = Math.Round(swivelPlate.Nut.Dsg, 9);
+                            swivelPlate.Nut.Dsg = Math.Round(swivelPlate.Nut.Dsg, Common.Constants.nbDecimalRound);
                             swivelPlate.Nut.E = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "e")).Meters;
-                            swivelPlate.Nut.E = Math.Round(swivelPlate.Nut.E, 9);
+                            swivelPlate.Nut.E = Math.Round(swivelPlate.Nut.E, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Dsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "dSP")).Meters;
-                            swivelPlate.Swivel.Dsp = Math.Round(swivelPlate.Swivel.Dsp, 9);
+                            swivelPlate.Swivel.Dsp = Math.Round(swivelPlate.Swivel.Dsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Bsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "bsp")).Meters;
-                            swivelPlate.Swivel.Bsp = Math.Round(swivelPlate.Swivel.Bsp, 9);
+                            swivelPlate.Swivel.Bsp = Math.Round(swivelPlate.Swivel.Bsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Hsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "hsp")).Meters;
-                            swivelPlate.Swivel.Hsp = Math.Round(swivelPlate.Swivel.Hsp, 9);
+                            swivelPlate.Swivel.Hsp = Math.Round(swivelPlate.Swivel.Hsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Tsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "tsp")).Meters;
-                            swivelPlate.Swivel.Tsp = Math.Round(swivelPlate.Swivel.Tsp, 9);
+                            swivelPlate.Swivel.Tsp = Math.Round(swivelPlate.Swivel.Tsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Wsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "wsp")).Meters;
-                            swivelPlate.Swivel.Wsp = Math.Round(swivelPlate.Swivel.Wsp, 9);
+                            swivelPlate.Swivel.Wsp = Math.Round(swivelPlate.Swivel.Wsp, Common.Constants.nbDecimalRound);
                             _eccentricTable6Plates.Add(swivelPlate);
                         }
                     }
@@ -401,19 +401,19 @@ namespace Providers.Database.Query
                             // database.
                             swivelPlate.E = 0.04;
                             swivelPlate.Nut.Dsg = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "dsg")).Meters;
-                            swivelPlate.Nut.Dsg = Math.Round(swivelPlate.Nut.Dsg, 9);
+                            swivelPlate.Nut.Dsg = Math.Round(swivelPlate.Nut.Dsg, Common.Constants.nbDecimalRound);
                             swivelPlate.Nut.E = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Nuts.e")).Meters;
-                            swivelPlate.Nut.E = Math.Round(swivelPlate.Nut.E, 9);
+                            swivelPlate.Nut.E = Math.Round(swivelPlate.Nut.E, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Bsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "bsp")).Meters;
-                            swivelPlate.Swivel.Bsp = Math.Round(swivelPlate.Swivel.Bsp, 9);
+                            swivelPlate.Swivel.Bsp = Math.Round(swivelPlate.Swivel.Bsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Hsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "hsp")).Meters;
-                            swivelPlate.Swivel.Hsp = Math.Round(swivelPlate.Swivel.Hsp, 9);
+                            swivelPlate.Swivel.Hsp = Math.Round(swivelPlate.Swivel.Hsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Tsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "tsp")).Meters;
-                            swivelPlate.Swivel.Tsp = Math.Round(swivelPlate.Swivel.Tsp, 9);
+                            swivelPlate.Swivel.Tsp = Math.Round(swivelPlate.Swivel.Tsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Dsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "dsp")).Meters;
-                            swivelPlate.Swivel.Dsp = Math.Round(swivelPlate.Swivel.Dsp, 9);
+                            swivelPlate.Swivel.Dsp = Math.Round(swivelPlate.Swivel.Dsp, Common.Constants.nbDecimalRound);
                             swivelPlate.Swivel.Wsp = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "wsp")).Meters;
-                            swivelPlate.Swivel.Wsp = Math.Round(swivelPlate.Swivel.Wsp, 9);
+                            swivelPlate.Swivel.Wsp = Math.Round(swivelPlate.Swivel.Wsp, Common.Constants.nbDecimalRound);
                             _eurocodePlates.Add(swivelPlate);
                         }
                     }
@@ -437,7 +437,7 @@ namespace Providers.Database.Query
                             nut.FixationName = _accessManager.GetString(dataReader, "Thread");
                             nut.E = 0.04;
                             nut.Nut.Dsg = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Width Across Flats dsg")).Meters;
-                            nut.Nut.Dsg = Math.Round(nut.Nut.Dsg, 9);
+                            nut.Nut.Dsg = Math.Round(nut.Nut.Dsg, Common.Constants.nbDecimalRound);
                             _eurocodePlates.Add(nut);
                         }
                     }
@@ -600,15 +600,15 @@ namespace Providers.Database.Query
                             // Wel,y is in cm³ and becomes m³, so 1000 cm³ gives 0.001. A is in cm²
                             // and becomes m².
                             waling.Wy = Volume.FromCubicCentimeters(_accessManager.GetDouble(dataReader, "Wel,y")).CubicMeters;
-                            waling.Wy = Math.Round(waling.Wy, 9);
+                            waling.Wy = Math.Round(waling.Wy, Common.Constants.nbDecimalRound);
                             waling.A = Area.FromSquareCentimeters(_accessManager.GetDouble(dataReader, "A")).SquareMeters;
-                            waling.A = Math.Round(waling.A, 9);
+                            waling.A = Math.Round(waling.A, Common.Constants.nbDecimalRound);
                             waling.WidthFlange = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "b")).Meters;
-                            waling.WidthFlange = Math.Round(waling.WidthFlange, 9);
+                            waling.WidthFlange = Math.Round(waling.WidthFlange, Common.Constants.nbDecimalRound);
                             waling.Height = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "H")).Meters;
-                            waling.Height = Math.Round(waling.Height, 9);
+                            waling.Height = Math.Round(waling.Height, Common.Constants.nbDecimalRound);
                             waling.SPrime = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "ss_cat")).Meters;
-                            waling.SPrime = Math.Round(waling.SPrime, 9);
+                            waling.SPrime = Math.Round(waling.SPrime, Common.Constants.nbDecimalRound);
                             _walings.Add(waling);
                         }
                     }
@@ -636,7 +636,7 @@ namespace Providers.Database.Query
                             // Converting from MPa to MPa leaves the value unchanged. Only the
                             // rounding has an effect.
                             steelGrade.Fy = Pressure.FromMegapascals(_accessManager.GetDouble(dataReader, "Fy")).Megapascals;
-                            steelGrade.Fy = Math.Round(steelGrade.Fy, 9);
+                            steelGrade.Fy = Math.Round(steelGrade.Fy, Common.Constants.nbDecimalRound);
                             _walingSteelGrades.Add(steelGrade);
                         }
                     }
@@ -673,13 +673,13 @@ namespace Providers.Database.Query
                                 standard.Names.Add(key, databaseColumnName);
                             }
                             standard.GammaFactor.Gamma0 = _accessManager.GetDouble(dataReader, "GammaM0");
-                            standard.GammaFactor.Gamma0 = Math.Round(standard.GammaFactor.Gamma0, 9);
+                            standard.GammaFactor.Gamma0 = Math.Round(standard.GammaFactor.Gamma0, Common.Constants.nbDecimalRound);
                             standard.GammaFactor.Gamma1 = _accessManager.GetDouble(dataReader, "GammaM1");
-                            standard.GammaFactor.Gamma1 = Math.Round(standard.GammaFactor.Gamma1, 9);
+                            standard.GammaFactor.Gamma1 = Math.Round(standard.GammaFactor.Gamma1, Common.Constants.nbDecimalRound);
                             standard.GammaFactor.Gamma2 = _accessManager.GetDouble(dataReader, "GammaM2");
-                            standard.GammaFactor.Gamma2 = Math.Round(standard.GammaFactor.Gamma2, 9);
+                            standard.GammaFactor.Gamma2 = Math.Round(standard.GammaFactor.Gamma2, Common.Constants.nbDecimalRound);
                             standard.GammaFactor.GammaMtser = _accessManager.GetDouble(dataReader, "GammaMtSer");
-                            standard.GammaFactor.GammaMtser = Math.Round(standard.GammaFactor.GammaMtser, 9);
+                            standard.GammaFactor.GammaMtser = Math.Round(standard.GammaFactor.GammaMtser, Common.Constants.nbDecimalRound);
                             _gammaFactors.Add(standard);
                         }
                     }
@@ -769,17 +769,17 @@ namespace Providers.Database.Query
                         while (dataReader.Read())
                         {
                             double minVal = _accessManager.GetDouble(dataReader, "MinMetric");
-                            minVal = Math.Round(minVal, 9);
+                            minVal = Math.Round(minVal, Common.Constants.nbDecimalRound);
                             double maxVal = _accessManager.GetDouble(dataReader, "MaxMetric");
-                            maxVal = Math.Round(maxVal, 9);
+                            maxVal = Math.Round(maxVal, Common.Constants.nbDecimalRound);
                             double initialVal = _accessManager.GetDouble(dataReader, "InitialMetric");
-                            initialVal = Math.Round(initialVal, 9);
+                            initialVal = Math.Round(initialVal, Common.Constants.nbDecimalRound);
                             double minValImp = _accessManager.GetDouble(dataReader, "MinImperial");
-                            minValImp = Math.Round(minValImp, 9);
+                            minValImp = Math.Round(minValImp, Common.Constants.nbDecimalRound);
                             double maxValImp = _accessManager.GetDouble(dataReader, "MaxImperial");
-                            maxValImp = Math.Round(maxValImp, 9);
+                            maxValImp = Math.Round(maxValImp, Common.Constants.nbDecimalRound);
                             double initialValImp = _accessManager.GetDouble(dataReader, "InitialImperial");
-                            initialValImp = Math.Round(initialValImp, 9);
+                            initialValImp = Math.Round(initialValImp, Common.Constants.nbDecimalRound);
                             string name = _accessManager.GetString(dataReader, "VariableName");
                             // The values were rounded to 9 decimals before ToString, which keeps
                             // binary noise out of the text. The text follows the current culture's
