@@ -399,7 +399,7 @@ namespace Providers.Database.Query
                             swivelPlate.FixationName = _accessManager.GetString(dataReader, "Nuts.Anchor Code");
                             // E is fixed at 0.04 for every Eurocode plate and is not read from the
                             // database.
-                            swivelPlate.E = 0.04;
+                            swivelPlate.E = Common.Constants.DefaultPlateE;
                             swivelPlate.Nut.Dsg = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "dsg")).Meters;
                             swivelPlate.Nut.Dsg = Math.Round(swivelPlate.Nut.Dsg, Common.Constants.nbDecimalRound);
                             swivelPlate.Nut.E = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Nuts.e")).Meters;
@@ -435,7 +435,7 @@ namespace Providers.Database.Query
                         {
                             var nut = new EurocodePlate();
                             nut.FixationName = _accessManager.GetString(dataReader, "Thread");
-                            nut.E = 0.04;
+                            nut.E = Common.Constants.DefaultPlateE;
                             nut.Nut.Dsg = Length.FromMillimeters(_accessManager.GetDouble(dataReader, "Width Across Flats dsg")).Meters;
                             nut.Nut.Dsg = Math.Round(nut.Nut.Dsg, Common.Constants.nbDecimalRound);
                             _eurocodePlates.Add(nut);
@@ -461,7 +461,7 @@ namespace Providers.Database.Query
                 var plateElement = EurocodePlates.Find((x) => { return x.FixationName == anchorContext.AnchorFixation.Name; });
                 if (plateElement != null)
                 {
-                    plate.E = 0.04;
+                    plate.E = Common.Constants.DefaultPlateE;
                     plate.Nut.Dsg = plateElement.Nut.Dsg;
                     plate.Nut.E = plateElement.Nut.E;
                     plate.Swivel.Bsp = plateElement.Swivel.Bsp;
@@ -472,7 +472,7 @@ namespace Providers.Database.Query
                 }
                 else
                 {
-                    plate.E = 0.04;
+                    plate.E = Common.Constants.DefaultPlateE;
                     plate.Nut.Dsg = double.NaN;
                     plate.Nut.E = double.NaN;
                     plate.Swivel.Bsp = double.NaN;
@@ -488,13 +488,13 @@ namespace Providers.Database.Query
                 var plateElement = EurocodePlates.Find((x) => { return x.FixationName == anchorContext.AnchorFixation.Name; });
                 if (plateElement != null)
                 {
-                    plate.E = 0.04;
+                    plate.E = Common.Constants.DefaultPlateE;
                     plate.Nut.Dsg = plateElement.Nut.Dsg;
                     return;
                 }
                 else
                 {
-                    plate.E = 0.04;
+                    plate.E = Common.Constants.DefaultPlateE;
                     plate.Nut.Dsg = double.NaN;
                 }
             }
