@@ -693,7 +693,7 @@ namespace Providers.Calculation
                         {
                             ChangeCIR(scenario, wall, (double)amLocorBackFactor, (double)amLocorFrontFactor);
                         }
-                        else if (sgLink.Grade.Name == "A 690")
+                        else if (sgLink.Grade.Name == Common.Constants.A690SteelGrade)
                         {
                             ChangeCIR(scenario, wall, (double)a690BackFactor, (double)a690FrontFactor);
                         }

@@ -511,7 +511,7 @@ namespace Providers.Database.Query
             {
                 // Torrevan is limited to the grade named exactly "S 355". The match is case- and
                 // space-sensitive.
-                data = PlateSteelGrades.Where((x) => { return x.Name == "S 355"; }).ToList();
+                data = PlateSteelGrades.Where((x) => { return x.Name == Common.Constants.TorrevanPlateSteelGrade; }).ToList();
             }
             // A maxSteelGrade of -1 or NaN means no limit. Otherwise grades whose MaxFy exceeds it
             // are dropped.
@@ -530,7 +530,7 @@ namespace Providers.Database.Query
                 return PlateSteelGrades;
             }
 
-            return PlateSteelGrades.Where((x) => { return x.Name == "S 355"; }).ToList();
+            return PlateSteelGrades.Where((x) => { return x.Name == Common.Constants.TorrevanPlateSteelGrade; }).ToList();
         }
 
 

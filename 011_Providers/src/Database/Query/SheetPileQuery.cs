@@ -858,7 +858,7 @@ namespace Providers.Database.Query
             // Other grades keep the default set by DbSteelGrade.
             if (steelGrade.Type.Type == SteelGradeTypeEnum.Galvanization)
                 steelGrade.CorrosionImpedimentRatio = new List<double>() { 1, 3, 5 };
-            else if (steelGrade.Name == "A 690")
+            else if (steelGrade.Name == Common.Constants.A690SteelGrade)
                 steelGrade.CorrosionImpedimentRatio = new List<double>() { 1, 2, 3 };
             return steelGrade;
         }
