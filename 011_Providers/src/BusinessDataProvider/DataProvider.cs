@@ -121,7 +121,7 @@ namespace Providers.BusinessDataProvider
                 result.SpecificGammaFactors = project.Scenarios[0].SpecificGammaFactors.CopyFrom();
                 // For standard Id 4 the gamma factor points at the copied specific factors, so
                 // both properties share one object.
-                if (project.Scenarios[0].GammaStandard.Id == 4)
+                if (project.Scenarios[0].GammaStandard.Id == Common.Constants.ProjectSpecificGammaStandard)
                     result.GammaStandard.GammaFactor = result.SpecificGammaFactors;
             }
             if (project.IsReductionFactorsCommon)

@@ -10,7 +10,7 @@ namespace Providers.BusinessDataProvider.Durability
         public override IGammaStandard Get()
         {
             // Returns a copy of the entry with Id 4, or null when no such entry exists.
-            return DataHelper.SheetPileProvider.GetGammaStandards().Find(x => x.Id == 4)?.CopyFrom();
+            return DataHelper.SheetPileProvider.GetGammaStandards().Find(x => x.Id == Common.Constants.ProjectSpecificGammaStandard)?.CopyFrom();
         }
     }
 }

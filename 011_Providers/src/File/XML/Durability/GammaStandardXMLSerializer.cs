@@ -16,7 +16,7 @@ namespace Providers.File.XML.Durability
             if (reader == null) return;
 
             // A file without an Id falls back to set 4.
-            Item.Id = reader.IntAttributeValue(ConstantesXML.GammaId,4);
+            Item.Id = reader.IntAttributeValue(ConstantesXML.GammaId,Common.Constants.ProjectSpecificGammaStandard);
             // Find returns null for an Id the provider does not know, and the next line would then
             // throw.
             var gammaStandard = XMLHelper.SheetPileProvider.GetGammaStandards().Find(x => x.Id == Item.Id);
@@ -25,7 +25,7 @@ namespace Providers.File.XML.Durability
             // For Id 4 the stored factors are read into the existing factor object. For other Ids
             // a copy of the provider's factors replaces it, so editing one does not change the
             // other.
-            if (Item.Id == 4)
+            if (Item.Id == Common.Constants.ProjectSpecificGammaStandard)
                 XMLHelper.GetInstance<IGammaFactors>(Item.GammaFactor).ReadXml(reader.XPathSelectElement(ConstantesXML.GammaFactors));
             else
                 Item.GammaFactor = gammaStandard.GammaFactor.CopyFrom();
