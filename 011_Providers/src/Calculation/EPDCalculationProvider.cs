@@ -465,8 +465,8 @@ namespace Providers.Calculation
             var endOfLifePerTon =
                 realWallParameters.SheetPileType == SheetPileTypeEnum.Eco ||
                 realWallParameters.SheetPileType == SheetPileTypeEnum.EcoPlus
-                    ? -1192
-                    : -167;
+                    ? Common.Constants.EPDManufacturingEcoSheetPile
+                    : Common.Constants.EPDManufacturingSheetPile;
             var reuseD = -endOfLifePerTon*res.Reuse/100;
             var recycleD = (res.Recycle/100)*1000;
             var lossD = endOfLifePerTon + reuseD + recycleD;
