@@ -238,14 +238,14 @@ namespace Providers.Database.Query
                 // true. The second kind is any row whose Kt is in the list, kept when the
                 // requested kt is unset or not in the list, or when it matches within 1e-05. For
                 // example, with kt = NaN every row having a listed Kt passes, whatever its value.
-                data = AllAnchors.Where((x) => { return (!FilterOnKt(x.Kt) && withTorrevan) || (FilterOnKt(x.Kt) && (!FilterOnKt(kt) || Math.Abs(x.Kt - kt) < 1e-05)); }).Select((x) => { return x.CopyFrom(); }).ToList();
+                data = AllAnchors.Where((x) => { return (!FilterOnKt(x.Kt) && withTorrevan) || (FilterOnKt(x.Kt) && (!FilterOnKt(kt) || Math.Abs(x.Kt - kt) < Common.Constants.Epsilon)); }).Select((x) => { return x.CopyFrom(); }).ToList();
             }
             else
             {
                 // In eccentric mode there is no withTorrevan switch, because that cache already leaves
                 // out Torrevan codes. A kt that is NaN or not listed keeps every row. Otherwise only
                 // rows within 1e-05 of kt remain.
-                data = EccentricAnchors.Where((x) => { return Math.Abs(x.Kt - kt) < 1e-05 || !FilterOnKt(kt); }).Select((x) => { return x.CopyFrom(); }).ToList();
+                data = EccentricAnchors.Where((x) => { return Math.Abs(x.Kt - kt) < Common.Constants.Epsilon || !FilterOnKt(kt); }).Select((x) => { return x.CopyFrom(); }).ToList();
             }
             // The match is by name prefix on the type's description. All skips the prefix test.
             if (type != DataBaseAnchorType.All)
@@ -351,7 +351,7 @@ namespace Providers.Database.Query
         private void FillEccentricPlate(IAnchorFixationContext anchorContext, IPlate plate, bool isBolt, bool hasSwivel)
         {
             // Swivel plate, nut and shaft.
-            var row = EccentricTable6Plates.Find((x) => { return Math.Abs(x.Da - anchorContext.AnchorFixation.UpsetThreadDiameter) < 1e-05; });
+            var row = EccentricTable6Plates.Find((x) => { return Math.Abs(x.Da - anchorContext.AnchorFixation.UpsetThreadDiameter) < Common.Constants.Epsilon; });
             if (row != null)
             {
                 // With a swivel, only anchors take the swivel D. Bolts, and anchors without a

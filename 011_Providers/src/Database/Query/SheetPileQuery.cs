@@ -547,16 +547,16 @@ namespace Providers.Database.Query
             ISheetSection first = null, second = null;
             // Values within 1e-5 of a whole number are used as they are; otherwise the value is
             // rounded up. For example, 2.4 becomes 3 and 2.0 stays 2.
-            var max = (Math.Abs(corrosion % 1.0) < 0.00001) ? corrosion : Math.Ceiling(corrosion);
+            var max = (Math.Abs(corrosion % 1.0) < Common.Constants.Epsilon) ? corrosion : Math.Ceiling(corrosion);
             first = GetSheetPileByCorrosion(pile, (int)max);
             // The second level is taken only when the fraction is clearly inside (0, 1). Values
             // such as 2.999995 are treated as whole and give only the upper level.
-            if (corrosion % 1.0 > 0.00001 && corrosion % 1.0 < 0.99999)
+            if (corrosion % 1.0 > Common.Constants.Epsilon && corrosion % 1.0 < 0.99999)
             { second = GetSheetPileByCorrosion(pile, (int)Math.Floor(corrosion)); }
 
             // Single result: no lower level was found, or the upper level already matches the
             // request exactly.
-            if (second == null || (first != null && Math.Abs(first.Corrosion - corrosion) < 0.00001))
+            if (second == null || (first != null && Math.Abs(first.Corrosion - corrosion) < Common.Constants.Epsilon))
             {
                 return new Pair<ISheetSection, ISheetSection>(first, null);
             }
@@ -585,9 +585,9 @@ namespace Providers.Database.Query
                 case DataBaseSerieType.AU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("AU")).ToList();
 
                 case DataBaseSerieType.AZ: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x)).ToList();
-                case DataBaseSerieType.AZ_750: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.750) < 0.00001).ToList();
-                case DataBaseSerieType.AZ_770_700: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && (Math.Abs(x.Bs - 0.770) < 0.00001 || Math.Abs(x.Bs - 0.700) < 0.00001)).ToList();
-                case DataBaseSerieType.AZ_800: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.800) < 0.00001).ToList();
+                case DataBaseSerieType.AZ_750: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.750) < Common.Constants.Epsilon).ToList();
+                case DataBaseSerieType.AZ_770_700: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && (Math.Abs(x.Bs - 0.770) < Common.Constants.Epsilon || Math.Abs(x.Bs - 0.700) < Common.Constants.Epsilon)).ToList();
+                case DataBaseSerieType.AZ_800: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.800) < Common.Constants.Epsilon).ToList();
 
                 case DataBaseSerieType.CAU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CAU")).ToList();
                 case DataBaseSerieType.CAZ: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CAZ")).ToList();
