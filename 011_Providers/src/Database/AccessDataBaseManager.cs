@@ -45,8 +45,7 @@ namespace Providers.Database
       try
       {
         var cmd = new OleDbCommand(query, this.conn);
-        var res = cmd.ExecuteReader();
-        return res;
+        return cmd.ExecuteReader();
       }
       catch (Exception ex)
       {

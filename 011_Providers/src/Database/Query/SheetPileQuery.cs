@@ -56,11 +56,10 @@ namespace Providers.Database.Query
         /// </summary>
         public List<DataBaseSerieType> GetDraleliaMainSeries()
         {
-            var listReturned = Series.Concat(new List<DataBaseSerieType>()
+            return Series.Concat(new List<DataBaseSerieType>()
                 {
                     DataBaseSerieType.HZM_AZ
                 }).ToList();
-            return listReturned;
         }
 
         public List<DataBaseSerieType> GetAzSeries()
