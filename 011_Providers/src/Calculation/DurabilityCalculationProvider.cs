@@ -691,11 +691,11 @@ namespace Providers.Calculation
                     {
                         if (sgLink.Grade.Type.Type == SteelGradeTypeEnum.AMLocor)
                         {
-                            ChangeCIR(scenario, wall, (double)amLocorBackFactor, (double)amLocorFrontFactor);
+                            ChangeCIR(scenario, wall, amLocorBackFactor, amLocorFrontFactor);
                         }
                         else if (sgLink.Grade.Name == Common.Constants.A690SteelGrade)
                         {
-                            ChangeCIR(scenario, wall, (double)a690BackFactor, (double)a690FrontFactor);
+                            ChangeCIR(scenario, wall, a690BackFactor, a690FrontFactor);
                         }
                         else
                         {
