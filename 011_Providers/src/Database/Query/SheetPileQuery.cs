@@ -96,9 +96,9 @@ namespace Providers.Database.Query
             ComputeSteelGradeUnit(AllSteelGrades, unitSystem);
             // Throws NullReferenceException if no loaded pile has this name. Grades come from the
             // pile's allowed list, which shares the same cached grade instances.
-            var xx = AllSheetPiles.Find(x => x.Name == sheetSection.Name).SteelGrades.Select(x => x.First).ToList();
-            ComputeSteelGradeUnit(xx, unitSystem);
-            return xx.Select(x => x.CopyFrom()).ToList();
+            var steelGrades = AllSheetPiles.Find(x => x.Name == sheetSection.Name).SteelGrades.Select(x => x.First).ToList();
+            ComputeSteelGradeUnit(steelGrades, unitSystem);
+            return steelGrades.Select(x => x.CopyFrom()).ToList();
         }
         #endregion SteelGrades
 
