@@ -39,8 +39,9 @@ namespace Providers.Database.Query
                                        // Each call works on a copy, so the summed C3 never lands
                                        // on the cached row and repeated calls do not add up again.
                                        var line = l.CopyFrom();
-                                       // Only Eco and GU swap in their own columns; any other
-                                       // variant keeps the base columns read into the copy.
+                                       // Only Eco and EcoPlus swap in their own columns, EcoPlus
+                                       // the GU ones; any other variant keeps the base columns
+                                       // read into the copy.
                                        if (sheetPileTypeEnum == SheetPileTypeEnum.Eco)
                                        {
                                            line.A1_A3 = l.A1_A3_Eco;

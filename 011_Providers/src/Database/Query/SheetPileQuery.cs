@@ -51,7 +51,7 @@ namespace Providers.Database.Query
         }
 
         /// <summary>
-        /// Adds OldSheetPileWithHzm to the database series. Concat builds a new list, so the cached
+        /// Adds HZM_AZ to the database series. Concat builds a new list, so the cached
         /// Series list is not changed.
         /// </summary>
         public List<DataBaseSerieType> GetDraleliaMainSeries()
@@ -222,8 +222,8 @@ namespace Providers.Database.Query
                 }
             }
             reader.Close();
-            // Sorting happens in memory after reading. Without a sort, the SQL [Order] column sets
-            // the order.
+            // Sorting happens in memory after reading. With Size or an unknown sort, the SQL [Order]
+            // column sets the order.
             switch (sort)
             {
                 default:
@@ -570,9 +570,9 @@ namespace Providers.Database.Query
 
         /// <summary>
         /// Selects piles for a product serie. AU, CAU, CU, PU and similar series go by name prefix,
-        /// while GZ, AS and NZ go by Bs system width in metres (0.75, 0.70 or 0.77, and 0.80). PZ
-        /// takes every current Z pile. None and unknown values return the input list itself, not a
-        /// copy.
+        /// while AZ_750, AZ_770_700 and AZ_800 go by Bs system width in metres (0.75, 0.70 or 0.77,
+        /// and 0.80). AZ takes every current Z pile. All and unknown values return the input list
+        /// itself, not a copy.
         /// </summary>
         private List<DbSheetPile> GetSerie(DataBaseSerieType serie, List<DbSheetPile> sheetPiles)
         {
