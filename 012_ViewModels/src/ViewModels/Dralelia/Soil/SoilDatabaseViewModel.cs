@@ -22,7 +22,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
     public class SoilDatabaseViewModel : HandleConversionViewModel<IDraleliaScenario>, ISoilDatabaseViewModel
     {
         #region Fields
-        private ISelnozaAbsiProvider _keriseAbsiProvider;
+        private ISelnozaAbsiProvider _selnozaAbsiProvider;
         private SoiLayerType _soilType;
         private ICommand _importBackCommand;
         private ICommand _exportBackCommand;
@@ -46,12 +46,12 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         #region Constructors
         [InjectionConstructor]
         public SoilDatabaseViewModel(IMessenger messenger, ISelnozaAbsiImageViewModel selnozaAbsiImage, ICopyFrontSoilLayerListViewModel frontSoilLayerList,
-            IDatabaseSoilLayerListViewModel databaseSoilLayerList, ISelnozaAbsiProvider keriseAbsiProvider, ICopyBackSoilLayerListViewModel backSoilLayerList) : base(messenger, RegisterToken.All)
+            IDatabaseSoilLayerListViewModel databaseSoilLayerList, ISelnozaAbsiProvider selnozaAbsiProvider, ICopyBackSoilLayerListViewModel backSoilLayerList) : base(messenger, RegisterToken.All)
         {
             // The two side lists get a back-reference to this dialog because their IsSelnozaAbsi
             // and their child layers read SoilType from it.
             SelnozaAbsiImage = selnozaAbsiImage;
-            _keriseAbsiProvider = keriseAbsiProvider;
+            _selnozaAbsiProvider = selnozaAbsiProvider;
             FrontSoilLayerList = frontSoilLayerList;
             FrontSoilLayerList.SoilDatabase = this;
             BackSoilLayerList = backSoilLayerList;
@@ -345,7 +345,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 {
                     foreach (var item in FrontSoilLayerList.CopySoil.SoilLayers)
                     {
-                        _keriseAbsiProvider.FillSoil(_scenarioManager.CurrentScenario, _wall, FrontSoilLayerList.CopySoil, item);
+                        _selnozaAbsiProvider.FillSoil(_scenarioManager.CurrentScenario, _wall, FrontSoilLayerList.CopySoil, item);
                     }
                 }
                 FrontSoilLayerList.Update();
@@ -357,7 +357,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
                 {
                     foreach (var item in BackSoilLayerList.CopySoil.SoilLayers)
                     {
-                        _keriseAbsiProvider.FillSoil(_scenarioManager.CurrentScenario, _wall, BackSoilLayerList.CopySoil, item);
+                        _selnozaAbsiProvider.FillSoil(_scenarioManager.CurrentScenario, _wall, BackSoilLayerList.CopySoil, item);
                     }
                 }
                 BackSoilLayerList.Update();
