@@ -239,7 +239,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
                 if (_wallParameters?.WalingContext?.S != null)
                 {
-                    s = Length.FromMeters((double)_wallParameters.WalingContext.S);
+                    s = Length.FromMeters(_wallParameters.WalingContext.S);
                 }
 
                 // Every input to the calculator is in millimetres, and the result is read as
@@ -280,7 +280,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
 
                 if (_wallParameters?.WalingContext?.S != null)
                 {
-                    s = Length.FromMeters((double)_wallParameters.WalingContext.S);
+                    s = Length.FromMeters(_wallParameters.WalingContext.S);
                 }
 
                 return Length.FromMillimeters(
@@ -383,14 +383,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 double? bw = null;
                 if (_wallParameters?.WalingContext?.Waling != null)
                 {
-                    Length waling = Length.FromMeters((double)_wallParameters.WalingContext.Waling.WidthFlange);
+                    Length waling = Length.FromMeters(_wallParameters.WalingContext.Waling.WidthFlange);
                     bw = waling.Millimeters;
                 }
 
                 Length? s = null;
                 if (_wallParameters?.WalingContext?.S != null)
                 {
-                    s = Length.FromMeters((double)_wallParameters.WalingContext.S);
+                    s = Length.FromMeters(_wallParameters.WalingContext.S);
                 }
 
                 return Length.FromMillimeters(
@@ -414,7 +414,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.SheetPilesAndPlates
                 Length? s = null;
                 if (_wallParameters?.WalingContext?.S != null)
                 {
-                    s = Length.FromMeters((double)_wallParameters.WalingContext.S);
+                    s = Length.FromMeters(_wallParameters.WalingContext.S);
                 }
 
                 return Length.FromMillimeters(

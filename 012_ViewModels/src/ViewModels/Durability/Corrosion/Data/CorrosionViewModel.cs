@@ -170,7 +170,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             {
                 // The EC3 loss is evaluated with a factor of 1.0 over the current scenario's
                 // service life.
-                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetCorrosionEC3(Model.CorrosionFrontType, (double)1.0, (double)_scenarioManager.CurrentScenario.ServiceLife));
+                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetCorrosionEC3(Model.CorrosionFrontType, 1.0, _scenarioManager.CurrentScenario.ServiceLife));
             }
         }
         /// <summary> Gets the value of corrosion with the EC3 method of the front side </summary>
@@ -365,7 +365,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion.Data
             get
             {
                 // The back side uses the same factor of 1.0 over the scenario's service life.
-                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetCorrosionEC3(Model.CorrosionBackType, (double)1.0, (double)_scenarioManager.CurrentScenario.ServiceLife));
+                return Length.FromMillimeters(_scenarioManager.CurrentScenario.GetCorrosionEC3(Model.CorrosionBackType, 1.0, _scenarioManager.CurrentScenario.ServiceLife));
             }
         }
         /// <summary> Gets the value of corrosion with the EC3 method of the back side </summary>
