@@ -37,7 +37,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
             get
             {
                 // Reduction factors here apply to the anchor wall of the current scenario.
-                return ((Business.Shared.IScenario)_scenarioManager.CurrentScenario).AnchorWall;
+                return _scenarioManager.CurrentScenario.AnchorWall;
             }
         }
     }

@@ -128,7 +128,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         /// The cast assumes the anchor wall's Eurocode case implements IAnchorCase. Any other type
         /// throws here.
         /// </summary>
-        public bool AnchorHasSwivel => ((IAnchorCase)AnchorLevel.AnchorWallParameters.EurocodeCase).IsSwivelPresent;
+        public bool AnchorHasSwivel => AnchorLevel.AnchorWallParameters.EurocodeCase.IsSwivelPresent;
 
         public bool HasWaling => _scenarioManager.CurrentScenario.HasWaling(AnchorLevel.HeadWallParameters);
 
@@ -188,8 +188,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 }
                 else
                 {
-                    var anchoreNr = ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).NumberOfBolt == 0 ? "" : $"_{((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).NumberOfBolt}_Bolt";
-                    case_name = string.Format("Eccentric_{0}_{1}_Anchor{2}", AnchorLevel.HeadWallParameters.EccentricCase.Case.ToString(), ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).NumberOfAnchor, anchoreNr);
+                    var anchoreNr = AnchorLevel.HeadWallParameters.EccentricCase.NumberOfBolt == 0 ? "" : $"_{AnchorLevel.HeadWallParameters.EccentricCase.NumberOfBolt}_Bolt";
+                    case_name = string.Format("Eccentric_{0}_{1}_Anchor{2}", AnchorLevel.HeadWallParameters.EccentricCase.Case.ToString(), AnchorLevel.HeadWallParameters.EccentricCase.NumberOfAnchor, anchoreNr);
                 }
 
                 var absolutePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AnchorCase/" + case_name + ".png");
@@ -387,7 +387,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         {
             get
             {
-                var correctValue = _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35 ? ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N : ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).N;
+                var correctValue = _scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35 ? AnchorLevel.HeadWallParameters.EurocodeCase.N : AnchorLevel.HeadWallParameters.EccentricCase.N;
 
                 // int.MaxValue is the marker for a count that could not be parsed. The setter
                 // stores that same value on bad input, so the field shows as in error until a
@@ -420,8 +420,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 // case's own count.
                 if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
-                    ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N = SetProperty(value,
-                                            ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).N,
+                    AnchorLevel.HeadWallParameters.EurocodeCase.N = SetProperty(value,
+                                            AnchorLevel.HeadWallParameters.EurocodeCase.N,
                                             N,
                                             nameof(N),
                                             DataValueType.NAnchor,
@@ -432,8 +432,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
                 }
                 else
                 {
-                    ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).N = SetProperty(value,
-                                            ((IAnchorCase)AnchorLevel.HeadWallParameters.EccentricCase).N,
+                    AnchorLevel.HeadWallParameters.EccentricCase.N = SetProperty(value,
+                                            AnchorLevel.HeadWallParameters.EccentricCase.N,
                                             N,
                                             nameof(N),
                                             DataValueType.NAnchor,
@@ -569,7 +569,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Data
         /// the Eurocode case, or (an anchor wall is present and is being verified). The waling flag
         /// is taken from the Eurocode case even under other methods.
         /// </summary>
-        public bool EnablePlateVerification => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3 || ((IAnchorCase)AnchorLevel.HeadWallParameters.EurocodeCase).IsWalingPresent || _scenarioManager.CurrentScenario.IsAnchorWallPresent && AnchorLevel.AnchorWallVerification;
+        public bool EnablePlateVerification => _scenarioManager.CurrentScenario.CalculationMethod == CalculationMethod.EC3 || AnchorLevel.HeadWallParameters.EurocodeCase.IsWalingPresent || _scenarioManager.CurrentScenario.IsAnchorWallPresent && AnchorLevel.AnchorWallVerification;
 
         public bool SismicalCheck
         {

@@ -39,7 +39,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
             {
                 if ((Errors != null && !Errors.IsNullOrEmpty()) || _asdResult == null)
                     return ResultsComputationType.Nan;
-                if (!((ICheck)_asdResult).Valid) return ResultsComputationType.NotAdmissible;
+                if (!_asdResult.Valid) return ResultsComputationType.NotAdmissible;
                 return ResultsComputationType.Admissible;
             }
         }
@@ -121,7 +121,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// the ASD result without a null check.
         /// </summary>
         public string SismicalValue =>
-            ((IAbstractAnchorFixationCheck)_asdResult).Anchorage.SismicalCheck
+            _asdResult.Anchorage.SismicalCheck
                 ? 1.15.ToString("F2") + "\\cdot"
                 : "";
 

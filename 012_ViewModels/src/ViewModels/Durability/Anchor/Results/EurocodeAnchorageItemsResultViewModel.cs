@@ -166,7 +166,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         public bool HasErrors => Errors != null && !Errors.IsNullOrEmpty();
 
-        public string Errors => (_eurocodeResult as IAbstractEurocodeAnchorageItemsCheck)?.Errors?.ToMultiLineString();
+        public string Errors => _eurocodeResult?.Errors?.ToMultiLineString();
 
         /// <summary>
         /// Throws when there is no result; callers such as ResultsComputationType guard against

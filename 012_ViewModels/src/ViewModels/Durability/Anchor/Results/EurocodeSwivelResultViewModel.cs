@@ -140,7 +140,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         public bool Valid
         {
             // The cast to ICheck picks that interface's Valid for the overall pass flag.
-            get { return Result != null && ((ICheck)Result).Valid; }
+            get { return Result != null && Result.Valid; }
         }
 
         public override void ResetValues()
