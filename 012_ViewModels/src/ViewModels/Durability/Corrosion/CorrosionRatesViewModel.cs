@@ -330,7 +330,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion
         }
         private void ShowCIRImage(Window parent)
         {
-            Messenger.Send<OnOpenDialogMessage>(new OnOpenDialogMessage((IHandleWindow)_cIRImageViewModel, parent, false, false, false, false));
+            Messenger.Send<OnOpenDialogMessage>(new OnOpenDialogMessage(_cIRImageViewModel, parent, false, false, false, false));
         }
 
         protected override ICorrosionRates _modelContainer { get { return ModelCorrosionRates; } }
@@ -349,7 +349,7 @@ namespace ViewModels.ViewModels.Durability.Corrosion
         }
         private void ShowTables(Window parent)
         {
-            Messenger.Send<OnOpenDialogMessage>(new OnOpenDialogMessage((IHandleWindow)_corrosionTableViewModel, parent, false, true, false, false));
+            Messenger.Send<OnOpenDialogMessage>(new OnOpenDialogMessage(_corrosionTableViewModel, parent, false, true, false, false));
         }
 
         /// <summary>

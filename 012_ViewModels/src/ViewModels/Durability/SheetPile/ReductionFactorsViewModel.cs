@@ -333,7 +333,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
             // The standard is set again before opening, since the index may have been reset
             // without going through the setter.
             _reductionFactorTableViewModel.Standard = BetaStandards.ElementAt(BetaStandardSelectedIndex).BetaStandard;
-            Messenger.Send(new OnOpenDialogMessage((IHandleWindow)_reductionFactorTableViewModel, parent));
+            Messenger.Send(new OnOpenDialogMessage(_reductionFactorTableViewModel, parent));
         }
 
         /// <summary> Reset all values. Implements <see cref="IViewModelBase"/>. </summary>

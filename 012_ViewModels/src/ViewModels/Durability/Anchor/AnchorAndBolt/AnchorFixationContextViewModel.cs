@@ -318,7 +318,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
 
         private void ShowAnchorInclinedSections(Window parent)
         {
-            Messenger.Send(new OnOpenDialogMessage((IHandleWindow)_deltaDAnchorViewModel, parent, false, false, false, false, null));
+            Messenger.Send(new OnOpenDialogMessage(_deltaDAnchorViewModel, parent, false, false, false, false, null));
         }
 
         public ICommand SynchronizePlateRecommendedValuesCommand
