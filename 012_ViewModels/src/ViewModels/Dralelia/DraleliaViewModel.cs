@@ -175,7 +175,7 @@ namespace ViewModels.ViewModels.Dralelia
         #region Constructor
 
         public DraleliaViewModel()
-            : base((IMessenger)null, RegisterToken.All)
+            : base(null, RegisterToken.All)
         {
         }
         /// <summary>

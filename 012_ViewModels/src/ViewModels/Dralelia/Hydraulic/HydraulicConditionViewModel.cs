@@ -43,7 +43,7 @@ namespace ViewModels.ViewModels.Dralelia.Hydraulic
         /// Initializes a new instance of the <see cref="HydraulicConditionViewModel"/> class.
         /// </summary>
         public HydraulicConditionViewModel()
-            : base((IMessenger)null, RegisterToken.None)
+            : base(null, RegisterToken.None)
         {
         }
 

@@ -34,7 +34,7 @@ namespace ViewModels.ViewModels.Dralelia.Shared
         /// Initializes a new instance of the <see cref="ExportToDurabilityWizardViewModel"/> class.
         /// </summary>
         public ExportToDurabilityWizardViewModel()
-            : base((IMessenger)null, RegisterToken.None)
+            : base(null, RegisterToken.None)
         {
         }
 

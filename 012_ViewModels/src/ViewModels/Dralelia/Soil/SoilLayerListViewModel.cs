@@ -21,7 +21,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
         /// Parameterless constructor with no messenger and no token, so the list receives no
         /// model-data messages.
         /// </summary>
-        public SoilLayerListViewModel() : base((IMessenger)null, Common.Enums.RegisterToken.None) { }
+        public SoilLayerListViewModel() : base(null, Common.Enums.RegisterToken.None) { }
 
         [InjectionConstructor]
         public SoilLayerListViewModel(IMessenger messenger, IDataProvider dataProvider) 

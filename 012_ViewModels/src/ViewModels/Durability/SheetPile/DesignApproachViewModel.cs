@@ -17,7 +17,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
     public class DesignApproachViewModel : HandleDataViewModel<Business.Durability.Interface.IDurabilityScenario>, IDesignApproachViewModel
     {
         #region Constructor
-        public DesignApproachViewModel() : base((IMessenger)null, RegisterToken.All)
+        public DesignApproachViewModel() : base(null, RegisterToken.All)
         {
         }
 
