@@ -188,8 +188,7 @@ namespace ViewModels.Shared
                 // touched, so an undo can restore the previous scenario.
                 DefaultChangeFactory.Current.OnChanging(this, "CurrentScenario", CurrentScenario, value, "CurrentScenario Changed");
 
-                // The value is already TScenario; the cast only keeps the assignment typed.
-                _scenarioManager.CurrentScenario = value as TScenario;
+                _scenarioManager.CurrentScenario = value;
                 RaisePropertyChanged("CurrentScenario");
             }
         }
@@ -402,7 +401,7 @@ namespace ViewModels.Shared
 
         protected void DeleteScenario(Window parent)
         {
-            Messenger.Send(new OnConfirmationDialogMessage(this, string.Format(LanguageProvider.Get("AskDeleteScenario"), (object)_scenarioManager.CurrentScenario.Description),false, parent));
+            Messenger.Send(new OnConfirmationDialogMessage(this, string.Format(LanguageProvider.Get("AskDeleteScenario"), _scenarioManager.CurrentScenario.Description),false, parent));
             // DialogResult is read right after sending, so this relies on the dialog handler
             // running synchronously and writing the answer back to this object.
             if (DialogResult == DialogResult.Yes)
