@@ -164,10 +164,10 @@ namespace ViewModels.ViewModels.Durability.Corrosion
                 {
                     foreach (ICorrosionViewModel corrosion in ItemList)
                     {
-                        List<CorrosionTableLineViewModel> lendemandes = CorrosionTables[value].Lines;
+                        List<CorrosionTableLineViewModel> tableLines = CorrosionTables[value].Lines;
                         // GetRange(1, Count - 1) skips line 0; a table with no lines makes the
                         // count -1 and throws.
-                        corrosion.CorrosionTypes = lendemandes.GetRange(1, lendemandes.Count - 1);
+                        corrosion.CorrosionTypes = tableLines.GetRange(1, tableLines.Count - 1);
                     }
                 }
             }
