@@ -584,13 +584,13 @@ namespace ViewModels.ViewModels.Durability.Charts
 
             // Point labels use no decimals in metric and one decimal in imperial, matching
             // GetSeriesFromSheetSection.
-            var yes = yy.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? "N0" : "N1")).ToList();
+            var descriptions = yy.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? "N0" : "N1")).ToList();
 
             // Here thick = 2, so every other shear point is labelled. This relies on DisplayType
             // being MvRd, not McRd.
-            var dok = GetDisplayedPoints(xx, 2);
+            var displayedPoints = GetDisplayedPoints(xx, 2);
 
-            if (!DeleteNullPoints(xx, yy, yes, dok))
+            if (!DeleteNullPoints(xx, yy, descriptions, displayedPoints))
             {
                 Series1 = null;
                 return;
@@ -602,7 +602,7 @@ namespace ViewModels.ViewModels.Durability.Charts
                 Series1 = null;
                 return;
             }
-            Series1 = new Series(xx.ToArray(), yy.ToArray(), yes.ToArray(), dok.ToArray());
+            Series1 = new Series(xx.ToArray(), yy.ToArray(), descriptions.ToArray(), displayedPoints.ToArray());
         }
 
         /// <summary>
@@ -617,12 +617,12 @@ namespace ViewModels.ViewModels.Durability.Charts
             var displayedPoints = new List<bool>();
             // Converts imperial axis values back to millimetres so the whole-millimetre test works
             // in both unit systems. For example, 39.37 mils becomes about 1 mm.
-            Func<double, double> perc = x => UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? x : UnitsNet.Length.FromMils(x).Millimeters;
+            Func<double, double> toMillimeters = x => UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? x : UnitsNet.Length.FromMils(x).Millimeters;
             for (var j = 0; j < range.Count; j++)
             {
                 if (DisplayType == ChartDisplayPropertyType.McRd)
                 {
-                    if (Math.Round(perc(range[j]) * 100) % (thick * thickstep) == 0 || j == range.Count - 1)
+                    if (Math.Round(toMillimeters(range[j]) * 100) % (thick * thickstep) == 0 || j == range.Count - 1)
                     {
                         displayedPoints.Add(true);
                         continue;
@@ -658,15 +658,15 @@ namespace ViewModels.ViewModels.Durability.Charts
             }
             var range = sheetSections.Select(RangeFunc).ToList();
             var domain = sheetSections.Select(DomainFunc).ToList();
-            var yes = domain.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? "N0" : "N1")).ToList();
+            var descriptions = domain.Select(x => x.ToString(UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? "N0" : "N1")).ToList();
 
             var displayedPoints = GetDisplayedPoints(range, thickstep);
-            if (!DeleteNullPoints(range, domain, yes, displayedPoints))
+            if (!DeleteNullPoints(range, domain, descriptions, displayedPoints))
             {
                 return null;
             }
 
-            return new Series(range.ToArray(), domain.ToArray(), yes.ToArray(), displayedPoints.ToArray());
+            return new Series(range.ToArray(), domain.ToArray(), descriptions.ToArray(), displayedPoints.ToArray());
         }
 
         /// <summary>
@@ -688,25 +688,25 @@ namespace ViewModels.ViewModels.Durability.Charts
                     return false;
                 }
                 // Every thickstep-th sample (every 1.0 mm at 0.1 mm spacing) looks one label
-                // interval ahead. If the value there is effectively zero, everything after i + koo
+                // interval ahead. If the value there is effectively zero, everything after i + keptPoints
                 // is cut. This ends the curve once the property has collapsed instead of plotting
                 // a long flat tail.
                 if (i % thickstep == 0)
                 {
                     if (domains.Count > i + thickstep && Math.Abs(domains[i + thickstep]) <= 1e-05)
                     {
-                        int koo = 1;
+                        int keptPoints = 1;
                         // For McRd, UpdateSheetSections may insert two extra samples around the
                         // class change, so three points are kept after i instead of one. That
                         // keeps the step near the cut from being lost.
                         if (DisplayType == ChartDisplayPropertyType.McRd)
                         {
-                            koo = 3;
+                            keptPoints = 3;
                         }
-                        ranges.RemoveRange(i + koo, domains.Count - i - koo);
-                        descriptions.RemoveRange(i + koo, domains.Count - i - koo);
-                        displayedPoints.RemoveRange(i + koo, domains.Count - i - koo);
-                        domains.RemoveRange(i + koo, domains.Count - i - koo);
+                        ranges.RemoveRange(i + keptPoints, domains.Count - i - keptPoints);
+                        descriptions.RemoveRange(i + keptPoints, domains.Count - i - keptPoints);
+                        displayedPoints.RemoveRange(i + keptPoints, domains.Count - i - keptPoints);
+                        domains.RemoveRange(i + keptPoints, domains.Count - i - keptPoints);
                         break;
                     }
                 }
