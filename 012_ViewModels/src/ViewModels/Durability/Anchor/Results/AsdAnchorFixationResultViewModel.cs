@@ -1,6 +1,7 @@
 using Business.Durability.Anchor;
 using Business.Durability.Interface;
 using Business.Shared;
+using Common;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
@@ -122,7 +123,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         /// </summary>
         public string SismicalValue =>
             _asdResult.Anchorage.SismicalCheck
-                ? 1.15.ToString("F2") + "\\cdot"
+                ? Constants.ASDSismicalValue.ToString("F2") + "\\cdot"
                 : "";
 
         #endregion
