@@ -7,6 +7,7 @@ using Business.Durability.Interface;
 using Business.Interfaces;
 using Business.Shared.Interface;
 using ChartControl.Data;
+using Common;
 using Common.Enums;
 using Common.Extensions;
 using Common.Language;
@@ -108,7 +109,7 @@ namespace ViewModels.ViewModels.Durability.Charts
             // Samples corrosion from 0 to 7 mm in 0.1 mm steps. Because of floating-point drift,
             // the loop may end on about 6.9999 or stop one step short of 7.0. Each sample works on
             // a fresh copy, so the selected section itself is never changed.
-            for (double i = 0; i <= 7.0; i += 0.1)
+            for (double i = 0; i <= Constants.MaxCorrosion; i += 0.1)
             {
                 var copy = _selectedSheetSection.CopyFrom();
                 _calculationProvider.GetCorrodedSection(_scenarioManager.CurrentScenario, _wall, copy, i);
@@ -120,7 +121,7 @@ namespace ViewModels.ViewModels.Durability.Charts
                     // inside the 0.1 mm step that contains it. This lets the McRd curve show the
                     // jump at the class change as a near-vertical step instead of a slope across a
                     // whole step. The i < 7.0 guard keeps the extras inside the plotted range.
-                    if (i < 7.0 && i <= corrosion2 && (i +0.1 > corrosion2))
+                    if (i < Constants.MaxCorrosion && i <= corrosion2 && (i +0.1 > corrosion2))
                     {
                         var copy2 = _selectedSheetSection.CopyFrom();
                         _calculationProvider.GetCorrodedSection(_scenarioManager.CurrentScenario, _wall, copy2, corrosion2 - 0.001);
@@ -154,7 +155,7 @@ namespace ViewModels.ViewModels.Durability.Charts
 
             // The x-axis spans 7 mm of steel loss, shown as mils in imperial. MaxCorrosion uses
             // the same limit, rounded to 276.
-            MaxX = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? UnitsNet.Length.FromMillimeters(7).Millimeters : UnitsNet.Length.FromMillimeters(7).Mils;
+            MaxX = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric ? UnitsNet.Length.FromMillimeters(Constants.MaxCorrosion).Millimeters : UnitsNet.Length.FromMillimeters(Constants.MaxCorrosion).Mils;
 
             switch (DisplayType)
             {
@@ -506,7 +507,7 @@ namespace ViewModels.ViewModels.Durability.Charts
             get
             {
                 // 276 mils is about 7 mm, the same upper limit as the corrosion sweep.
-                return UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Imperial ? 276 : 7;
+                return UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Imperial ? 276 : Constants.MaxCorrosion;
             }
         }
 
