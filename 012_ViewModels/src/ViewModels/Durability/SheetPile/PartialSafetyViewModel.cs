@@ -142,7 +142,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
         public bool IsProjectSpecific =>
             GammaStandardList != null &&
             SelectedGammaStandardIndex >= 0 &&
-            GammaStandardList[SelectedGammaStandardIndex].GammaStandard.Id == 4;
+            GammaStandardList[SelectedGammaStandardIndex].GammaStandard.Id == Common.Constants.ProjectSpecificGammaStandard;
 
         /// <summary> Gets or sets a YM0. </summary>
         public string YM0
@@ -365,7 +365,7 @@ namespace ViewModels.ViewModels.Durability.SheetPile
 
                 // The standard with Id 4 uses the scenario's own specific factors object, so edits
                 // to the YM fields write into SpecificGammaFactors.
-                if (GammaStandardList[value].GammaStandard.Id == 4)
+                if (GammaStandardList[value].GammaStandard.Id == Common.Constants.ProjectSpecificGammaStandard)
                 {
                     _scenarioManager.CurrentScenario.GammaStandard.GammaFactor = _scenarioManager.CurrentScenario.SpecificGammaFactors;
                 }
