@@ -106,6 +106,27 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
+        public void BoltPlatesOnAZPile_RefuseAHaAboveOneAndAHalfBa()
+        {
+            var durability = NewDurability();
+            AnswerWizard(w =>
+            {
+                w.WalingPresentSelected = true;
+                w.SwivelPresentSelected = false;
+                w.EurocodeCasesSelected = w.FilteredEurocodeCases.Single(c => c.EurocodeAnchorCase.Case == EnumEurocodeAnchoringCase.Case74);
+            });
+            var bolt = AddLevel(durability, "200", "150").BoltContext;
+
+            // Case 74 on the default AZ 18-700: the front and back bolt plates are sized alike, Ba 387 mm and
+            // Ha 1.5 x Ba = 580 mm, and either keeps its Ha when a larger one than 1.5 x Ba is typed.
+            foreach (var plate in new[] { bolt.FrontPlate, bolt.BackPlate })
+            {
+                _ui.Run(() => plate.Ha = "600");
+                Assert.Equal(new[] { "387", "580" }, new[] { plate.Ba, plate.Ha });
+            }
+        }
+
+        [Fact]
         public void EccentricAnchorLevel_IsCheckedWithTheHeadWallLoads()
         {
             var durability = NewDurability();

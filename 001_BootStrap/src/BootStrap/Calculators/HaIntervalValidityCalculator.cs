@@ -212,6 +212,15 @@ namespace BootStrap.Calculators
             }
 
             if(sheetPileType == SheetPileType.ZPile &&
+               anchoringcase == EnumEurocodeAnchoringCase.Case74 &&
+               isBolt == true &&
+               isBackPlate == true)
+            {
+                if (baValue == null) throw new ArgumentNullException("baValue");
+                return 1.5 * baValue.Value;
+            }
+
+            if(sheetPileType == SheetPileType.ZPile &&
                 anchoringcase == EnumEurocodeAnchoringCase.Case75b &&
                 isBolt == false)
             {
