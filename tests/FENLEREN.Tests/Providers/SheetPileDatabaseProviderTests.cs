@@ -19,25 +19,33 @@ namespace FENLEREN.Tests.Parts.Providers
     /// </summary>
     public class SheetPileDatabaseProviderTests
     {
+        private static readonly string ShippedScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "FENLEREN.sql");
+
         /// <summary>
         /// The settings the provider is built with: only the connection string, formatted as the
-        /// application settings format the configured one, on the shipped script.
+        /// application settings format the configured one, on the shipped script or the given one.
         /// </summary>
         private class ShippedDatabaseSettings : IAppSettingsProvider
         {
+            private readonly string _script;
+
+            public ShippedDatabaseSettings(string script)
+            {
+                _script = script;
+            }
+
             public Dictionary<string, string> Languages => new Dictionary<string, string>();
 
-            public string PilesDbConnectionString => string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Persist Security Info=False;",
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "FENLEREN.sql"));
+            public string PilesDbConnectionString => string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Persist Security Info=False;", _script);
 
             public string DurabilityVersion => string.Empty;
 
             public string DraleliaVersion => string.Empty;
         }
 
-        private static SheetPileDatabaseProvider CreateProvider()
+        private static SheetPileDatabaseProvider CreateProvider(string script = null)
         {
-            return new SheetPileDatabaseProvider(new ShippedDatabaseSettings());
+            return new SheetPileDatabaseProvider(new ShippedDatabaseSettings(script ?? ShippedScript));
         }
 
         [Fact]
@@ -61,6 +69,16 @@ namespace FENLEREN.Tests.Parts.Providers
             Assert.Equal(3, corroded.First.Corrosion, 6);
             Assert.Equal(2, corroded.Second.Corrosion, 6);
             Assert.True(corroded.First.Wel < corroded.Second.Wel && corroded.Second.Wel < az.WelIni);
+        }
+
+        [Fact]
+        public void SheetPiles_CazSerieListsItsPiles()
+        {
+            // The shipped script with AZ 18-700 made a CAZ pile: its serie "CAZ-AZ" is read as a Z pile.
+            var script = Path.Combine(Path.GetTempPath(), "FENLEREN-CAZ.sql");
+            File.WriteAllText(script, File.ReadAllText(ShippedScript).Replace("'AZ 18-700'", "'CAZ 18-700'").Replace("'CAZ 18-700', 'Z'", "'CAZ 18-700', 'CAZ-AZ'"));
+
+            Assert.Equal(new[] { "CAZ 18-700" }, CreateProvider(script).GetSheetPiles(DataBaseSerieType.CAZ, null, SheetPileSortType.Default).Select(x => x.Name));
         }
 
         [Fact]

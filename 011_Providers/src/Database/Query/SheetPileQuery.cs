@@ -589,7 +589,7 @@ namespace Providers.Database.Query
                 case DataBaseSerieType.AZ_800: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && Math.Abs(x.Bs - 0.800) < Common.Constants.Epsilon).ToList();
 
                 case DataBaseSerieType.CAU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CAU")).ToList();
-                case DataBaseSerieType.CAZ: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CAZ")).ToList();
+                case DataBaseSerieType.CAZ: return sheetPiles.Where(x => x.Type == SheetPileType.ZPile && !IsOldSheetPile(x) && x.Name.StartsWith("CAZ")).ToList();
                 case DataBaseSerieType.CGU: return sheetPiles.Where(x => x.Type == SheetPileType.UPile && !IsOldSheetPile(x) && x.Name.StartsWith("CGU")).ToList();
                 // "CU" does not match names starting with "CAU" or "CGU", so the prefixes here do
                 // not overlap.
