@@ -31,10 +31,7 @@ namespace Providers.BusinessDataProvider
     {
         public DataProvider()
         {
-            // Clears the shared providers, so any data provider that reads sheet pile or
-            // configuration data fails until the injected constructor runs again.
-            DataHelper.SheetPileProvider = null;
-            DataHelper.ConfigurationProvider = null;
+            // Leaves the shared providers as the injected constructor set them.
         }
 
         /// <summary>

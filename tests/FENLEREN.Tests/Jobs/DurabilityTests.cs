@@ -204,5 +204,14 @@ namespace FENLEREN.Tests.Jobs
             Assert.False(_durability.IsAnchorWallPresent);
             Assert.True(_durability.IsHeadWallSelected);
         }
+
+        [Fact]
+        public void AnchorWall_IsAddedAfterAnotherDataProviderIsMade()
+        {
+            // A data provider made without the container shares the program's sheet pile and configuration data.
+            new Providers.BusinessDataProvider.DataProvider();
+            _ui.Run(() => _durability.AddAnchorWallCommand.Execute(null));
+            Assert.True(_durability.IsAnchorWallPresent);
+        }
     }
 }
