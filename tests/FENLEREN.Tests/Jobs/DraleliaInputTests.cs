@@ -6,6 +6,7 @@ using GalaSoft.MvvmLight.Messaging;
 using ViewModels.Messages.Shared;
 using ViewModels.ViewModels.Shared;
 using ViewModels.ViewModels.Dralelia;
+using ViewModels.ViewModels.Dralelia.Loads;
 using ViewModels.ViewModels.Dralelia.Project;
 using ViewModels.ViewModels.Dralelia.SheetPile;
 using ViewModels.ViewModels.Dralelia.Soil;
@@ -15,8 +16,8 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// The Dralelia input tabs (project, sheet pile, soil, soil database), driven through the
-    /// container-built view models.
+    /// The Dralelia input tabs (project, sheet pile, soil, wave loads, soil database), driven through
+    /// the container-built view models.
     /// </summary>
     public class DraleliaInputTests
     {
@@ -184,6 +185,19 @@ namespace FENLEREN.Tests.Jobs
             // phi 95 lies out of the soils' range.
             _ui.Run(() => layer.PhiK = "95");
             Assert.NotEmpty(layer[nameof(layer.PhiK)]);
+        }
+
+        [Fact]
+        public void WaveLoads_HeightIsCheckedAgainstItsOwnRange()
+        {
+            var dralelia = NewDralelia();
+            var wave = (WaveLoadsViewModel)dralelia.LoadsTab.WaveLoads;
+            var waveLoads = wave._scenarioManager.CurrentScenario.HeadWall.WaveLoads;
+
+            // Database/FENLEREN.sql: H lies in 0..20 m, T in 0..30 s; a 25 m wave is refused.
+            _ui.Run(() => wave.ActivateWaveLoads = true, () => wave.H = "2", () => wave.H = "25");
+            Assert.Equal(2, waveLoads.H);
+            Assert.NotEmpty(wave[nameof(wave.H)]);
         }
 
         [Fact]

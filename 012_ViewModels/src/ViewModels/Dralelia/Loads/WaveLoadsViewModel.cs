@@ -142,16 +142,15 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         {
             get
             {
-                // H is validated with CheckT, the same check as the period.
-                CheckFieldInError("H", _validatable.CheckT(_wall.WaveLoads.H),
+                CheckFieldInError("H", _validatable.CheckH(_wall.WaveLoads.H),
                     DataValueType.WaveLoadsH, LanguageProvider.GetError("WaveLoadsHError"));
                 return _h.FromMetersOrFeet(CurrentSystemUnit, "N2", "F2");
             }
             set
             {
-                // The parsed height goes through CheckT in meters.
+                // The parsed height goes through CheckH in meters.
                 _h = SetPropertyNew(value, _h, H, nameof(H),
-                    DataValueType.WaveLoadsH, _h, x => _validatable.CheckT(x.Meters),
+                    DataValueType.WaveLoadsH, _h, x => _validatable.CheckH(x.Meters),
                     LanguageProvider.GetError("WaveLoadsHError"));
 
                 Messenger.Send<OnDataChangedMessage, IDraleliaViewModel>(
