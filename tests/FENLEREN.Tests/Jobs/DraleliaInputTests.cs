@@ -201,6 +201,29 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
+        public void SoilLayerInImperial_ShowsTheDesignCohesionInTheUnitOfTheCharacteristic()
+        {
+            var dralelia = (DraleliaViewModel)NewDralelia();
+            var soilTab = (SoilTabViewModel)dralelia.SoilTab;
+            _ui.Run(() => soilTab.FrontSoilLayerList.AddLineCommand.Execute(null));
+            var layer = (SoilLayerViewModel)soilTab.FrontSoilLayerList.ItemList.Last();
+            _ui.Run(() => layer.CK = "10");
+            // Classical method: cd = ck.
+            dralelia.BusinessIntegrityRules.CheckProject((IDraleliaProject)soilTab._scenarioManager);
+            try
+            {
+                _ui.Run(() => dralelia.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
+                // 10 kN/m2 x 20.885 = 208.85 lbf/ft2.
+                Assert.Equal("208.85", layer.CK);
+                Assert.Equal(layer.CK, layer.CD);
+            }
+            finally
+            {
+                _ui.Run(() => dralelia.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
+            }
+        }
+
+        [Fact]
         public void SoilDatabase_ImportsEditsExportsAndSaves()
         {
             // Saving writes the SQLite file built beside Database/FENLEREN.sql: the soils are put back after.

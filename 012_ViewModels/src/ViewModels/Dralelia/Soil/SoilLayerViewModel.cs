@@ -397,7 +397,7 @@ namespace ViewModels.ViewModels.Dralelia.Soil
             }
         }
 
-        public string CD => Model.CD.FromDouble(format: "N2");
+        public string CD => Model.CD.FromKiloNewtonPerm2OrLbfrFt2(CurrentSystemUnit);
 
         public bool Drained
         {
