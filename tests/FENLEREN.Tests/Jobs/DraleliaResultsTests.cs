@@ -14,6 +14,7 @@ using Providers.File.Excel.Dralelia;
 using ViewModels.Messages.Shared;
 using ViewModels.ViewModels;
 using ViewModels.ViewModels.Dralelia;
+using ViewModels.ViewModels.Dralelia.Results;
 using ViewModels.ViewModels.Dralelia.ScenarioSynthesis;
 using ViewModels.ViewModels.Dralelia.Shared;
 using Xunit;
@@ -21,8 +22,8 @@ using Xunit;
 namespace FENLEREN.Tests.Jobs
 {
     /// <summary>
-    /// What the Dralelia module does with a calculated scenario (synthesis, drawing cut,
-    /// Excel export, export to Durability). The scenario: the default cantilever (classical
+    /// What the Dralelia module does with a calculated scenario (result charts, synthesis,
+    /// drawing cut, Excel export, export to Durability). The scenario: the default cantilever (classical
     /// method, AZ 18-700, pile head at 0), one sand (phi 30, gamma 18 / 10) behind from 0 and in
     /// front from the excavation at -4, no over-length, so the pile's bottom is the case's toe.
     /// </summary>
@@ -169,6 +170,28 @@ namespace FENLEREN.Tests.Jobs
             var last = result.Results.Single().LevelResults.Last();
             Assert.Equal("ft", sheet.GetRow(1).GetCell(0).StringCellValue);
             Assert.Equal(Math.Round(last.Z / 0.3048, 2), sheet.GetRow(sheet.LastRowNum).GetCell(0).NumericCellValue, 9);
+        }
+
+        [Fact]
+        public void ResultChartsInImperial_TickEveryFiveFeetDownFromThePileHead()
+        {
+            var dralelia = Calculated();
+            // Pile head at 2 m = 6.56 ft: a depth tick every 5 ft from 5 ft down to the bottom.
+            dralelia.CurrentScenario.HeadWall.Geometry.ZTopSheetPile = 2;
+            try
+            {
+                _ui.Run(() => dralelia.LaunchCalculation(),
+                        () => dralelia.SwitchToResult.Execute(null),
+                        () => dralelia.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
+                var result = (DraleliaCaseResultViewModel)dralelia.ResultTab.SelectedResult;
+                Assert.Equal(6.56, result.ZTop);
+                var ticks = Enumerable.Range(0, 20).Select(k => 5.0 - 5 * k).Where(z => z > result.ZBottom);
+                Assert.Equal(ticks, result.GraduationsMEd.DomainDatas.Distinct());
+            }
+            finally
+            {
+                _ui.Run(() => dralelia.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
+            }
         }
 
         [Fact]

@@ -681,8 +681,8 @@ namespace ViewModels.ViewModels.Dralelia.Results
             // of 2 and a bottom of -10 give 12 * 4 = 48 points. In imperial there is one tick
             // every 5 units plus spare room: the same range gives 48 / 5 + 4 = 13.
             int count = UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric
-                ? (((int)_ztop - (int)ZBottom)) * 4
-                : (((int)_ztop - (int)ZBottom)) * 4 / 5 + 4;
+                ? (((int)ZTop - (int)ZBottom)) * 4
+                : (((int)ZTop - (int)ZBottom)) * 4 / 5 + 4;
 
             // An empty or inverted depth range leaves the previous tick series in place.
             if (count <= 0)
@@ -699,7 +699,7 @@ namespace ViewModels.ViewModels.Dralelia.Results
             // z steps one whole unit at a time from the truncated top. i counts every step,
             // including the imperial steps skipped by the z % 5 filter, so i * 4 / 5 maps each
             // fifth step onto the next four-point slot.
-            for (int z = (int)_ztop; z > ZBottom; z--)
+            for (int z = (int)ZTop; z > ZBottom; z--)
             {
                 if (UndoRedoViewModel.CurrentSystemUnit == UnitSystem.Metric || z % 5 == 0)
                 {
