@@ -172,6 +172,7 @@ namespace ViewModels.Shared
             RaisePropertyChanged(() => KNOrKipsPerAnchor);
             RaisePropertyChanged(() => KNOrKipsPerBolt);
             RaisePropertyChanged(() => MegaNewtonPerM3);
+            RaisePropertyChanged(() => MegaNewtonOrKips);
             RaisePropertyChanged(() => UnitKNOrLbfPerLength3);
             RaisePropertyChanged(() => UnitKNOrLbfPerLength2);
 

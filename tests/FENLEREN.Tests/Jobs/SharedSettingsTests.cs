@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -93,6 +95,9 @@ namespace FENLEREN.Tests.Jobs
             var main = Start().MainViewmodel;
             var durability = (DurabilityViewModel)main.DurabilityViewModel;
             var geometry = durability.SheetPileTabViewModel.SheetPileGeometry;
+            var raised = new List<string>();
+            PropertyChangedEventHandler onRaised = (s, e) => raised.Add(e.PropertyName);
+            UnitHandler.Instance.PropertyChanged += onRaised;
             try
             {
                 _ui.Run(() => geometry.ZTopSheetPile = "10",
@@ -100,6 +105,9 @@ namespace FENLEREN.Tests.Jobs
 
                 // 10 m / 0.3048 m/ft = 32.81 ft.
                 Assert.Equal("32.81", geometry.ZTopSheetPile);
+                // Every unit label of the shared handler is raised, so the bound labels show the new unit.
+                Assert.Empty(typeof(UnitHandler).GetProperties().Where(p => p.DeclaringType == typeof(UnitHandler) && p.PropertyType == typeof(string))
+                                                .Select(p => p.Name).Except(raised));
                 Assert.False(durability.IsMetric);
                 Assert.Equal(UnitSystem.Imperial, ConfigurationHandler.GetUnitSystem());
                 // The footnote telling of it shows in the Durability module only.
@@ -108,6 +116,7 @@ namespace FENLEREN.Tests.Jobs
             }
             finally
             {
+                UnitHandler.Instance.PropertyChanged -= onRaised;
                 _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
             }
         }
