@@ -30,7 +30,7 @@ namespace ViewModels.ViewModels.Dralelia.Loads
         protected override IDraleliaLoads _loads { get { return _caquotLoads; } }
 
         /// <summary>
-        /// True only when the current scenario uses the NewNormNen9997 calculation method.
+        /// True only when the current scenario uses the Eurocode 7 calculation method.
         /// </summary>
         public bool IsMethodEurocode => _scenarioManager.CurrentScenario.CalculationMethod == DraleliaCalculationMethod.Eurocode7;
 
