@@ -1111,7 +1111,7 @@ namespace Providers.File.PelviRen.impl
             {
                 var coefMel = iPhase.GetActionMEL();
                 var resultatMel = (ResultatsELUMEL)GetOrInitULSResults(iPhase);
-                verificationMurss = (coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && resultatMel.VerifDefButMEL.MethodeDReussie);
+                verificationMurss = !(coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && resultatMel.VerifDefButMEL.MethodeDReussie);
             }
             else
                 verificationMurss = true;
@@ -1125,9 +1125,9 @@ namespace Providers.File.PelviRen.impl
             {
                 var coefMel = iPhase.GetActionMEL();
                 var resultatMel = (ResultatsELUMEL)GetOrInitULSResults(iPhase);
-                // The negation is the mirror of ChargeResultatsElumelf. ok072 loads console phases
-                // without a successful method D, and ok082 loads those with one.
-                verificationMurss = !(coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && resultatMel.VerifDefButMEL.MethodeDReussie);
+                // The mirror of ChargeResultatsElumelf, which negates this. ok072 loads console
+                // phases without a successful method D, and ok082 loads those with one.
+                verificationMurss = (coefMel != null && coefMel.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.MethodeD && resultatMel.VerifDefButMEL.MethodeDReussie);
             }
             else
                 verificationMurss = true;
