@@ -931,11 +931,9 @@ namespace Providers.File.PelviRen.impl
 
                             if (isDouble)
                             {
-                                // With two walls the wall 2 ELS entries are created here in binary
-                                // mode, but in text mode they come from
-                                // ChargeResultatsCombinaisonsTableauxELS.
-                                result.resultatEcran2.ResultatsELS.Add(new ResultatsELS());
-                                resELS = result.resultatEcran2.ResultatsELS[result.resultatEcran2.ResultatsELS.Count - 1];
+                                // With two walls the wall 2 ELS entries, as those of wall 1, come
+                                // from ChargeResultatsCombinaisonsTableauxELS.
+                                resELS = result.resultatEcran2.ResultatsELS[indiceTabResultats];
                                 k0Tools.ReadBinaryPhaseok13(br, resELS, numPhase, 2, isDouble);
                             }
                         }
