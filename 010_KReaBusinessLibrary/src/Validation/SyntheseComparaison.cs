@@ -58,11 +58,10 @@ namespace KReaBusinessLibrary.Validation
                     newCalc = ProjectSyntheseResult.LoadFromXML(context.GetNewCalculSyntheseFilePath(newfileName));
                     ProjetEnErreur = newCalc.enErreur;
 
-                    // Set to true whenever both files exist, whatever the ratios turn out to be.
-                    Identiques = true;
-
                     Comparaison = reference.GetComparaisonResult(context, newCalc);
                     EcartsMax = Comparaison.GetMaxValue();
+                    // Identical only when no compared value differs, so the largest ratio is 0.
+                    Identiques = EcartsMax == 0;
                 }
             }
         }

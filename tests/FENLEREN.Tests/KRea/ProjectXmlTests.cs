@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -6,6 +7,8 @@ using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.ConvertibleData;
 using KReaBusinessLibrary.DonneesInitiales;
 using KReaBusinessLibrary.Localization;
+using KReaBusinessLibrary.Validation;
+using KReaBusinessLibrary.Validation.Donnees;
 using Xunit;
 
 namespace FENLEREN.Tests.Parts.KRea
@@ -61,6 +64,33 @@ namespace FENLEREN.Tests.Parts.KRea
             var readStrut = Assert.IsType<ActionButon>(Assert.Single(phases[1].Actions));
             Assert.Equal(-1.5, readStrut.NiveauApplication.Value);
             Assert.Same(phases[1], readStrut.ParentPhase);
+        }
+
+        /// <summary>
+        /// A results summary is stored as the XML of ProjectSyntheseResult; a new calculation's
+        /// summary is compared to the reference one of the same name.
+        /// </summary>
+        [Fact]
+        public void Summaries_compared_are_identical_only_when_no_value_differs()
+        {
+            string referenceFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+            string newFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(referenceFolder);
+            Directory.CreateDirectory(newFolder);
+            var context = new SyntheseContext(referenceFolder, newFolder, "AM2", "AM2");
+            foreach (var moment in new[] { 100.0, 110.0 })
+            {
+                var summary = new ProjectSyntheseResult();
+                summary.syntheseELSEcran1.lignesSyntheseELS = new List<LigneResultatELSSynthese> { new LigneResultatELSSynthese(1, 0, 100) };
+                summary.SaveToXML(referenceFolder + "P1_SYNTHESE.xml");
+                summary.syntheseELSEcran1.lignesSyntheseELS[0].momentMax = moment;
+                summary.SaveToXML(newFolder + "P1_SYNTHESE.xml");
+
+                var comparison = new SyntheseComparaison(context, "P1", "P1");
+
+                Assert.Equal(moment == 100.0, comparison.Identiques);
+                Assert.Equal(moment / 100.0 - 1, comparison.EcartsMax, 9);
+            }
         }
     }
 }
