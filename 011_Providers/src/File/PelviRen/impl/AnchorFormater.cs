@@ -53,7 +53,7 @@ namespace Providers.File.PelviRen.impl
 							Project.Localizer[ String.Format( "EnumComboActionsAncragesEcran.{0}" , action.TypeAction ) , LocalizedGroup.Enumerations ] ,
 							action.NumeroAction ,
 							Project.Localizer[ "KreaPrintResultsTab.EffortOrthoradial" , LocalizedGroup.Controls ] ,
-							results.Moment.DisplayValueAndUnit
+							results.Effort.DisplayValueAndUnit
 						) ;
 			}
 
