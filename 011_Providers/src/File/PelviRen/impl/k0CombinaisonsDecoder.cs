@@ -1054,7 +1054,7 @@ namespace Providers.File.PelviRen.impl
             {                
                 e.Extract(ms);
                 ms.Position = 0;
-                using (System.IO.BinaryReader br = new System.IO.BinaryReader(ms))
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(ms, Encoding.Default, true))
                 {
                     bool isDouble = (project.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DoubleEcran);
                     // Lire signature  
@@ -1093,11 +1093,10 @@ namespace Providers.File.PelviRen.impl
                         }
                     }
 
-                } // using (System.IO.BinaryReader br = new System.IO.BinaryReader(ms))
+                } // using (System.IO.BinaryReader br = new System.IO.BinaryReader(ms, Encoding.Default, true))
 
-                // The BinaryReader above has been disposed, which also disposes the MemoryStream
-                // it wraps; resetting Position and reading it again depends on how the stream
-                // behaves after disposal.
+                // The BinaryReader above left the MemoryStream open, so the text reader can start
+                // again from its beginning.
                 if (!estBinaire) // texte
                 {
                     ms.Position = 0;
