@@ -312,20 +312,12 @@ namespace Providers.File.PelviRen.impl
                                     }
 
                                     // Same rule as for ELS: a new block on a phase change or on
-                                    // switching to screen 2; this appends to lists that already
-                                    // hold the entries created in ChargeResultatsCombinaisonsELU.
+                                    // switching to screen 2; it goes into the entry created for
+                                    // that combination in ChargeResultatsCombinaisonsELU.
                                     if (numPhase != derniereFasePour1 || (derniereFasePour2 != numEcran && numEcran == 2))
                                     {
                                         derniereFasePour1 = numPhase;
-                                        if (phaseMere.EcranConsole)
-                                        {
-                                            currentListeResultats.Add(new ResultatsELUMEL());
-                                        }
-                                        else
-                                        {
-                                            currentListeResultats.Add(new ResultatsELUMISS());
-                                        }
-                                        indiceTabResultats = currentListeResultats.Count - 1;
+                                        indiceTabResultats = listePhasesCombinaisons.IndexOf(numPhase);
                                         derniereFasePour2 = numEcran;
                                     }
                                     if (phaseMere.EcranConsole)
