@@ -272,11 +272,11 @@ namespace Providers.File.PelviRen.impl
                 {
                     if (phaseMere.GetActionMEL().CalculMEL == KReaBusinessLibrary.Actions.ActionCoefficientMEL.EnumCalculMEL.MethodeD)
                     {
-                        fileok0 = "file.ok072";
+                        fileok0 = "file.ok082";
                     }
                     else
                     {
-                        fileok0 = "file.ok082";
+                        fileok0 = "file.ok072";
                     }
                 }
                 else
