@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Business.Durability.Anchor;
 using Common.Enums;
 using CommonServiceLocator;
@@ -124,6 +126,36 @@ namespace FENLEREN.Tests.Jobs
                 _ui.Run(() => plate.Ha = "600");
                 Assert.Equal(new[] { "387", "580" }, new[] { plate.Ba, plate.Ha });
             }
+        }
+
+        [Fact]
+        public void EurocodeSwivelLevel_IsShownForTheChosenTieRod()
+        {
+            var durability = NewDurability();
+            AnswerWizard(w =>
+            {
+                w.WalingPresentSelected = false;
+                w.SwivelPresentSelected = true;
+                w.EurocodeCasesSelected = w.FilteredEurocodeCases.Single(c => c.EurocodeAnchorCase.Case == EnumEurocodeAnchoringCase.Case75a_Swivel);
+            });
+
+            var level = AddLevel(durability, "200", "150");
+
+            // Tie rods (M42, M48), then bolts (M24, M30, ...): the second is picked, a 60 mm diameter filter leaves
+            // none, and clearing it takes the first again, whose thread diameter both plates' Da follow.
+            var da = new List<string>();
+            foreach (var context in new[] { level.AnchorContext, level.BoltContext })
+            {
+                var ctx = (AnchorFixationContextViewModel)context;
+                // What Update does on the UI dispatcher (none here): fills the list the user picks from.
+                typeof(AnchorFixationContextViewModel).GetMethod("UpdateAnchor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctx, null);
+                _ui.Run(() => ctx.AnchorsSelectedIndex = 1,
+                        () => ctx.AnchorFilter.FilterDiameter = "60",
+                        () => ctx.AnchorFilter.FilterOnDiameter = true,
+                        () => ctx.AnchorFilter.FilterOnDiameter = false);
+                da.AddRange(new[] { ctx.FrontPlate.Da, ctx.BackPlate.Da });
+            }
+            Assert.Equal(new[] { "42", "42", "24", "24" }, da);
         }
 
         [Fact]

@@ -59,9 +59,7 @@ namespace Business.Durability.Anchor
             {
                 if (oldAnchor == null)
                 {
-                    // This branch returns before the plates below are refreshed.
                     this.AnchorFixation = this.Anchors[0];
-                    return;
                 }
                 else
                 {

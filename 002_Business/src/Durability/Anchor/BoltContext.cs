@@ -36,9 +36,7 @@ namespace Business.Durability.Anchor {
             this.Anchors = provider.GetBoltList(this.DbType, scenario.AnchorCalculationMethod, GetFilter());
             if (this.Anchors != null && this.Anchors.Count > 0) {
                 if (oldBolt == null) {
-                    // This branch returns before the plates below are refreshed.
                     this.AnchorFixation = this.Anchors[0];
-                    return;
                 } else {
                     var index = Anchors.FindIndex(x => x.Name == oldBolt.Name);
                     if (index == -1)
