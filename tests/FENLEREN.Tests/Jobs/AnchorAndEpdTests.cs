@@ -141,6 +141,20 @@ namespace FENLEREN.Tests.Jobs
 
             var level = AddLevel(durability, "200", "150");
 
+            // The swivel check shows its forces as the plate check does: 280 kN per anchor, 62.9 kips.
+            var items = (EurocodeAnchorageItemsResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEurocodeResult;
+            var swivel = (EurocodeSwivelResultViewModel)items.SwivelCheck;
+            Assert.Equal("280", swivel.Fed);
+            try
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
+                Assert.Equal(new[] { "62.9", "62.9" }, new[] { swivel.Fed, items.PlateCheck.FEd });
+            }
+            finally
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
+            }
+
             // Tie rods (M42, M48), then bolts (M24, M30, ...): the second is picked, a 60 mm diameter filter leaves
             // none, and clearing it takes the first again, whose thread diameter both plates' Da follow.
             var da = new List<string>();

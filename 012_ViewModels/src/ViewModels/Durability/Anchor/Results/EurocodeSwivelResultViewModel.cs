@@ -102,14 +102,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         public string Fed
         {
-            // Fed and the resistances are formatted as lengths, metres to millimetres or inches,
-            // not as forces like the sheet-pile result models.
-            get { return Result == null ? "0" : Length.FromMeters(Result.Fed).FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "F0", "F2"); }
+            // Fed and the resistances are held in meganewtons and shown in kN or kips, like the
+            // plate result models.
+            get { return Result == null ? "0" : Force.FromKilonewtons(Result.Fed * 1000).FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit, "F0", "F1"); }
         }
 
         public string Frdl1
         {
-            get { return Result == null ? "0" : Length.FromMeters(Result.FRDL1).FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "F0", "F2"); }
+            get { return Result == null ? "0" : Force.FromKilonewtons(Result.FRDL1 * 1000).FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit, "F0", "F1"); }
         }
 
         public bool Frdl1Valid
@@ -119,7 +119,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         public string Frdl2
         {
-            get { return Result == null ? "0" : Length.FromMeters(Result.FRDL2).FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "F0", "F2"); }
+            get { return Result == null ? "0" : Force.FromKilonewtons(Result.FRDL2 * 1000).FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit, "F0", "F1"); }
         }
 
         public bool Frdl2Valid
@@ -129,7 +129,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         public string Floc
         {
-            get { return Result == null ? "0" : Length.FromMeters(Result.Floc).FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit, "F0", "F2"); }
+            get { return Result == null ? "0" : Force.FromKilonewtons(Result.Floc * 1000).FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit, "F0", "F1"); }
         }
 
         public bool FlocValid
