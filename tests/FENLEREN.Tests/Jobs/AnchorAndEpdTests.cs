@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Business.Durability.Anchor;
+using Common;
 using Common.Enums;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
+using Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks;
 using ViewModels.Messages.Shared;
 using ViewModels.Shared;
 using ViewModels.ViewModels.Durability;
@@ -85,6 +87,10 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => plate.Ha = "400");
             _ui.Run(() => level.AnchorContext.SynchronizePlateRecommendedValuesCommand.Execute(null));
             Assert.Equal(new[] { "142", "65.00" }, new[] { plate.Ha, plate.Nut.Dsg });
+            // A suggested plate thinner than 12.25 mm takes its width from step 2, which at that limit gives the
+            // width of step 1: 15 mm + sqrt(2) x (sqrt(12.25) - 0.5) mm = 19.2 mm beside step 1's 19.3 mm.
+            var plateCheck = (AbstractEurocodePlateCheck)((EurocodeAnchorageItemsResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEurocodeResult).PlateCheck.Result;
+            Assert.Equal(plateCheck.BaZpileStep1(plateCheck.EurocodeAnchoringCase), plateCheck.BaZpileStep2(Constants.TaLimitValueStep2, null, plateCheck.EurocodeAnchoringCase));
             // In imperial units the suggested nut is 65 mm = 2.56 in.
             try
             {

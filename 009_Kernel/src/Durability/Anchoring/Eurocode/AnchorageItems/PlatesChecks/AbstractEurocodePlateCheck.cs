@@ -288,9 +288,9 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
         public double BaZpileStep2(double taSuggested, ISheetSection sheetSection, EnumEurocodeAnchoringCase eurocodeAnchoringCase)
         {
             if (SheetSection == null) { return 0; }
-            // Takes the square root of Ta in metres, while ZpileA converts to millimetres first,
-            // so the two formulas work on different scales.
-            var baP2Step1 = (Math.Sqrt(taSuggested) - .0005) * Math.Sqrt(2);
+            // Like ZpileA, the square root is taken of Ta in millimetres and the result brought
+            // back to metres.
+            var baP2Step1 = (Math.Sqrt(taSuggested * 1000) - .5) / 1000 * Math.Sqrt(2);
             var baP2 = .0150 + baP2Step1;
             var kBafBf10a = 10 * baP2;
             var kBafBf3 = ZpileF + 2 * baP2;
