@@ -176,6 +176,10 @@ namespace FENLEREN.Tests.Jobs
                 da.AddRange(new[] { ctx.FrontPlate.Da, ctx.BackPlate.Da });
             }
             Assert.Equal(new[] { "42", "42", "24", "24" }, da);
+
+            // A result built with no check is not valid, and says so without failing.
+            var none = new AnchorageResultViewModel();
+            Assert.Equal(new[] { false, false }, new[] { none.Valid, none.TotalValid });
         }
 
         [Fact]

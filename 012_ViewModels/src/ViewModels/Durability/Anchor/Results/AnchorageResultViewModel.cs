@@ -43,13 +43,13 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         /// <summary>
         /// Joins the anchor, bolt and waling error texts, one per line; a skipped part adds
-        /// nothing. Reads AnchorResult directly, so it needs a non-null check.
+        /// nothing. With no check there are no texts.
         /// </summary>
         public string TotalErrors
         {
             get
             {
-                var totalErrors = AnchorResult.TotalErrors;
+                var totalErrors = AnchorResult?.TotalErrors;
                 if (BoltNeeded) totalErrors += Environment.NewLine + BoltResult.TotalErrors;
                 if (HeadWallWalingResultNeeded) totalErrors += Environment.NewLine + HeadWallWalingResult.Errors;
                 if (AnchorWallWalingResultNeeded) totalErrors += Environment.NewLine + AnchorWallWalingResult.Errors;
@@ -64,7 +64,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         {
             get
             {
-                var errors = AnchorResult.Errors;
+                var errors = AnchorResult?.Errors;
                 if (BoltNeeded) errors += Environment.NewLine + BoltResult.Errors;
                 return errors;
             }
