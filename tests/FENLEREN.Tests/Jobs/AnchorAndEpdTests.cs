@@ -201,6 +201,35 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
+        public void EccentricSwivelLevel_ShowsItsForcesInKips()
+        {
+            var durability = NewDurability();
+            var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
+            _ui.Run(() => tab.AnchorCalculationMethod = AnchorCalculationMethod.Eccentric);
+            AnswerWizard(w =>
+            {
+                w.WalingPresentSelected = false;
+                w.SwivelPresentSelected = true;
+                w.EccentricCasesSelected = w.FilteredEccentricCases.Single(c => c.EccentricAnchorCase.Case == AnchorEccentricCaseType.CASE_B);
+            });
+
+            var level = AddLevel(durability, "100", "75");
+
+            // Per anchor 100 kN/m x 1.4 m = 140 kN on the swivel check, 31.47 kips in imperial units.
+            var swivel = (EccentricSwivelResultViewModel)((EccentricAnchorResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEccentricResult).SwivelResult;
+            Assert.Equal("140.00", swivel.Fed);
+            try
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
+                Assert.Equal("31.47", swivel.Fed);
+            }
+            finally
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
+            }
+        }
+
+        [Fact]
         public void WizardOnAZSection_OffersTheCasesThatRefuseUPiles()
         {
             var durability = NewDurability();

@@ -94,26 +94,26 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region Fed
         /// <summary>
-        /// The model value is multiplied by 1000 before being read as kilonewton-meters. For
-        /// example, 0.25 becomes 250 kN·m. Removing the factor would make every force here a
-        /// thousand times smaller.
+        /// The model value is multiplied by 1000 before being read as kilonewtons. For example,
+        /// 0.25 becomes 250 kN. Removing the factor would make every force here a thousand times
+        /// smaller.
         /// </summary>
-        private Torque _fed => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.Fed * 1000);
+        private Force _fed => _result == null ? Force.Zero : Force.FromKilonewtons(_result.Fed * 1000);
 
         #endregion
 
         #region Frdl1
-        private Torque _frdL1 => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FRdl1 * 1000);
+        private Force _frdL1 => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FRdl1 * 1000);
 
         #endregion
 
         #region Frdl2
-        private Torque _frdL2 => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FRdl2 * 1000);
+        private Force _frdL2 => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FRdl2 * 1000);
         #endregion
 
         #region FRdl
 
-        private Torque _frdL => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FRdl * 1000);
+        private Force _frdL => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FRdl * 1000);
 
         #endregion
 
@@ -178,7 +178,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region FLocRd
 
-        private Torque _fLocRd => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FlocRd * 1000);
+        private Force _fLocRd => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FlocRd * 1000);
 
         #endregion
 
@@ -274,23 +274,23 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         #endregion
 
         #region Fed
-        public string Fed => _fed.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+        public string Fed => _fed.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
 
         #endregion
 
         #region Frdl1
-        public string FrdL1 => _frdL1.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+        public string FrdL1 => _frdL1.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
 
         #endregion
 
         #region Frdl2
-        public string FrdL2 => _frdL2.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+        public string FrdL2 => _frdL2.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
 
         #endregion
 
         #region FRdl
 
-        public string FrdL => _frdL.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+        public string FrdL => _frdL.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
 
         #endregion
 
@@ -354,7 +354,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region FLoc Rd
 
-        public string FLocRd => _fLocRd.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+        public string FLocRd => _fLocRd.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
 
         #endregion
 
