@@ -201,6 +201,40 @@ namespace FENLEREN.Tests.Jobs
         }
 
         /// <summary>
+        /// Eurocode head wall tied at -0.2 to an anchor wall 15 m behind, front sand with Kp 1.5, so
+        /// the head wall's shear closes at Zd above its toe. Its Kranz check takes the ULS active
+        /// pressure from the ground at 0 down to Zd: P1h = 1.35 * 0.333 * 18 * Zd^2 / 2, e.g.
+        /// 66.96 kN/m for Zd = -4.068.
+        /// </summary>
+        [Fact]
+        public void EurocodeTiedWalls_HeadWallKranzTakesTheUlsPressureDownToZeroShear()
+        {
+            var dralelia = Cantilever(DraleliaCalculationMethod.Eurocode7);
+            var soil = (SoilTabViewModel)dralelia.SoilTab;
+            var sheetPile = (DraleliaSheetPileTabViewModel)dralelia.SheetPileTab;
+            _ui.Run(() => soil.FrontSoilLayerList.ItemList[0].StaticPassive.KGamma = "1.5",
+                    () => dralelia.SwitchToProject.Execute(null),
+                    () => dralelia.ProjectTab.ProjectType = DraleliaProjectType.HeadWallAndAnchorWall,
+                    () => dralelia.ProjectTab.DistanceBetweenWalls = "15",
+                    () => dralelia.SwitchToSoil.Execute(null),
+                    () => dralelia.ChangeToAnchorWall.Execute(null),
+                    () => soil.SoilType = SoiLayerType.LayerBehindGuideSpace);
+            Sand(_ui, soil.BackSoilLayerList, "0");
+            Sand(_ui, soil.FrontSoilLayerList, "0");
+            _ui.Run(() => dralelia.ChangeToHeadWall.Execute(null),
+                    () => dralelia.SwitchToSheetPile.Execute(null),
+                    () => sheetPile.TieRod.Z1 = "-0.2", () => sheetPile.TieRod.Z2 = "-0.2");
+            Calculate(dralelia);
+
+            Assert.False(dralelia.FootNotesViewModel.HasErrors, dralelia.FootNotesViewModel.CalculationErrors);
+            var head = dralelia.ResultTab.DraleliaResult.Results.Single(r => r.WallType == WallDisplayType.HeadWall && r.Combination == CombinationType.Uls);
+            var kranz = head.KranzResults;
+            Assert.True(kranz.CalculationDone);
+            Assert.True(kranz.Zd > head.GlobalEquilibriumResults.Zp + 1);
+            Assert.Equal(1.35 * 0.333 * 18 * kranz.Zd * kranz.Zd / 2, kranz.P1h, 0.01);
+        }
+
+        /// <summary>
         /// Anchor wall on fixed earth support, pulled at -0.3: with Kh 0 every seismic case is the
         /// static case again, so each case must give the same wall.
         /// </summary>

@@ -62,9 +62,8 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             // combination uses its factors unamplified.
             bool isPartialFactorApplied = wallResult.Combination == CombinationType.Uls;
             IGenerator stressGenerator = PrepareCalculation(wallElementItems, partialFactors, isPartialFactorApplied);
-            // This tests WallResult, not the wallResult argument, so the ULS generator is kept on
-            // both passes.
-            if (WallResult.Combination == CombinationType.Uls)
+            // Only the ULS pass stores its generator, so the SLS pass leaves the ULS one in place.
+            if (wallResult.Combination == CombinationType.Uls)
             {
                 StressGenerator = stressGenerator;
             }

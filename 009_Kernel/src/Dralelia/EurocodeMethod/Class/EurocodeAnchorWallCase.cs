@@ -316,7 +316,7 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
 
             IGenerator stressGenerator = PrepareCalculation(wallElementItems, partialFactors, isPartialFactorApplied);
 
-            if (WallResult.Combination == CombinationType.Uls)
+            if (wallResult.Combination == CombinationType.Uls)
             {
                 StressGenerator = stressGenerator;
             }
