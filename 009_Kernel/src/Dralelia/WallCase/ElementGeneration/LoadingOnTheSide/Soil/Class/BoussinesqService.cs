@@ -90,7 +90,7 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
         }
 
         /// <summary>
-        /// Adds up the effect of every load regardless of side. Dividing by 0.5 doubles each
+        /// Adds up the effect of every load on this side. Dividing by 0.5 doubles each
         /// horizontal contribution to give a vertical stress.
         /// </summary>
         public double GetCumulatedVerticalStress(double level)
@@ -99,6 +99,11 @@ namespace Kernel.Dralelia.WallCase.ElementGeneration.LoadingOnTheSide.Soil.Class
 
             foreach (var load in _listBoussinesqLoads)
             {
+                if (load.Side != _side)
+                {
+                    continue;
+                }
+
                 double stress = GetDeltaSigmaHorizontal(level, load);
                 cumuledStress += stress / 0.5;
             }
