@@ -181,8 +181,10 @@ namespace Views.Windows.Dralelia
                             flowToPrint,
                             ref firstPage);
 
-                        // Print du dessin cross-section
-                        if (printContext.PrintWallDesign)
+                        // Print du dessin cross-section, skipped while the head wall has no
+                        // computed results.
+                        if (printContext.PrintWallDesign
+                            && scenario.HeadWallDraleliaViewModelToPrint.ResultTab.DraleliaResult != null)
                         {
                             // The cross-section always starts on its own page unless it is the
                             // first thing printed.
