@@ -215,13 +215,16 @@ namespace FENLEREN.Tests.Jobs
 
             var level = AddLevel(durability, "100", "75");
 
-            // Per anchor 100 kN/m x 1.4 m = 140 kN on the swivel check, 31.47 kips in imperial units.
-            var swivel = (EccentricSwivelResultViewModel)((EccentricAnchorResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEccentricResult).SwivelResult;
-            Assert.Equal("140.00", swivel.Fed);
+            // Per anchor 100 kN/m x 1.4 m = 140 kN on the swivel and front plate checks, 31.47 kips in imperial units;
+            // the swivel's bearing width C is the narrower of the plate and the swivel.
+            var eccentric = (EccentricAnchorResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEccentricResult;
+            var swivel = (EccentricSwivelResultViewModel)eccentric.SwivelResult;
+            Assert.Equal(new[] { "140.00", "140.00" }, new[] { swivel.Fed, eccentric.FrontPlateResult.Fed });
             try
             {
                 _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
-                Assert.Equal("31.47", swivel.Fed);
+                Assert.Equal(new[] { "31.47", "31.47" }, new[] { swivel.Fed, eccentric.FrontPlateResult.Fed });
+                Assert.Contains(swivel.C, new[] { swivel.Bsp, eccentric.FrontPlateResult.Ba });
             }
             finally
             {

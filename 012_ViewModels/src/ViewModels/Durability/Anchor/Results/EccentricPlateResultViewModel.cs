@@ -208,14 +208,14 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         #region FMVRd
 
         /// <summary>
-        /// The stored value is multiplied by 1000 before being read as kilonewton-metres, so 0.002
-        /// from the check shows as 2 kN·m; FMVRd, Fed and the three FRd values all share this
+        /// The stored value is multiplied by 1000 before being read as kilonewtons, so 0.002
+        /// from the check shows as 2 kN; FMVRd, Fed and the three FRd values all share this
         /// scaling, and changing one alone would make them incomparable on screen.
         /// </summary>
-        private Torque _fMVRd => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FMVRd * 1000);
+        private Force _fMVRd => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FMVRd * 1000);
 
         public string FMVRd =>
-            _fMVRd.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+            _fMVRd.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
         #endregion
         #region D
 
@@ -244,10 +244,10 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         #endregion
         #region Fed
 
-        private Torque _fed => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.Fed * 1000);
+        private Force _fed => _result == null ? Force.Zero : Force.FromKilonewtons(_result.Fed * 1000);
 
         public string Fed =>
-            _fed.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+            _fed.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
         #endregion
         #region PlateResistanceValid
 
@@ -255,24 +255,24 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
         #endregion
         #region FrdL1
 
-        private Torque _frdL1 => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FRdL1 * 1000);
+        private Force _frdL1 => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FRdL1 * 1000);
 
         public string FrdL1 =>
-            _frdL1.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+            _frdL1.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
         #endregion
         #region FrdL2
 
-        private Torque _frdL2 => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FRdL2 * 1000);
+        private Force _frdL2 => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FRdL2 * 1000);
 
         public string FrdL2 =>
-            _frdL2.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+            _frdL2.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
         #endregion
         #region FrdL
 
-        private Torque _frdL => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.FRdl * 1000);
+        private Force _frdL => _result == null ? Force.Zero : Force.FromKilonewtons(_result.FRdl * 1000);
 
         public string FrdL =>
-            _frdL.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+            _frdL.FromKNewtonsOrKips(UndoRedoViewModel.CurrentSystemUnit);
         #endregion
         #region PlatePunchingValid
 

@@ -129,7 +129,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region C
 
-        private Torque _c => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.C * 1000);
+        private Length _c => _result == null ? Length.Zero : Length.FromMeters(_result.C);
 
         #endregion
 
@@ -147,7 +147,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region DLoc 
 
-        private Torque _dLoc => _result == null ? Torque.Zero : Torque.FromKilonewtonMeters(_result.Dloc * 1000);
+        private Length _dLoc => _result == null ? Length.Zero : Length.FromMeters(_result.Dloc);
 
         #endregion
 
@@ -308,7 +308,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region C
 
-        public string C => _c.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+        public string C => _c.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit);
 
         #endregion
 
@@ -327,7 +327,7 @@ namespace ViewModels.ViewModels.Durability.Anchor.Results
 
         #region DLoc 
 
-        public string DLoc => _dLoc.FromKiloNewtonMeterOrKiloPoundForceFeet(UndoRedoViewModel.CurrentSystemUnit);
+        public string DLoc => _dLoc.FromMillimetersOrInches(UndoRedoViewModel.CurrentSystemUnit);
 
         #endregion
 
