@@ -980,10 +980,12 @@ namespace ViewModels.ViewModels.Durability
             }
 
             // The CalculationMethod setter sends a data-change message when the value differs, and
-            // that message triggers a recalculation.
+            // that message triggers a recalculation. The sync below redraws the drawing cut, which
+            // sorts the wall's lists while that run reads them, so the run is started again after it.
             CalculationMethod = method;
             SyncWithModel();
             Update();
+            Calculate();
         }
 
         protected override void ChangeLanguage(LanguageViewModel languageDisplayed)
