@@ -62,6 +62,23 @@ namespace FENLEREN.Tests.Jobs
             return level;
         }
 
+        /// <summary>
+        /// Switches to imperial units, does the actions that follow and checks, then switches back to metric.
+        /// </summary>
+        private void InImperial(IDurabilityViewModel durability, Action check, params Action[] then)
+        {
+            try
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
+                _ui.Run(then);
+                check();
+            }
+            finally
+            {
+                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
+            }
+        }
+
         [Fact]
         public void EurocodeAnchorLevel_IsCheckedOnTheAnchorTab()
         {
@@ -92,16 +109,8 @@ namespace FENLEREN.Tests.Jobs
             var plateCheck = (AbstractEurocodePlateCheck)((EurocodeAnchorageItemsResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEurocodeResult).PlateCheck.Result;
             Assert.Equal(plateCheck.BaZpileStep1(plateCheck.EurocodeAnchoringCase), plateCheck.BaZpileStep2(Constants.TaLimitValueStep2, null, plateCheck.EurocodeAnchoringCase));
             // In imperial units the suggested nut is 65 mm = 2.56 in.
-            try
-            {
-                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial),
-                        () => level.AnchorContext.SynchronizePlateRecommendedValuesCommand.Execute(null));
-                Assert.Equal("2.56", level.AnchorContext.FrontPlate.Nut.Dsg);
-            }
-            finally
-            {
-                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
-            }
+            InImperial(durability, () => Assert.Equal("2.56", level.AnchorContext.FrontPlate.Nut.Dsg),
+                       () => level.AnchorContext.SynchronizePlateRecommendedValuesCommand.Execute(null));
 
             // A second level, then the ASD design approach (loads kept): each level shows its ASD check, the
             // working load per anchor against the smaller of the thread's and shaft's allowable loads.
@@ -151,15 +160,7 @@ namespace FENLEREN.Tests.Jobs
             var items = (EurocodeAnchorageItemsResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEurocodeResult;
             var swivel = (EurocodeSwivelResultViewModel)items.SwivelCheck;
             Assert.Equal("280", swivel.Fed);
-            try
-            {
-                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
-                Assert.Equal(new[] { "62.9", "62.9" }, new[] { swivel.Fed, items.PlateCheck.FEd });
-            }
-            finally
-            {
-                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
-            }
+            InImperial(durability, () => Assert.Equal(new[] { "62.9", "62.9" }, new[] { swivel.Fed, items.PlateCheck.FEd }));
 
             // Tie rods (M42, M48), then bolts (M24, M30, ...): the second is picked, a 60 mm diameter filter leaves
             // none, and clearing it takes the first again, whose thread diameter both plates' Da follow.
@@ -220,16 +221,11 @@ namespace FENLEREN.Tests.Jobs
             var eccentric = (EccentricAnchorResultViewModel)level.AnchorageResults.AnchorResult.HeadWallAnchorEccentricResult;
             var swivel = (EccentricSwivelResultViewModel)eccentric.SwivelResult;
             Assert.Equal(new[] { "140.00", "140.00" }, new[] { swivel.Fed, eccentric.FrontPlateResult.Fed });
-            try
+            InImperial(durability, () =>
             {
-                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Imperial));
                 Assert.Equal(new[] { "31.47", "31.47" }, new[] { swivel.Fed, eccentric.FrontPlateResult.Fed });
                 Assert.Contains(swivel.C, new[] { swivel.Bsp, eccentric.FrontPlateResult.Ba });
-            }
-            finally
-            {
-                _ui.Run(() => durability.ChangeUnitSystemCommand.Execute(UnitSystem.Metric));
-            }
+            });
         }
 
         [Fact]
