@@ -141,6 +141,11 @@ namespace FENLEREN.Tests.Jobs
                 _ui.Run(() => plate.Ha = "600");
                 Assert.Equal(new[] { "387", "580" }, new[] { plate.Ba, plate.Ha });
             }
+
+            // The case 74 anchor plate check of a level with no front plate: the width C is the tie rod's.
+            var check = (AbstractEurocodePlateCheck)((EurocodeAnchorageItemsResultViewModel)AddLevel(durability, "200", "150").AnchorageResults.AnchorResult.HeadWallAnchorEurocodeResult).PlateCheck.Result;
+            check.Anchorage.AnchorContext.FrontPlate = null;
+            Assert.Equal(check.AnchorFixationContext.AnchorFixation.C, check.C);
         }
 
         [Fact]

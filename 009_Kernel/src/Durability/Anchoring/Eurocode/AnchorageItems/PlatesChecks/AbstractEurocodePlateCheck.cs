@@ -177,9 +177,9 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
         {
             get
             {
-                // This reads FrontPlate.Equals when the square type is selected, so FrontPlate
-                // must be set whenever that branch is reached.
-                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case74 && (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Bolt||(Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.FrontPlate.Equals(Plate))))
+                // On a Z pile in case 74 the section's C_Plate applies to a bolt, or to the anchor's
+                // front plate when one is set.
+                if (SheetSection?.Type == 0 && WallAnchorParameters?.EurocodeCase.Case == EnumEurocodeAnchoringCase.Case74 && (Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Bolt||(Anchorage?.AnchorFixationType == EccentricDetailsDisplayType.Anchor && Anchorage.AnchorContext.FrontPlate?.Equals(Plate) == true)))
                     
                     return SheetSection.C_Plate;
                 if (AnchorFixationContext.AnchorFixation == null)
