@@ -142,10 +142,13 @@ namespace FENLEREN.Tests.Jobs
                 Assert.Equal(new[] { "387", "580" }, new[] { plate.Ba, plate.Ha });
             }
 
-            // The case 74 anchor plate check of a level with no front plate: the width C is the tie rod's.
+            // The case 74 anchor plate check of a level with no front plate: the width C is the tie rod's;
+            // with no sheet section, Ba and Ta have no minimum and Ha stays within 1.5 x Ba.
             var check = (AbstractEurocodePlateCheck)((EurocodeAnchorageItemsResultViewModel)AddLevel(durability, "200", "150").AnchorageResults.AnchorResult.HeadWallAnchorEurocodeResult).PlateCheck.Result;
             check.Anchorage.AnchorContext.FrontPlate = null;
             Assert.Equal(check.AnchorFixationContext.AnchorFixation.C, check.C);
+            check.SheetSection = null;
+            Assert.True(check.DimensionsValid);
         }
 
         [Fact]

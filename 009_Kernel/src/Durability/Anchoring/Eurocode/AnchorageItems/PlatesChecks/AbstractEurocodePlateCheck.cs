@@ -156,7 +156,7 @@ namespace Kernel.Durability.Anchoring.Eurocode.AnchorageItems.PlatesChecks
         {
             get
             {
-                if (SheetSection.Type == SheetPileType.ZPile)
+                if (SheetSection?.Type == SheetPileType.ZPile)
                 {
                     if ((new[] { EnumEurocodeAnchoringCase.Case74, EnumEurocodeAnchoringCase.Case74_Swivel }).Contains(EurocodeAnchoringCase))
                     {
