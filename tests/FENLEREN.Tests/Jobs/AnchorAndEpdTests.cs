@@ -152,6 +152,48 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
+        public void EditingALevel_ShowsItsOwnCase()
+        {
+            var durability = NewDurability();
+            var tab = (AnchorTabViewModel)durability.AnchorTabViewModel;
+            var picks = new Queue<Action<AnchorCreationWizardViewModel>>();
+            var shown = new List<object>();
+            AnswerWizard(w =>
+            {
+                if (w.CreationMode)
+                    picks.Dequeue()(w);
+                else
+                    shown.AddRange(new object[] { w.IsCalculationMethodEurocode ? w.EurocodeCasesSelected?.EurocodeAnchorCase.Case : (object)w.EccentricCasesSelected?.NumberOfAnchor, w.CanValidate });
+            });
+            // Two levels are added, the second is deleted, which selects the first, and the first is edited and
+            // accepted: the dialog shows the first's case although the second was picked with other selectors.
+            foreach (var method in new[] { AnchorCalculationMethod.EC35, AnchorCalculationMethod.Eccentric })
+            {
+                _ui.Run(() => tab.AnchorCalculationMethod = method);
+                foreach (var first in new[] { true, false })
+                    picks.Enqueue(w =>
+                    {
+                        // Eurocode: case 74 with a waling, then case 75a without. Eccentric: case C-A-E with 1, then 2 anchors.
+                        if (method == AnchorCalculationMethod.EC35)
+                        {
+                            w.WalingPresentSelected = first;
+                            w.SwivelPresentSelected = false;
+                            w.EurocodeCasesSelected = w.FilteredEurocodeCases.Single(c => c.EurocodeAnchorCase.Case == (first ? EnumEurocodeAnchoringCase.Case74 : EnumEurocodeAnchoringCase.Case75a));
+                            return;
+                        }
+                        w.NumberOfAnchorSelected = first ? 1 : 2;
+                        w.EccentricCasesSelected = w.FilteredEccentricCases.Single(c => c.EccentricAnchorCase.Case == AnchorEccentricCaseType.CASE_C_A_E);
+                    });
+                AddLevel(durability, "200", "150");
+                AddLevel(durability, "100", "75");
+                _ui.Run(() => tab.RemoveLineCommand.Execute(2));
+                _ui.Run(() => tab.EditAnchorageCommand.Execute(null));
+                _ui.Run(() => tab.RemoveLineCommand.Execute(1));
+            }
+            Assert.Equal(new object[] { EnumEurocodeAnchoringCase.Case74, true, 1, true }, shown);
+        }
+
+        [Fact]
         public void EurocodeSwivelLevel_IsShownForTheChosenTieRod()
         {
             var durability = NewDurability();

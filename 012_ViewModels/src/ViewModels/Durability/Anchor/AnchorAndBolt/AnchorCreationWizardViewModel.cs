@@ -357,16 +357,19 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             }
             else
             {
-                // Bolt and swivel flags are restored before the filtered lists are read below.
-                // Otherwise the Find calls would search lists filtered by stale selectors. The
-                // fields are written directly so Update is not raised for each one.
+                // Waling, bolt, swivel and anchor count are restored before the filtered lists are
+                // read below. Otherwise the Find calls would search lists filtered by stale
+                // selectors. The fields are written directly so Update is not raised for each one.
                 if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
                 {
+                    _walingPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsWalingPresent;
                     _boltPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsBoltPresent;
                     _swivelPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsSwivelPresent;
                 }
                 else
                 {
+                    _walingPresentSelected = Anchorage.HeadWallParameters.EccentricCase.IsWalingPresent;
+                    _numberOfAnchorSelected = Anchorage.HeadWallParameters.EccentricCase.NumberOfAnchor;
                     _boltPresentSelected = Anchorage.HeadWallParameters.EccentricCase.IsBoltPresent;
                     _swivelPresentSelected = Anchorage.HeadWallParameters.EccentricCase.IsSwivelPresent;
                 }
@@ -381,8 +384,8 @@ namespace ViewModels.ViewModels.Durability.Anchor.AnchorAndBolt
             EurocodeCasesSelected = FilteredEurocodeCases.Find(x => x.EurocodeAnchorCase.Case == Anchorage.HeadWallParameters.EurocodeCase.Case);
             EccentricCasesSelected = FilteredEccentricCases.Find(x => x.EccentricAnchorCase.Case == Anchorage.HeadWallParameters.EccentricCase.Case && x.NumberOfAnchor == Anchorage.HeadWallParameters.EccentricCase.NumberOfAnchor && x.NumberOfBolt == Anchorage.HeadWallParameters.EccentricCase.NumberOfBolt);
             
-            // Waling and anchor count are restored only after the selection. The lookups above
-            // therefore still filter with the previous waling and anchor count values.
+            // When creating, waling and anchor count are restored only after the selection. The
+            // lookups above therefore still filter with the previous waling and anchor count values.
             if (_scenarioManager.CurrentScenario.AnchorCalculationMethod == AnchorCalculationMethod.EC35)
             {
                 _walingPresentSelected = Anchorage.HeadWallParameters.EurocodeCase.IsWalingPresent;
