@@ -185,7 +185,7 @@ namespace Business.Durability
 			int protectionYear = Math.Min(wallProtection, ServiceLife);
 			// A CIR that is NaN, zero or less, or an unlisted Eurocode surroundings type, becomes
 			// 1, so the corrosion is used undivided.
-			if (double.IsNaN(calculatedCIR) || calculatedCIR <= 0 || (wall.CorrosionRates.CorrosionType == CorrosionEntryType.EC3 && !Constants.CIRTypes.Contains(corrosionType.Surroundings)))
+			if (double.IsNaN(calculatedCIR) || calculatedCIR <= 0 || (wall.CorrosionRates.CorrosionType == CorrosionEntryType.EC3 && !Constants.CIRTypes.Contains(corrosionType?.Surroundings)))
 			{
 				calculatedCIR = 1;
 			}

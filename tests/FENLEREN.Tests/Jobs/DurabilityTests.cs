@@ -155,6 +155,18 @@ namespace FENLEREN.Tests.Jobs
         }
 
         [Fact]
+        public void EurocodeCorrosion_FollowsTheTableOfEachSide()
+        {
+            _ui.Run(() => _durability.SwitchToCorrosion.Execute(null));
+            var rates = (CorrosionRatesViewModel)_durability.CorrosionTabViewModel.CorrosionRates;
+            _ui.Run(() => rates.CorrosionEntryType = CorrosionEntryType.EC3);
+            var scenario = _durability._scenarioManager.CurrentScenario;
+            var wall = scenario.HeadWall;
+            // A side with no table line chosen has no loss to give, whatever its CIR.
+            Assert.True(double.IsNaN(scenario.GetTotalCorrosion(wall, new Business.Durability.CorrosionValue { CorrosionFrontType = null, CIRFront = 2 }, true)));
+        }
+
+        [Fact]
         public void Charts_ShowResistanceAgainstCorrosionLoss()
         {
             EnterMoment("300");
