@@ -237,12 +237,14 @@ namespace Business.Durability
 		}
 
 		/// <summary>
-		/// The list must be sorted by ascending year. Exact matches are handled by the caller. When
-		/// no bracketing pair is found earlier, the last two entries are returned.
+		/// The list must be sorted by ascending year. Exact matches are handled by the caller. Below
+		/// the first year, the pair runs from no loss at 0 years to the first entry. When no
+		/// bracketing pair is found earlier, the last two entries are returned.
 		/// </summary>
 		private Pair<Pair<int, double>, Pair<int, double>> FindSurroundings(List<Pair<int, double>> list, double serviceLife)
 		{
 			if (list == null || list.Count <= 1) { return null; }
+			if (serviceLife < list[0].First) { return new Pair<Pair<int, double>, Pair<int, double>>(new Pair<int, double>(0, 0), list[0]); }
 			for (int i = 0; i < list.Count; i++)
 			{
 				if (i + 2 == list.Count || (serviceLife > list[i].First && serviceLife < list[i + 1].First))

@@ -9,6 +9,7 @@ using ViewModels.Shared;
 using ViewModels.ViewModels.Durability;
 using ViewModels.ViewModels.Durability.Charts;
 using ViewModels.ViewModels.Durability.Corrosion;
+using ViewModels.ViewModels.Durability.Corrosion.Data;
 using ViewModels.ViewModels.Durability.Shared;
 using ViewModels.ViewModels.Durability.SheetPile;
 using ViewModels.ViewModels.Durability.Summary;
@@ -164,6 +165,12 @@ namespace FENLEREN.Tests.Jobs
             var wall = scenario.HeadWall;
             // A side with no table line chosen has no loss to give, whatever its CIR.
             Assert.True(double.IsNaN(scenario.GetTotalCorrosion(wall, new Business.Durability.CorrosionValue { CorrosionFrontType = null, CIRFront = 2 }, true)));
+
+            // Protected for the whole service life, a zone of the WATER_3 line loses nothing.
+            var zone = (CorrosionViewModel)rates.ItemList[0];
+            _ui.Run(() => zone.SelectedCorrosionFrontIndex = zone.CorrosionTypesFront.ToList().FindIndex(x => x.Surroundings == "WATER_3"),
+                    () => zone.ProtectionFront = scenario.ServiceLife.ToString());
+            Assert.Equal(0.ToString("N2"), zone.TotalCorrosionValueFront);
         }
 
         [Fact]
