@@ -171,6 +171,14 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => zone.SelectedCorrosionFrontIndex = zone.CorrosionTypesFront.ToList().FindIndex(x => x.Surroundings == "WATER_3"),
                     () => zone.ProtectionFront = scenario.ServiceLife.ToString());
             Assert.Equal(0.ToString("N2"), zone.TotalCorrosionValueFront);
+            // The drawing cut shows the loss the protection spares where the unprotected loss would be.
+            var cut = (DrawingCutViewModel)rates.DrawingCutViewModel;
+            _durability.CorrosionTabViewModel.Update();
+            var spared = cut.ProtectionsFront.RangeDatas.Min();
+            _ui.Run(() => zone.ProtectionFront = "0");
+            _durability.CorrosionTabViewModel.Update();
+            Assert.True(spared < 0);
+            Assert.Equal(cut.CorrosionsFront.RangeDatas.Min(), spared, 6);
         }
 
         [Fact]

@@ -718,7 +718,10 @@ namespace ViewModels.ViewModels.Durability.Shared
         private double GetBackProtectionX(ICorrosionValue corrosion)
         {
             double total = _scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, corrosion, false);
-            double total2 = _scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, corrosion, false);
+            // The loss the protection spares: the unprotected loss less the protected one.
+            ICorrosionValue unprotected = corrosion.CopyFrom();
+            unprotected.ProtectionBack = 0;
+            double total2 = _scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, unprotected, false);
             return Common.Utils.Utils.LinearInterpolation(CenterX, CenterX + XCorrosion, 0, 7, total2 - total);
         }
 
@@ -730,7 +733,10 @@ namespace ViewModels.ViewModels.Durability.Shared
         private double GetFrontProtectionX(ICorrosionValue corrosion)
         {
             double total = _scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, corrosion, true);
-            double total2 = _scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, corrosion, true);
+            // The loss the protection spares: the unprotected loss less the protected one.
+            ICorrosionValue unprotected = corrosion.CopyFrom();
+            unprotected.ProtectionFront = 0;
+            double total2 = _scenarioManager.CurrentScenario.GetTotalCorrosion(_wall, unprotected, true);
             return Common.Utils.Utils.LinearInterpolation(CenterX, CenterX - XCorrosion, 0, 7, total2 - total);
         }
 
