@@ -69,6 +69,11 @@ namespace FENLEREN.Tests.Parts.Providers
             Assert.Equal(3, corroded.First.Corrosion, 6);
             Assert.Equal(2, corroded.Second.Corrosion, 6);
             Assert.True(corroded.First.Wel < corroded.Second.Wel && corroded.Second.Wel < az.WelIni);
+
+            // The summary's list holds the section at every tabulated loss, 0 to 7 mm.
+            var levels = provider.GetAllSheetPilesForAllSteelGrade(DataBaseSerieType.AZ, UnitSystem.Metric).Single(x => x.SheetSections[0].Name == "AZ 18-700").SheetSections;
+            Assert.Equal(Enumerable.Range(0, 8), levels.Keys);
+            Assert.Equal(400e-6, levels[7].Wel, 9);
         }
 
         [Fact]

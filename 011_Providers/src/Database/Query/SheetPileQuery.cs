@@ -153,9 +153,8 @@ namespace Providers.Database.Query
             foreach (var s in sheetPiles)
             {
                 var result = new SheetPileTempResult();
-                // Only levels 0 to 6 are filled here, although GetSheetPileByCorrosion also
-                // handles level 7.
-                for (int i = 0; i < 7; ++i) result.SheetSections.Add(i, GetSheetPileByCorrosion(s, i));
+                // Every level the table holds, 0 to 7 mm.
+                for (int i = 0; i <= 7; ++i) result.SheetSections.Add(i, GetSheetPileByCorrosion(s, i));
                 foreach (var gr in s.SteelGrades.OrderBy(x => x.First.Order))
                 {
                     result.SteelGrades.Add(new SteelGradeLink(gr.First.CopyFrom(), gr.Second));
