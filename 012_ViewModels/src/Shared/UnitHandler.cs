@@ -75,7 +75,7 @@ namespace ViewModels.Shared
 
         public string KNOrKips => CurrentSystemUnit == UnitSystem.Metric ? "kN" : "kips";
 
-        public string KiloNewtonM2PerMeterOrKipsFt2PerFeet => CurrentSystemUnit == UnitSystem.Metric ? "kNm²/m" : "kips*ft²/m";
+        public string KiloNewtonM2PerMeterOrKipsFt2PerFeet => CurrentSystemUnit == UnitSystem.Metric ? "kNm²/m" : "kips*ft²/ft";
 
         public string MegaPascalOrKsi => CurrentSystemUnit == UnitSystem.Metric ? "MPa" : "ksi";
 

@@ -108,6 +108,7 @@ namespace FENLEREN.Tests.Jobs
                 // Every unit label of the shared handler is raised, so the bound labels show the new unit.
                 Assert.Empty(typeof(UnitHandler).GetProperties().Where(p => p.DeclaringType == typeof(UnitHandler) && p.PropertyType == typeof(string))
                                                 .Select(p => p.Name).Except(raised));
+                Assert.Equal("kips*ft²/ft", UnitHandler.Instance.KiloNewtonM2PerMeterOrKipsFt2PerFeet);
                 Assert.False(durability.IsMetric);
                 Assert.Equal(UnitSystem.Imperial, ConfigurationHandler.GetUnitSystem());
                 // The footnote telling of it shows in the Durability module only.
