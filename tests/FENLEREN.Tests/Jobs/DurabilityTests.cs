@@ -214,6 +214,18 @@ namespace FENLEREN.Tests.Jobs
             var line = ((SynthesisTabViewModel)_durability.SynthesisTabViewModel).Lines.Single();
             Assert.Equal(ResultsComputationType.Admissible, line.HeadWallResult);
             Assert.Equal(300 / 512.4, line.HeadWallRes, 3);
+
+            // 4 mm lost: tf 5 mm, b / tf / epsilon = 348 / 5 / 0.99 = 70 > 66.49: class 4, not checked without fy reduction.
+            _ui.Run(() => _durability.SwitchToCorrosion.Execute(null));
+            var rates = (CorrosionRatesViewModel)_durability.CorrosionTabViewModel.CorrosionRates;
+            _ui.Run(() => rates.CorrosionEntryType = CorrosionEntryType.Manual);
+            _ui.Run(() => rates.ManualCorrosionEntryType = ManualCorrosionEntryType.TotalLoss);
+            _ui.Run(() => rates.ItemList[0].CorrosionValueFront = "4");
+            _ui.Run(() => _durability.SheetPileTabViewModel.SheetPilePicker.ReduceFyForClass3 = false);
+            Assert.True(_durability.ResultsTabViewModel.LoadResults.Single().IsDisabled);
+            _ui.Run(() => _durability.SwitchToSynthesis.Execute(null));
+            line = ((SynthesisTabViewModel)_durability.SynthesisTabViewModel).Lines.Single();
+            Assert.Equal(ResultsComputationType.Nan, line.HeadWallResult);
         }
 
         [Fact]

@@ -183,6 +183,10 @@ namespace ViewModels.ViewModels.Durability.Synthesis.Data
                         resultType = ResultsComputationType.NotAdmissible;
                 }
             }
+
+            // Every result skipped (class 4 sections without fy reduction): no check was made.
+            if (res == double.MinValue)
+                resultType = ResultsComputationType.Nan;
         }
 
         #endregion
