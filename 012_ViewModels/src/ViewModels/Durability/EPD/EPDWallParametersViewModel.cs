@@ -491,7 +491,7 @@ namespace ViewModels.ViewModels.Durability.EPD
                     this.Reuse, nameof(this.Reuse),
                     DataValueType.Reuse,
                     double.NaN, (x) => x.ToDouble(),
-                    x => double.IsNaN(x) && !WallParameters.IsRecyclingAndReuse, LanguageProvider.GetError("ReuseError"));
+                    x => double.IsNaN(x) && WallParameters.IsRecyclingAndReuse, LanguageProvider.GetError("ReuseError"));
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }
         }
