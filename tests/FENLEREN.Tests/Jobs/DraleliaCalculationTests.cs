@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Business.Dralelia.Interface;
 using Common.Enums;
 using CommonServiceLocator;
+using Providers.Calculation;
 using ViewModels.ViewModels.Dralelia;
 using ViewModels.ViewModels.Dralelia.Hydraulic;
 using ViewModels.ViewModels.Dralelia.Loads;
@@ -198,6 +200,31 @@ namespace FENLEREN.Tests.Jobs
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Eurocode head wall anchored at -1: the calculation keeps the ULS anchor force as the
+        /// anchor's ULS reaction, not the unfactored SLS one of the pass that follows it.
+        /// </summary>
+        [Fact]
+        public void EurocodeAnchoredWall_KeepsTheUlsAnchorReaction()
+        {
+            var dralelia = Cantilever(DraleliaCalculationMethod.Eurocode7);
+            var sheetPile = (DraleliaSheetPileTabViewModel)dralelia.SheetPileTab;
+            _ui.Run(() => dralelia.SwitchToSheetPile.Execute(null),
+                    () => sheetPile.Anchor.Z = "-1", () => sheetPile.Anchor.LFree = "10", () => sheetPile.Anchor.LEmbedded = "5",
+                    () => dralelia.SwitchToProject.Execute(null),
+                    () => dralelia.ProjectTab.ProjectType = DraleliaProjectType.AnchoredWall);
+            // The provider the view model calls, on the copy it hands to it.
+            var copy = dralelia.CurrentScenario.CopyFrom();
+            var calculation = ServiceLocator.Current.GetInstance<IDraleliaCalculationProvider>();
+            calculation.Compute(copy, new List<string>());
+
+            var results = calculation.ComputedResult.Results;
+            Assert.All(results, r => Assert.Equal(DraleliaKernelErrorType.NoError, r.Error));
+            var uls = results.Single(r => r.Combination == CombinationType.Uls).GlobalEquilibriumResults.AnchorReactionAxial;
+            Assert.NotEqual(uls, results.Single(r => r.Combination == CombinationType.Sls).GlobalEquilibriumResults.AnchorReactionAxial, 3);
+            Assert.Equal(uls, copy.Anchor.ReactionUlsAxialPerUnitLength, 6);
         }
 
         /// <summary>

@@ -135,7 +135,10 @@ namespace Kernel.Dralelia.EurocodeMethod.Class
             OffsetRotationAndDisplacementDiagramToReachNullDisplacementAtAnchorAndBottomLevel(GetElementWhereAnchorIsLocatedAtTopLevel(SupportLevel), wallElementItems);
 
             //Anchor ReactionPerUnitLength
-            _draleliaScenario.Anchor.ReactionUlsAxialPerUnitLength = SupportReactionAxial;
+            if (wallResult.Combination == CombinationType.Uls)
+            {
+                _draleliaScenario.Anchor.ReactionUlsAxialPerUnitLength = SupportReactionAxial;
+            }
 
             // The anchor-wall check is computed only for ULS on head walls, using that pass's
             // stress generator and equilibrium.
