@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Kernel.Dralelia.EurocodeMethod.Kranz;
 using Kernel.Dralelia.EurocodeMethod.Kranz.Class;
 using Xunit;
@@ -18,10 +21,37 @@ namespace FENLEREN.Tests.Parts.Kernel
         [Fact]
         public void KranzReplacement_GivesHandWorkedAnchorForce()
         {
-            var input = new KranzInputParameters
+            var result = new KranzService().GetKranzResults(Input(6));
+
+            Assert.Equal(1, result.NBlocs);
+            Assert.Equal(486, result.Wtot, 6);
+            Assert.Equal(108, result.P1h, 6);
+            Assert.Equal(27, result.P2h, 6);
+            Assert.Equal(110.17, result.Tdsbk, 2);
+        }
+
+        /// <summary>
+        /// Calculations on several threads at once, two for each of the nine Kranz folders: each
+        /// reads the result of its own input (Xc is the input's Xb).
+        /// </summary>
+        [Fact]
+        public void KranzRunsOnSeveralThreads_EachReadsItsOwnResult()
+        {
+            var xb = Enumerable.Range(0, 18).Select(i => 4 + i * 0.25).ToArray();
+            var services = xb.Select(x => new KranzService()).ToArray();
+            var start = new Barrier(xb.Length);
+
+            var runs = xb.Select((x, i) => Task.Factory.StartNew(() => { start.SignalAndWait(); return services[i].GetKranzResults(Input(x)); }, TaskCreationOptions.LongRunning)).ToArray();
+
+            Assert.Equal(xb, runs.Select(r => r.Result.Xc));
+        }
+
+        private static KranzInputParameters Input(double xb)
+        {
+            return new KranzInputParameters
             {
                 Icadre = 1, Kh = 0, Kv = 0, Pas = 0.1,
-                Zd = -6, Zc = -3, Xb = 6, Alpha = 0,
+                Zd = -6, Zc = -3, Xb = xb, Alpha = 0,
                 ITal = 0, XTal1 = 1, Xtal2 = 2, HTal = 0, GTal = 1,
                 Nc = 1,
                 SoilLayersItems = new List<IKranzSoilLayer>
@@ -39,14 +69,6 @@ namespace FENLEREN.Tests.Parts.Kernel
                     new KranzCalculationPoint { Z = -6, Pah1 = 36, Pav1 = 108 }
                 }
             };
-
-            var result = new KranzService().GetKranzResults(input);
-
-            Assert.Equal(1, result.NBlocs);
-            Assert.Equal(486, result.Wtot, 6);
-            Assert.Equal(108, result.P1h, 6);
-            Assert.Equal(27, result.P2h, 6);
-            Assert.Equal(110.17, result.Tdsbk, 2);
         }
     }
 }

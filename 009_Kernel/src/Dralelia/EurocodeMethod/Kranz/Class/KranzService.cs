@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Business.Dralelia;
 using Business.Dralelia.Interface;
@@ -17,15 +18,18 @@ namespace Kernel.Dralelia.EurocodeMethod.Kranz.Class
         #region Private Properties / Ctor
         /// <summary>
         /// Cycles the folder numbers 1 to 9, so a tenth instance shares folder 1 with the first.
-        /// The static counter is updated without any locking.
+        /// The static counter is updated under a lock, so two threads never read it mid-update.
         /// </summary>
         public KranzService()
         {
-            FolderNumber = CurrentFolderNumber;
-            CurrentFolderNumber++;
-            if (CurrentFolderNumber > 9)
+            lock (FolderLocks)
             {
-                CurrentFolderNumber = 1;
+                FolderNumber = CurrentFolderNumber;
+                CurrentFolderNumber++;
+                if (CurrentFolderNumber > 9)
+                {
+                    CurrentFolderNumber = 1;
+                }
             }
         }
 
@@ -81,22 +85,26 @@ namespace Kernel.Dralelia.EurocodeMethod.Kranz.Class
         #region Public Methods
         /// <summary>
         /// The steps must stay in this order: the names file and the input file, then the run, then
-        /// the read, then deleting the input and output files. The names file is kept.
+        /// the read, then deleting the input and output files. The names file is kept. Runs that
+        /// share a folder share its names file, so they take their turns.
         /// </summary>
         public IKranzResults GetKranzResults(IKranzInputParameters kranzInputParameters)
         {
-            WriteNamesFile();
-            WriteInputFile(kranzInputParameters);
+            lock (FolderLocks[FolderNumber])
+            {
+                WriteNamesFile();
+                WriteInputFile(kranzInputParameters);
 
-            // Kranz.exe is started by its full path. The exit code is not checked, and ReadFile
-            // throws if no output file was written.
-            StartProgram(KranzFolder + KranzFile, InputFileName);
-            
-            var kranzResults = ReadFile(KranzFolder + OutputFileName);
-            
-            System.IO.File.Delete(KranzFolder + InputFileNameWithExtension);
-            System.IO.File.Delete(KranzFolder + OutputFileName);
-            return kranzResults;
+                // Kranz.exe is started by its full path. The exit code is not checked, and ReadFile
+                // throws if no output file was written.
+                StartProgram(KranzFolder + KranzFile, InputFileName);
+
+                var kranzResults = ReadFile(KranzFolder + OutputFileName);
+
+                System.IO.File.Delete(KranzFolder + InputFileNameWithExtension);
+                System.IO.File.Delete(KranzFolder + OutputFileName);
+                return kranzResults;
+            }
         }
         #endregion        
         #region Private Methods
@@ -245,5 +253,6 @@ namespace Kernel.Dralelia.EurocodeMethod.Kranz.Class
         }
         #endregion
         private static int CurrentFolderNumber = 1;
+        private static readonly object[] FolderLocks = Enumerable.Range(0, 10).Select(n => new object()).ToArray();
     }
 }
