@@ -219,8 +219,7 @@ namespace KReaBusinessLibrary.Actions
             if (gradient)
             {
                 // An empty profile makes the check fail even without an added message. Fewer than
-                // two points adds the minimum-points error, but unlike the other errors it does
-                // not set checkResult to false.
+                // two points adds the minimum-points error and fails the check too.
                 checkResult = checkResult && (PointsHydrauliques.Count > 0);
                 int i = 0;
                 foreach (PointHydraulique pt in PointsHydrauliques)
@@ -232,6 +231,7 @@ namespace KReaBusinessLibrary.Actions
                 if (PointsHydrauliques.Count < 2)
                 {
                     AddError(null, "CommonErrors.DeuxPointsMini");
+                    checkResult = false;
                 }
             }
 

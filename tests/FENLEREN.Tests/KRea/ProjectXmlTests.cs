@@ -67,6 +67,40 @@ namespace FENLEREN.Tests.Parts.KRea
         }
 
         /// <summary>
+        /// A wall from 0 down to -10 and a phase with a water action defined by a gradient profile:
+        /// a profile needs two points at least, so one point alone fails the action's check.
+        /// </summary>
+        [Fact]
+        public void Gradient_profile_with_one_point_fails_the_check()
+        {
+            var project = new Project(new ProjectOptionsSimpleEcran(EnumUnitSystem.MetricSystem1_KN, EnumProgramLanguage.English), null);
+            project.ProjectOptions.TypeProjetCotesProfondeurs = ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;
+            project.InitSource();
+            Project.ActiveProject = project;
+            var donnees = project.DonneesProjet1;
+            donnees.ProprietesEcran.CoteTeteEcran.Value = 0;
+            var section = new SectionEcran();
+            section.CoteSection.Value = -10;
+            donnees.ProprietesEcran.Sections.Add(section);
+            var phase = new Phase(donnees.Phasage);
+            donnees.Phasage.Phases.Add(phase);
+            var water = new ActionHydraulique(phase) { gradient = true };
+            water.NiveauNappe.Value = -1;
+            phase.Actions.Add(water);
+            var point = new PointHydraulique();
+            point.Niveau.Value = -2;
+            water.PointsHydrauliques.Add(point);
+
+            Assert.False(water.CheckIntegrity());
+            Assert.True(water.HasError);
+
+            var second = new PointHydraulique();
+            second.Niveau.Value = -5;
+            water.PointsHydrauliques.Add(second);
+            Assert.True(water.CheckIntegrity());
+        }
+
+        /// <summary>
         /// A results summary is stored as the XML of ProjectSyntheseResult; a new calculation's
         /// summary is compared to the reference one of the same name.
         /// </summary>
