@@ -174,8 +174,8 @@ namespace KReaBusinessLibrary.Actions
         /// </summary>
         public override bool CheckIntegrity()
         {
-            // Only verif is returned, so errors added through AddError, such as the two-point
-            // minimum or the side clash, do not change the returned value.
+            // Only verif is returned, so errors added through AddError, such as the side clash,
+            // do not change the returned value; the two-point minimum sets verif itself.
             bool verif = true;
 
             //Mettre le messages d'erreurs à vide
@@ -205,6 +205,7 @@ namespace KReaBusinessLibrary.Actions
                 if (this.PointsPressionImposees.Count < 2)
                 {
                     this.AddError(null, "CommonErrors.DeuxPointsMini");
+                    verif = false;
                 }
             }
 

@@ -67,11 +67,12 @@ namespace FENLEREN.Tests.Parts.KRea
         }
 
         /// <summary>
-        /// A wall from 0 down to -10 and a phase with a water action defined by a gradient profile:
-        /// a profile needs two points at least, so one point alone fails the action's check.
+        /// A wall from 0 down to -10 and a phase with a water action defined by a gradient profile,
+        /// and an imposed earth pressure action: a profile needs two points at least, so one point
+        /// alone fails the action's check.
         /// </summary>
         [Fact]
-        public void Gradient_profile_with_one_point_fails_the_check()
+        public void Profiles_with_one_point_fail_the_check()
         {
             var project = new Project(new ProjectOptionsSimpleEcran(EnumUnitSystem.MetricSystem1_KN, EnumProgramLanguage.English), null);
             project.ProjectOptions.TypeProjetCotesProfondeurs = ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;
@@ -98,6 +99,15 @@ namespace FENLEREN.Tests.Parts.KRea
             second.Niveau.Value = -5;
             water.PointsHydrauliques.Add(second);
             Assert.True(water.CheckIntegrity());
+
+            var imposed = new ActionPousseeButeeImposee(phase) { IsPousseeLimiteImposee = true };
+            phase.Actions.Add(imposed);
+            imposed.PointsPressionImposees.Add(new PointPressionsImposees(-2, 10));
+            Assert.False(imposed.CheckIntegrity());
+            Assert.True(imposed.HasError);
+
+            imposed.PointsPressionImposees.Add(new PointPressionsImposees(-5, 20));
+            Assert.True(imposed.CheckIntegrity());
         }
 
         /// <summary>
