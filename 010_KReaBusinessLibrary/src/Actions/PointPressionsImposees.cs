@@ -79,8 +79,8 @@ namespace KReaBusinessLibrary.Actions
 
         #region Methods
         /// <summary>
-        /// The parent's error list is cleared here, so with several points only the errors added
-        /// since this point began checking are left on the parent.
+        /// Errors are added to the parent's list, which the parent clears before its points are
+        /// checked, so the errors of earlier points are kept.
         /// </summary>
         public bool CheckIntegrity(ActionPousseeButeeImposee parentAction)
         {
@@ -90,7 +90,6 @@ namespace KReaBusinessLibrary.Actions
 
             // Initialisation des messages d'erreurs
             Niveau.ErrorMessages.Clear();
-            parentAction.ErrorMessages.Clear();
             
             Data correctData = Niveau.CheckDataFormat(null);
 
