@@ -5,6 +5,7 @@ using System.Linq;
 using Business.Dralelia.Interface;
 using Business.Interfaces;
 using Common.Enums;
+using Common.Messages;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
 using NPOI.HSSF.UserModel;
@@ -156,6 +157,19 @@ namespace FENLEREN.Tests.Jobs
             Assert.Equal(Math.Round(level.Z, 2), row.GetCell(0).NumericCellValue, 9);
             Assert.Equal(Math.Round(level.MEd, 1), row.GetCell(2).NumericCellValue, 9);
             Assert.Equal(Math.Round(level.VEd), row.GetCell(3).NumericCellValue, 9);
+        }
+
+        [Fact]
+        public void ExportToExcelThatCannotBeWritten_ShowsTheError()
+        {
+            var dralelia = Calculated();
+            string error = null;
+            _messenger.Register<OnErrorDialogMessage>(this, m => error = m.Message, keepTargetAlive: true);
+            // The user picks a file in a folder that no longer exists.
+            _fileToPick = Path.Combine(TempFile(""), "results.xls");
+            _ui.Run(() => dralelia.ExportToExcelCommand.Execute(null));
+
+            Assert.False(string.IsNullOrEmpty(error));
         }
 
         [Fact]

@@ -833,7 +833,14 @@ namespace ViewModels.ViewModels.Dralelia
         {
             Messenger.Send(new OnOpenFileDialogMessage(this, FileDialogType.Save, "Excel file (*.xls,*.xlsx) | *.xls; *.xlsx;"));
             if (DialogResult == DialogResult.Cancel) return;
-            _excelProvider.Save(DialogFileName, _scenarioManager.CurrentScenario, ResultTab.DraleliaResult, UndoRedoViewModel.CurrentSystemUnit);
+            try
+            {
+                _excelProvider.Save(DialogFileName, _scenarioManager.CurrentScenario, ResultTab.DraleliaResult, UndoRedoViewModel.CurrentSystemUnit);
+            }
+            catch (Exception ex)
+            {
+                Messenger.Send(new OnErrorDialogMessage(ex.Message));
+            }
         }
         #endregion Update & Override
     }

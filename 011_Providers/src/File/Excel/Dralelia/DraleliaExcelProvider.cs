@@ -103,8 +103,9 @@ namespace Providers.File.Excel.Dralelia
             }
             catch (Exception x)
             {
-                // Errors are only logged, so the caller is not told that the save failed.
+                // Errors are logged and passed on, so the caller can tell that the save failed.
                 Logging.Error("Error loading Excel : " + x.Message + " Line: " + x.Source);
+                throw;
             }
         }
 
