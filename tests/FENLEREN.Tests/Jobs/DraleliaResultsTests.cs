@@ -15,6 +15,7 @@ using Providers.File.Excel.Dralelia;
 using ViewModels.Messages.Shared;
 using ViewModels.ViewModels;
 using ViewModels.ViewModels.Dralelia;
+using ViewModels.ViewModels.Dralelia.Hydraulic;
 using ViewModels.ViewModels.Dralelia.Results;
 using ViewModels.ViewModels.Dralelia.ScenarioSynthesis;
 using ViewModels.ViewModels.Dralelia.Shared;
@@ -59,6 +60,7 @@ namespace FENLEREN.Tests.Jobs
             layer.ZTop = z;
             layer.Gamma = 18;
             layer.GammaPrime = 10;
+            layer.GammaDry = 18;
             layer.PhiK = 30;
             layer.CK = 0;
             soil.GroundLevel.Z0 = z;
@@ -170,6 +172,31 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => dralelia.ExportToExcelCommand.Execute(null));
 
             Assert.False(string.IsNullOrEmpty(error));
+        }
+
+        [Fact]
+        public void ExportToExcelOfEurocodeSeismicCasesWithWater_WritesEveryComputedCase()
+        {
+            var dralelia = Calculated();
+            var hydraulic = (HydraulicTabViewModel)dralelia.HydraulicTab;
+            _ui.Run(() => dralelia.SwitchToProject.Execute(null),
+                    () => dralelia.ProjectTab.CalculationMethod = DraleliaCalculationMethod.Eurocode7,
+                    () => dralelia.ProjectTab.IsSeismicCalculation = true,
+                    () => dralelia.SwitchToSeismic.Execute(null),
+                    () => dralelia.SeismicTab.Kh = "0.1",
+                    () => dralelia.SwitchToHydraulic.Execute(null),
+                    () => hydraulic.BackHydraulicCondition.Zw = "-1",
+                    () => hydraulic.FrontHydraulicCondition.Zw = "-1",
+                    () => dralelia.LaunchCalculation());
+            // Case names such as "Uls HeadWall SeismicAndFrontWater" pass the 31 characters of a sheet name.
+            var results = dralelia.ResultTab.DraleliaResult.Results;
+            var computed = results.Where(r => r.Error == DraleliaKernelErrorType.NoError).ToList();
+            Assert.Contains(computed, r => r.ResultCase == DraleliaResultCase.SeismicAndFrontWater);
+
+            _fileToPick = TempFile(".xls");
+            _ui.Run(() => dralelia.ExportToExcelCommand.Execute(null));
+
+            Assert.Equal(computed.Count, new HSSFWorkbook(File.OpenRead(_fileToPick)).NumberOfSheets);
         }
 
         [Fact]

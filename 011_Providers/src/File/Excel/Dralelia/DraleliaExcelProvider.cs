@@ -5,6 +5,7 @@ using Business.Durability.Interface;
 using Business.Dralelia.Interface;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using NPOI.SS.Util;
 using Common;
 using Common.Enums;
 using Common.Language;
@@ -41,9 +42,9 @@ namespace Providers.File.Excel.Dralelia
                         if (resultCase.Error != DraleliaKernelErrorType.NoError)
                             continue;
 
-                        // Sheet names must be unique and short enough for the XLS format, or sheet
-                        // creation throws.
-                        var sheet = wb.CreateSheet(result.GetShortCaseName(resultCase));
+                        // Sheet names must be unique, or sheet creation throws; a name longer than the
+                        // 31 characters of the XLS format is cut to fit.
+                        var sheet = wb.CreateSheet(WorkbookUtil.CreateSafeSheetName(result.GetShortCaseName(resultCase)));
                         var row = sheet.CreateRow(0);
                         row.CreateCell(0).SetCellValue(LanguageProvider.Get("Level"));
                         row.CreateCell(1).SetCellValue(LanguageProvider.Get("Displacement"));
