@@ -613,9 +613,9 @@ namespace Views.Windows.Dralelia
 
             var size = new Size(crossSectionDrawingSection.box.Width, crossSectionDrawingSection.box.Height);
             uiDrawingCut.Measure(size);
-            // Arrange uses RenderSize, which reflects the last completed layout, and layout runs
-            // again after Draw.
-            uiDrawingCut.Arrange(new Rect(new Point(0, 0), uiDrawingCut.RenderSize));
+            // The new control has no layout yet, so it is arranged in the box; the arrange after
+            // Draw then reuses that RenderSize.
+            uiDrawingCut.Arrange(new Rect(new Point(0, 0), size));
             uiDrawingCut.UpdateLayout();
 
             IDraleliaResult draleliaResult =
