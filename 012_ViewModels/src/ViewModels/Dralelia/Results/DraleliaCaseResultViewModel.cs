@@ -781,22 +781,24 @@ namespace ViewModels.ViewModels.Dralelia.Results
             }
             else
             {
-                var loadsWidths = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsMEd = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsE = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsRotation = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsVEd = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsNEd = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsLeftWaterPressure = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsRightWaterPressure = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsPassiveEarthPressure = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsActiveEarthPressure = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsBoussinesqPressure = new double[DraleliaCaseResult[0].LevelResults.Count];
-                var loadsTotalDifferentialPressure = new double[DraleliaCaseResult[0].LevelResults.Count];
+                // One point per level to display, so a skipped level leaves no point at depth 0.
+                var levels = DraleliaCaseResult[0].LevelResults.Where(IsLoadToDisplay).ToList();
+                var loadsWidths = new double[levels.Count];
+                var loadsMEd = new double[levels.Count];
+                var loadsE = new double[levels.Count];
+                var loadsRotation = new double[levels.Count];
+                var loadsVEd = new double[levels.Count];
+                var loadsNEd = new double[levels.Count];
+                var loadsLeftWaterPressure = new double[levels.Count];
+                var loadsRightWaterPressure = new double[levels.Count];
+                var loadsPassiveEarthPressure = new double[levels.Count];
+                var loadsActiveEarthPressure = new double[levels.Count];
+                var loadsBoussinesqPressure = new double[levels.Count];
+                var loadsTotalDifferentialPressure = new double[levels.Count];
 
-                for (var i = 0; i < DraleliaCaseResult[0].LevelResults.Count; i++)
+                for (var i = 0; i < levels.Count; i++)
                 {
-                    var level = DraleliaCaseResult[0].LevelResults[i];
+                    var level = levels[i];
 
                     // Levels above the top, or with any NaN in Z, MEd, VEd, NEd or E, are not
                     // plotted and do not affect the axes.
