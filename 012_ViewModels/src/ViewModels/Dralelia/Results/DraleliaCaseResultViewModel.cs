@@ -944,19 +944,21 @@ namespace ViewModels.ViewModels.Dralelia.Results
             }
             else
             {
-                var loadsMEd = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsVEd = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsNEd = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsLeftWaterPressure = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsRightWaterPressure = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsPassiveEarthPressure = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsActivePressure = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsTotalDifferencialPressure = new double[DraleliaCaseResult[1].LevelResults.Count];
-                var loadsWidths = new double[DraleliaCaseResult[1].LevelResults.Count];
+                // One point per level to display, so a skipped level leaves no point at depth 0.
+                var levels = DraleliaCaseResult[1].LevelResults.Where(IsLoadToDisplay).ToList();
+                var loadsMEd = new double[levels.Count];
+                var loadsVEd = new double[levels.Count];
+                var loadsNEd = new double[levels.Count];
+                var loadsLeftWaterPressure = new double[levels.Count];
+                var loadsRightWaterPressure = new double[levels.Count];
+                var loadsPassiveEarthPressure = new double[levels.Count];
+                var loadsActivePressure = new double[levels.Count];
+                var loadsTotalDifferencialPressure = new double[levels.Count];
+                var loadsWidths = new double[levels.Count];
 
-                for (var i = 0; i < DraleliaCaseResult[1].LevelResults.Count; i++)
+                for (var i = 0; i < levels.Count; i++)
                 {
-                    var level = DraleliaCaseResult[1].LevelResults[i];
+                    var level = levels[i];
 
                     if (IsLoadToDisplay(level))
                     {
