@@ -536,9 +536,9 @@ namespace Views.Windows.Dralelia
                     draleliaViewModel._scenarioManager.CurrentScenario,
                     UndoRedoViewModel.CurrentSystemUnit,
                     combination == CombinationType.Uls ? zHeadUls : double.NaN,
-                    combination == CombinationType.Uls ? zHeadUls : double.NaN,
+                    combination == CombinationType.Sls ? zHeadUls : double.NaN,
                     combination == CombinationType.Uls ? zAnchorUls : double.NaN,
-                    combination == CombinationType.Uls ? zAnchorUls : double.NaN,
+                    combination == CombinationType.Sls ? zAnchorUls : double.NaN,
                     zHeadSls,
                     zAnchorSls,
                     resultCase.DraleliaCaseResult[0].Combination));
