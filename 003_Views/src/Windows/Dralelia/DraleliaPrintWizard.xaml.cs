@@ -500,8 +500,8 @@ namespace Views.Windows.Dralelia
             else
             {
                 zAnchorUls = resultCase.DraleliaCaseResult[0].GetZBottom();
-                // SLS levels are only filled for an anchor-wall case with a ULS combination. The
-                // head SLS level comes from Za1 of the global equilibrium results.
+                // SLS levels are only filled for an anchor-wall case with a ULS combination: the
+                // anchor wall's top, and the anchor level Za1 of the global equilibrium results.
                 if (combination == CombinationType.Uls)
                 {
                     zAnchorSls = resultCase.DraleliaCaseResult[0].GetZtop();
@@ -539,8 +539,8 @@ namespace Views.Windows.Dralelia
                     combination == CombinationType.Sls ? zHeadUls : double.NaN,
                     combination == CombinationType.Uls ? zAnchorUls : double.NaN,
                     combination == CombinationType.Sls ? zAnchorUls : double.NaN,
-                    zHeadSls,
                     zAnchorSls,
+                    zHeadSls,
                     resultCase.DraleliaCaseResult[0].Combination));
 
             // Executes the measurements of the children of the drawing
