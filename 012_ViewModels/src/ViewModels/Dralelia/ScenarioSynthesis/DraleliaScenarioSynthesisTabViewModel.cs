@@ -20,6 +20,7 @@ using System.Windows.Threading;
 using Business.Dralelia.Interface;
 using Business.Shared;
 using Common.Utils;
+using Kernel.Dralelia.Utils;
 
 namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
 {
@@ -97,11 +98,20 @@ namespace ViewModels.ViewModels.Dralelia.ScenarioSynthesis
                     // never changed by this thread.
                     IDraleliaScenario copyScenario = w.CopyFrom();
 
-                    ServiceLocator.Current.GetInstance<IDraleliaBusinessIntegrityRulesProvider>().CheckScenario(copyScenario);
+                    bool isChecked = true;
+                    try
+                    {
+                        ServiceLocator.Current.GetInstance<IDraleliaBusinessIntegrityRulesProvider>().CheckScenario(copyScenario);
+                    }
+                    catch (DraleliaCalculationStoppedException)
+                    {
+                        isChecked = false;
+                    }
 
-                    // An invalid scenario still gets a line, with a null result, so it displays
-                    // "-" and false. The later scenarios are processed after it.
-                    if (!new DraleliaScenarioValidatable(copyScenario, _provider, true).IsValidated())
+                    // An invalid scenario, or one the check stops, still gets a line, with a null
+                    // result, so it displays "-" and false. The later scenarios are processed
+                    // after it.
+                    if (!isChecked || !new DraleliaScenarioValidatable(copyScenario, _provider, true).IsValidated())
                     {
                         if (worker.CancellationPending) { break; }
 
