@@ -15,6 +15,16 @@ namespace FENLEREN.Tests.Parts.KRea
 {
     public class ProjectXmlTests
     {
+        /// <summary>A new metric project in levels (Cotes), made the active one.</summary>
+        private static Project NewActiveProject()
+        {
+            var project = new Project(new ProjectOptionsSimpleEcran(EnumUnitSystem.MetricSystem1_KN, EnumProgramLanguage.English), null);
+            project.ProjectOptions.TypeProjetCotesProfondeurs = ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;
+            project.InitSource();
+            Project.ActiveProject = project;
+            return project;
+        }
+
         /// <summary>
         /// A PelviRen project is stored as the XML of KReaBusinessLibrary.Project (the codec that
         /// the PelviRen import reads it with): written and read back, it keeps its phases, their actions and its soils.
@@ -22,10 +32,7 @@ namespace FENLEREN.Tests.Parts.KRea
         [Fact]
         public void Project_written_and_read_back_keeps_phases_and_soils()
         {
-            var project = new Project(new ProjectOptionsSimpleEcran(EnumUnitSystem.MetricSystem1_KN, EnumProgramLanguage.English), null);
-            project.ProjectOptions.TypeProjetCotesProfondeurs = ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;
-            project.InitSource();
-            Project.ActiveProject = project;
+            var project = NewActiveProject();
             var donnees = project.DonneesProjet1;
             var clay = new Soil(1) { Nom = "Clay" };
             clay.NiveauToitCouche.Value = 0;
@@ -74,11 +81,7 @@ namespace FENLEREN.Tests.Parts.KRea
         [Fact]
         public void Profiles_with_one_point_fail_the_check()
         {
-            var project = new Project(new ProjectOptionsSimpleEcran(EnumUnitSystem.MetricSystem1_KN, EnumProgramLanguage.English), null);
-            project.ProjectOptions.TypeProjetCotesProfondeurs = ProjectOptions.EnumTypeProjetCotesProfondeurs.Cotes;
-            project.InitSource();
-            Project.ActiveProject = project;
-            var donnees = project.DonneesProjet1;
+            var donnees = NewActiveProject().DonneesProjet1;
             donnees.ProprietesEcran.CoteTeteEcran.Value = 0;
             var section = new SectionEcran();
             section.CoteSection.Value = -10;
