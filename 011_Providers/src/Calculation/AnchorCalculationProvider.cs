@@ -886,7 +886,7 @@ namespace Providers.Calculation
             {
                 if (isAnchorWall && wallParameters.EurocodeCase.IsSwivelPresent || scenario.HasSwivel(wallParameters))
                 {
-                    if (!CheckField(DataValueType.Plate, plate.Nut.E) || plate.Nut.E < plate.SuggestedPlate.Nut.E)
+                    if (!CheckField(DataValueType.Plate, plate.Nut.E, x => Length.FromMillimeters(x).Meters) || plate.Nut.E < plate.SuggestedPlate.Nut.E)
                     {
                         errors.Add(string.Format(LanguageProvider.GetError("IncorrectPlateValue"), "E", z.ToString()));
                         result = false;

@@ -211,6 +211,11 @@ namespace FENLEREN.Tests.Jobs
             var swivel = (EurocodeSwivelResultViewModel)items.SwivelCheck;
             Assert.Equal("280", swivel.Fed);
             InImperial(durability, () => Assert.Equal(new[] { "62.9", "62.9" }, new[] { swivel.Fed, items.PlateCheck.FEd }));
+            // A nut E of 2.5 m, as a saved project may hold, is above the 2000 mm plate limit and is refused.
+            level.AnchorContext.FrontPlate.Nut.Nut.E = 2.5;
+            _ui.Run(() => level.Ruls = "201");
+            Assert.Contains(string.Format(Common.Language.LanguageProvider.GetError("IncorrectPlateValue"), "E", "0"),
+                            level.AnchorageResults.AnchorResult.HeadWallAnchorEurocodeResult.Errors);
 
             // Tie rods (M42, M48), then bolts (M24, M30, ...): the second is picked, a 60 mm diameter filter leaves
             // none, and clearing it takes the first again, whose thread diameter both plates' Da follow.
