@@ -332,5 +332,21 @@ namespace FENLEREN.Tests.Jobs
             _ui.Run(() => wall.RecyclingRate = "150");
             Assert.NotEmpty(wall[nameof(wall.RecyclingRate)]);
         }
+
+        [Fact]
+        public void EpdResultSynthesis_KeepsItsLinesWorkingWhenSyncedWithTheModel()
+        {
+            var durability = NewDurability();
+            var epd = (EPDTabViewModel)durability.EPDTabViewModel;
+            _ui.Run(() => ((DurabilityViewModel)durability).SwitchToEPD.Execute(null),
+                    () => epd.AddScenarioCommand.Execute(null),
+                    () => ((EPDWallParametersViewModel)epd.Scenarios[0].HeadWallParameters).EpdCalculationMethodSelectedIndex = 1);
+            var synthesis = epd.Scenarios[0].ResultSynthesis1;
+            var shown = synthesis.Lines.Select(x => x.ShowTotal).ToArray();
+
+            // The lines still read the project's scenario after the sync.
+            _ui.Run(() => synthesis.SyncWithModel());
+            Assert.Equal(shown, synthesis.Lines.Select(x => x.ShowTotal).ToArray());
+        }
     }
 }

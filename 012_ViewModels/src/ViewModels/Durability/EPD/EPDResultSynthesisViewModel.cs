@@ -295,12 +295,11 @@ namespace ViewModels.ViewModels.Durability.EPD
         }
 
         /// <summary>
-        /// Lines is cleared first, so the list is always empty at the check below and lines are
-        /// always rebuilt; the matching by Code afterwards is never reached.
+        /// Lines are built only when there are none yet; existing line view models, which keep
+        /// their project context, are rebound to the model line with the same Code.
         /// </summary>
         public override void SyncWithModel()
         {
-            Lines.Clear();
             if (this.ResultSynthesis != null)
             {
                 if (this.Lines == null ||
