@@ -1,5 +1,7 @@
 using ViewModels.ViewModels.Dralelia;
 using ViewModels.ViewModels.Dralelia.Soil;
+using ViewModels.ViewModels.Durability;
+using ViewModels.ViewModels.Durability.EPD;
 using FENLEREN.Tests.Jobs;
 using Xunit;
 
@@ -46,6 +48,21 @@ namespace FENLEREN.Tests.Parts.ViewModels
 
             _ui.Run(() => soilTab.HandleUndo.Execute(null));
             Assert.Equal(count, layers.ItemList.Count);
+        }
+
+        [Fact]
+        public void PileTypeChosenForAnEpdWall_IsUndone()
+        {
+            var durability = _ui.Start<IDurabilityViewModel>();
+            var epd = (EPDTabViewModel)durability.EPDTabViewModel;
+            _ui.Run(() => ((DurabilityViewModel)durability).SwitchToEPD.Execute(null),
+                    () => epd.AddScenarioCommand.Execute(null));
+            var wall = (EPDWallParametersViewModel)epd.Scenarios[0].HeadWallParameters;
+            Assert.True(wall.IsEcoSheetPilePlus);
+
+            _ui.Run(() => wall.IsSteelSheetPile = true,
+                    () => epd.HandleUndo.Execute(null));
+            Assert.True(wall.IsEcoSheetPilePlus);
         }
     }
 }

@@ -168,9 +168,9 @@ namespace ViewModels.ViewModels.Durability.EPD
                 if (RealWallParameters.SheetPileType == SheetPileTypeEnum.EcoPlus)
                     return;
 
-                // The undo record stores the old pile type enum as the old value and the bool as
-                // the new value.
-                DefaultChangeFactory.Current.OnChanging(this, nameof(IsEcoSheetPilePlus), RealWallParameters.SheetPileType, value, $"{nameof(IsEcoSheetPilePlus)} Changed");
+                // The undo record holds the old and new pile types, written back through
+                // RealSheetPileType.
+                DefaultChangeFactory.Current.OnChanging(this, nameof(RealSheetPileType), RealWallParameters.SheetPileType, SheetPileTypeEnum.EcoPlus, $"{nameof(IsEcoSheetPilePlus)} Changed");
                 RealWallParameters.SheetPileType = SheetPileTypeEnum.EcoPlus;
                 RaisePropertyChanged(() => IsEcoSheetPilePlus);
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
@@ -187,9 +187,25 @@ namespace ViewModels.ViewModels.Durability.EPD
                 if (RealWallParameters.SheetPileType == SheetPileTypeEnum.Steel)
                     return;
 
-                DefaultChangeFactory.Current.OnChanging(this, nameof(IsSteelSheetPile), RealWallParameters.SheetPileType, value, $"{nameof(IsSteelSheetPile)} Changed");
+                DefaultChangeFactory.Current.OnChanging(this, nameof(RealSheetPileType), RealWallParameters.SheetPileType, SheetPileTypeEnum.Steel, $"{nameof(IsSteelSheetPile)} Changed");
                 RealWallParameters.SheetPileType = SheetPileTypeEnum.Steel;
                 RaisePropertyChanged(() => IsSteelSheetPile);
+                Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
+            }
+        }
+
+        /// <summary>
+        /// Undo and redo of the pile type choice write the recorded type back through here.
+        /// </summary>
+        public SheetPileTypeEnum RealSheetPileType
+        {
+            get
+            {
+                return RealWallParameters.SheetPileType;
+            }
+            set
+            {
+                RealWallParameters.SheetPileType = value;
                 Messenger.Send<OnDataChangedMessage, IDurabilityViewModel>(new OnDataChangedMessage());
             }
         }
