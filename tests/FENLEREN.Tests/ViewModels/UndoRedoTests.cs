@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ViewModels.ViewModels.Dralelia;
 using ViewModels.ViewModels.Dralelia.Soil;
 using ViewModels.ViewModels.Durability;
@@ -60,9 +61,14 @@ namespace FENLEREN.Tests.Parts.ViewModels
             var wall = (EPDWallParametersViewModel)epd.Scenarios[0].HeadWallParameters;
             Assert.True(wall.IsEcoSheetPilePlus);
 
-            _ui.Run(() => wall.IsSteelSheetPile = true,
-                    () => epd.HandleUndo.Execute(null));
+            _ui.Run(() => wall.IsSteelSheetPile = true);
+            var raised = new List<string>();
+            wall.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            _ui.Run(() => epd.HandleUndo.Execute(null));
             Assert.True(wall.IsEcoSheetPilePlus);
+            // Both pile type buttons show the type undone to.
+            Assert.Contains(nameof(wall.IsEcoSheetPilePlus), raised);
+            Assert.Contains(nameof(wall.IsSteelSheetPile), raised);
         }
     }
 }

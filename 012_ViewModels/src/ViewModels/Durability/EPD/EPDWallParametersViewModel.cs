@@ -956,7 +956,8 @@ namespace ViewModels.ViewModels.Durability.EPD
             RaisePropertyChanged(nameof(IsRecyclingAndReuse));
             RaisePropertyChanged(nameof(ShowEPDTransport));
             RaisePropertyChanged(nameof(ShowEPDTransportReal));
-            RaisePropertyChanged(nameof(SheetPileType));
+            RaisePropertyChanged(nameof(IsEcoSheetPilePlus));
+            RaisePropertyChanged(nameof(IsSteelSheetPile));
             RaisePropertyChanged(nameof(CanBeEcoSheetPilePlus));
             RaisePropertyChanged(nameof(CanBeSteelSheetPile));
             RaisePropertyChanged(() => EPDTransports);
